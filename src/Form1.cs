@@ -1,0 +1,1191 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Printing;
+using Microsoft.VisualBasic;
+using Calculator;
+
+namespace Kakeibo {
+	public partial class MainForm : Form {
+		public ClassRecord Ledger;
+		public CategoryView Categories;
+		public Journal AddEntryDialog;
+		public SearchDialog SearchPanel;
+		public MonthView CategoryPanelView;
+		public static List<ClassColumnData> ColumnDefinitions;
+		public bool ConvertToUpper;
+		public bool ConvertToWide;
+
+		public bool ConvertToHiragana;
+		public bool HasAddInfoFlags;
+		public bool IsDragging;
+		public List<ClassInputPattern> InputPatterns;
+		public bool IncludeSubcategories;
+		public int ActiveColumn;
+		public int ActiveRow;
+		public DateTime ClickedDate;
+		public DateTime LastCloseTime;
+		public static List<int> SortDirections;
+		public DateTime CalendarStartDate;
+		public SearchCriteria[] CalendarRows;
+		public int LastSortKey;
+		public List<MoneySnapshot> ChangedRows;
+		public bool ClipboardHasCells;
+		public List<ClassMoneyData> PendingMoneyData;
+		public long LastTick;
+		public static List<int> CategoryKinds;
+		private int ScrollStep;
+		public static int InstanceCount;
+		private int CalendarWeekRow;
+		private int ActiveColumn2;
+		private List<int> PendingIds;
+		private List<int> PendingOrder;
+
+		public BufferedGridView MoneyGrid;
+		public ListSelector ViewSelector;
+		public TabPage ReportTab;
+		public TabPage SettingsTab;
+		public ToolStripStatusLabel StatusLabel;
+		private ToolStripMenuItem AccountRenameMenuItem;
+		private ToolStripMenuItem AccountMenuItem;
+		public FilterPanel CalendarGrid;
+		private ToolStripMenuItem ImportMenuItem;
+		private ToolStripMenuItem ExportMenuItem;
+		private ToolStripMenuItem CopyMenuItem3;
+		private ToolStripMenuItem FindNextItem;
+		private ToolStripMenuItem ChartMenuItem;
+		private ToolStripMenuItem NextCellItem;
+		public DatePicker MainGrid;
+		private ToolStripMenuItem AddEntryItem;
+		private ToolStripMenuItem AboutMenuItem2;
+		private ToolStripMenuItem FilterItem;
+		private ToolStripMenuItem ClearFilterItem;
+		private ToolStripMenuItem AddTransferItem;
+		private ToolStripMenuItem CategoryMoveMenuItem;
+		private ContextMenuStrip MonthContextMenu;
+		private TabPage GraphTab;
+		private ToolStripMenuItem ItemEditMenuItem;
+		private ToolStripMenuItem ItemCopyMenuItem;
+		public string CachedKeyText;
+		public string CachedMemoText;
+
+		public void GoNextMonth(object sender, EventArgs e) {  // 隣接同月へ
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = AccountMenuItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0) {
+				if (MoneyGrid.Focused == false) {
+					return;
+				}
+
+				int row;
+				int month;
+				row = ActiveRow;
+				month = Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12;
+				while (row < Ledger.MoneyData.Count - 1) {  // 当月最後の記入を探す
+					if (month != (Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12)) {  // 翌月で止まる
+						if (row != ActiveRow + 1) {
+							break;
+						}
+
+						month = Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12;
+					}
+
+					row++;
+				}
+				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, row];
+			}
+			if (ViewSelector.SelectedIndex == 1) {
+				if ((CalendarGrid.Focused || CalendarGrid.IsCurrentCellInEditMode) == false) {
+					return;
+				}
+
+				DateTime current = CalendarStartDate.AddDays(ActiveColumn2);
+				current = current.AddMonths(1);
+				DateTime firstDay = new DateTime(current.Year, current.Month, 1);
+				int dayIndex = ToBaseDayIndex(firstDay);
+				if (dayIndex < 0) {
+					dayIndex = 0;
+				}
+
+				if (dayIndex > 10957) {
+					dayIndex = 10957;
+				}
+
+				CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, dayIndex];
+			}
+		}
+
+		public void GoPreviousMonth(object sender, EventArgs e) {  // 隣接同月へ
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = AccountRenameMenuItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+			if (ViewSelector.SelectedIndex == 0) {
+				if (MoneyGrid.Focused == false) {
+					return;
+				}
+
+				int row;
+				int month;
+				row = ActiveRow;
+				month = Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12;
+				while (row > 0) {
+					if (month != (Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12)) {
+						if (row == ActiveRow - 1) {
+							month = Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12;
+						} else {
+							row++;
+							break;
+						}
+					}
+					row--;
+				}
+				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, row];
+			}
+			// 月間ビュー
+			if (ViewSelector.SelectedIndex == 1) {
+				if ((CalendarGrid.Focused || CalendarGrid.IsCurrentCellInEditMode) == false) {
+					return;
+				}
+
+				DateTime current = CalendarStartDate.AddDays(ActiveColumn2);
+				if (current.Day == 1) {
+					current = current.AddMonths(-1);
+				}
+				DateTime firstDay = new DateTime(current.Year, current.Month, 1);
+				int dayIndex = ToBaseDayIndex(firstDay);
+				if (dayIndex < 0) {
+					dayIndex = 0;
+				}
+
+				if (dayIndex > 10957) {
+					dayIndex = 10957;
+				}
+
+				CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, dayIndex];
+			}
+		}
+
+		public void GoToToday(object sender, EventArgs e) {  // 今日へ
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = ImportMenuItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0) {
+				if (MoneyGrid.Focused == false) {
+					return;
+				}
+
+				long minDistance = Int64.MaxValue;
+				int nearestRow = -1;
+				int i;
+				long distance;
+				DateTime today = DateTime.Today;
+
+				for (i = 0; i < Ledger.MoneyData.Count; i++) {
+					distance = Ledger.MoneyData[i].Date.Ticks - today.Ticks;
+					if (distance < 0) {
+						distance = -1 * distance;
+					}
+					if (distance < minDistance) {
+						minDistance = distance;
+						nearestRow = i;
+					}
+				}
+				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, nearestRow];
+			}
+
+			if (ViewSelector.SelectedIndex == 1) {
+				if ((CalendarGrid.Focused || CalendarGrid.IsCurrentCellInEditMode) == false) {
+					return;
+				}
+
+				int dayIndex = ToBaseDayIndex(DateTime.Today);
+				if (dayIndex < 0) {
+					dayIndex = 0;
+				}
+
+				if (dayIndex > 10957) {
+					dayIndex = 10957;
+				}
+
+				CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, dayIndex];
+			}
+		}
+
+		public void NavigateCells() {
+			int column = ActiveColumn;
+			int row = ActiveRow;
+			column++;
+			if (column > ColumnDefinitions.Count - 1) {
+				column = 0;
+				row += ScrollStep;
+			}
+
+			if (column > ColumnDefinitions.Count - 1) {
+				column = 0;
+			}
+
+			bool found = false;
+			while (row < Ledger.MoneyData.Count && row >= 0 && found == false) {
+				ClassMoneyData data = Ledger.MoneyData[row];
+				switch (column) {
+					case 1:
+						if (data.Category == Int16.MaxValue) {
+							found = true;
+						}
+
+						break;
+					case 2:
+						if (NormalizeCategoryIndex(data.Category) == 0 && data.Money == Int64.MaxValue) {
+							found = true;
+						}
+
+						break;
+					case 3:
+						if (NormalizeCategoryIndex(data.Category) == 1 && data.Money == Int64.MaxValue) {
+							found = true;
+						}
+
+						break;
+					case 0:
+						break;
+					case 4:
+						break;
+					case 5:
+						break;
+					case 6:
+						if (data.AddInfo[0] == Int16.MaxValue) {
+							found = true;
+						}
+
+						break;
+					default:
+						if (HasAddInfoFlags == true && data.AddInfo[column - 6] == Int16.MaxValue && data.Category != 2 && data.Category != 3 && data.Category != 4) {
+							found = true;
+						}
+
+						break;
+				}
+
+				if (found == true && ColumnDefinitions[column].Visible == true) {
+					MoneyGrid.CurrentCell = MoneyGrid[column, row];
+				} else {
+					found = false;
+
+					column++;
+					if (column > ColumnDefinitions.Count - 1) {
+						column = 0;
+						row += ScrollStep;
+
+					}
+				}
+			}
+		}
+
+		public void SelectPreviousCell(object sender, EventArgs e) {  // 前の未記入へ
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = ChartMenuItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			ScrollStep = -1;
+			NavigateCells();
+		}
+
+		public void SelectNextCell(object sender, EventArgs e) {  // 次の未記入へ
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = NextCellItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			ScrollStep = 1;
+			NavigateCells();
+		}
+
+		public void ShowSearchPanel(object sender, EventArgs e) {  // 検索
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = ExportMenuItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			if (SearchPanel.Visible == false) {
+				SearchPanel.Show(this);
+			}
+		}
+
+		string NormalizeText(string text) {
+			string result = text;
+			if (result == null) {
+				result = "";
+			}
+
+			if (ConvertToUpper == false) {  // 大小区別
+				result = result.ToUpper();  // 2006/4/28 大文字小文字
+			}
+
+			if (ConvertToWide == false) {  // 全角半角
+				result = Strings.StrConv(result, VbStrConv.Wide, 0);
+			}
+
+			if (ConvertToHiragana == false) {  // カナ
+				result = Strings.StrConv(result, VbStrConv.Hiragana, 0);
+			}
+
+			return result;
+		}
+
+		void FindNext() {
+			if (ViewSelector.SelectedIndex == 0) {  // 記入
+				if (SearchPanel.SearchComboBox.Text == "" || SearchPanel.SearchComboBox.Text == null) {
+					return;
+				}
+				string searchText = NormalizeText(SearchPanel.SearchComboBox.Text);
+				int column = ActiveColumn;
+				int row = ActiveRow;
+				column++;
+				if (column > ColumnDefinitions.Count - 1) {
+					column = 0;
+					row += ScrollStep;
+				}
+
+				if (column > ColumnDefinitions.Count - 1) {
+					column = 0;
+				}
+
+				bool found = false;
+				while (row < Ledger.MoneyData.Count && row >= 0 && found == false) {  // ヒットするか末尾まで
+					ClassMoneyData data = Ledger.MoneyData[row];
+					int infoIndex;
+					switch (column) {
+						case 1:  // 分類欄
+							if (IsDragging == true && data.Category != Int16.MaxValue) {
+								if (NormalizeText(Ledger.CategoryNode[data.Category].Text).IndexOf(searchText) != -1) {
+									found = true;
+								}
+							}
+							break;
+						case 4:  // メモ欄
+							if (NormalizeText(data.Memo).IndexOf(searchText) != -1) {
+								found = true;
+							}
+							break;
+						case 5:  // 貸方欄
+						case 0:  // 年月日欄
+						case 2:  // 支出欄
+						case 3:  // 収入欄
+							break;
+						default:  // 加算項目欄
+							infoIndex = column - 6;
+							if (IsDragging == true && data.AddInfo[infoIndex] != Int16.MaxValue) {
+								if (NormalizeText(Ledger.AddInfoList[infoIndex][data.AddInfo[infoIndex]]).IndexOf(searchText) != -1) {
+									found = true;
+								}
+							}
+							break;
+					}
+
+					if (found == true && ColumnDefinitions[column].Visible == true) {
+						MoneyGrid.CurrentCell = MoneyGrid[column, row];
+						MoneyGrid.FirstDisplayedScrollingRowIndex = NumberUtil.Clamp(row - MoneyGrid.DisplayedRowCount(false) / 2, 0, MoneyGrid.Rows.Count - 1);
+						StatusLabel.Text = "";
+					} else {
+						column++;
+						if (column > ColumnDefinitions.Count - 1) {
+							column = 0;
+							row += ScrollStep;
+						}
+					}
+				}
+				if (found == false) {
+					StatusLabel.Text = "検索文字は見つかりませんでした。"; 
+				}
+			}
+
+			if (ViewSelector.SelectedIndex == 1) {  // 月間ビュー
+				if (SearchPanel.SearchComboBox.Text == "" || SearchPanel.SearchComboBox.Text == null) {
+					return;
+				}
+				string searchText = NormalizeText(SearchPanel.SearchComboBox.Text);
+				int column = CalendarGrid.CurrentCell.ColumnIndex;
+				int row = CalendarGrid.CurrentCell.RowIndex;
+				column += ScrollStep;
+				if (column > CalendarGrid.Columns.Count - 1) {
+					column = 2;
+					row = row + 1;
+				}
+				if (column < 2) {
+					column = CalendarGrid.Columns.Count - 1;
+					row = row - 1;
+				}
+				bool found = false;
+				while (row < CalendarRows.Length && row >= 0 && found == false) {
+					string cellText = NormalizeText(CalendarRows[row].Terms[column - 2]);
+					if (cellText.IndexOf(searchText) != -1) {
+						CalendarGrid.CurrentCell = CalendarGrid[column, row];
+						AutoSizeRow(row);
+						CalendarGrid.FirstDisplayedScrollingRowIndex = NumberUtil.Clamp(row-CalendarGrid.DisplayedRowCount(false)/2, 0, CalendarGrid.Rows.Count-1);
+						found = true;
+						StatusLabel.Text = "";
+					} else {
+						column += ScrollStep;
+						if (column > CalendarGrid.Columns.Count - 1) {
+							column = 2;
+							row = row + 1;
+						}
+						if (column < 2) {
+							column = CalendarGrid.Columns.Count - 1;
+							row = row - 1;
+						}
+					}
+				}
+				if (found == false) {
+					StatusLabel.Text = "検索文字は見つかりませんでした。"; 
+				}
+			}
+		}
+
+		public void StartSearch() {
+			ScrollStep = 1;
+			if (SearchPanel.IsDirty == true) {
+				if (ViewSelector.SelectedIndex == 0) {
+					MoneyGrid.CurrentCell = MoneyGrid[0, 0];
+				}
+
+				if (ViewSelector.SelectedIndex == 1) {
+					CalendarGrid.CurrentCell = CalendarGrid[2, 0];
+				}
+
+				SearchPanel.IsDirty = false;
+			}
+			FindNext();
+		}
+
+		public void FindPrevious(object sender, EventArgs e) {  // 前を検索
+			if (Form.ActiveForm != this && Form.ActiveForm != SearchPanel) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = CopyMenuItem3.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			ScrollStep = -1;
+			FindNext();
+		}
+
+		public void FindNextHandler(object sender, EventArgs e) {  // 次を検索
+			if (Form.ActiveForm != this && Form.ActiveForm != SearchPanel) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = FindNextItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			ScrollStep = 1;
+			FindNext();
+		}
+
+		public void AddTransferEntries(object sender, EventArgs e) {  // 振替の作成
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = AddTransferItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			CommitPendingEdit();
+			ClearAllShortcuts();
+			Categories.ShowDialog();
+			RefreshShortcuts();
+			if (Categories.FromAccount == -1) {
+				return;
+			}
+
+			DateTime entryDate;
+			if (ChangedRows.Count > 0) {
+				entryDate = LastCloseTime;  // 最終入力日が参考入力日
+
+			} else {
+				entryDate = BaseDate;
+			}
+
+			int i;
+			for (i = 0; i < 2; i++) {  // 2回記入
+				RemoveMoneyRecord(Ledger.MoneyData.Count - 1);
+			}
+
+			ClipboardHasCells = true;  // 変更フラグをオン
+						 //   貸借
+			ClassMoneyData data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks);
+			data.Category = 2;
+			data.Money = Categories.Amount;
+			data.AddInfo[0] = (short)Categories.FromAccount;
+			InsertMoneyData(data, -1, false, true, false);
+			//   借貸
+			data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks + 1);
+			data.Category = 3;
+			data.Money = Categories.Amount;
+			data.AddInfo[0] = (short)Categories.ToAccount;
+			InsertMoneyData(data, -1, true, true, true);
+
+			MarkChangedAndLog("", false, true);
+			MoneyGrid.Refresh();
+			CaptureCurrentCell();
+		}
+
+		public void AddEntry(object sender, EventArgs e) {  // 複数行記入
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = AddEntryItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			if (MoneyGrid.Focused == false) {
+				return;
+			}
+
+			// 最後の記入日を取得
+			DateTime entryDate;
+
+			if (ChangedRows.Count > 0) {
+				entryDate = LastCloseTime;  // 最終入力日が参考入力日
+
+			} else {
+				entryDate = BaseDate;
+			}
+
+			CommitPendingEdit();
+			ClearAllShortcuts();
+			AddEntryDialog.ShowDialog();
+			RefreshShortcuts();
+			if (AddEntryDialog.IsCanceled == true) {
+				return;
+			}
+			RemoveMoneyRecord(Ledger.MoneyData.Count - 1);  // 記入するスペースを作る
+
+			ClipboardHasCells = true;  // 変更フラグをオン
+			ClassMoneyData data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks);
+			data.Category = (short)AddEntryDialog.Category;
+			data.Money = AddEntryDialog.Money;
+			data.AddInfo[0] = (short)AddEntryDialog.Account;
+			InsertMoneyData(data, -1, true, true, true);
+
+			MoneyGrid.Refresh();
+
+			MarkChangedAndLog("", false, true);
+		}
+
+		public void ShowSelectionTotal(object sender, EventArgs e) {
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = AboutMenuItem2.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0) {  // 収支データ一覧
+				DataGridViewCell[] cells = new DataGridViewCell[MoneyGrid.SelectedCells.Count];  // 配列を初期化
+				MoneyGrid.SelectedCells.CopyTo(cells, 0);  // 配列に１つずつ代入
+
+				long total = 0;
+				for (int i = 0; i < cells.Length; i++) {
+					int column = cells[i].ColumnIndex;
+					int row = cells[i].RowIndex;
+					short category = Ledger.MoneyData[row].Category;
+					if (Ledger.MoneyData[row].Money != Int64.MaxValue && category != Int16.MaxValue) {  // 両方記入されている
+
+						if (column == 2 && CategoryKinds[category] == 0) {  // 支出
+							total -= Ledger.MoneyData[row].Money;
+						}
+
+						if (column == 3 && CategoryKinds[category] == 1) {  // 収入
+							total += Ledger.MoneyData[row].Money;
+						}
+					}
+				}
+
+				MessageBox.Show("合計 " + total.ToString("N0"));
+			}
+
+			if (ViewSelector.SelectedIndex == 2) {  // 集計グラフ・科目切り換え
+				DataGridViewCell[] cells = new DataGridViewCell[MainGrid.SelectedCells.Count];  // 配列を初期化
+				MainGrid.SelectedCells.CopyTo(cells, 0);  // 配列に１つずつ代入
+
+				long total = 0;
+				for (int i = 0; i < cells.Length; i++) {
+					int column = cells[i].ColumnIndex - 2;
+					int row = cells[i].RowIndex;
+					if (column >= 0 && PendingIds[row] != 0) {
+						long amount = Int64.Parse(((string)cells[i].Value).Replace(",", ""));  // 金額をセル表示数値により取得
+
+						if (PendingIds[row] == 1) {  // 行全体項目
+							if (PendingOrder[row] == 0) {  // 支出項目
+								total -= amount;
+							}
+
+							if (PendingOrder[row] == 1) {  // 収入項目
+								total += amount;
+							}
+
+							if (PendingOrder[row] == 2) {  // 記入があれば加算
+								total += amount;
+							}
+						} else if (PendingIds[row] == 2) {  // 分類項目
+							total += amount;
+						} else if (PendingIds[row] == 3) {  // 借方科目
+							if (NormalizeCategoryIndex(PendingOrder[row]) == 0) {  // 借方科目資産項目
+								total -= amount;
+							} else {  // 収支科目
+								total += amount;
+							}
+						} else if ((PendingIds[row] - 4) % 2 == 0) {  // 借方科目
+							total -= amount;
+						} else {  // 貸方科目
+							total += amount;
+						}
+					}
+				}
+
+				MessageBox.Show("合計 " + total.ToString("N0"));
+			}
+		}
+
+		public void ApplyConsumptionTax(object sender, EventArgs e) {
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = ItemCopyMenuItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			DataGridViewCell[] cells = new DataGridViewCell[MoneyGrid.SelectedCells.Count];  // 配列を初期化
+			MoneyGrid.SelectedCells.CopyTo(cells, 0);  // 配列に１つずつ代入
+
+			List<int> targetRows = new List<int>();  // 対象行のインデックス
+
+			int i;
+			int row;
+			ClassMoneyData data;
+			for (i = 0; i < cells.Length; i++) {
+				row = cells[i].RowIndex;
+				data = Ledger.MoneyData[row];
+				if (data.Money != Int64.MaxValue && data.Category != Int16.MaxValue && CategoryKinds[data.Category] == 0 & targetRows.IndexOf(row) == -1) {
+					targetRows.Add(row);
+				}
+			}
+
+			int currentRow = MoneyGrid.CurrentCell.RowIndex;
+			ClassMoneyData current = Ledger.MoneyData[currentRow];
+			if (current.Money == Int64.MaxValue && current.Category != Int16.MaxValue && CategoryKinds[current.Category] != 0) {
+				MessageDialogs.ShowWarning("支出でない行の消費税計算はできません。");
+				return;
+			}
+			if (current.Money == Int64.MaxValue && targetRows.Count == 0) {
+				MessageDialogs.ShowWarning("消費税計算対象がありません。");
+				return;
+			}
+
+			if (current.Money == Int64.MaxValue) {  // 消費税記入
+				long sum = 0;
+				for (int j = 0; j < targetRows.Count; j++) {
+					sum += Ledger.MoneyData[targetRows[j]].Money;
+				}
+				ClipboardHasCells = true;  // 変更フラグをオン
+				RecordMoneyChange(Ledger.MoneyData[currentRow], 0);
+				current.Money = (long)Math.Floor(sum * 0.05);
+				if (current.Category == Int16.MaxValue) {
+					current.Category = 0;
+				}
+				current.Memo = "消費税";
+				CachedKeyText = "";
+				CachedMemoText = "";
+				MoneyGrid.Refresh();
+				MarkChangedAndLog("", false, true);
+				return;
+			}
+
+			if (targetRows.Count == 0) {
+				MessageDialogs.ShowWarning("消費税計算対象がありません。");
+				return;
+			}
+
+			ClipboardHasCells = true;  // 変更フラグをオン
+			for (int k = 0; k < targetRows.Count; k++) {
+				RecordMoneyChange(Ledger.MoneyData[targetRows[k]], 0);
+				Ledger.MoneyData[targetRows[k]].Money = (long)Math.Floor(Ledger.MoneyData[targetRows[k]].Money * 1.05);
+			}
+			CachedKeyText = "";
+			CachedMemoText = "";
+			MoneyGrid.Refresh();
+			MarkChangedAndLog("", false, true);
+		}
+
+		public void AssignNewestTick(object sender, EventArgs e) {
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = ItemEditMenuItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			LastTick = Int64.MinValue;
+			for (int i = 0; i < Ledger.MoneyData.Count; i++) {
+				if (HasNonDefaultValues(Ledger.MoneyData[i]) == true && Ledger.MoneyData[i].Tick > LastTick) {
+					LastTick = Ledger.MoneyData[i].Tick;
+				}
+			}
+
+			for (int j = 0; j < PendingMoneyData.Count; j++) {
+				if (HasNonDefaultValues(PendingMoneyData[j]) == true && PendingMoneyData[j].Tick > LastTick) {
+					LastTick = PendingMoneyData[j].Tick;
+				}
+			}
+
+			LastTick++;
+			ShowStatusText(BuildSummaryText(), true);
+		}
+
+		public void ApplyFilter(object sender, EventArgs e) {  // 条件フィルタ
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = FilterItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0 || ViewSelector.SelectedIndex == 2 || ViewSelector.SelectedIndex == 3) {  // 収支データ一覧・集計グラフ・推移グラフ
+				ClearAllShortcuts();
+				CategoryPanelView.ShowDialog();
+				RefreshShortcuts();
+				if (CategoryPanelView.IsAccepted == false) {
+					return;
+				}
+
+				if (CategoryPanelView.IsFilterOn == true) {
+					int column = MoneyGrid.CurrentCell.ColumnIndex;
+					long tick = Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Tick;
+					FilterRecords(CategoryPanelView.FromDate, CategoryPanelView.ToDate, CategoryPanelView.MaxMoney, CategoryPanelView.MinMoney, CategoryPanelView.Category, CategoryPanelView.MemoText, CategoryPanelView.AddInfoFilter, -1);
+
+					if (Ledger.MoneyData.Count == 0) {
+						SortRecords();  // 未記入行なしで該当なしの場合
+						MessageDialogs.ShowInfo("条件に適合する記入行はありませんでした。フィルタを解除しました。");
+					} else if (PendingMoneyData.Count == 0) {
+						ReportTab.Text = "収支";
+						MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
+						MoneyGrid.Refresh();
+						ApplyDayStyles();
+						MessageDialogs.ShowInfo("フィルタされた行はありませんでした。");
+					} else {
+						ReportTab.Text = "収支(フィルタ適用)";
+						MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
+						MoneyGrid.Refresh();
+						ApplyDayStyles();
+						CaptureCurrentCell();
+					}
+
+					int newRow = Ledger.MoneyData.Count - 1;
+					for (int i = 0; i < Ledger.MoneyData.Count; i++) {  // 元の行を新しい行番号に変換
+						if (Ledger.MoneyData[i].Tick == tick) {
+							newRow = i;
+						}
+					}
+					MoneyGrid.CurrentCell = MoneyGrid[column, newRow];
+
+				} else {
+					// 条件を解除する場合
+					SortRecords();
+				}
+			}
+
+			if (ViewSelector.SelectedIndex == 0) {
+				ShowStatusText(BuildSummaryText(), true);
+			}
+		}
+
+		public void FilterRecords(DateTime fromDate, DateTime toDate, long maxMoney, long minMoney, short category, string memo, short[] addInfo, int side) {  // 条件を満たさないデータをLLに格納（及び取り出し）
+			CommitPendingEdit();
+
+			if (PendingMoneyData.Count > 0) {
+				Ledger.MoneyData.AddRange(PendingMoneyData);
+			}
+
+			PendingMoneyData.Clear();
+
+			MoneyGrid.Rows.Clear();
+
+			// 文字列の場合の前処理（カナ・全角半角・大文字小文字の統一）
+			string normalizedMemo = memo;
+			if (normalizedMemo != null) {
+				normalizedMemo = normalizedMemo.ToUpper();  // 2006/4/28 大文字小文字
+				normalizedMemo = Strings.StrConv(normalizedMemo, VbStrConv.Wide, 0);
+				normalizedMemo = Strings.StrConv(normalizedMemo, VbStrConv.Hiragana, 0);
+			}
+			for (int i = Ledger.MoneyData.Count - 1; i >= 0; i--) {
+				ClassMoneyData data = Ledger.MoneyData[i];
+
+				bool match;
+				match = true;
+				if (fromDate != DateTime.MaxValue) {
+					if (data.Date == DateTime.MaxValue || data.Date < fromDate) {
+						match = false;
+					}
+				}
+
+				if (toDate != DateTime.MaxValue) {
+					if (data.Date == DateTime.MaxValue || data.Date > toDate) {
+						match = false;
+					}
+				}
+
+				if (maxMoney != Int64.MaxValue) {
+					if (data.Money == Int64.MaxValue || data.Money > maxMoney) {
+						match = false;
+					}
+				}
+
+				if (minMoney != Int64.MaxValue) {
+					if (data.Money == Int64.MaxValue || data.Money < minMoney) {
+						match = false;
+					}
+				}
+
+				if (category != Int16.MaxValue) {
+					if (data.Category == Int16.MaxValue || (category != data.Category && (IncludeSubcategories == false || IsDescendantNode(Ledger.CategoryNode[category], Ledger.CategoryNode[data.Category]) == false))) {  // 上位・下位検索チェック
+						match = false;
+					}
+				}
+
+				if (memo != null) {
+					string memoText = data.Memo;
+					if (memoText == null) {
+						memoText = "";
+					}
+					memoText = memoText.ToUpper();  // 2006/4/28 大文字小文字
+					memoText = Strings.StrConv(memoText, VbStrConv.Wide, 0);
+					memoText = Strings.StrConv(memoText, VbStrConv.Hiragana, 0);
+					if (memoText.IndexOf(normalizedMemo) == -1) {
+						match = false;
+					}
+				}
+
+				for (int j = 0; j < addInfo.Length; j++) {
+					if (addInfo[j] != Int16.MaxValue) {
+						bool sideMatch = false;
+						if (side == -1) {
+							sideMatch = true;
+						} else if (side == 0 && NormalizeCategoryIndex(data.Category) == 0) {  // 借方科目資産項目チェック
+							sideMatch = true;
+						} else if (side == 1 && NormalizeCategoryIndex(data.Category) == 1) {  // 貸方科目資産項目チェック
+							sideMatch = true;
+						}
+
+						if (addInfo[j] == Ledger.AddInfoData[j].Count) {
+							if (data.AddInfo[j] != Int16.MaxValue || sideMatch == false) {
+								match = false;
+							}
+						} else {
+							if (addInfo[j] != data.AddInfo[j] || sideMatch == false) {
+								match = false;
+							}
+						}
+					}
+				}
+
+				if (match == false) {
+					PendingMoneyData.Add(Ledger.MoneyData[i]); // 満たしていないデータはLLに格納
+					Ledger.MoneyData.RemoveAt(i);
+				}
+			}
+		}
+
+		public void ClearFilter(object sender, EventArgs e) {  // 条件解除
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = ClearFilterItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			SortRecords();
+			if (ViewSelector.SelectedIndex == 0) {
+				ShowStatusText(BuildSummaryText(), true);
+			}
+		}
+
+		public void SortRecords() {  // 条件解除
+			if (PendingMoneyData.Count == 0) {
+				return;
+			}
+
+			CommitPendingEdit();
+
+			long tick = -1;
+			if (Ledger.MoneyData.Count > 0) {
+				tick = Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Tick;
+			}
+
+			int column;
+			if (MoneyGrid.CurrentCell != null) {
+				column = MoneyGrid.CurrentCell.ColumnIndex;
+			} else {
+				column = 0;
+			}
+
+			ReportTab.Text = "収支";
+			SettingsTab.Text = "集計";
+			GraphTab.Text = "グラフ";
+
+			if (PendingMoneyData.Count > 0) {
+				Ledger.MoneyData.AddRange(PendingMoneyData);
+			}
+
+			PendingMoneyData.Clear();
+			MoneyGrid.Rows.Clear();
+			MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
+
+			int addInfoIndex;
+			switch (Math.Abs(LastSortKey)) {
+				case 10:
+					SortDirections[0] = Math.Sign(LastSortKey);
+					Ledger.MoneyData.Sort(CompareByDate);
+					UpdateSortGlyphs(0);
+					SortDirections[0] = -SortDirections[0];
+					break;
+				case 20:
+					SortDirections[1] = Math.Sign(LastSortKey);
+					Ledger.MoneyData.Sort(CompareByCategory);
+					UpdateSortGlyphs(1);
+					SortDirections[1] = -SortDirections[1];
+					break;
+				case 30:
+					SortDirections[2] = Math.Sign(LastSortKey);
+					Ledger.MoneyData.Sort(CompareByMoneyWithKindFirst);
+					UpdateSortGlyphs(2);
+					SortDirections[2] = -SortDirections[2];
+					break;
+				case 40:
+					SortDirections[3] = Math.Sign(LastSortKey);
+					Ledger.MoneyData.Sort(CompareByMoneyWithKindLast);
+					UpdateSortGlyphs(3);
+					SortDirections[3] = -SortDirections[3];
+					break;
+				case 50:
+					SortDirections[4] = Math.Sign(LastSortKey);
+					Ledger.MoneyData.Sort(CompareByMemo);
+					UpdateSortGlyphs(4);
+					SortDirections[4] = -SortDirections[4];
+					break;
+				case 60:
+					if (LastSortKey == -60) {
+						Ledger.MoneyData.Sort(CompareByTickAscending);
+					} else {
+						Ledger.MoneyData.Sort(CompareByTickDescending);
+					}
+
+					break;
+				case Int32.MaxValue:
+					break;
+				default:
+					addInfoIndex = Math.Abs(LastSortKey) - 1000;
+					SortDirections[addInfoIndex + 6] = Math.Sign(LastSortKey);
+					InstanceCount = addInfoIndex;
+					Ledger.MoneyData.Sort(CompareByAddInfo);
+					UpdateSortGlyphs(addInfoIndex + 6);
+					SortDirections[addInfoIndex + 6] = -SortDirections[addInfoIndex + 6];
+					break;
+			}
+			MoneyGrid.Refresh();
+			ApplyDayStyles();
+
+			int newRow = Ledger.MoneyData.Count - 1;
+			for (int i = 0; i < (Ledger.MoneyData.Count); i++) {
+				if (Ledger.MoneyData[i].Tick == tick) {
+					newRow = i;
+				}
+			}
+			MoneyGrid.CurrentCell = MoneyGrid[column, newRow];
+
+			CaptureCurrentCell();
+		}
+
+		public void ShowInputPatternMenu(object sender, EventArgs e) {  // 補助簿入力
+			if (Form.ActiveForm != this) {
+				return;
+			}
+
+			UpdateControlStates();
+			bool enabled = CategoryMoveMenuItem.Enabled;
+			EnableAllControls();
+			if (enabled == false) {
+				return;
+			}
+
+			// 補助簿項目のリストを作る
+			List<string> names = new List<string>();
+			int i;
+			for (i = 0; i < InputPatterns.Count; i++) {
+				if (InputPatterns[i].Name != "" && InputPatterns[i].RepeatDay.Type == 3 && names.IndexOf(InputPatterns[i].Name) == -1) {
+					names.Add(InputPatterns[i].Name);
+				}
+			}
+
+			if (names.Count == 0) {  // 該当なしなら戻る
+				return;
+			}
+
+			int j;
+			for (j = 0; j < MonthContextMenu.Items.Count; j++) {
+				MonthContextMenu.Items[j].Click -= InsertPatternEntry;
+			}
+
+			MonthContextMenu.Items.Clear();
+			int k;
+			for (k = 0; k < names.Count; k++) {
+				MonthContextMenu.Items.Add(names[k]);
+			}
+			int l;
+			for (l = 0; l < MonthContextMenu.Items.Count; l++) {
+				MonthContextMenu.Items[l].Click += InsertPatternEntry;
+			}
+
+			ApplyThemeToControl(MonthContextMenu);
+			Rectangle rect = MoneyGrid.GetCellDisplayRectangle(ActiveColumn, ActiveRow, false);
+			MonthContextMenu.Show(MoneyGrid, rect.X, rect.Y + rect.Height);
+		}
+
+		void InsertPatternEntry(object sender, EventArgs e) {
+			InputPatterns.Sort(CompareInputPatterns);
+			string name = "";
+			int i;
+			for (i = 0; i < MonthContextMenu.Items.Count; i++) {
+				if (sender == MonthContextMenu.Items[i]) {
+					name = MonthContextMenu.Items[i].Text;
+				}
+			}
+
+			DateTime date = Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Date;
+			if (date.Year < 1930 || date.Year > 2029) {
+				date = new DateTime(2029, 1, 1);
+			}
+			ClickedDate = date;
+			LastCloseTime = date;
+
+			ClipboardHasCells = true;  // 変更フラグをオン
+
+			long tick = DateTime.Now.Ticks;
+			DateTime entryDate;
+			if (ChangedRows.Count > 0) {
+				entryDate = LastCloseTime;  // 最終入力日が参考入力日
+
+			} else {
+				entryDate = BaseDate;
+			}
+
+			int j;
+			ClassMoneyData data;
+			int k;
+			for (j = 0; j < InputPatterns.Count; j++) {
+				if (InputPatterns[j].Name == name && InputPatterns[j].RepeatDay.Type == 3) {
+					RemoveMoneyRecord(Ledger.MoneyData.Count - 1);  // 記入するスペースを作る
+
+					data = CreateMoneyEntry(entryDate, tick++);
+					data.Category = InputPatterns[j].Category;
+					data.Money = InputPatterns[j].Money;
+					data.Memo = InputPatterns[j].Memo;
+					for (k = 0; k < InputPatterns[j].AddInfo.Count; k++) {
+						data.AddInfo[k] = InputPatterns[j].AddInfo[k];
+					}
+
+					InsertMoneyData(data, -1, false, false, false);
+				}
+			}
+
+			if (Ledger.MoneyData.Count != MoneyGrid.Rows.Count) {
+				MoneyGrid.Rows.Add(Ledger.MoneyData.Count - MoneyGrid.Rows.Count);
+			}
+
+			ApplyDayStyles();
+			MoneyGrid.CurrentCell = MoneyGrid[1, MoneyGrid.Rows.Count - 1];  // 最終行の科目欄
+
+			MarkChangedAndLog("", false, true);
+		}
+	}
+}

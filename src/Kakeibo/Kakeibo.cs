@@ -1,0 +1,1318 @@
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Globalization;
+using System.Windows.Forms;
+using Microsoft.VisualBasic.FileIO;
+using Microsoft.Win32;
+
+using Calculator;
+using Kakeibo.Properties;
+
+namespace Kakeibo
+{
+	public partial class MainForm : Form
+	{
+		#region コピー
+		public void CutClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+			UpdateControlStates();
+			bool eh = EditMenuItem2.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (MoneyGrid.IsCurrentCellInEditMode)
+				{
+					ActiveEditor.Cut();
+				}
+				else
+				{
+					if (!MoneyGrid.Focused)
+					{
+						return;
+					}
+
+					DataGridViewCell[] currentCells = new DataGridViewCell[MoneyGrid.SelectedCells.Count];
+					MoneyGrid.SelectedCells.CopyTo(currentCells, 0);
+
+					int firstC = int.MaxValue, firstR = int.MaxValue;
+					int lastC = int.MinValue, lastR = int.MinValue;
+
+					for (int i = 0; i < currentCells.Length; i++)
+					{
+						int row = currentCells[i].RowIndex;
+						int cOrder = ColumnDefinitions[currentCells[i].ColumnIndex].Order;
+
+						if (row < firstR)
+						{
+							firstR = row;
+						}
+						if (row > lastR)
+						{
+							lastR = row;
+						}
+
+						if (cOrder < firstC)
+						{
+							firstC = cOrder;
+						}
+						if (cOrder > lastC)
+						{
+							lastC = cOrder;
+						}
+					}
+
+					int[] columnIndex = new int[ColumnDefinitions.Count];
+					for (int i = 0; i < columnIndex.Length; i++)
+					{
+						columnIndex[ColumnDefinitions[i].Order] = i;
+					}
+
+					List<List<string>> rows = new List<List<string>>();
+					for (int i = 0; i < lastR - firstR + 1; i++)
+					{
+						rows.Add(new List<string>());
+					}
+
+					ClipboardHasCells = true;
+					for (int row = firstR; row <= lastR; row++)
+					{
+						for (int column = firstC; column <= lastC; column++)
+						{
+							ClassMoneyData money = Ledger.MoneyData[row];
+							int index = columnIndex[column];
+							int rowIndex = row - firstR;
+
+							switch (index)
+							{
+								case 0:
+									rows[rowIndex].Add(money.Date.ToString(DateFormat, Culture));
+									break;
+								case 1:
+									if (money.Category != Int16.MaxValue)
+									{
+										rows[rowIndex].Add(Ledger.CategoryNode[money.Category].Text);
+									}
+									else
+									{
+										rows[rowIndex].Add("");
+									}
+
+									RecordMoneyChange(Ledger.MoneyData[row], 0);
+									Ledger.MoneyData[row].Category = Int16.MaxValue;
+									break;
+								case 2:
+									if (NormalizeCategoryIndex(money.Category) == 0 && money.Money != long.MaxValue)
+									{
+										rows[rowIndex].Add(money.Money.ToString());
+									}
+									else
+									{
+										rows[rowIndex].Add("");
+									}
+
+									RecordMoneyChange(Ledger.MoneyData[row], 0);
+									Ledger.MoneyData[row].Money = long.MaxValue;
+									break;
+								case 3:
+									if (NormalizeCategoryIndex(money.Category) == 1 && money.Money != long.MaxValue)
+									{
+										rows[rowIndex].Add(money.Money.ToString());
+									}
+									else
+									{
+										rows[rowIndex].Add("");
+									}
+
+									RecordMoneyChange(Ledger.MoneyData[row], 0);
+									Ledger.MoneyData[row].Money = long.MaxValue;
+									break;
+								case 4:
+									rows[rowIndex].Add(money.Memo);
+
+									RecordMoneyChange(Ledger.MoneyData[row], 0);
+									Ledger.MoneyData[row].Memo = "";
+									break;
+								case 5:
+									break;
+								default:
+									if (money.AddInfo[index - 6] != Int16.MaxValue)
+									{
+										rows[rowIndex].Add(Ledger.AddInfoList[index - 6][money.AddInfo[index - 6]]);
+									}
+									else
+									{
+										rows[rowIndex].Add("");
+									}
+
+									RecordMoneyChange(Ledger.MoneyData[row], 0);
+									Ledger.MoneyData[row].AddInfo[index - 6] = Int16.MaxValue;
+
+									break;
+							}
+						}
+					}
+
+					CopyToClipboard(BuildCsvText(rows, "\t"));
+
+					CachedKeyText = "";
+					CachedMemoText = "";
+
+					MarkChangedAndLog("", false, true);
+					MoneyGrid.Refresh();
+				}
+			}
+
+			if (ViewSelector.SelectedIndex == 1)
+			{
+				if (CalendarGrid.IsCurrentCellInEditMode)
+				{
+					CategoryCellEditor.Cut();
+				}
+				else
+				{
+					if (!CalendarGrid.Focused)
+					{
+						return;
+					}
+
+					DataGridViewCell[] currentCells = new DataGridViewCell[CalendarGrid.SelectedCells.Count];
+					CalendarGrid.SelectedCells.CopyTo(currentCells, 0);
+
+					int firstC = int.MaxValue, firstR = int.MaxValue;
+					int lastC = int.MinValue, lastR = int.MinValue;
+
+					for (int i = 0; i < currentCells.Length; i++)
+					{
+						int row = currentCells[i].RowIndex;
+						int cOrder = CategoryColumns[currentCells[i].ColumnIndex].Order;
+
+						if (row < firstR)
+						{
+							firstR = row;
+						}
+						if (row > lastR)
+						{
+							lastR = row;
+						}
+
+						if (cOrder < firstC)
+						{
+							firstC = cOrder;
+						}
+						if (cOrder > lastC)
+						{
+							lastC = cOrder;
+						}
+					}
+
+					int[] columnIndex = new int[CategoryColumns.Count];
+					for (int i = 0; i < columnIndex.Length; i++)
+					{
+						columnIndex[CategoryColumns[i].Order] = i;
+					}
+
+					List<List<string>> rows = new List<List<string>>();
+					for (int i = 0; i < lastR - firstR + 1; i++)
+					{
+						rows.Add(new List<string>());
+					}
+
+					DiaryDirty = true;
+					for (int row = firstR; row <= lastR; row++)
+					{
+						for (int column = firstC; column <= lastC; column++)
+						{
+							int index = columnIndex[column];
+
+							if (index == 0)
+							{
+								continue;
+							}
+
+							rows[row - firstR].Add((String) CalendarGrid[index, row].Value);
+
+							if (index == 1)
+							{
+								continue;
+							}
+
+							RecordPatternChange(index, row);
+							CalendarRows[row].Terms[index - 2] = null;
+						}
+					}
+
+					CopyToClipboard(BuildCsvText(rows, "\t"));
+
+					MarkChangedAndLog("", false, false);
+					CalendarGrid.Refresh();
+					AutoSizeRow(ActiveColumn2);
+				}
+			}
+		}
+
+		public void CopyClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+			UpdateControlStates();
+			bool eh = CopyMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (MoneyGrid.IsCurrentCellInEditMode)
+				{
+					CopyToClipboard(ActiveEditor.SelectedText);
+				}
+				else
+				{
+					if (!MoneyGrid.Focused)
+					{
+						return;
+					}
+					DataGridViewCell[] currentCells = new DataGridViewCell[MoneyGrid.SelectedCells.Count];
+					MoneyGrid.SelectedCells.CopyTo(currentCells, 0);
+
+					int firstC = int.MaxValue, firstR = int.MaxValue;
+					int lastC = int.MinValue, lastR = int.MinValue;
+
+					for (int i = 0; i < currentCells.Length; i++)
+					{
+						int row = currentCells[i].RowIndex;
+						int cOrder = ColumnDefinitions[currentCells[i].ColumnIndex].Order;
+
+						if (row < firstR)
+						{
+							firstR = row;
+						}
+						if (row > lastR)
+						{
+							lastR = row;
+						}
+
+						if (cOrder < firstC)
+						{
+							firstC = cOrder;
+						}
+						if (cOrder > lastC)
+						{
+							lastC = cOrder;
+						}
+					}
+
+					int[] columnIndex = new int[ColumnDefinitions.Count];
+					for (int i = 0; i < columnIndex.Length; i++)
+					{
+						columnIndex[ColumnDefinitions[i].Order] = i;
+					}
+
+					List<List<string>> rows = new List<List<string>>();
+					for (int i = 0; i < lastR - firstR + 1; i++)
+					{
+						rows.Add(new List<string>());
+					}
+
+					for (int row = firstR; row <= lastR; row++)
+					{
+						for (int column = firstC; column <= lastC; column++)
+						{
+							ClassMoneyData money = Ledger.MoneyData[row];
+							int index = columnIndex[column];
+							int rowIndex = row - firstR;
+
+							switch (index)
+							{
+								case 0:
+									rows[rowIndex].Add(money.Date.ToString(DateFormat, Culture));
+									break;
+								case 1:
+									if (money.Category != Int16.MaxValue)
+									{
+										rows[rowIndex].Add(Ledger.CategoryNode[money.Category].Text);
+									}
+									else
+									{
+										rows[rowIndex].Add("");
+									}
+									break;
+								case 2:
+									if (NormalizeCategoryIndex(money.Category) == 0 && money.Money != long.MaxValue)
+									{
+										rows[rowIndex].Add(money.Money.ToString());
+									}
+									else
+									{
+										rows[rowIndex].Add("");
+									}
+									break;
+								case 3:
+									if (NormalizeCategoryIndex(money.Category) == 1 && money.Money != long.MaxValue)
+									{
+										rows[rowIndex].Add(money.Money.ToString());
+									}
+									else
+									{
+										rows[rowIndex].Add("");
+									}
+									break;
+								case 4:
+									rows[rowIndex].Add(money.Memo);
+									break;
+								case 5:
+									break;
+								default:
+									if (money.AddInfo[index - 6] != Int16.MaxValue)
+									{
+										rows[rowIndex].Add(Ledger.AddInfoList[index - 6][money.AddInfo[index - 6]]);
+									}
+									else
+									{
+										rows[rowIndex].Add("");
+									}
+
+									break;
+							}
+						}
+					}
+
+					CopyToClipboard(BuildCsvText(rows, "\t"));
+				}
+			}
+
+			if (ViewSelector.SelectedIndex == 1)
+			{
+				if (CalendarGrid.IsCurrentCellInEditMode)
+				{
+					CopyToClipboard(CategoryCellEditor.SelectedText);
+				}
+				else
+				{
+					if (!CalendarGrid.Focused)
+					{
+						return;
+					}
+
+					DataGridViewCell[] currentCells = new DataGridViewCell[CalendarGrid.SelectedCells.Count];
+					CalendarGrid.SelectedCells.CopyTo(currentCells, 0);
+
+					int firstC = int.MaxValue, firstR = int.MaxValue;
+					int lastC = int.MinValue, lastR = int.MinValue;
+
+					for (int i = 0; i < currentCells.Length; i++)
+					{
+						int row = currentCells[i].RowIndex;
+						int cOrder = CategoryColumns[currentCells[i].ColumnIndex].Order;
+
+						if (row < firstR)
+						{
+							firstR = row;
+						}
+						if (row > lastR)
+						{
+							lastR = row;
+						}
+
+						if (cOrder < firstC)
+						{
+							firstC = cOrder;
+						}
+						if (cOrder > lastC)
+						{
+							lastC = cOrder;
+						}
+					}
+
+					int[] columnIndex = new int[CategoryColumns.Count];
+					for (int i = 0; i < columnIndex.Length; i++)
+					{
+						columnIndex[CategoryColumns[i].Order] = i;
+					}
+
+					List<List<string>> rows = new List<List<string>>();
+					for (int i = 0; i < lastR - firstR + 1; i++)
+					{
+						rows.Add(new List<string>());
+					}
+
+					for (int row = firstR; row <= lastR; row++)
+					{
+						for (int column = firstC; column <= lastC; column++)
+						{
+							int index = columnIndex[column];
+
+							if (index == 0)
+							{
+								continue;
+							}
+							if (index == 1)
+							{
+								rows[row - firstR].Add((String) CalendarGrid[index, row].Value);
+								continue;
+							}
+
+							rows[row - firstR].Add(CalendarRows[row].Terms[index - 2]);
+						}
+					}
+
+					CopyToClipboard(BuildCsvText(rows, "\t"));
+				}
+			}
+
+			if (ViewSelector.SelectedIndex == 2)
+			{
+				if (!MainGrid.Focused)
+				{
+					return;
+				}
+
+				DataGridViewCell[] currentCells = new DataGridViewCell[MainGrid.SelectedCells.Count];
+				MainGrid.SelectedCells.CopyTo(currentCells, 0);
+
+				int firstC = int.MaxValue, firstR = int.MaxValue;
+				int lastC = int.MinValue, lastR = int.MinValue;
+
+				for (int i = 0; i < currentCells.Length; i++)
+				{
+					int row = currentCells[i].RowIndex;
+					int column = currentCells[i].ColumnIndex;
+
+					if (row < firstR)
+					{
+						firstR = row;
+					}
+					if (row > lastR)
+					{
+						lastR = row;
+					}
+
+					if (column < firstC)
+					{
+						firstC = column;
+					}
+					if (column > lastC)
+					{
+						lastC = column;
+					}
+				}
+
+				List<List<string>> rows = new List<List<string>>();
+				for (int i = 0; i < lastR - firstR + 1; i++)
+				{
+					rows.Add(new List<string>());
+				}
+
+				for (int row = firstR; row <= lastR; row++)
+				{
+					for (int column = firstC; column <= lastC; column++)
+					{
+						rows[row - firstR].Add((String) MainGrid[column, row].Value);
+					}
+				}
+
+				CopyToClipboard(BuildCsvText(rows, "\t"));
+			}
+
+			if (ViewSelector.SelectedIndex == 3)
+			{
+				if (MainTabControl.SelectedIndex == 0 && AccountPanelView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountPanelView.Canvas))
+				{
+					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
+				}
+
+				if (MainTabControl.SelectedIndex == 1 && AccountTreeView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountTreeView.Canvas))
+				{
+					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
+				}
+
+				if (MainTabControl.SelectedIndex == 2 && AccountListView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountListView.Canvas))
+				{
+					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
+				}
+			}
+		}
+		#endregion コピー
+
+		#region ペースト
+		public void PasteClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+			UpdateControlStates();
+			bool eh = SaveMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (MoneyGrid.IsCurrentCellInEditMode)
+				{
+					if (!ClipboardHasText())
+					{
+						return;
+					}
+					string str = ActiveEditor.Text;
+					string pasteStr = GetClipboardText();
+					if (pasteStr == null)
+					{
+						return;
+					}
+					str = str.Insert(ActiveEditor.SelectionStart, pasteStr);
+					int index = ActiveEditor.SelectionStart;
+					ActiveEditor.Text = str;
+					ActiveEditor.SelectionStart = index;
+				}
+				else
+				{
+					if (!MoneyGrid.Focused)
+					{
+						return;
+					}
+					if (!ClipboardHasText())
+					{
+						return;
+					}
+					string str = GetClipboardText();
+					if (str == "" || str == null)
+					{
+						return;
+					}
+
+					List<List<string>> rows = ParseCsvText(str, "\t");
+
+					DataGridViewCell[] currentCells = new DataGridViewCell[MoneyGrid.SelectedCells.Count];
+					MoneyGrid.SelectedCells.CopyTo(currentCells, 0);
+
+					int firstR = int.MaxValue;
+					int lastR = int.MinValue;
+					int firstC = int.MaxValue;
+					int lastC = ColumnDefinitions.Count - 1;
+
+					for (int i = 0; i < currentCells.Length; i++)
+					{
+						int row = currentCells[i].RowIndex;
+						int index = ColumnDefinitions[currentCells[i].ColumnIndex].Order;
+
+						if (row < firstR)
+						{
+							firstR = row;
+						}
+						if (row > lastR)
+						{
+							lastR = row;
+						}
+
+						if (index < firstC)
+						{
+							firstC = index;
+						}
+					}
+
+					int[] columnIndex = new int[ColumnDefinitions.Count];
+					for (int i = 0; i < columnIndex.Length; i++)
+					{
+						columnIndex[ColumnDefinitions[i].Order] = i;
+					}
+
+					ClipboardHasCells = true;
+					long tick = DateTime.Now.Ticks;
+					while (lastR - firstR + 1 < rows.Count)
+					{
+						lastR++;
+
+						if (lastR > Ledger.MoneyData.Count - 1)
+						{
+							ClassMoneyData money = CreateMoneyEntry(ClickedDate, tick++);
+							InsertMoneyData(money, -1, false, false, false);
+						}
+					}
+
+					if (Ledger.MoneyData.Count != MoneyGrid.Rows.Count)
+					{
+						MoneyGrid.Rows.Add(Ledger.MoneyData.Count - MoneyGrid.Rows.Count);
+					}
+
+					CommitEdits = true;
+					for (int i = firstR, pasteRow = 0; i <= lastR; i++)
+					{
+						for (int j = firstC, pastecolumn = 0; j <= lastC; j++)
+						{
+							if (pastecolumn >= rows[pasteRow].Count)
+							{
+								break;
+							}
+
+							int column = columnIndex[j];
+							bool isError = false;
+
+							long newMoney = 0;
+							Int16 newCategory = -1;
+							DateTime newDate = DateTime.MaxValue;
+
+							string pasting = rows[pasteRow][pastecolumn];
+
+							switch (column)
+							{
+								case 0:
+									try
+									{
+										newDate = DateTime.ParseExact(pasting, DateFormats.ToArray(), Culture, DateTimeStyles.None);
+									}
+									catch
+									{
+										isError = true;
+									}
+
+									if (newDate.Year < 1930 || newDate.Year > 2029)
+									{
+										isError = true;
+									}
+
+									if (!isError)
+									{
+										RecordMoneyChange(Ledger.MoneyData[i], 0);
+										Ledger.MoneyData[i].Date = newDate;
+									}
+
+									pastecolumn++;
+									break;
+								case 1:
+									for (int n = 0; n < Ledger.CategoryNode.Count; n++)
+									{
+										if (Ledger.CategoryNode[n].Text == pasting)
+										{
+											newCategory = (short) n;
+										}
+									}
+
+									if (newCategory != -1)
+									{
+										RecordMoneyChange(Ledger.MoneyData[i], 0);
+										Ledger.MoneyData[i].Category = newCategory;
+									}
+
+									pastecolumn++;
+									break;
+								case 2:
+									try
+									{
+										newMoney = long.Parse(pasting.Replace(",", ""));
+									}
+									catch
+									{
+										isError = true;
+									}
+									if (!isError)
+									{
+										RecordMoneyChange(Ledger.MoneyData[i], 0);
+										Ledger.MoneyData[i].Money = newMoney;
+									}
+
+									pastecolumn++;
+									break;
+								case 3:
+									try
+									{
+										newMoney = long.Parse(pasting.Replace(",", ""));
+									}
+									catch
+									{
+										isError = true;
+									}
+									if (!isError)
+									{
+										RecordMoneyChange(Ledger.MoneyData[i], 0);
+										Ledger.MoneyData[i].Money = newMoney;
+									}
+
+									pastecolumn++;
+									break;
+								case 4:
+									RecordMoneyChange(Ledger.MoneyData[i], 0);
+									Ledger.MoneyData[i].Memo = pasting;
+
+									pastecolumn++;
+									break;
+								case 5:
+									break;
+								default:
+									if (column - 6 < Ledger.AddInfoList.Count)
+									{
+										for (int k = 0; k < Ledger.AddInfoList[column - 6].Count; k++)
+										{
+											if (Ledger.AddInfoList[column - 6][k] == pasting)
+											{
+												newCategory = (short) k;
+											}
+										}
+
+										if (newCategory != -1)
+										{
+											RecordMoneyChange(Ledger.MoneyData[i], 0);
+											Ledger.MoneyData[i].AddInfo[column - 6] = newCategory;
+										}
+									}
+
+									pastecolumn++;
+									break;
+							}
+						}
+
+						pasteRow++;
+						if (pasteRow == rows.Count)
+						{
+							pasteRow = 0;
+						}
+					}
+
+					CommitEdits = false;
+
+					CachedMemoText = "";
+
+					MoneyGrid.CurrentCell = MoneyGrid[MoneyGrid.CurrentCell.ColumnIndex, lastR];
+					MoneyGrid.Refresh();
+
+					ApplyDayStyles();
+					MarkChangedAndLog("", false, true);
+				}
+			}
+
+			if (ViewSelector.SelectedIndex == 1)
+			{
+				if (CalendarGrid.IsCurrentCellInEditMode)
+				{
+					if (!ClipboardHasText())
+					{
+						return;
+					}
+					string str = CategoryCellEditor.Text;
+					string pasteStr = GetClipboardText();
+					if (pasteStr == null)
+					{
+						return;
+					}
+					str = str.Insert(CategoryCellEditor.SelectionStart, pasteStr);
+					int index = CategoryCellEditor.SelectionStart;
+					CategoryCellEditor.Text = str;
+					CategoryCellEditor.SelectionStart = index;
+					return;
+				}
+
+				if (!CalendarGrid.Focused)
+				{
+					return;
+				}
+
+				if (!ClipboardHasText())
+				{
+					return;
+				}
+				string pastedText = GetClipboardText();
+				if (pastedText == "" || pastedText == null)
+				{
+					return;
+				}
+
+				List<List<string>> rows = ParseCsvText(pastedText, "\t");
+
+				DataGridViewCell[] currentCells = new DataGridViewCell[CalendarGrid.SelectedCells.Count];
+				CalendarGrid.SelectedCells.CopyTo(currentCells, 0);
+
+				int firstR = int.MaxValue;
+				int lastR = int.MinValue;
+				int firstC = int.MaxValue;
+				int lastC = CategoryColumns.Count - 1;
+
+				for (int i = 0; i < currentCells.Length; i++)
+				{
+					int row = currentCells[i].RowIndex;
+					int index = CategoryColumns[currentCells[i].ColumnIndex].Order;
+
+					if (row < firstR)
+					{
+						firstR = row;
+					}
+					if (row > lastR)
+					{
+						lastR = row;
+					}
+
+					if (index < firstC)
+					{
+						firstC = index;
+					}
+				}
+
+				int[] columnIndex = new int[CategoryColumns.Count];
+				for (int i = 0; i < columnIndex.Length; i++)
+				{
+					columnIndex[CategoryColumns[i].Order] = i;
+				}
+
+				if (lastR - firstR + 1 < rows.Count)
+				{
+					lastR = rows.Count - 1 + firstR;
+				}
+				if (lastR > CalendarGrid.Rows.Count - 1)
+				{
+					lastR = CalendarGrid.Rows.Count - 1;
+				}
+
+				DiaryDirty = true;
+				for (int i = firstR, pasteRow = 0; i <= lastR; i++)
+				{
+					for (int j = firstC, pastecolumn = 0; j <= lastC; j++)
+					{
+						if (pastecolumn >= rows[pasteRow].Count)
+						{
+							break;
+						}
+
+						int column = columnIndex[j];
+						string pasting = rows[pasteRow][pastecolumn];
+
+						if (column < 2)
+						{
+							continue;
+						}
+
+						RecordPatternChange(column, i);
+						CalendarRows[i].Terms[column - 2] = pasting.Replace("\n", "\r\n");
+						pastecolumn++;
+					}
+
+					pasteRow++;
+					if (pasteRow == rows.Count)
+					{
+						pasteRow = 0;
+					}
+				}
+
+				AutoSizeRow(CalendarGrid.CurrentCell.RowIndex);
+
+				CalendarGrid.Refresh();
+				MarkChangedAndLog("", false, true);
+			}
+		}
+		#endregion ペースト
+
+		#region 行削除
+		public void DeleteRowsClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+			UpdateControlStates();
+			bool eh = DeleteRowsMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			CommitPendingEdit();
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (!MoneyGrid.Focused)
+				{
+					return;
+				}
+
+				DataGridViewCell[] currentCells = new DataGridViewCell[MoneyGrid.SelectedCells.Count];
+				MoneyGrid.SelectedCells.CopyTo(currentCells, 0);
+
+				List<DataGridViewRow> rows = new List<DataGridViewRow>();
+				List<ClassMoneyData> moneys = new List<ClassMoneyData>();
+
+				for (int i = 0; i < currentCells.Length; i++)
+				{
+					int row = currentCells[i].RowIndex;
+
+					if (rows.IndexOf(MoneyGrid.Rows[row]) == -1)
+					{
+						rows.Add(MoneyGrid.Rows[row]);
+						moneys.Add(Ledger.MoneyData[row]);
+					}
+				}
+
+				if (rows.Count == MoneyGrid.Rows.Count)
+				{
+					MessageDialogs.ShowWarning("全ての行を削除することはできません。");
+					return;
+				}
+
+				ClipboardHasCells = true;
+				for (int i = 0; i < rows.Count; i++)
+				{
+					RecordMoneyChange(moneys[i], 1);
+					Ledger.MoneyData.Remove(moneys[i]);
+					MoneyGrid.Rows.Remove(rows[i]);
+				}
+
+				ApplyDayStyles();
+				CaptureCurrentCell();
+				MarkChangedAndLog("", false, true);
+			}
+		}
+		#endregion 行削除
+
+		#region 行挿入
+		public void InsertRowClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+
+			UpdateControlStates();
+			bool eh = SelectAllMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			CommitPendingEdit();
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (!MoneyGrid.Focused)
+				{
+					return;
+				}
+
+				DataGridViewCell[] currentCells = new DataGridViewCell[MoneyGrid.SelectedCells.Count];
+				MoneyGrid.SelectedCells.CopyTo(currentCells, 0);
+
+				List<int> rows = new List<int>();
+				int lastRow = int.MaxValue;
+
+				for (int i = 0; i < currentCells.Length; i++)
+				{
+					int row = currentCells[i].RowIndex;
+					if (rows.IndexOf(row) == -1)
+					{
+						rows.Add(row);
+						if (row < lastRow)
+						{
+							lastRow = row;
+						}
+					}
+				}
+
+				ClipboardHasCells = true;
+				int column = MoneyGrid.CurrentCell.ColumnIndex;
+				int currentRow = MoneyGrid.CurrentCell.RowIndex;
+
+				DateTime newDate = Ledger.MoneyData[lastRow].Date;
+				long tick = DateTime.Now.Ticks;
+
+				for (int i = 0; i < rows.Count; i++)
+				{
+					ClassMoneyData money = CreateMoneyEntry(newDate, tick++);
+					Ledger.MoneyData.Insert(lastRow, money);
+					RecordMoneyChange(money, 2);
+				}
+				MoneyGrid.Rows.Insert(lastRow, rows.Count);
+				MoneyGrid.CurrentCell = MoneyGrid[column, currentRow];
+
+				ApplyDayStyles();
+				CaptureCurrentCell();
+				MarkChangedAndLog("", false, true);
+			}
+		}
+		#endregion 行挿入
+
+		#region 直前へ
+		public void SortEarlierClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+
+			UpdateControlStates();
+			bool eh = CompactMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			CommitPendingEdit();
+
+			ClipboardHasCells = true;
+
+			RecordMoneyChange(null, LastSortKey);
+			LastSortKey = -60;
+
+			long tick = Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Tick;
+			Ledger.MoneyData.Sort(CompareByTickAscending);
+
+			int distance = MoneyGrid.CurrentCell.RowIndex - MoneyGrid.FirstDisplayedScrollingRowIndex;
+			for (int i = 0; i < Ledger.MoneyData.Count; i++)
+			{
+				if (Ledger.MoneyData[i].Tick == tick)
+				{
+					MoneyGrid.CurrentCell = MoneyGrid[MoneyGrid.CurrentCell.ColumnIndex, i];
+
+					int s = i - distance;
+					if (s < 0)
+					{
+						s = 0;
+					}
+					if (s >= Ledger.MoneyData.Count)
+					{
+						s = Ledger.MoneyData.Count - 1;
+					}
+					MoneyGrid.FirstDisplayedScrollingRowIndex = s;
+					break;
+				}
+			}
+
+			MoneyGrid.Refresh();
+			ApplyDayStyles();
+			CaptureCurrentCell();
+		}
+		#endregion 直前へ
+
+		#region 直後へ
+		public void SortLaterClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+			UpdateControlStates();
+			bool eh = FullScreenMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			CommitPendingEdit();
+
+			ClipboardHasCells = true;
+
+			RecordMoneyChange(null, LastSortKey);
+			LastSortKey = 60;
+
+			long tick = Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Tick;
+			Ledger.MoneyData.Sort(CompareByTickDescending);
+
+			int distance = MoneyGrid.CurrentCell.RowIndex - MoneyGrid.FirstDisplayedScrollingRowIndex;
+			for (int i = 0; i < Ledger.MoneyData.Count; i++)
+			{
+				if (Ledger.MoneyData[i].Tick == tick)
+				{
+					MoneyGrid.CurrentCell = MoneyGrid[MoneyGrid.CurrentCell.ColumnIndex, i];
+					int s = i - distance;
+					if (s < 0)
+					{
+						s = 0;
+					}
+					if (s >= Ledger.MoneyData.Count)
+					{
+						s = Ledger.MoneyData.Count - 1;
+					}
+					MoneyGrid.FirstDisplayedScrollingRowIndex = s;
+					break;
+				}
+			}
+
+			MoneyGrid.Refresh();
+			ApplyDayStyles();
+			CaptureCurrentCell();
+		}
+		#endregion 直後へ
+
+		#region 日を進む
+		public void NextDayClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+
+			UpdateControlStates();
+			bool eh = AccountDeleteMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (!MoneyGrid.Focused)
+				{
+					return;
+				}
+
+				int start = ActiveRow;
+				int year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+
+				for (; start < Ledger.MoneyData.Count - 1; start++)
+				{
+					if (year != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
+					{
+						if (start != ActiveRow + 1)
+						{
+							break;
+						}
+
+						year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+					}
+				}
+
+				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, start];
+			}
+
+			if (ViewSelector.SelectedIndex == 1)
+			{
+				if (!CalendarGrid.Focused && !CalendarGrid.IsCurrentCellInEditMode)
+				{
+					return;
+				}
+
+				if (ActiveColumn2 == 10957)
+				{
+					return;
+				}
+
+				for (int i = ActiveColumn2 + 1; i < 10958; i++)
+				{
+					bool yoco = false;
+					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)
+					{
+						for (int j = 0; j < CalendarRows[i].Terms.Count; j++)
+						{
+							if (CalendarRows[i].Terms[j] != null)
+							{
+								yoco = true;
+							}
+						}
+					}
+					else if (CalendarRows[i].Terms[CalendarWeekRow - 2] != null)
+					{
+						yoco = true;
+					}
+
+					if (yoco)
+					{
+						CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, i];
+						return;
+					}
+				}
+			}
+		}
+		#endregion 日を進む
+
+		#region 日を戻す
+		public void PrevDayClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+			UpdateControlStates();
+			bool eh = AccountNewMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (!MoneyGrid.Focused)
+				{
+					return;
+				}
+
+				int start = ActiveRow;
+				int year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+
+				for (; start > 0; start--)
+				{
+					if (year != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
+					{
+						if (start == ActiveRow - 1)
+						{
+							year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+						}
+						else
+						{
+							start++;
+							break;
+						}
+					}
+				}
+
+				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, start];
+			}
+
+			if (ViewSelector.SelectedIndex == 1)
+			{
+				if (!CalendarGrid.Focused && !CalendarGrid.IsCurrentCellInEditMode)
+				{
+					return;
+				}
+
+				if (ActiveColumn2 == 0)
+				{
+					return;
+				}
+
+				for (int i = ActiveColumn2 - 1; i >= 0; i--)
+				{
+					bool yoco = false;
+					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)
+					{
+						for (int j = 0; j < CalendarRows[i].Terms.Count; j++)
+						{
+							if (CalendarRows[i].Terms[j] != null)
+							{
+								yoco = true;
+							}
+						}
+					}
+					else if (CalendarRows[i].Terms[CalendarWeekRow - 2] != null)
+					{
+						yoco = true;
+					}
+
+					if (yoco)
+					{
+						CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, i];
+						return;
+					}
+				}
+			}
+		}
+		#endregion 日を戻す
+	}
+}

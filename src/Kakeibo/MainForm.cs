@@ -1,0 +1,1066 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace Kakeibo
+{
+    public partial class MainForm : Form
+    {
+        private void SetCellAmount(int column, int row, long amount)
+        {
+            MainGrid[column, row].Value = amount.ToString("N0");
+            if (amount < 0L)
+            {
+                MainGrid[column, row].Style.ForeColor = ColorWarning;
+            }
+        }
+
+        public void BuildHeaderRows(int period)
+        {
+            int row = MainGrid.Rows.Count;
+            MainGrid.Columns.Add("", "");
+            MainGrid.Columns.Add("", "");
+            for (int i = 0; i < PendingCount - PendingIndex + 1; i++)
+            {
+                MainGrid.Columns.Add("", "");
+            }
+            MainGrid.Rows.Add(1);
+            AddRowPosition(0, 0);
+            if (PendingCount == -100)
+            {
+                return;
+            }
+            MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            for (int i = 0; i < PendingCount - PendingIndex + 1; i++)
+            {
+                MainGrid[i + 2, row].Value = PeriodLabels[period][PendingIndex + i];
+            }
+            MainGrid.Columns[1].Frozen = true;
+            MainGrid.FirstDisplayedScrollingColumnIndex = MainGrid.Columns.Count - 1;
+        }
+
+        public void BuildTotalRows(int period)
+        {
+            int row = MainGrid.Rows.Count;
+            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            MainGrid.Rows.Add(3);
+            AddRowPosition(1, 0);
+            AddRowPosition(1, 1);
+            AddRowPosition(1, 2);
+            MainGrid[0, row].Value = "合計";
+            MainGrid[1, row].Value = "支出計";
+            MainGrid[1, row + 1].Value = "収入計";
+            MainGrid[1, row + 2].Value = "増減";
+            MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            MainGrid.Rows[row + 1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            MainGrid.Rows[row + 2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            MainGrid[1, row + 1].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            MainGrid[1, row + 2].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            for (int i = 0; i < PendingCount - PendingIndex + 1; i++)
+            {
+                SetCellAmount(i + 2, row, IncomeTotals[period][PendingIndex + i]);
+                SetCellAmount(i + 2, row + 1, ExpenseTotals[period][PendingIndex + i]);
+                SetCellAmount(i + 2, row + 2, ExpenseTotals[period][PendingIndex + i] - IncomeTotals[period][PendingIndex + i]);
+            }
+        }
+
+        public void BuildBalanceRows(int period)
+        {
+            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            int firstRow = -1;
+            for (int i = 0; i < Ledger.AddInfoData[0].Count + 2; i++)
+            {
+                int account;
+                if (i >= Ledger.AddInfoData[0].Count)
+                {
+                    account = i;
+                }
+                else
+                {
+                    account = AccountOrder[0][i];
+                }
+                bool[] hasValue = new bool[AccountTotals[period].GetLength(1)];
+                for (int j = 0; j < hasValue.Length; j++)
+                {
+                    for (int k = PendingIndex; k <= PendingCount; k++)
+                    {
+                        if (AccountTotals[period][k, j] != 0L)
+                        {
+                            hasValue[j] = true;
+                        }
+                    }
+                }
+                if (account == Ledger.AddInfoData[0].Count + 1 || !HideEmptyRows || hasValue[account])
+                {
+                    MainGrid.Rows.Add(1);
+                    int row = MainGrid.Rows.Count - 1;
+                    if (firstRow == -1)
+                    {
+                        firstRow = row;
+                    }
+                    if (account == Ledger.AddInfoData[0].Count + 1)
+                    {
+                        MainGrid[1, row].Value = "残高合計";
+                    }
+                    else if (account == Ledger.AddInfoData[0].Count)
+                    {
+                        MainGrid[1, row].Value = "(未入力)";
+                    }
+                    else
+                    {
+                        MainGrid[1, row].Value = Ledger.AddInfoList[0][account];
+                    }
+                    for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
+                    {
+                        SetCellAmount(k + 2, row, AccountTotals[period][PendingIndex + k, account]);
+                    }
+                    AddRowPosition(2, account);
+                    MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                }
+            }
+            if (firstRow != -1)
+            {
+                MainGrid[0, firstRow].Value = "残高";
+            }
+        }
+
+        public void BuildCategoryRows(int period)
+        {
+            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            int firstRow = -1;
+            for (int i = 0; i < Ledger.CategoryData.Count; i++)
+            {
+                int category = CategoryNodeIds[i];
+                bool[] hasValue = new bool[CategoryTotals[period].GetLength(1)];
+                for (int j = 0; j < hasValue.Length; j++)
+                {
+                    for (int k = PendingIndex; k <= PendingCount; k++)
+                    {
+                        long amount;
+                        if (IncludeSubcategories)
+                        {
+                            amount = CategoryTotals[period][k, j];
+                        }
+                        else
+                        {
+                            amount = BalanceMatrix[period][k, j];
+                        }
+                        if (amount != 0L)
+                        {
+                            hasValue[j] = true;
+                        }
+                    }
+                }
+                if (!HideEmptyRows || hasValue[category])
+                {
+                    long budget = ConvertToMonthlyAmount(period, Ledger.CategoryData[category].Budget);
+                    MainGrid.Rows.Add(1);
+                    int row = MainGrid.Rows.Count - 1;
+                    if (firstRow == -1)
+                    {
+                        firstRow = row;
+                    }
+                    string indent = "";
+                    for (int level = 0; level < Ledger.CategoryNode[category].Level; level++)
+                    {
+                        indent += "  ";
+                    }
+                    MainGrid[1, row].Value = indent + Ledger.CategoryNode[category].Text;
+                    for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
+                    {
+                        long amount;
+                        if (IncludeSubcategories)
+                        {
+                            amount = CategoryTotals[period][PendingIndex + k, category];
+                        }
+                        else
+                        {
+                            amount = BalanceMatrix[period][PendingIndex + k, category];
+                        }
+                        MainGrid[k + 2, row].Value = amount.ToString("N0");
+                        if (amount > budget && budget != 0L)
+                        {
+                            MainGrid[k + 2, row].Style.ForeColor = ColorWarning;
+                        }
+                    }
+                    AddRowPosition(3, category);
+                    MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                }
+            }
+            if (firstRow != -1)
+            {
+                MainGrid[0, firstRow].Value = "分類";
+            }
+        }
+
+        public void BuildAccountRows(int infoIndex, int period)
+        {
+            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            int firstRow = -1;
+            for (int i = 0; i < Ledger.AddInfoData[infoIndex].Count + 1; i++)
+            {
+                int item;
+                if (i == Ledger.AddInfoData[infoIndex].Count)
+                {
+                    item = i;
+                }
+                else
+                {
+                    item = AccountOrder[infoIndex][i];
+                }
+                bool[] hasValue = new bool[AddInfoIncomeTotals[period][infoIndex].GetLength(1)];
+                for (int j = 0; j < hasValue.Length; j++)
+                {
+                    for (int k = PendingIndex; k <= PendingCount; k++)
+                    {
+                        if (AddInfoIncomeTotals[period][infoIndex][k, j] != 0L)
+                        {
+                            hasValue[j] = true;
+                        }
+                    }
+                }
+                if (!HideEmptyRows || hasValue[item])
+                {
+                    long budget = 0L;
+                    if (item != Ledger.AddInfoData[infoIndex].Count)
+                    {
+                        budget = ConvertToMonthlyAmount(period, Ledger.AddInfoData[infoIndex][item].Budget);
+                    }
+                    MainGrid.Rows.Add(1);
+                    int row = MainGrid.Rows.Count - 1;
+                    if (firstRow == -1)
+                    {
+                        firstRow = row;
+                    }
+                    if (item == Ledger.AddInfoData[infoIndex].Count)
+                    {
+                        MainGrid[1, row].Value = "(未入力)";
+                    }
+                    else
+                    {
+                        MainGrid[1, row].Value = Ledger.AddInfoList[infoIndex][item];
+                    }
+                    for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
+                    {
+                        MainGrid[k + 2, row].Value = AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
+                        if (AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item] > budget && budget != 0L)
+                        {
+                            MainGrid[k + 2, row].Style.ForeColor = ColorWarning;
+                        }
+                    }
+                    AddRowPosition(4 + infoIndex * 2, item);
+                    MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                }
+            }
+            if (firstRow != -1)
+            {
+                if (infoIndex == 0)
+                {
+                    MainGrid[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(出金)";
+                }
+                else
+                {
+                    MainGrid[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(支出)";
+                }
+            }
+            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            firstRow = -1;
+            for (int i = 0; i < Ledger.AddInfoData[infoIndex].Count + 1; i++)
+            {
+                int item;
+                if (i == Ledger.AddInfoData[infoIndex].Count)
+                {
+                    item = i;
+                }
+                else
+                {
+                    item = AccountOrder[infoIndex][i];
+                }
+                bool[] hasValue = new bool[AddInfoExpenseTotals[period][infoIndex].GetLength(1)];
+                for (int j = 0; j < hasValue.Length; j++)
+                {
+                    for (int k = PendingIndex; k <= PendingCount; k++)
+                    {
+                        if (AddInfoExpenseTotals[period][infoIndex][k, j] != 0L)
+                        {
+                            hasValue[j] = true;
+                        }
+                    }
+                }
+                if (!HideEmptyRows || hasValue[item])
+                {
+                    MainGrid.Rows.Add(1);
+                    int row = MainGrid.Rows.Count - 1;
+                    if (firstRow == -1)
+                    {
+                        firstRow = row;
+                    }
+                    if (item == Ledger.AddInfoData[infoIndex].Count)
+                    {
+                        MainGrid[1, row].Value = "(未入力)";
+                    }
+                    else
+                    {
+                        MainGrid[1, row].Value = Ledger.AddInfoList[infoIndex][item];
+                    }
+                    for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
+                    {
+                        MainGrid[k + 2, row].Value = AddInfoExpenseTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
+                    }
+                    AddRowPosition(5 + infoIndex * 2, item);
+                    MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                }
+            }
+            if (firstRow != -1)
+            {
+                if (infoIndex == 0)
+                {
+                    MainGrid[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(入金)";
+                    return;
+                }
+                MainGrid[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(収入)";
+            }
+        }
+
+        private void AutoSizeColumns()
+        {
+            MeasureLabel.Font = BaseFont;
+            int maxWidth;
+            for (int column = 0; column <= 1; column++)
+            {
+                maxWidth = 0;
+                for (int row = 0; row < MainGrid.Rows.Count; row++)
+                {
+                    MeasureLabel.Text = (string)MainGrid[column, row].Value;
+                    if (MeasureLabel.Width > maxWidth)
+                    {
+                        maxWidth = MeasureLabel.Width;
+                    }
+                }
+                MainGrid.Columns[column].Width = maxWidth + 4;
+            }
+            maxWidth = 0;
+            for (int column = 2; column < MainGrid.Columns.Count; column++)
+            {
+                for (int row = 0; row < MainGrid.Rows.Count; row++)
+                {
+                    MeasureLabel.Text = (string)MainGrid[column, row].Value;
+                    if (MeasureLabel.Width > maxWidth)
+                    {
+                        maxWidth = MeasureLabel.Width;
+                    }
+                }
+            }
+            for (int column = 2; column < MainGrid.Columns.Count; column++)
+            {
+                MainGrid.Columns[column].Width = maxWidth + 4;
+            }
+        }
+
+        private void UpdateScopeEnabled()
+        {
+            switch (AccountCombo.SelectedIndex)
+            {
+                case 0:
+                    CategoryCombo.Enabled = true;
+                    PeriodCombo.Enabled = true;
+                    return;
+                case 1:
+                    CategoryCombo.Enabled = true;
+                    PeriodCombo.Enabled = false;
+                    return;
+                default:
+                    CategoryCombo.Enabled = false;
+                    PeriodCombo.Enabled = false;
+                    return;
+            }
+        }
+
+        private void OnPeriodChanged(object sender, EventArgs e)
+        {
+            UpdateScopeEnabled();
+            if (!IsInitializing)
+            {
+                RebuildCalendarGrid();
+            }
+        }
+
+        private void OnIntervalChanged(object sender, EventArgs e)
+        {
+            if (!IsInitializing)
+            {
+                RebuildCalendarGrid();
+            }
+        }
+
+        private void OnFromMonthChanged(object sender, EventArgs e)
+        {
+            if (!IsInitializing)
+            {
+                RebuildCalendarGrid();
+            }
+        }
+
+        private void OnKeyDownFilter(object sender, KeyEventArgs e)
+        {
+            if (AllowedKeys.IndexOf(e.KeyData) != -1)
+            {
+                return;
+            }
+            e.Handled = true;
+        }
+
+        private void ApplyCellFilter(object sender, DataGridViewCellEventArgs e)
+        {
+            int column = e.ColumnIndex;
+            int row = e.RowIndex;
+            int rowType = PendingIds[row];
+            int itemIndex = PendingOrder[row];
+            DateTime startDate;
+            if (column >= 2)
+            {
+                startDate = PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column - 2];
+            }
+            else
+            {
+                startDate = DateTime.MaxValue;
+            }
+            DateTime endDate;
+            if (column >= 2)
+            {
+                endDate = PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column - 1].AddDays(-1d);
+            }
+            else
+            {
+                endDate = DateTime.MaxValue;
+            }
+            short[] addInfoFilter = new short[Ledger.AddInfoData.Count];
+            for (int i = 0; i < addInfoFilter.Length; i++)
+            {
+                addInfoFilter[i] = short.MaxValue;
+            }
+            bool filtered = false;
+            if (rowType == 0 && column >= 2)
+            {
+                FilterRecords(startDate, endDate, long.MaxValue, long.MaxValue, short.MaxValue, null, addInfoFilter, -1);
+                filtered = true;
+            }
+            else if (rowType == 1)
+            {
+                if (column == 1)
+                {
+                    if (itemIndex == 0)
+                    {
+                        FilterRecords(DateTime.MaxValue, DateTime.MaxValue, long.MaxValue, long.MaxValue, 0, null, addInfoFilter, -1);
+                        filtered = true;
+                    }
+                    else if (itemIndex == 1)
+                    {
+                        FilterRecords(DateTime.MaxValue, DateTime.MaxValue, long.MaxValue, long.MaxValue, 1, null, addInfoFilter, -1);
+                        filtered = true;
+                    }
+                }
+                else if (column >= 2)
+                {
+                    if (itemIndex == 0)
+                    {
+                        FilterRecords(startDate, endDate, long.MaxValue, long.MaxValue, 0, null, addInfoFilter, -1);
+                        filtered = true;
+                    }
+                    else if (itemIndex == 1)
+                    {
+                        FilterRecords(startDate, endDate, long.MaxValue, long.MaxValue, 1, null, addInfoFilter, -1);
+                        filtered = true;
+                    }
+                }
+            }
+            else if (rowType == 2)
+            {
+                if (itemIndex <= Ledger.AddInfoData[0].Count)
+                {
+                    addInfoFilter[0] = (short)itemIndex;
+                    if (column == 1)
+                    {
+                        FilterRecords(DateTime.MaxValue, DateTime.MaxValue, long.MaxValue, long.MaxValue, short.MaxValue, null, addInfoFilter, -1);
+                        filtered = true;
+                    }
+                    else if (column >= 2)
+                    {
+                        FilterRecords(startDate, endDate, long.MaxValue, long.MaxValue, short.MaxValue, null, addInfoFilter, -1);
+                        filtered = true;
+                    }
+                }
+            }
+            else if (rowType == 3)
+            {
+                if (column == 1)
+                {
+                    FilterRecords(DateTime.MaxValue, DateTime.MaxValue, long.MaxValue, long.MaxValue, (short)itemIndex, null, addInfoFilter, -1);
+                    filtered = true;
+                }
+                else if (column >= 2)
+                {
+                    FilterRecords(startDate, endDate, long.MaxValue, long.MaxValue, (short)itemIndex, null, addInfoFilter, -1);
+                    filtered = true;
+                }
+            }
+            else if (rowType >= 4)
+            {
+                int infoIndex = (rowType - 4) / 2;
+                int direction = (rowType - 4) % 2;
+                addInfoFilter[infoIndex] = (short)itemIndex;
+                if (column == 1)
+                {
+                    FilterRecords(DateTime.MaxValue, DateTime.MaxValue, long.MaxValue, long.MaxValue, short.MaxValue, null, addInfoFilter, direction);
+                    filtered = true;
+                }
+                else if (column >= 2)
+                {
+                    FilterRecords(startDate, endDate, long.MaxValue, long.MaxValue, short.MaxValue, null, addInfoFilter, direction);
+                    filtered = true;
+                }
+            }
+            if (!filtered)
+            {
+                return;
+            }
+            if (Ledger.MoneyData.Count == 0)
+            {
+                SortRecords();
+                MainGrid.CurrentCell = MainGrid[column, row];
+                Calculator.MessageDialogs.ahv("指定セルに適合する記入行はありませんでした。フィルタを適用しません。");
+                return;
+            }
+            if (PendingMoneyData.Count == 0)
+            {
+                ReportTab.Text = "収支";
+                MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
+                MoneyGrid.Refresh();
+                ApplyDayStyles();
+                MainGrid.CurrentCell = MainGrid[column, row];
+                Calculator.MessageDialogs.ahv("フィルタされた行はありませんでした。");
+                return;
+            }
+            ReportTab.Text = "収支(フィルタ適用)";
+            MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
+            MoneyGrid.Refresh();
+            ApplyDayStyles();
+            CaptureCurrentCell();
+            ViewSelector.SelectedIndex = 0;
+            MoneyGrid.CurrentCell = MoneyGrid[1, MoneyGrid.Rows.Count - 1];
+        }
+
+        private void OnCellHoverText(object sender, DataGridViewCellEventArgs e)
+        {
+            int column = e.ColumnIndex - 2;
+            int row = e.RowIndex;
+            if (column < -1 || row < 0)
+            {
+                ShowStatusText(" ", true);
+                return;
+            }
+            string text = "";
+            if (PendingIds[row] == 0)
+            {
+                if (column >= 0)
+                {
+                    if (AccountCombo.SelectedIndex == 0)
+                    {
+                        text += PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column].ToString(PendingTitle + "M月d日(ddd)", Culture);
+                    }
+                    else
+                    {
+                        text = text + PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column].ToString(PendingTitle + "M月d日(ddd)", Culture) + " - ";
+                        text += PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column + 1].AddDays(-1d).ToString(PendingTitle + "M月d日(ddd)   ", Culture);
+                        TimeSpan span = PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column + 1] - PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column];
+                        text = text + span.Days.ToString() + "日間";
+                    }
+                }
+                else
+                {
+                    text = null;
+                }
+            }
+            else if (column >= 0)
+            {
+                text = text + ((string)MainGrid[1, row].Value).Replace(" ", "") + " " + (string)MainGrid[e.ColumnIndex, row].Value;
+            }
+            else if (column == -1)
+            {
+                text += ((string)MainGrid[1, row].Value).Replace(" ", "");
+            }
+            else
+            {
+                text = null;
+            }
+            ShowStatusText(text, true);
+        }
+
+        private void OnSummaryPaint(object sender, PaintEventArgs e)
+        {
+            if (GridLoaded)
+            {
+                RecalculateTotals();
+                GridLoaded = false;
+            }
+            if (ListRebuildPending)
+            {
+                RefreshViewItems();
+                ListRebuildPending = false;
+            }
+            if (ChartLoaded)
+            {
+                DrawChart(sender, e);
+                ChartLoaded = false;
+                return;
+            }
+            AccountPanelView.DrawCanvas(e);
+        }
+
+        public void RefreshViewItems()
+        {
+            bool wasInitializing = IsInitializing;
+            IsInitializing = true;
+            if (UseEraYear)
+            {
+                YearFormat = "ggyy年";
+            }
+            else
+            {
+                YearFormat = "yyyy年";
+            }
+            DateFormat2 = YearFormat + "M月d日";
+            ReadComboIndex(FocusedIndex, ref FirstVisibleRow, IntervalCombo);
+            RestoreComboIndex(FocusedIndex, ref FirstVisibleRow, IntervalCombo, 2);
+            ReadComboIndex(FocusedIndex, ref LastVisibleRow, FromMonthCombo);
+            ReadComboIndex(FocusedIndex, ref SavedToMonth, CompareDayCombo);
+            FromMonthCombo.Items.Clear();
+            CompareDayCombo.Items.Clear();
+            FromMonthCombo.Items.AddRange(PeriodLabels[2]);
+            CompareDayCombo.Items.AddRange(PeriodLabels[2]);
+            RestoreComboIndex(FocusedIndex, ref LastVisibleRow, FromMonthCombo, 0);
+            RestoreComboIndex(FocusedIndex, ref SavedToMonth, CompareDayCombo, CompareDayCombo.Items.Count - 1);
+            ReadComboIndex(FocusedIndex, ref SavedViewIndex, DayCombo);
+            DayCombo.Items.Clear();
+            DayCombo.Items.Add("口座残高");
+            DayCombo.Items.Add("分類");
+            for (int i = 6; i < ColumnDefinitions.Count; i++)
+            {
+                DayCombo.Items.Add(ColumnDefinitions[i].Name);
+            }
+            RestoreComboIndex(FocusedIndex, ref SavedViewIndex, DayCombo, 1);
+            if (FocusedIndex == 0)
+            {
+                CumulativeCheck.Checked = IsFirstRun;
+                BudgetCheck.Checked = IsSaving;
+                ShowBaselineCheck.Checked = IsLoading;
+                ShowMarkersCheck.Checked = HasChanges;
+                ShowArchivedCheck.Checked = HasErrors;
+            }
+            else if (FocusedIndex == 1)
+            {
+                CumulativeCheck.Checked = false;
+                BudgetCheck.Checked = false;
+                ShowBaselineCheck.Checked = true;
+                ShowMarkersCheck.Checked = true;
+                ShowArchivedCheck.Checked = true;
+            }
+            if (FocusedIndex == 0 || FocusedIndex == 1)
+            {
+                GridValues = new string[Ledger.AddInfoData.Count + 2][];
+                if (FocusedIndex == 1)
+                {
+                    CellFlags = new bool[Ledger.AddInfoData.Count + 2][];
+                }
+                int count = Ledger.AddInfoList[0].Count;
+                GridValues[0] = new string[count + 2];
+                if (FocusedIndex == 1)
+                {
+                    CellFlags[0] = new bool[count + 2];
+                }
+                for (int i = 0; i < count; i++)
+                {
+                    GridValues[0][i] = Ledger.AddInfoList[0][AccountOrder[0][i]];
+                }
+                GridValues[0][count] = "(未入力)";
+                GridValues[0][count + 1] = "残高合計";
+                if (FocusedIndex == 1)
+                {
+                    CellFlags[0][count + 1] = true;
+                }
+                count = Ledger.CategoryNode.Count;
+                GridValues[1] = new string[count];
+                if (FocusedIndex == 1)
+                {
+                    CellFlags[1] = new bool[count];
+                    CellFlags[1][0] = true;
+                }
+                for (int i = 0; i < Ledger.CategoryNode.Count; i++)
+                {
+                    GridValues[1][i] = Ledger.CategoryNode[CategoryNodeIds[i]].Text;
+                }
+                for (int info = 0; info < Ledger.AddInfoData.Count; info++)
+                {
+                    string outLabel, inLabel;
+                    if (info == 0)
+                    {
+                        outLabel = "出金 ";
+                        inLabel = "入金 ";
+                    }
+                    else
+                    {
+                        outLabel = "支出 ";
+                        inLabel = "収入 ";
+                    }
+                    count = Ledger.AddInfoData[info].Count;
+                    GridValues[info + 2] = new string[count * 2 + 2];
+                    if (FocusedIndex == 1)
+                    {
+                        CellFlags[info + 2] = new bool[count * 2 + 2];
+                    }
+                    for (int i = 0; i < count; i++)
+                    {
+                        int item = AccountOrder[info][i];
+                        GridValues[info + 2][i] = outLabel + Ledger.AddInfoList[info][item];
+                        GridValues[info + 2][i + count + 1] = inLabel + Ledger.AddInfoList[info][item];
+                    }
+                    GridValues[info + 2][count] = outLabel + "(未入力)";
+                    GridValues[info + 2][count * 2 + 1] = inLabel + "(未入力)";
+                    if (FocusedIndex == 1)
+                    {
+                        CellFlags[info + 2][0] = true;
+                    }
+                }
+            }
+            FocusedIndex = 2;
+            RefreshItemList();
+            IsInitializing = wasInitializing;
+        }
+
+        public void RefreshItemList()
+        {
+            ItemCheckList.Items.Clear();
+            int view = DayCombo.SelectedIndex;
+            ItemCheckList.Items.AddRange(GridValues[view]);
+            for (int i = 0; i < CellFlags[view].Length; i++)
+            {
+                ItemCheckList.SetItemChecked(i, CellFlags[view][i]);
+            }
+            CumulativeCheck.Enabled = !(DayCombo.SelectedIndex == 0);
+            BudgetCheck.Enabled = !(DayCombo.SelectedIndex == 0);
+        }
+
+        public void DrawChart(object sender, PaintEventArgs e)
+        {
+            DateTime fromDate, toDate;
+            int interval = IntervalCombo.SelectedIndex;
+            DateTime fromMonth = BaseDate3.AddMonths(FromMonthCombo.SelectedIndex);
+            DateTime toMonth = BaseDate3.AddMonths(CompareDayCombo.SelectedIndex);
+            int fromYear = fromMonth.Year;
+            int toYear = toMonth.Year;
+            int fromMonthIndex = fromMonth.Month - 1;
+            int toMonthIndex = toMonth.Month - 1;
+            if (interval == 0 || interval == 1 || interval == 2)
+            {
+                fromDate = Calculator.PeriodCalculator.bkj(fromYear, fromMonthIndex);
+                DateTime lastStart = Calculator.PeriodCalculator.bkj(toYear, toMonthIndex);
+                toDate = lastStart.AddMonths(1).AddDays(-1d);
+            }
+            else if (interval == 3)
+            {
+                fromDate = Calculator.PeriodCalculator.bki(fromYear, fromMonthIndex / 3);
+                DateTime lastStart = Calculator.PeriodCalculator.bki(toYear, toMonthIndex / 3);
+                toDate = lastStart.AddMonths(3).AddDays(-1d);
+            }
+            else if (interval == 4)
+            {
+                fromDate = Calculator.PeriodCalculator.bki(fromYear, fromMonthIndex / 6);
+                DateTime lastStart = Calculator.PeriodCalculator.bki(toYear, toMonthIndex / 6);
+                toDate = lastStart.AddMonths(6).AddDays(-1d);
+            }
+            else
+            {
+                fromDate = Calculator.PeriodCalculator.bkg(fromYear);
+                DateTime lastStart = Calculator.PeriodCalculator.bkg(toYear);
+                toDate = lastStart.AddYears(1).AddDays(-1d);
+            }
+            int firstBand = FindDateBand(interval, fromDate);
+            int lastBand = FindDateBand(interval, toDate);
+            if (firstBand == -1)
+            {
+                firstBand = 0;
+            }
+            if (firstBand == -2)
+            {
+                firstBand = PeriodStarts[interval].Length - 2;
+            }
+            if (lastBand == -1)
+            {
+                lastBand = 0;
+            }
+            if (lastBand == -2)
+            {
+                lastBand = PeriodStarts[interval].Length - 2;
+            }
+            int pointCount = lastBand - firstBand + 1;
+            if (pointCount < 2 || ItemCheckList.CheckedIndices.Count == 0)
+            {
+                AccountPanelView.PaintEmptyMessage(sender, e);
+                return;
+            }
+            AccountPanelView.XLabels = new string[pointCount];
+            for (int i = 0; i < pointCount; i++)
+            {
+                AccountPanelView.XLabels[i] = PeriodLabels[interval][i + firstBand];
+            }
+            AccountPanelView.Series = new ChartRenderer.ChartSeries[ItemCheckList.CheckedIndices.Count];
+            for (int s = 0; s < AccountPanelView.Series.Length; s++)
+            {
+                int item = ItemCheckList.CheckedIndices[s];
+                AccountPanelView.Series[s] = new ChartRenderer.ChartSeries();
+                AccountPanelView.Series[s].Label = (string)ItemCheckList.Items[ItemCheckList.CheckedIndices[s]];
+                AccountPanelView.Series[s].Color = ColorPalette[item % ColorPalette.Length];
+                AccountPanelView.Series[s].Points = new ChartRenderer.ChartPoint[pointCount];
+                if (DayCombo.SelectedIndex == 0)
+                {
+                    int account;
+                    if (item >= Ledger.AddInfoData[0].Count)
+                    {
+                        account = item;
+                    }
+                    else
+                    {
+                        account = AccountOrder[0][item];
+                    }
+                    for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                    {
+                        AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AccountTotals[interval][firstBand + i, account]);
+                    }
+                }
+                else if (DayCombo.SelectedIndex == 1)
+                {
+                    int category = CategoryNodeIds[item];
+                    if (IncludeSubcategories)
+                    {
+                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        {
+                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, CategoryTotals[interval][firstBand + i, category]);
+                        }
+                    }
+                    else
+                    {
+                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        {
+                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, BalanceMatrix[interval][firstBand + i, category]);
+                        }
+                    }
+                    if (CumulativeCheck.Checked)
+                    {
+                        for (int i = 1; i < AccountPanelView.Series[s].Points.Length; i++)
+                        {
+                            AccountPanelView.Series[s].Points[i].Value += AccountPanelView.Series[s].Points[i - 1].Value;
+                        }
+                    }
+                }
+                else
+                {
+                    int infoIndex = DayCombo.SelectedIndex - 2;
+                    int infoCount = Ledger.AddInfoData[infoIndex].Count;
+                    if (item > infoCount)
+                    {
+                        item = item - infoCount - 1;
+                        int entry;
+                        if (item == infoCount)
+                        {
+                            entry = infoCount;
+                        }
+                        else
+                        {
+                            entry = AccountOrder[infoIndex][item];
+                        }
+                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        {
+                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoExpenseTotals[interval][infoIndex][firstBand + i, entry]);
+                        }
+                    }
+                    else
+                    {
+                        int entry;
+                        if (item == infoCount)
+                        {
+                            entry = infoCount;
+                        }
+                        else
+                        {
+                            entry = AccountOrder[infoIndex][item];
+                        }
+                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        {
+                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoIncomeTotals[interval][infoIndex][firstBand + i, entry]);
+                        }
+                    }
+                    if (CumulativeCheck.Checked)
+                    {
+                        for (int i = 1; i < AccountPanelView.Series[s].Points.Length; i++)
+                        {
+                            AccountPanelView.Series[s].Points[i].Value += AccountPanelView.Series[s].Points[i - 1].Value;
+                        }
+                    }
+                }
+            }
+            if (BudgetCheck.Checked)
+            {
+                int seriesCount = AccountPanelView.Series.Length;
+                int days = (PeriodStarts[interval][lastBand] - PeriodStarts[interval][firstBand]).Days + 1;
+                for (int s = 0; s < seriesCount; s++)
+                {
+                    int item = ItemCheckList.CheckedIndices[s];
+                    if (DayCombo.SelectedIndex == 1)
+                    {
+                        int category = CategoryNodeIds[item];
+                        if (Ledger.CategoryData[category].Budget > 0L)
+                        {
+                            long budget;
+                            if (CumulativeCheck.Checked)
+                            {
+                                budget = Ledger.CategoryData[category].Budget * days / 30L;
+                            }
+                            else
+                            {
+                                budget = ConvertToMonthlyAmount(interval, Ledger.CategoryData[category].Budget);
+                            }
+                            Array.Resize<ChartRenderer.ChartSeries>(ref AccountPanelView.Series, AccountPanelView.Series.Length + 1);
+                            int last = AccountPanelView.Series.Length - 1;
+                            AccountPanelView.Series[last] = new ChartRenderer.ChartSeries();
+                            AccountPanelView.Series[last].Label = "";
+                            AccountPanelView.Series[last].Color = ColorPalette[item % ColorPalette.Length];
+                            AccountPanelView.Series[last].DashStyle = DashStyle.Dot;
+                            AccountPanelView.Series[last].Points = new ChartRenderer.ChartPoint[2];
+                            AccountPanelView.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
+                            AccountPanelView.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
+                        }
+                    }
+                    else if (DayCombo.SelectedIndex >= 2)
+                    {
+                        int infoIndex = DayCombo.SelectedIndex - 2;
+                        if (item > Ledger.AddInfoData[infoIndex].Count)
+                        {
+                            item = item - Ledger.AddInfoData[infoIndex].Count - 1;
+                        }
+                        if (item < Ledger.AddInfoData[infoIndex].Count)
+                        {
+                            int entry = AccountOrder[infoIndex][item];
+                            if (Ledger.AddInfoData[infoIndex][entry].Budget > 0L)
+                            {
+                                long budget;
+                                if (CumulativeCheck.Checked)
+                                {
+                                    budget = Ledger.AddInfoData[infoIndex][entry].Budget * days / 30L;
+                                }
+                                else
+                                {
+                                    budget = ConvertToMonthlyAmount(interval, Ledger.AddInfoData[infoIndex][entry].Budget);
+                                }
+                                Array.Resize<ChartRenderer.ChartSeries>(ref AccountPanelView.Series, AccountPanelView.Series.Length + 1);
+                                int last = AccountPanelView.Series.Length - 1;
+                                AccountPanelView.Series[last] = new ChartRenderer.ChartSeries();
+                                AccountPanelView.Series[last].Label = "";
+                                AccountPanelView.Series[last].Color = ColorPalette[item % ColorPalette.Length];
+                                AccountPanelView.Series[last].DashStyle = DashStyle.Dot;
+                                AccountPanelView.Series[last].Points = new ChartRenderer.ChartPoint[2];
+                                AccountPanelView.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
+                                AccountPanelView.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
+                            }
+                        }
+                    }
+                }
+            }
+            AccountPanelView.ShowXGrid = ShowMarkersCheck.Checked;
+            AccountPanelView.ShowYGrid = ShowArchivedCheck.Checked;
+            AccountPanelView.ShowMarkers = ShowBaselineCheck.Checked;
+            AccountPanelView.PaintChart(sender, e);
+        }
+
+        private void OnOptionChanged(object sender, EventArgs e)
+        {
+            if (!IsInitializing)
+            {
+                if (FocusedIndex == 2)
+                {
+                    MarkChangedAndLog("", true, false);
+                }
+                ChartLoaded = true;
+                AccountTabPanel.Invalidate();
+            }
+        }
+
+        private void OnViewSelectionChanged(object sender, EventArgs e)
+        {
+            if (!IsInitializing)
+            {
+                if (FocusedIndex == 2)
+                {
+                    MarkChangedAndLog("", true, false);
+                }
+                ChartLoaded = true;
+                RefreshItemList();
+                AccountTabPanel.Invalidate();
+            }
+        }
+
+        private void OnItemChecked(object sender, ItemCheckEventArgs e)
+        {
+            if (!IsInitializing)
+            {
+                if (ItemCheckList.CheckedIndices.Count == ColorPalette.Length && e.NewValue == CheckState.Checked)
+                {
+                    e.NewValue = CheckState.Unchecked;
+                    return;
+                }
+                if (FocusedIndex == 2)
+                {
+                    MarkChangedAndLog("", true, false);
+                }
+                CellFlags[DayCombo.SelectedIndex][e.Index] = e.NewValue == CheckState.Checked;
+                ChartLoaded = true;
+                AccountTabPanel.Invalidate();
+            }
+        }
+
+        private void OnListPaint(object sender, PaintEventArgs e)
+        {
+            if (GridLoaded)
+            {
+                RecalculateTotals();
+                GridLoaded = false;
+            }
+            if (MonthLoaded)
+            {
+                RefreshFilterItems();
+                MonthLoaded = false;
+            }
+            if (BalanceLoaded)
+            {
+                PaintChart(sender, e);
+                BalanceLoaded = false;
+                return;
+            }
+            AccountTreeView.big(e);
+        }
+    }
+}

@@ -1,0 +1,1245 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Kakeibo
+{
+    public partial class MainForm : Form
+    {
+        private void HandleCellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex == -1)
+            {
+                return;
+            }
+
+            if (ActiveColumn == 0)
+            {
+                OnSpaceInDateCell();
+            }
+            if (ActiveColumn == 1)
+            {
+                OnSpaceInCategoryCell();
+            }
+            if (ActiveColumn == 2 && GetMoneyKind(ActiveRow) == 0)
+            {
+                OnSpaceInAmountCell();
+            }
+            if (ActiveColumn == 3 && GetMoneyKind(ActiveRow) == 1)
+            {
+                OnSpaceInAmountCell();
+            }
+            if (ActiveColumn == 4)
+            {
+                ApplyImeMode(MoneyGrid);
+                MoneyGrid.BeginEdit(false);
+            }
+
+            if (ActiveColumn == 5)
+            {
+                int r = ToBaseDayIndex(Ledger.MoneyData[e.RowIndex].Date);
+                if (r < 0 || r > 10957)
+                {
+                    return;
+                }
+                CalendarGrid.CurrentCell = CalendarGrid[1, r];
+                r -= CalendarGrid.DisplayedRowCount(true) / 2;
+                if (r < 0)
+                {
+                    r = 0;
+                }
+                CalendarGrid.FirstDisplayedCell = CalendarGrid[0, r];
+                ViewSelector.SelectedIndex = 1;
+            }
+
+            if (ActiveColumn >= 6)
+            {
+                OnSpaceInAddInfoCell();
+            }
+        }
+
+        private void HandleGridRightClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right)
+            {
+                DataGridView.HitTestInfo h = MoneyGrid.HitTest(e.X, e.Y);
+                if (h.RowIndex >= 0)
+                {
+                    MoneyGrid.CurrentCell = MoneyGrid[h.ColumnIndex, h.RowIndex];
+                }
+            }
+        }
+
+        private void HandleEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            ActiveEditor = (DataGridViewTextBoxEditingControl)e.Control;
+            ActiveEditor.KeyDown += new KeyEventHandler(HandleEditorKeyDown);
+            // 前方一致で入力補完リストを表示する
+            if (AutoCompleteEnabled)
+            {
+                ActiveEditor.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
+            }
+            else
+            {
+                ActiveEditor.AutoCompleteMode = AutoCompleteMode.None;
+            }
+            ActiveEditor.AutoCompleteSource = AutoCompleteSource.CustomSource;
+
+            // AutoCompleteCustomSource に入力補完リストの候補を設定する
+            ActiveEditor.AutoCompleteCustomSource = AutoCompleteItems;
+
+            ActiveEditor.ContextMenuStrip = DayContextMenu;
+        }
+
+        private void HandleEditorKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                MoneyGrid.EndEdit();
+            }
+        }
+
+        private void HandleCellLeave(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            MoneyGrid[ActiveColumn, ActiveRow].Style = CellStyleWarning;
+        }
+
+        private string GetCategoryName(short ds)
+        {
+            if (ds == 32767)
+            {
+                return "";
+            }
+            return Ledger.CategoryNode[ds].Text;
+        }
+
+        public void InsertMoneyData(ClassMoneyData md, int i, bool isEnd, bool isAdd, bool last)
+        {
+            if (i == -1)
+            {
+                Ledger.MoneyData.Add(md);
+                if (isAdd)
+                {
+                    MoneyGrid.Rows.Add();
+                }
+            }
+            else
+            {
+                Ledger.MoneyData.Insert(i, md);
+                MoneyGrid.Rows.Insert(i, 1);
+            }
+            if (!IsInitializing)
+            {
+                RecordMoneyChange(md, 2);
+            }
+            if (isEnd)
+            {
+                MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), MoneyGrid.Rows.Count - 1];
+            }
+            if (last)
+            {
+                ApplyDayStyles();
+            }
+        }
+
+        public int GetSortedColumnIndex()
+        {
+            int k = 0;
+            for (int i = 0; i < ColumnDefinitions.Count; i++)
+            {
+                if (ColumnDefinitions[i].Order == 0 && ColumnDefinitions[5].Order != 0)
+                {
+                    k = i;
+                }
+                if (ColumnDefinitions[i].Order == 1 && ColumnDefinitions[5].Order == 0)
+                {
+                    k = i;
+                }
+            }
+            return k;
+        }
+
+        private void HandleColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
+        {
+            if (IsInitializing)
+            {
+                return;
+            }
+
+            if (e.Column.Index == 4)
+            {
+                int n = -1;
+                int max = 0;
+                for (int i = 0; i < ColumnDefinitions.Count; i++)
+                {
+                    if (ColumnDefinitions[i].Order > max && i != 4 && i != 5)
+                    {
+                        max = ColumnDefinitions[i].Order;
+                        n = i;
+                    }
+                }
+
+                int fixWidth = MoneyGrid.ClientSize.Width - 18;
+                for (int k = 0; k < MoneyGrid.Columns.Count; k++)
+                {
+                    if (k != n)
+                    {
+                        fixWidth = fixWidth - MoneyGrid.Columns[k].Width;
+                    }
+                }
+                MoneyGrid.Columns[n].Width = fixWidth;
+
+            }
+            else
+            {
+                FitColumnsToView(false);
+            }
+
+            if (WindowState == FormWindowState.Normal)
+            {
+                MarkChangedAndLog("", true, false);
+            }
+        }
+
+        private void HandleColumnReordered(object sender, DataGridViewColumnEventArgs e)
+        {
+            if (IsInitializing)
+            {
+                return;
+            }
+
+            for (int i = 0; i < ColumnDefinitions.Count; i++)
+            {
+                ColumnDefinitions[i].Order = MoneyGrid.Columns[i].DisplayIndex;
+            }
+        }
+
+        private void HandleCellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
+        {
+            if (e.ColumnIndex == 5)
+            {
+                if (Ledger.MoneyData[e.RowIndex].Date.Year < 2000 || Ledger.MoneyData[e.RowIndex].Date.Year > 2029)
+                {
+                    e.Value = EmptyIcon;
+                    return;
+                }
+
+                int r = ToBaseDayIndex(Ledger.MoneyData[e.RowIndex].Date);
+                bool b = false;
+                for (int i = 0; i < CalendarGrid.Columns.Count - 2; i++)
+                {
+                    if (CalendarRows[r].Terms[i] != null)
+                    {
+                        b = true;
+                    }
+                }
+                if (b)
+                {
+                    e.Value = FilledIcon;
+                }
+                else
+                {
+                    e.Value = EmptyIcon;
+                }
+                return;
+            }
+
+            if (CachedMemoText != "")
+            {
+                if (e.ColumnIndex == ActiveColumn && e.RowIndex == ActiveRow)
+                {
+                    e.Value = CachedMemoText;
+                    return;
+                }
+            }
+
+            if (e.RowIndex >= Ledger.MoneyData.Count)
+            {
+                return;
+            }
+
+            ClassMoneyData md = Ledger.MoneyData[e.RowIndex];
+
+            switch (e.ColumnIndex)
+            {
+                case 0:
+                    if (md.Date == DateTime.MaxValue)
+                    {
+                        e.Value = "";
+                    }
+                    else
+                    {
+                        e.Value = md.Date.ToString(DateFormat, Culture);
+                    }
+                    break;
+                case 1:
+                    e.Value = GetCategoryName(md.Category);
+                    break;
+                case 2:
+
+                    if (GetMoneyKind(e.RowIndex) != 0)
+                    {
+                        e.Value = "";
+                    }
+                    else
+                    {
+                        if (md.Money == long.MaxValue)
+                        {
+                            e.Value = "";
+                        }
+                        else
+                        {
+                            e.Value = md.Money.ToString("N0");
+                        }
+                    }
+
+                    break;
+                case 3:
+                    if (GetMoneyKind(e.RowIndex) != 1)
+                    {
+                        e.Value = "";
+                    }
+                    else
+                    {
+                        if (md.Money == long.MaxValue)
+                        {
+                            e.Value = "";
+                        }
+                        else
+                        {
+                            e.Value = md.Money.ToString("N0");
+                        }
+                    }
+
+                    break;
+                case 4:
+                    e.Value = md.Memo;
+                    break;
+                default:
+                    int i = e.ColumnIndex - 6;
+                    if (md.AddInfo[i] == 32767)
+                    {
+                        e.Value = "";
+                        break;
+                    }
+                    e.Value = Ledger.AddInfoList[i][md.AddInfo[i]];
+                    break;
+            }
+
+        }
+
+        private void HandleCellValuePushed(object sender, DataGridViewCellValueEventArgs e)
+        {
+            if (e.ColumnIndex == 5)
+            {
+                return;
+            }
+
+            if (CommitEdits)
+            {
+                switch (e.ColumnIndex)
+                {
+                    case 0:
+                        DateTime dt = (DateTime)e.Value;
+                        if (dt.Year < 1930 || dt.Year > 2029)
+                        {
+                            dt = BaseDate;
+                        }
+                        Ledger.MoneyData[e.RowIndex].Date = dt;
+                        break;
+                    case 1:
+                        Ledger.MoneyData[e.RowIndex].Category = (short)e.Value;
+                        break;
+                    case 2:
+                        Ledger.MoneyData[e.RowIndex].Money = (long)(e.Value);
+                        break;
+                    case 3:
+                        Ledger.MoneyData[e.RowIndex].Money = (long)(e.Value);
+                        break;
+                    case 4:
+                        string val = (string)e.Value;
+                        string w = "";
+                        if (val == null)
+                        {
+                            w = "";
+                        }
+                        else
+                        {
+                            w = val.Replace('\t', ' ');
+                        }
+                        if (w != Ledger.MoneyData[e.RowIndex].Memo)
+                        {
+                            MarkChangedAndLog("", false, false);
+                        }
+                        Ledger.MoneyData[e.RowIndex].Memo = w;
+                        break;
+                    default:
+                        Ledger.MoneyData[e.RowIndex].AddInfo[e.ColumnIndex - 6] = (short)e.Value;
+                        break;
+                }
+                CachedMemoText = "";
+            }
+            else
+            {
+                CachedMemoText = (string)e.Value;
+            }
+        }
+
+        private void HandleGridScroll(object sender, ScrollEventArgs e)
+        {
+            ApplyDayStyles();
+        }
+
+        private void HandleCategorySelected(object sender, TreeViewEventArgs e)
+        {
+            if (IsInitializing)
+            {
+                return;
+            }
+
+            short n = GetCategoryIndex(CategoryTree.SelectedNode);
+
+            if (n == -1)
+            {
+                return;
+            }
+
+            if (ViewSelector.SelectedIndex == 0)
+            {
+                MoneyGrid[ActiveColumn, ActiveRow].Value = Ledger.CategoryNode[n].Text;
+            }
+            if (ViewSelector.SelectedIndex == 4)
+            {
+                CategoryGrid.CurrentCell = CategoryGrid[CategoryGrid.CurrentCell.ColumnIndex, CategoryRowIndices[n]];
+            }
+        }
+
+        private void HandleCategoryMenuOpening(object sender, CancelEventArgs e)
+        {
+            short n = GetCategoryIndex(CategoryTree.SelectedNode);
+
+            if (n == -1)
+            {
+                return;
+            }
+
+            if (n == 0 || n == 1)
+            {
+                CategoryContextMenu.Items[0].Enabled = false;
+                CategoryContextMenu.Items[1].Enabled = true;
+                CategoryContextMenu.Items[2].Enabled = false;
+                CategoryContextMenu.Items[3].Enabled = false;
+                return;
+            }
+
+            if (n == 2 || n == 3 || n == 4)
+            {
+                CategoryContextMenu.Items[0].Enabled = false;
+                CategoryContextMenu.Items[1].Enabled = false;
+                CategoryContextMenu.Items[2].Enabled = false;
+                CategoryContextMenu.Items[3].Enabled = false;
+                return;
+            }
+
+            CategoryContextMenu.Items[0].Enabled = true;
+            CategoryContextMenu.Items[1].Enabled = true;
+            CategoryContextMenu.Items[2].Enabled = true;
+            CategoryContextMenu.Items[3].Enabled = true;
+        }
+
+        private void HandleAddChildCategoryClick(object sender, EventArgs e)
+        {            
+            if (CategoryTree.SelectedNode == null)
+            {
+                return;
+            }
+
+            string s = "新しい分類";
+            int m = 1;
+            bool r;
+            do
+            {
+                r = false;
+                for (int l = 0; l < Ledger.CategoryNode.Count; l++)
+                {
+                    if (Ledger.CategoryNode[l].Text == s)
+                    {
+                        r = true;
+                    }
+                }
+                if (r)
+                {
+                    s = "新しい分類" + m;
+                    m++;
+                }
+            } while (r);
+
+            AddCategoryNode(s, GetCategoryIndex(CategoryTree.SelectedNode.Parent), "");
+
+            RebuildCategoryMaps();
+
+            CategoryTree.SelectedNode = Ledger.CategoryNode[Ledger.CategoryNode.Count - 1];
+            CategoryTree.LabelEdit = true;
+            ApplyImeMode(CategoryTree);
+            CategoryTree.SelectedNode.BeginEdit();
+
+            ResetModes();
+        }
+
+        private void HandleAddCategoryClick(object sender, EventArgs e)
+        {            
+            if (CategoryTree.SelectedNode == null)
+            {
+                return;
+            }
+
+            string s = "新しい分類";
+            int m = 1;
+            bool r;
+            do
+            {
+                r = false;
+                for (int l = 0; l < Ledger.CategoryNode.Count; l++)
+                {
+                    if (Ledger.CategoryNode[l].Text == s)
+                    {
+                        r = true;
+                    }
+                }
+                if (r)
+                {
+                    s = "新しい分類" + m;
+                    m++;
+                }
+            } while (r);
+
+            AddCategoryNode(s, GetCategoryIndex(CategoryTree.SelectedNode), "");
+
+            RebuildCategoryMaps();
+
+            CategoryTree.SelectedNode = Ledger.CategoryNode[Ledger.CategoryNode.Count - 1];
+            CategoryTree.LabelEdit = true;
+            ApplyImeMode(CategoryTree);
+            CategoryTree.SelectedNode.BeginEdit();
+
+            ResetModes();
+        }
+
+
+        private void HandleDeleteCategoryClick(object sender, EventArgs e)
+        {
+            if (CategoryTree.SelectedNode == null)
+            {
+                return;
+            }
+
+            if (Calculator.MessageDialogs.ShowConfirm("分類を削除すると元に戻せません。\n下階層の分類がある場合は削除できません。\n削除する分類が収支シートに記入されている場合は削除できません。\n削除しますか？") == DialogResult.No)
+            {
+                return;
+            }
+
+            if (CategoryTree.SelectedNode.Nodes.Count > 0)
+            {
+                Calculator.MessageDialogs.ShowWarning("下階層の分類があるので削除できません。");
+                return;
+            }
+
+            int h = GetCategoryIndex(CategoryTree.SelectedNode);
+            int i;
+            for (i = 0; i < InputPatterns.Count; i++)
+            {
+                if (InputPatterns[i].Category == h)
+                {
+                    Calculator.MessageDialogs.ShowWarning("削除しようとしている分類が登録パターンに含まれています。\n削除はできません。");
+                    return;
+                }
+            }
+
+            bool f = false;
+
+            for (i = 0; i < Ledger.MoneyData.Count; i++)
+            {
+                if (Ledger.MoneyData[i].Category == h)
+                {
+                    f = true;
+                    break;
+                }
+            }
+            for (i = 0; i < PendingMoneyData.Count; i++)
+            {
+                if (PendingMoneyData[i].Category == h)
+                {
+                    f = true;
+                    break;
+                }
+            }
+
+            if (f)
+            {
+                Calculator.MessageDialogs.ShowWarning("削除しようとしている分類は収支シートに記入されています。\n削除はできません。");
+                return;
+            }
+
+            List<short> n = new List<short>();
+            for (int j = 0; j < Ledger.CategoryNode.Count; j++)
+            {
+                if (j < h)
+                {
+                    n.Add((short)j);
+                }
+                else
+                {
+                    n.Add((short)(j - 1));
+                }
+            }
+
+            for (i = 0; i < Ledger.MoneyData.Count; i++)
+            {
+                if (Ledger.MoneyData[i].Category != 32767)
+                {
+                    Ledger.MoneyData[i].Category = n[Ledger.MoneyData[i].Category];
+                }
+            }
+
+            for (i = 0; i < PendingMoneyData.Count; i++)
+            {
+                if (PendingMoneyData[i].Category != 32767)
+                {
+                    PendingMoneyData[i].Category = n[PendingMoneyData[i].Category];
+                }
+            }
+
+            for (i = 0; i < ChangedRows.Count; i++)
+            {
+                if (ChangedRows[i].Data != null)
+                {
+                    if (ChangedRows[i].Data.Category == h)
+                    {
+                        ChangedRows[i].Data.Category = 32767;
+                    }
+                    else if (ChangedRows[i].Data.Category != 32767)
+                    {
+                        ChangedRows[i].Data.Category = n[ChangedRows[i].Data.Category];
+                    }
+                }
+            }
+
+            if (ColumnOffset == h)
+            {
+                ColumnOffset = 0;
+            }
+            else
+            {
+                ColumnOffset = n[ColumnOffset];
+            }
+
+            for (i = 0; i < InputPatterns.Count; i++)
+            {
+                if (InputPatterns[i].Category != 32767)
+                {
+                    InputPatterns[i].Category = n[InputPatterns[i].Category];
+                }
+            }
+
+            Ledger.CategoryNode[h].Remove();
+            Ledger.CategoryNode.RemoveAt(h);
+            Ledger.CategoryData.RemoveAt(h);
+
+            RebuildCategoryMaps();
+
+            if (FilterCategory == h)
+            {
+                FilterCategory = 0;
+            }
+            else if (FilterCategory != 32767)
+            {
+                FilterCategory = n[FilterCategory];
+            }
+
+            if (CurrentCategory == h)
+            {
+                CurrentCategory = 0;
+            }
+            else if (CurrentCategory != 32767)
+            {
+                CurrentCategory = n[CurrentCategory];
+            }
+
+            if (CheckedCategory == h)
+            {
+                CheckedCategory = 32767;
+            }
+            else if (CheckedCategory != 32767)
+            {
+                CheckedCategory = n[CheckedCategory];
+            }
+
+            if (CurrentCategory == 32767)
+            {
+                CategoryTree.SelectedNode = Ledger.CategoryNode[0];
+            }
+            else
+            {
+                CategoryTree.SelectedNode = Ledger.CategoryNode[CurrentCategory];
+            }
+            RefreshCategoryGrid();
+            ResetModes();
+            MarkChangedAndLog("", true, true);
+        }
+
+        private void HandleRenameCategoryClick(object sender, EventArgs e)
+        {
+            CategoryTree.LabelEdit = true;
+            ApplyImeMode(CategoryTree);
+            CategoryTree.SelectedNode.BeginEdit();
+        }
+
+        private void HandleCategoryLabelEdited(object sender, NodeLabelEditEventArgs e)
+        {
+            if (e.Label == "")
+            {
+                Calculator.MessageDialogs.ShowWarning("分類名が不正です。");
+                e.CancelEdit = true;
+                CategoryTree.LabelEdit = true;
+                ApplyImeMode(CategoryTree);
+                CategoryTree.SelectedNode.BeginEdit();
+                return;
+            }
+
+            bool f = false;
+            for (int k = 0; k < e.Node.Parent.Nodes.Count; k++)
+            {
+                if (e.Node.Parent.Nodes[k].Text == e.Label && e.Node != e.Node.Parent.Nodes[k])
+                {
+                    f = true;
+                }
+            }
+            if (f)
+            {
+                Calculator.MessageDialogs.ShowWarning("ひとつの階層に同じ分類は作成できません。");
+                e.CancelEdit = true;
+                CategoryTree.LabelEdit = true;
+                ApplyImeMode(CategoryTree);
+                CategoryTree.SelectedNode.BeginEdit();
+                return;
+            }
+
+            CategoryTree.SelectedNode.EndEdit(false);
+            CategoryTree.ImeMode = ImeMode.Disable;
+
+            if (e.Label != null)
+            {
+                CategoryTree.SelectedNode.Text = e.Label;
+            }
+
+            CategoryTree.LabelEdit = false;
+            MoneyGrid.Refresh();
+
+            TreeNode h = CategoryTree.SelectedNode;
+            RefreshCategoryGrid();
+            CategoryTree.SelectedNode = h;
+
+            if (IsResizing)
+            {
+                int i = GetCategoryIndex(e.Node);
+                EditText = Calculator.KanaConverter.ToKana(e.Label, NameIndex);
+                NoteText = Ledger.CategoryData[i].ShortCut;
+                CategoryGrid[2, CategoryRowIndices[i]].Value = EditText;
+            }
+
+            MarkChangedAndLog("", true, true);
+
+        }
+
+        private void HandleCategoryTreeKeyUp(object sender, KeyEventArgs e)
+        {
+            if (ViewSelector.SelectedIndex == 0)
+            {
+                LastKey = e.KeyCode;
+                if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return)
+                {
+                    Picker.LastSelection = GetCategoryIndex(CategoryTree.SelectedNode);
+                    SaveExpandedState();
+                    CopyInProgress = true;
+
+                    ShowStatusText();
+                    Picker.Close();
+                }
+                else if (e.KeyCode == Keys.Escape)
+                {
+                    Picker.LastSelection = 32767;
+                    SaveExpandedState();
+
+                    ShowStatusText();
+                    Picker.Close();
+                }
+            }
+
+            if (e.KeyCode == Keys.Space)
+            {
+                CategoryContextMenu.Show(CategoryTree, 0, 0);
+            }
+
+        }
+
+        private void HandleCategoryTreeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            if (ViewSelector.SelectedIndex == 0)
+            {
+                if (IsSorting)
+                {
+                    IsSorting = false;
+                    return;
+                }
+                if (e.Button == MouseButtons.Left)
+                {
+                    Picker.LastSelection = GetCategoryIndex(e.Node);
+                    SaveExpandedState();
+                    CopyInProgress = true;
+                    ShowStatusText();
+                    Picker.Close();
+                    return;
+                }
+                if (e.Button == MouseButtons.Right)
+                {
+                    CategoryTree.SelectedNode = e.Node;
+                    return;
+                }
+            }
+            else if (ViewSelector.SelectedIndex == 4 && e.Button == MouseButtons.Right)
+            {
+                CategoryTree.SelectedNode = e.Node;
+            }
+        }
+        private void HandleTreeBeforeCollapse(object sender, TreeViewCancelEventArgs e)
+        {
+            IsSorting = true;
+        }
+
+        private void HandleTreeBeforeExpand(object sender, TreeViewCancelEventArgs e)
+        {
+            IsSorting = true;
+        }
+
+        public void SaveExpandedState()
+        {
+            for (int i = 0; i < Ledger.CategoryNode.Count; i++)
+            {
+                Ledger.CategoryData[i].Expand = Ledger.CategoryNode[i].IsExpanded;
+            }
+        }
+
+        public void RestoreExpandedState()
+        {
+            for (int i = 0; i < Ledger.CategoryNode.Count; i++)
+            {
+                if (Ledger.CategoryData[i].Expand)
+                {
+                    Ledger.CategoryNode[i].Expand();
+                }
+                else
+                {
+                    Ledger.CategoryNode[i].Collapse(true);
+                }
+            }
+        }
+
+        private void HandleSuppressKeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        public void AddCategoryNode(string s, int i, string sc)
+        {
+            Ledger.CategoryNode.Add(new TreeNode(s));
+            Ledger.CategoryData.Add(new ClassCategoryData());
+
+            int n = Ledger.CategoryNode.Count - 1;
+
+            Ledger.CategoryData[n].ShortCut = sc;
+
+            if (i != -1)
+            {
+                Ledger.CategoryNode[i].Nodes.Add(Ledger.CategoryNode[n]);
+            }
+
+            CategoryKinds.Add(GetTopLevelCategory(n));
+            Ledger.CategoryNode[n].ImageIndex = CategoryKinds[n];
+            Ledger.CategoryNode[n].SelectedImageIndex = CategoryKinds[n];
+        }
+
+        public short GetCategoryIndex(TreeNode t)
+        {
+            short ret = -100;
+
+            for (short i = 0; i < Ledger.CategoryNode.Count; i++)
+            {
+                if (t == Ledger.CategoryNode[i])
+                {
+                    ret = i;
+                    break;
+                }
+            }
+            return ret;
+        }
+
+        public int GetTopLevelCategory(int i)
+        {
+            while (i >= 5)
+            {
+                i = GetCategoryIndex(Ledger.CategoryNode[i].Parent);
+            }
+            return i;
+        }
+
+        public int GetMoneyKind(int i)
+        {
+            return NormalizeCategoryIndex(Ledger.MoneyData[i].Category);
+        }
+
+        public void RebuildCategoryMaps()
+        {
+            CategoryNodeIds.Clear();
+            CategoryRowIndices.Clear();
+            for (int i = 0; i < 5; i++)
+            {
+                CategoryNodeIds.Add(GetCategoryIndex(Ledger.CategoryNode[i]));
+                CollectChildCategories(Ledger.CategoryNode[i]);
+            }
+            for (int i = 0; i < CategoryNodeIds.Count; i++)
+            {
+                CategoryRowIndices.Add(0);
+            }
+            for (int i = 0; i < CategoryNodeIds.Count; i++)
+            {
+                CategoryRowIndices[CategoryNodeIds[i]] = i;
+            }
+
+            CategoryKinds.Clear();
+            for (int i = 0; i < Ledger.CategoryNode.Count; i++)
+            {
+                CategoryKinds.Add(GetTopLevelCategory(i));
+            }
+
+            BuildCategoryNames();
+        }
+
+        public void CollectChildCategories(TreeNode t)
+        {
+            for (int i = 0; i < t.Nodes.Count; i++)
+            {
+                CategoryNodeIds.Add(GetCategoryIndex(t.Nodes[i]));
+                CollectChildCategories(t.Nodes[i]);
+            }
+        }
+
+        private void HandleTreeMouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                TreeViewHitTestInfo info = CategoryTree.HitTest(e.X, e.Y);
+                CategoryTree.SelectedNode = info.Node;
+            }
+        }
+
+        private void HandleTreeItemDrag(object sender, ItemDragEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+
+            TreeView tv = (TreeView)sender;
+            tv.SelectedNode = (TreeNode)e.Item;
+            tv.Focus();
+            DragNode = null;
+            tv.DoDragDrop(e.Item, DragDropEffects.All);
+        }
+
+        private void HandleTreeDragOver(object sender, DragEventArgs e)
+        {
+            e.Effect = DragDropEffects.None;
+            if (!e.Data.GetDataPresent(typeof(TreeNode)))
+            {
+                return;
+            }
+
+            TreeView tv = (TreeView)sender;
+            TreeNode sn = (TreeNode)e.Data.GetData(typeof(TreeNode));
+            int sni = GetCategoryIndex(sn);
+
+            TreeNode dn = tv.GetNodeAt(tv.PointToClient(new Point(e.X, e.Y)));
+
+            if (dn != DragNode)
+            {
+                DragStartTime = DateTime.Now;
+                DragNode = dn;
+            }
+
+            int dni = GetCategoryIndex(dn);
+            if (dn != null && dn.PrevVisibleNode != null)
+            {
+                dn.PrevVisibleNode.EnsureVisible();
+            }
+            if (dn != null && dn.NextVisibleNode != null)
+            {
+                dn.NextVisibleNode.EnsureVisible();
+            }
+
+            if (sni < 3)
+            {
+                return;
+            }
+
+            if (dn == null || dn == sn || IsDescendantNode(sn, dn))
+            {
+                return;
+            }
+
+            if (CategoryKinds[sni] != CategoryKinds[dni])
+            {
+                return;
+            }
+
+            if (!dn.IsSelected)
+            {
+                tv.SelectedNode = dn;
+            }
+            if ((DateTime.Now - DragStartTime).TotalMilliseconds > 1000)
+            {
+                dn.Expand();
+            }
+            e.Effect = DragDropEffects.Move;
+        }
+
+        private void HandleTreeDragDrop(object sender, DragEventArgs e)
+        {
+            e.Effect = DragDropEffects.None;
+            if (!e.Data.GetDataPresent(typeof(TreeNode)))
+            {
+                return;
+            }
+
+            TreeView tv = (TreeView)sender;
+            DraggedNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
+            DraggedCategory = GetCategoryIndex(DraggedNode);
+
+            DropTargetNode = tv.GetNodeAt(tv.PointToClient(new Point(e.X, e.Y)));
+            DropTargetCategory = GetCategoryIndex(DropTargetNode);
+
+            if (DraggedCategory < 3)
+            {
+                return;
+            }
+            if (DropTargetNode == null || DropTargetNode == DraggedNode || IsDescendantNode(DraggedNode, DropTargetNode))
+            {
+                return;
+            }
+
+            if (CategoryKinds[DraggedCategory] != CategoryKinds[DropTargetCategory])
+            {
+                return;
+            }
+
+            if (!DropTargetNode.IsSelected)
+            {
+                tv.SelectedNode = DropTargetNode;
+            }
+
+            e.Effect = DragDropEffects.Move;
+
+            ColumnContextMenu2.Items[0].Enabled = true;
+            ColumnContextMenu2.Items[1].Enabled = true;
+
+            if (DropTargetCategory < 3)
+            {
+                ColumnContextMenu2.Items[0].Enabled = false;
+            }
+            else
+            {
+                for (int i = 0; i < DropTargetNode.Parent.Nodes.Count; i++)
+                {
+                    if (DropTargetNode.Parent.Nodes[i].Text == DraggedNode.Text && DropTargetNode.Parent.Nodes[i] != DraggedNode)
+                    {
+                        ColumnContextMenu2.Items[0].Enabled = false;
+                    }
+                }
+            }
+
+            for (int i = 0; i < DropTargetNode.Nodes.Count; i++)
+            {
+                if (DropTargetNode.Nodes[i].Text == DraggedNode.Text && DropTargetNode.Nodes[i] != DraggedNode)
+                {
+                    ColumnContextMenu2.Items[1].Enabled = false;
+                }
+            }
+
+            ColumnContextMenu2.Show(new Point(e.X, e.Y));
+            ColumnContextMenu2.Show();
+        }
+        private static bool IsDescendantNode(TreeNode nd, TreeNode tg)
+        {
+            if (tg.Parent == nd)
+            {
+                return true;
+            }
+
+            if (tg.Parent != null)
+            {
+                if (IsDescendantNode(nd, tg.Parent))
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private void HandleMoveUpClick(object sender, EventArgs e)
+        {
+            int hg = -1;
+            for (int i = 0; i < DropTargetNode.Parent.Nodes.Count; i++)
+            {
+                if (DropTargetNode.Parent.Nodes[i] == DropTargetNode)
+                {
+                    hg = i;
+                }
+            }
+
+            DraggedNode.Parent.Nodes.Remove(DraggedNode);
+            DropTargetNode.Parent.Nodes.Insert(hg, DraggedNode);
+            DropTargetNode.Expand();
+            RebuildCategoryMaps();
+            RefreshCategoryGrid();
+
+            CategoryTree.SelectedNode = DraggedNode;
+            ResetModes();
+            MarkChangedAndLog("", true, true);
+        }
+
+        private void HandleMoveIntoClick(object sender, EventArgs e)
+        {
+            DraggedNode.Parent.Nodes.Remove(DraggedNode);
+            DropTargetNode.Nodes.Add(DraggedNode);
+            DropTargetNode.Expand();
+            RebuildCategoryMaps();
+            RefreshCategoryGrid();
+
+            CategoryTree.SelectedNode = DraggedNode;
+            ResetModes();
+            MarkChangedAndLog("", true, true);
+        }
+        public void HandleSaveMenuClick(object sender, EventArgs e)
+        {
+            if (Form.ActiveForm != this)
+            {
+                return;
+            }
+            UpdateControlStates();
+
+            bool before = NewEntryMenuItem.Enabled;
+            EnableAllControls();
+
+            if (!before)
+            {
+                return;
+            }
+
+            SettingsChanged = true;
+            SaveFile(false);
+
+            ShowStatusText("", false);
+        }
+
+        public void HandleSaveAsClick(object sender, EventArgs e)
+        {
+            if (Form.ActiveForm != this)
+            {
+                return;
+            }
+            UpdateControlStates();
+            bool before = AboutMenuItem.Enabled;
+            EnableAllControls();
+            if (!before)
+            {
+                return;
+            }
+
+            SaveDialog.Title = "名前を付けて保存";
+            SaveDialog.DefaultExt = "khb";
+            SaveDialog.Filter = "*.khb|*.khb";
+            SaveDialog.FileName = "";
+            if (SaveDialog.ShowDialog() == DialogResult.OK)
+            {
+                SettingsChanged = true;
+                Program.FilePath = SaveDialog.FileName;
+                SaveFile(false);
+                SettingsChanged = false;
+
+                ShowStatusText("", false);
+            }
+        }
+
+        public void HandleCloseClick(object sender, EventArgs e)
+        {
+            if (Form.ActiveForm != this)
+            {
+                return;
+            }
+            UpdateControlStates();
+            bool before = CloseMenuItem.Enabled;
+            EnableAllControls();
+            if (!before)
+            {
+                return;
+            }
+
+            Close();
+        }
+
+        public void HandleExitClick(object sender, EventArgs e)
+        {
+            if (Form.ActiveForm != this)
+            {
+                return;
+            }
+            UpdateControlStates();
+
+            bool before = ExitMenuItem2.Enabled;
+            EnableAllControls();
+            if (!before)
+            {
+                return;
+            }
+
+            CommitPendingEdit();
+
+            if (HasPendingRecords())
+            {
+                if (Calculator.MessageDialogs.ShowConfirm("データは変更されています。\n保存せず終了しますか？") == DialogResult.No)
+                {
+                    return;
+                }
+            }
+            else
+            {
+                if (SettingsChanged)
+                {
+                    if (Calculator.MessageDialogs.ShowConfirm("設定は変更されています。\n保存せず終了しますか？") == DialogResult.No)
+                    {
+                        return;
+                    }
+                }
+            }
+
+            ChangedRows.Clear();
+            DiaryEntries.Clear();
+            UpdateWindowTitle();
+
+            SettingsChanged = false;
+            Close();
+        }
+    }
+}

@@ -1,0 +1,1104 @@
+using System;
+using System.Windows.Forms;
+
+namespace Kakeibo
+{
+	public partial class MainForm : Form
+	{
+		private void OnViewModeChanged(object eventSender, EventArgs eventArgs)
+		{
+			if (ViewSelector.SelectedIndex == 0) {
+				foreach (Control item in SearchPanel.Controls) {
+					item.Enabled = true;
+				}
+				SearchPanel.bem.Enabled = true;
+				SearchPanel.Text = "メモ検索";
+				SearchPanel.beh = true;
+			} else if (ViewSelector.SelectedIndex == 1) {
+				foreach (Control item2 in SearchPanel.Controls) {
+					if (item2 == SearchPanel.bem) {
+						item2.Enabled = false;
+					} else {
+						item2.Enabled = true;
+					}
+				}
+				SearchPanel.Text = "日記検索";
+				SearchPanel.beh = true;
+			} else {
+				foreach (Control item3 in SearchPanel.Controls) {
+					if (item3 == SearchPanel.beq) {
+						item3.Enabled = true;
+					} else {
+						item3.Enabled = false;
+					}
+				}
+				SearchPanel.bem.Enabled = false;
+				SearchPanel.Text = "検索不可";
+			}
+			UpdateControlStates();
+			FitColumnsToView(true);
+			if (ViewSelector.SelectedIndex == -1) {
+				ViewSelector.SelectedIndex = 0;
+			}
+			switch (ViewSelector.SelectedIndex) {
+				case 0:
+					ShowStatusText();
+					MoneyGrid.Focus();
+					break;
+				case 1:
+					ShowStatusText();
+					MarkRowsWithData();
+					CalendarGrid.Focus();
+					break;
+				case 2:
+					ShowStatusText();
+					MainGrid.Focus();
+					break;
+				case 3:
+					ShowStatusText();
+					break;
+				case 4:
+					ShowStatusText();
+					RefreshCategoryGrid();
+					CategoryGrid.Focus();
+					break;
+				case 5:
+					ShowStatusText();
+					adw();
+					PrimaryPicker.Focus();
+					break;
+				case 6:
+					ShowStatusText();
+					InputPatterns.Sort(aeu);
+					aet();
+					TransferPicker.Focus();
+					break;
+			}
+		}
+
+		public void FitColumnsToView(bool flag)
+		{
+			CategoryTree.BeginUpdate();
+			if (ViewSelector.SelectedIndex == 0) {
+				CategoryTree.Parent = Picker;
+				CategoryTree.BorderStyle = BorderStyle.None;
+				int num = MoneyGrid.ClientSize.Width - 18;
+				for (int i = 0; i < MoneyGrid.Columns.Count; i++) {
+					if (i != 4 && MoneyGrid.Columns[i].Visible) {
+						num -= MoneyGrid.Columns[i].Width;
+					}
+				}
+				MoneyGrid.Columns[4].Width = num;
+			}
+			if (ViewSelector.SelectedIndex == 4) {
+				CategoryTree.Parent = MainSplitter.Panel1;
+				for (int j = 0; j < 5; j++) {
+					Ledger.CategoryNode[j].ExpandAll();
+				}
+				CategoryTree.BorderStyle = BorderStyle.FixedSingle;
+				if (flag) {
+					CategoryTree.SelectedNode = Ledger.CategoryNode[0];
+				}
+				int num2 = CategoryGrid.ClientSize.Width - 1;
+				for (int k = 0; k < CategoryGrid.Columns.Count; k++) {
+					if (k != 5) {
+						num2 -= CategoryGrid.Columns[k].Width;
+					}
+				}
+				CategoryGrid.Columns[5].Width = num2;
+			}
+			if (ViewSelector.SelectedIndex == 5) {
+				int num3 = PrimaryPicker.ClientSize.Width - 1;
+				for (int l = 0; l < PrimaryPicker.Columns.Count; l++) {
+					if (l != 4) {
+						num3 -= PrimaryPicker.Columns[l].Width;
+					}
+				}
+				PrimaryPicker.Columns[4].Width = num3;
+			}
+			if (ViewSelector.SelectedIndex == 1) {
+				int num4 = CalendarGrid.ClientSize.Width - 18;
+				for (int m = 0; m < CalendarGrid.Columns.Count; m++) {
+					if (m != 2) {
+						num4 -= CalendarGrid.Columns[m].Width;
+					}
+				}
+				CalendarGrid.Columns[2].Width = num4;
+			}
+			if (ViewSelector.SelectedIndex == 6) {
+				int num5 = TransferPicker.ClientSize.Width - 1;
+				for (int n = 0; n < TransferPicker.Columns.Count; n++) {
+					if (n != 4) {
+						num5 -= TransferPicker.Columns[n].Width;
+					}
+				}
+				TransferPicker.Columns[4].Width = num5;
+			}
+			CategoryTree.EndUpdate();
+		}
+
+		private void OnSplitterMoved(object eventSender, SplitterEventArgs eventArgs)
+		{
+			FitColumnsToView(false);
+			if (!IsInitializing) {
+				MarkChangedAndLog("", bIsCheckUnsavedData: true, bosCategoryDataChanged: false);
+			}
+		}
+
+		private void OnSplitterDragged(object eventSender, SplitterEventArgs eventArgs)
+		{
+			FitColumnsToView(false);
+			if (!IsInitializing) {
+				MarkChangedAndLog("", bIsCheckUnsavedData: true, bosCategoryDataChanged: false);
+			}
+		}
+
+		public static int NormalizeCategoryIndex(int flag)
+		{
+			if (flag == 2) {
+				return 0;
+			}
+			if (flag == 3 || flag == 4) {
+				return 1;
+			}
+			if (flag == 32767) {
+				return 32767;
+			}
+			return CategoryKinds[flag];
+		}
+
+		public void CommitPendingEdit()
+		{
+			if (ViewSelector.SelectedIndex == 0) {
+				if (ActiveColumn != 4) {
+					CommitCellEdit(null, null);
+				} else if (MoneyGrid.IsCurrentCellInEditMode) {
+					MoneyGrid.EndEdit();
+				}
+			}
+			if (ViewSelector.SelectedIndex == 1 && CalendarGrid.IsCurrentCellInEditMode) {
+				OnCellEndEdit(null, null);
+			}
+		}
+
+		public bool IsRowFilled(int rc)
+		{
+			ClassMoneyData classMoneyData = Ledger.MoneyData[rc];
+			if (classMoneyData.Category == 32767 || classMoneyData.AddInfo[0] == 32767 || classMoneyData.Money == long.MaxValue) {
+				return false;
+			}
+			return true;
+		}
+
+		public static bool HasNonDefaultValues(ClassMoneyData m)
+		{
+			if (m.Category != 32767 && m.Category != CheckedCategory) {
+				return true;
+			}
+			if (m.Money != long.MaxValue) {
+				return true;
+			}
+			if (m.Memo != "" && m.Memo != null) {
+				return true;
+			}
+			for (int i = 0; i < m.AddInfo.Count; i++) {
+				if (m.AddInfo[i] != 32767 && m.AddInfo[i] != ColumnIndexes[i]) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public void RecordMoneyChange(ClassMoneyData before, int undoCommand)
+		{
+			if (undoCommand == 0 || undoCommand == 1 || undoCommand == 2) {
+				ChangedRows.Add(new MoneySnapshot(before, undoCommand, -1, ActiveColumn, ActiveRow, ClipboardHasCells));
+			}
+			if (Math.Abs(undoCommand) >= 10) {
+				ChangedRows.Add(new MoneySnapshot(null, undoCommand, Math.Abs(undoCommand) - 1000, ActiveColumn, ActiveRow, ClipboardHasCells));
+			}
+			ClipboardHasCells = false;
+			UpdateWindowTitle();
+		}
+
+		public void RecordPatternChange(int befFlag, int rc)
+		{
+			if (befFlag >= 2) {
+				DiaryEntries.Add(new TextMatch(CalendarRows[rc].bfl[befFlag - 2], befFlag - 2, rc, CalendarWeekRow, ActiveColumn2, DiaryDirty));
+				DiaryDirty = false;
+				UpdateWindowTitle();
+			}
+		}
+
+		public void ApplyImeMode(Control control)
+		{
+			if (DebugMode) {
+				control.ImeMode = ImeMode.On;
+			} else {
+				control.ImeMode = ImeMode.Off;
+			}
+		}
+
+		public void AppendLog(string strLog)
+		{
+			if (DebugMode2) {
+				Shortcuts.aso.Text += strLog + "\r\n";
+			}
+		}
+
+		public void ApplyDayStyles()
+		{
+			int firstDisplayedRowIndex = MoneyGrid.FirstDisplayedCell.RowIndex;
+			int num = MoneyGrid.DisplayedRowCount(includePartialRow: true) + firstDisplayedRowIndex;
+			for (int i = firstDisplayedRowIndex; i < num; i++) {
+				int num2 = (int)((Ledger.MoneyData[i].Date.Ticks - BaseDate2.Ticks) / 864000000000L);
+				if (num2 >= 0 && num2 < ColumnHidden.Length) {
+					if (i == 0 || Ledger.MoneyData[i].Date != Ledger.MoneyData[i - 1].Date) {
+						if (ColumnHidden[num2]) {
+							MoneyGrid[0, i].Style = CellStyleIncome;
+						} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
+							MoneyGrid[0, i].Style = CellStyleTransfer;
+						} else if (UseCompactView) {
+							MoneyGrid[0, i].Style = CellStyleDefault;
+						}
+					} else if (UseCompactView) {
+						MoneyGrid[0, i].Style = CellStyleHeader;
+					} else if (ColumnHidden[num2]) {
+						MoneyGrid[0, i].Style = CellStyleIncome;
+					} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
+						MoneyGrid[0, i].Style = CellStyleTransfer;
+					} else {
+						MoneyGrid[0, i].Style = CellStyleSelected;
+					}
+					if (HasBackup) {
+						if (i < num - 1 && Ledger.MoneyData[i].Date != Ledger.MoneyData[i + 1].Date) {
+							MoneyGrid.Rows[i].DividerHeight = 1;
+						} else {
+							MoneyGrid.Rows[i].DividerHeight = 0;
+						}
+					}
+				}
+			}
+		}
+
+		public void InitializeHolidays()
+		{
+			for (int i = 4; i < 36525; i += 7) {
+				ColumnHidden[i] = true;
+			}
+			AddYearlyHoliday(1949, 1, 1, 2029, "元旦");
+			AddYearlyHoliday(1949, 1, 15, 1999, "成人の日");
+			AddNthWeekdayHoliday(2000, 1, 2, DayOfWeek.Monday, 2029, "成人の日");
+			AddYearlyHoliday(1967, 2, 11, 2029, "建国記念の日");
+			AddYearlyHoliday(1949, 4, 29, 1988, "天皇誕生日");
+			AddYearlyHoliday(1989, 4, 29, 2006, "みどりの日");
+			AddYearlyHoliday(2007, 4, 29, 2029, "昭和の日");
+			AddYearlyHoliday(1949, 5, 3, 2029, "憲法記念日");
+			AddYearlyHoliday(1988, 5, 4, 2006, "国民の休日");
+			AddYearlyHoliday(2007, 5, 4, 2029, "みどりの日");
+			AddYearlyHoliday(1949, 5, 5, 2029, "こどもの日");
+			AddYearlyHoliday(1996, 7, 20, 2002, "海の日");
+			AddNthWeekdayHoliday(2003, 7, 3, DayOfWeek.Monday, 2029, "海の日");
+			AddYearlyHoliday(1966, 9, 15, 2002, "敬老の日");
+			AddNthWeekdayHoliday(2003, 9, 3, DayOfWeek.Monday, 2029, "敬老の日");
+			AddYearlyHoliday(1966, 10, 10, 1999, "体育の日");
+			AddNthWeekdayHoliday(2000, 10, 2, DayOfWeek.Monday, 2029, "体育の日");
+			AddYearlyHoliday(1948, 11, 3, 2029, "文化の日");
+			AddYearlyHoliday(1948, 11, 23, 2029, "勤労感謝の日");
+			AddYearlyHoliday(1989, 12, 23, 2029, "天皇誕生日");
+			DateTime date = default(DateTime);
+			for (DateTime dateTime = new DateTime(1949, 3, 20); dateTime.Year < 2030; dateTime = dateTime.AddYears(1)) {
+				switch (dateTime.Year % 4) {
+					case 0:
+						if (dateTime.Year <= 1956) {
+							date = dateTime.AddDays(1.0);
+						} else {
+							date = dateTime;
+						}
+						break;
+					case 1:
+						if (dateTime.Year <= 1989) {
+							date = dateTime.AddDays(1.0);
+						} else {
+							date = dateTime;
+						}
+						break;
+					case 2:
+						if (dateTime.Year <= 2022) {
+							date = dateTime.AddDays(1.0);
+						} else {
+							date = dateTime;
+						}
+						break;
+					case 3:
+						date = dateTime.AddDays(1.0);
+						break;
+				}
+				MarkHoliday(date, "");
+			}
+			for (DateTime dateTime2 = new DateTime(1948, 9, 22); dateTime2.Year < 2030; dateTime2 = dateTime2.AddYears(1)) {
+				switch (dateTime2.Year % 4) {
+					case 0:
+						if (dateTime2.Year <= 2008) {
+							date = dateTime2.AddDays(1.0);
+						} else {
+							date = dateTime2;
+						}
+						break;
+					case 1:
+						date = dateTime2.AddDays(1.0);
+						break;
+					case 2:
+						if (dateTime2.Year <= 1946) {
+							date = dateTime2.AddDays(2.0);
+						} else {
+							date = dateTime2.AddDays(1.0);
+						}
+						break;
+					case 3:
+						if (dateTime2.Year <= 1979) {
+							date = dateTime2.AddDays(2.0);
+						} else {
+							date = dateTime2.AddDays(1.0);
+						}
+						break;
+				}
+				MarkHoliday(date, "");
+			}
+			MarkHoliday(new DateTime(2009, 9, 22), "国民の休日");
+			MarkHoliday(new DateTime(2015, 9, 22), "国民の休日");
+			MarkHoliday(new DateTime(1959, 4, 10), "皇太子明仁親王の結婚の儀");
+			MarkHoliday(new DateTime(1989, 2, 24), "昭和天皇の大喪の礼");
+			MarkHoliday(new DateTime(1990, 11, 12), "即位礼正殿の儀");
+			MarkHoliday(new DateTime(1993, 6, 9), "皇太子徳仁親王の結婚の儀");
+		}
+
+		private void AddYearlyHoliday(int nYearStart, int nMonth, int nDayDate, int nYearEnd, string str)
+		{
+			for (DateTime dateTime = new DateTime(nYearStart, nMonth, nDayDate); dateTime.Year <= nYearEnd; dateTime = dateTime.AddYears(1)) {
+				MarkHoliday(dateTime, str);
+			}
+		}
+
+		private void AddNthWeekdayHoliday(int nYearStart, int nMonth, int nTimes, DayOfWeek week, int nYearEnd, string str)
+		{
+			for (DateTime dateTime = new DateTime(nYearStart, nMonth, 1); dateTime.Year <= nYearEnd; dateTime = dateTime.AddYears(1)) {
+				MarkNthWeekdayHoliday(dateTime, nTimes, week, str);
+			}
+		}
+
+		private void MarkHoliday(DateTime holiday, string str)
+		{
+			int date = ToDayIndex(holiday);
+			MarkHolidayIndex(date, str);
+		}
+
+		private void MarkHolidayIndex(int holidayAsDate, string str)
+		{
+			bool flag = false;
+			LabelsShort[holidayAsDate] = str;
+			while (ColumnHidden[holidayAsDate]) {
+				holidayAsDate++;
+				flag = true;
+			}
+			ColumnHidden[holidayAsDate] = true;
+			if (flag) {
+				LabelsShort[holidayAsDate] = "振替休日";
+			}
+		}
+
+		private void MarkNthWeekdayHoliday(DateTime holiday, int nTime, DayOfWeek week, string str)
+		{
+			DateTime dateTime = GetNthWeekday(holiday, nTime, week);
+			MarkHoliday(dateTime, str);
+		}
+
+		private DateTime GetNthWeekday(DateTime dtDate, int nTime, DayOfWeek wDay)
+		{
+			DateTime dateTime;
+			for (dateTime = dtDate; dateTime.DayOfWeek != wDay; dateTime = dateTime.AddDays(1.0)) {
+			}
+			dateTime = dateTime.AddDays((nTime - 1) * 7);
+			return dateTime;
+		}
+
+		public void ApplyCalendarStyles()
+		{
+			for (int num = 0; num < CalendarGrid.Rows.Count; num += 7) {
+				CalendarGrid[1, num].Style = CellStyleTransfer;
+			}
+			for (int num2 = 0; num2 < CalendarGrid.Rows.Count; num2++) {
+				if (ColumnHidden[num2 + 25567]) {
+					CalendarGrid[1, num2].Style = CellStyleIncome;
+				}
+			}
+		}
+
+		public int ToDayIndex(DateTime dt)
+		{
+			return (int)((dt.Ticks - BaseDate2.Ticks) / 864000000000L);
+		}
+
+		public int ToBaseDayIndex(DateTime dt)
+		{
+			return (int)((dt.Ticks - CalendarStartDate.Ticks) / 864000000000L);
+		}
+
+		public string FormatAmountInput(char ch, string strData)
+		{
+			string text = strData.Replace(",", "");
+			if (ch == '\b' && text.Length == 2 && text.Substring(0, 1) == "-") {
+				text = "0";
+			} else if (ch == '\b' && text != "0") {
+				text = text.Substring(0, text.Length - 1);
+				if (text == "") {
+					text = "0";
+				}
+			} else if (ch == '-') {
+				if (text.Substring(0, 1) == "-") {
+					text = text.Substring(1);
+				} else {
+					text = "-" + text;
+				}
+			} else if (ch >= '0' && ch <= '9') {
+				if (strData == "0") {
+					text = ch.ToString();
+				} else if (text.Length < 15) {
+					text += ch.ToString();
+				}
+			}
+			if (text == "-0") {
+				return text;
+			}
+			return long.Parse(text).ToString("N0");
+		}
+
+		public string FormatAmountKey(char ch, string strData)
+		{
+			string text = strData.Replace(",", "");
+			if (ch == '\b') {
+				if (text == "0") {
+					return "";
+				}
+				if (text.Length == 2 && text.Substring(0, 1) == "-") {
+					return "0";
+				}
+				if (text == "") {
+					return "";
+				}
+				text = text.Substring(0, text.Length - 1);
+				if (text == "") {
+					text = "0";
+				}
+				long num = long.Parse(text);
+				return num.ToString("N0");
+			}
+			if (ch == '-') {
+				if (text == "") {
+					return "-0";
+				}
+				if (text.Substring(0, 1) == "-") {
+					text = text.Substring(1);
+				} else if (text == "0") {
+					return "-0";
+				}
+				text = "-" + text;
+				long num2 = long.Parse(text);
+				return num2.ToString("N0");
+			}
+			if (ch >= '0' && ch <= '9') {
+				if (text == "0") {
+					text = ch.ToString();
+				} else if (text.Length < 15) {
+					text += ch.ToString();
+				}
+				long num3 = long.Parse(text);
+				return num3.ToString("N0");
+			}
+			return strData;
+		}
+
+		public bool CopyToClipboard(string str)
+		{
+			if (str == "" || str == null) {
+				return true;
+			}
+			bool result = true;
+			try {
+				Clipboard.SetText(str);
+			} catch {
+				result = false;
+				Calculator.MessageDialogs.ahx("クリップボードへのアクセスに失敗しました。");
+			}
+			return result;
+		}
+
+		public string GetClipboardText()
+		{
+			string text = "";
+			try {
+				text = Clipboard.GetText();
+			} catch {
+				text = null;
+				Calculator.MessageDialogs.ahx("クリップボードへのアクセスに失敗しました。");
+			}
+			return text;
+		}
+
+		public bool ClipboardHasText()
+		{
+			bool result = true;
+			try {
+				result = Clipboard.ContainsText();
+			} catch {
+				result = false;
+				Calculator.MessageDialogs.ahx("クリップボードへのアクセスに失敗しました。");
+			}
+			return result;
+		}
+
+		public ClassMoneyData CreateMoneyEntry(DateTime dt, long ticks)
+		{
+			ClassMoneyData classMoneyData = new ClassMoneyData();
+			classMoneyData.Date = dt;
+			if (classMoneyData.Date.Year < 1930 || classMoneyData.Date.Year > 2029) {
+				classMoneyData.Date = BaseDate;
+			}
+			classMoneyData.Category = CheckedCategory;
+			classMoneyData.Money = long.MaxValue;
+			for (int i = 0; i < Ledger.AddInfoList.Count; i++) {
+				classMoneyData.AddInfo.Add(ColumnIndexes[i]);
+			}
+			if (CheckedCategory != 32767 && Ledger.CategoryData[(int)CheckedCategory].Account != 32767) {
+				classMoneyData.AddInfo[0] = Ledger.CategoryData[(int)CheckedCategory].Account;
+			}
+			classMoneyData.Memo = "";
+			classMoneyData.Tick = ticks;
+			return classMoneyData;
+		}
+
+		public void UpdateControlStates()
+		{
+			switch (ViewSelector.SelectedIndex) {
+				case 0:
+					if (MoneyGrid.EditingControl == null) {
+						NewEntryMenuItem.Enabled = true;
+						AboutMenuItem.Enabled = true;
+						CloseMenuItem.Enabled = true;
+						ExitMenuItem2.Enabled = true;
+						BudgetMenuItem.Enabled = true;
+						ExportMenuItem2.Enabled = (!HasPendingChanges() && Ledger.MoneyData.Count == 1);
+					} else {
+						NewEntryMenuItem.Enabled = false;
+						AboutMenuItem.Enabled = false;
+						CloseMenuItem.Enabled = false;
+						ExitMenuItem2.Enabled = false;
+						BudgetMenuItem.Enabled = false;
+						ExportMenuItem2.Enabled = false;
+						CategoryMoveMenuItem.Enabled = false;
+						CategoryRenameMenuItem.Enabled = false;
+					}
+					if (MoneyGrid.EditingControl == null) {
+						if (ChangedRows.Count == 0) {
+							DeleteMenuItem2.Enabled = false;
+						} else {
+							DeleteMenuItem2.Enabled = true;
+						}
+						ClearMenuItem.Enabled = true;
+						EditMenuItem2.Enabled = true;
+						CopyMenuItem.Enabled = true;
+						SaveMenuItem.Enabled = true;
+						DeleteRowsMenuItem.Enabled = true;
+						SelectAllMenuItem.Enabled = true;
+						CompactMenuItem.Enabled = true;
+						FullScreenMenuItem.Enabled = true;
+					} else {
+						DeleteMenuItem2.Enabled = true;
+						ClearMenuItem.Enabled = false;
+						EditMenuItem2.Enabled = true;
+						CopyMenuItem.Enabled = true;
+						SaveMenuItem.Enabled = true;
+						DeleteRowsMenuItem.Enabled = false;
+						SelectAllMenuItem.Enabled = false;
+						CompactMenuItem.Enabled = false;
+						FullScreenMenuItem.Enabled = false;
+					}
+					if (MoneyGrid.EditingControl == null) {
+						AccountNewMenuItem.Enabled = true;
+						AccountDeleteMenuItem.Enabled = true;
+						AccountRenameMenuItem.Enabled = true;
+						AccountMenuItem.Enabled = true;
+						ImportMenuItem.Enabled = true;
+						ExportMenuItem.Enabled = true;
+						CopyMenuItem3.Enabled = true;
+						FindNextItem.Enabled = true;
+						ChartMenuItem.Enabled = true;
+						NextCellItem.Enabled = true;
+					} else {
+						AccountNewMenuItem.Enabled = true;
+						AccountDeleteMenuItem.Enabled = true;
+						AccountRenameMenuItem.Enabled = true;
+						AccountMenuItem.Enabled = true;
+						ImportMenuItem.Enabled = true;
+						ExportMenuItem.Enabled = true;
+						CopyMenuItem3.Enabled = true;
+						FindNextItem.Enabled = true;
+						ChartMenuItem.Enabled = true;
+						NextCellItem.Enabled = true;
+					}
+					if (MoneyGrid.EditingControl == null) {
+						AddTransferItem.Enabled = true;
+						AddEntryItem.Enabled = true;
+						AboutMenuItem2.Enabled = true;
+						ItemCopyMenuItem.Enabled = true;
+						ItemEditMenuItem.Enabled = true;
+						FilterItem.Enabled = true;
+						ClearFilterItem.Enabled = (PendingMoneyData.Count > 0);
+						bool flag = false;
+						for (int num = 0; num < InputPatterns.Count; num++) {
+							if (InputPatterns[num].RepeatDay.Type == 3 && InputPatterns[num].Name != "") {
+								flag = true;
+							}
+						}
+						if (flag) {
+							CategoryMoveMenuItem.Enabled = true;
+						} else {
+							CategoryMoveMenuItem.Enabled = false;
+						}
+						CategoryRenameMenuItem.Enabled = true;
+					} else {
+						AddTransferItem.Enabled = false;
+						AddEntryItem.Enabled = false;
+						AboutMenuItem2.Enabled = false;
+						ItemCopyMenuItem.Enabled = false;
+						ItemEditMenuItem.Enabled = false;
+						FilterItem.Enabled = false;
+						ClearFilterItem.Enabled = false;
+						CategoryMoveMenuItem.Enabled = false;
+						CategoryRenameMenuItem.Enabled = false;
+					}
+					if (MoneyGrid.EditingControl == null) {
+						DeleteMenuItem.Enabled = true;
+						RedoMenuItem2.Enabled = true;
+						CategoryDeleteMenuItem.Enabled = true;
+					} else {
+						DeleteMenuItem.Enabled = false;
+						RedoMenuItem2.Enabled = false;
+						CategoryDeleteMenuItem.Enabled = false;
+					}
+					break;
+				case 1:
+					if (CalendarGrid.EditingControl == null) {
+						NewEntryMenuItem.Enabled = true;
+						AboutMenuItem.Enabled = true;
+						CloseMenuItem.Enabled = true;
+						ExitMenuItem2.Enabled = true;
+						BudgetMenuItem.Enabled = true;
+						ExportMenuItem2.Enabled = (!HasPendingChanges() && Ledger.MoneyData.Count == 1);
+					} else {
+						NewEntryMenuItem.Enabled = false;
+						AboutMenuItem.Enabled = false;
+						CloseMenuItem.Enabled = false;
+						ExitMenuItem2.Enabled = false;
+						BudgetMenuItem.Enabled = false;
+						ExportMenuItem2.Enabled = false;
+					}
+					if (CalendarGrid.EditingControl == null) {
+						if (DiaryEntries.Count == 0) {
+							DeleteMenuItem2.Enabled = false;
+						} else {
+							DeleteMenuItem2.Enabled = true;
+						}
+						ClearMenuItem.Enabled = true;
+						EditMenuItem2.Enabled = true;
+						CopyMenuItem.Enabled = true;
+						SaveMenuItem.Enabled = true;
+						DeleteRowsMenuItem.Enabled = false;
+						SelectAllMenuItem.Enabled = false;
+						CompactMenuItem.Enabled = false;
+						FullScreenMenuItem.Enabled = false;
+					} else {
+						DeleteMenuItem2.Enabled = true;
+						ClearMenuItem.Enabled = false;
+						EditMenuItem2.Enabled = true;
+						CopyMenuItem.Enabled = true;
+						SaveMenuItem.Enabled = true;
+						DeleteRowsMenuItem.Enabled = false;
+						SelectAllMenuItem.Enabled = false;
+						CompactMenuItem.Enabled = false;
+						FullScreenMenuItem.Enabled = false;
+					}
+					if (CalendarGrid.EditingControl == null) {
+						AccountNewMenuItem.Enabled = true;
+						AccountDeleteMenuItem.Enabled = true;
+						AccountRenameMenuItem.Enabled = true;
+						AccountMenuItem.Enabled = true;
+						ImportMenuItem.Enabled = true;
+						ChartMenuItem.Enabled = false;
+						NextCellItem.Enabled = false;
+						ExportMenuItem.Enabled = true;
+						CopyMenuItem3.Enabled = true;
+						FindNextItem.Enabled = true;
+					} else {
+						AccountNewMenuItem.Enabled = false;
+						AccountDeleteMenuItem.Enabled = false;
+						AccountRenameMenuItem.Enabled = false;
+						AccountMenuItem.Enabled = false;
+						ImportMenuItem.Enabled = false;
+						ChartMenuItem.Enabled = false;
+						NextCellItem.Enabled = false;
+						ExportMenuItem.Enabled = false;
+						CopyMenuItem3.Enabled = false;
+						FindNextItem.Enabled = false;
+					}
+					if (CalendarGrid.EditingControl == null) {
+						AddTransferItem.Enabled = false;
+						AddEntryItem.Enabled = false;
+						AboutMenuItem2.Enabled = false;
+						ItemCopyMenuItem.Enabled = false;
+						ItemEditMenuItem.Enabled = false;
+						FilterItem.Enabled = false;
+						ClearFilterItem.Enabled = false;
+						CategoryMoveMenuItem.Enabled = false;
+						CategoryRenameMenuItem.Enabled = false;
+					} else {
+						AddTransferItem.Enabled = false;
+						AddEntryItem.Enabled = false;
+						AboutMenuItem2.Enabled = false;
+						ItemCopyMenuItem.Enabled = false;
+						ItemEditMenuItem.Enabled = false;
+						FilterItem.Enabled = false;
+						ClearFilterItem.Enabled = false;
+						CategoryMoveMenuItem.Enabled = false;
+						CategoryRenameMenuItem.Enabled = false;
+					}
+					if (CalendarGrid.EditingControl == null) {
+						DeleteMenuItem.Enabled = true;
+						RedoMenuItem2.Enabled = true;
+						CategoryDeleteMenuItem.Enabled = true;
+					} else {
+						DeleteMenuItem.Enabled = false;
+						RedoMenuItem2.Enabled = false;
+						CategoryDeleteMenuItem.Enabled = false;
+					}
+					break;
+				case 2:
+					NewEntryMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
+					CloseMenuItem.Enabled = true;
+					ExitMenuItem2.Enabled = true;
+					BudgetMenuItem.Enabled = true;
+					ExportMenuItem2.Enabled = false;
+					DeleteMenuItem2.Enabled = false;
+					ClearMenuItem.Enabled = false;
+					EditMenuItem2.Enabled = false;
+					CopyMenuItem.Enabled = true;
+					SaveMenuItem.Enabled = false;
+					DeleteRowsMenuItem.Enabled = false;
+					SelectAllMenuItem.Enabled = false;
+					CompactMenuItem.Enabled = false;
+					FullScreenMenuItem.Enabled = false;
+					AccountNewMenuItem.Enabled = false;
+					AccountDeleteMenuItem.Enabled = false;
+					AccountRenameMenuItem.Enabled = false;
+					AccountMenuItem.Enabled = false;
+					ImportMenuItem.Enabled = false;
+					ChartMenuItem.Enabled = false;
+					NextCellItem.Enabled = false;
+					ExportMenuItem.Enabled = false;
+					CopyMenuItem3.Enabled = false;
+					FindNextItem.Enabled = false;
+					AddTransferItem.Enabled = false;
+					AddEntryItem.Enabled = false;
+					AboutMenuItem2.Enabled = true;
+					ItemCopyMenuItem.Enabled = false;
+					ItemEditMenuItem.Enabled = false;
+					FilterItem.Enabled = false;
+					ClearFilterItem.Enabled = false;
+					CategoryMoveMenuItem.Enabled = false;
+					CategoryRenameMenuItem.Enabled = false;
+					DeleteMenuItem.Enabled = true;
+					RedoMenuItem2.Enabled = true;
+					CategoryDeleteMenuItem.Enabled = true;
+					break;
+				case 3:
+					NewEntryMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
+					CloseMenuItem.Enabled = true;
+					ExitMenuItem2.Enabled = true;
+					BudgetMenuItem.Enabled = false;
+					ExportMenuItem2.Enabled = false;
+					DeleteMenuItem2.Enabled = false;
+					ClearMenuItem.Enabled = false;
+					EditMenuItem2.Enabled = false;
+					CopyMenuItem.Enabled = true;
+					SaveMenuItem.Enabled = false;
+					DeleteRowsMenuItem.Enabled = false;
+					SelectAllMenuItem.Enabled = false;
+					CompactMenuItem.Enabled = false;
+					FullScreenMenuItem.Enabled = false;
+					AccountNewMenuItem.Enabled = false;
+					AccountDeleteMenuItem.Enabled = false;
+					AccountRenameMenuItem.Enabled = false;
+					AccountMenuItem.Enabled = false;
+					ImportMenuItem.Enabled = false;
+					ChartMenuItem.Enabled = false;
+					NextCellItem.Enabled = false;
+					ExportMenuItem.Enabled = false;
+					CopyMenuItem3.Enabled = false;
+					FindNextItem.Enabled = false;
+					AddTransferItem.Enabled = false;
+					AddEntryItem.Enabled = false;
+					AboutMenuItem2.Enabled = false;
+					ItemCopyMenuItem.Enabled = false;
+					ItemEditMenuItem.Enabled = false;
+					FilterItem.Enabled = false;
+					ClearFilterItem.Enabled = false;
+					CategoryMoveMenuItem.Enabled = false;
+					CategoryRenameMenuItem.Enabled = false;
+					DeleteMenuItem.Enabled = true;
+					RedoMenuItem2.Enabled = true;
+					CategoryDeleteMenuItem.Enabled = true;
+					break;
+				case 4:
+					NewEntryMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
+					CloseMenuItem.Enabled = true;
+					ExitMenuItem2.Enabled = true;
+					BudgetMenuItem.Enabled = false;
+					ExportMenuItem2.Enabled = false;
+					DeleteMenuItem2.Enabled = false;
+					ClearMenuItem.Enabled = false;
+					EditMenuItem2.Enabled = false;
+					CopyMenuItem.Enabled = false;
+					SaveMenuItem.Enabled = false;
+					DeleteRowsMenuItem.Enabled = false;
+					SelectAllMenuItem.Enabled = false;
+					CompactMenuItem.Enabled = false;
+					FullScreenMenuItem.Enabled = false;
+					AccountNewMenuItem.Enabled = false;
+					AccountDeleteMenuItem.Enabled = false;
+					AccountRenameMenuItem.Enabled = false;
+					AccountMenuItem.Enabled = false;
+					ImportMenuItem.Enabled = false;
+					ChartMenuItem.Enabled = false;
+					NextCellItem.Enabled = false;
+					ExportMenuItem.Enabled = false;
+					CopyMenuItem3.Enabled = false;
+					FindNextItem.Enabled = false;
+					AddTransferItem.Enabled = false;
+					AddEntryItem.Enabled = false;
+					AboutMenuItem2.Enabled = false;
+					ItemCopyMenuItem.Enabled = false;
+					ItemEditMenuItem.Enabled = false;
+					FilterItem.Enabled = false;
+					ClearFilterItem.Enabled = false;
+					CategoryMoveMenuItem.Enabled = false;
+					CategoryRenameMenuItem.Enabled = false;
+					DeleteMenuItem.Enabled = true;
+					RedoMenuItem2.Enabled = true;
+					CategoryDeleteMenuItem.Enabled = true;
+					break;
+				case 5:
+					NewEntryMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
+					CloseMenuItem.Enabled = true;
+					ExitMenuItem2.Enabled = true;
+					BudgetMenuItem.Enabled = false;
+					ExportMenuItem2.Enabled = false;
+					DeleteMenuItem2.Enabled = false;
+					ClearMenuItem.Enabled = false;
+					EditMenuItem2.Enabled = false;
+					CopyMenuItem.Enabled = false;
+					SaveMenuItem.Enabled = false;
+					DeleteRowsMenuItem.Enabled = false;
+					SelectAllMenuItem.Enabled = false;
+					CompactMenuItem.Enabled = false;
+					FullScreenMenuItem.Enabled = false;
+					AccountNewMenuItem.Enabled = false;
+					AccountDeleteMenuItem.Enabled = false;
+					AccountRenameMenuItem.Enabled = false;
+					AccountMenuItem.Enabled = false;
+					ChartMenuItem.Enabled = false;
+					NextCellItem.Enabled = false;
+					ImportMenuItem.Enabled = false;
+					ExportMenuItem.Enabled = false;
+					CopyMenuItem3.Enabled = false;
+					FindNextItem.Enabled = false;
+					AddTransferItem.Enabled = false;
+					AddEntryItem.Enabled = false;
+					AboutMenuItem2.Enabled = false;
+					ItemCopyMenuItem.Enabled = false;
+					ItemEditMenuItem.Enabled = false;
+					FilterItem.Enabled = false;
+					ClearFilterItem.Enabled = false;
+					CategoryMoveMenuItem.Enabled = false;
+					CategoryRenameMenuItem.Enabled = false;
+					DeleteMenuItem.Enabled = true;
+					RedoMenuItem2.Enabled = true;
+					CategoryDeleteMenuItem.Enabled = true;
+					break;
+				case 6:
+					NewEntryMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
+					CloseMenuItem.Enabled = true;
+					ExitMenuItem2.Enabled = true;
+					BudgetMenuItem.Enabled = false;
+					ExportMenuItem2.Enabled = false;
+					DeleteMenuItem2.Enabled = false;
+					ClearMenuItem.Enabled = false;
+					EditMenuItem2.Enabled = false;
+					CopyMenuItem.Enabled = false;
+					SaveMenuItem.Enabled = false;
+					DeleteRowsMenuItem.Enabled = false;
+					SelectAllMenuItem.Enabled = false;
+					CompactMenuItem.Enabled = false;
+					FullScreenMenuItem.Enabled = false;
+					AccountNewMenuItem.Enabled = false;
+					AccountDeleteMenuItem.Enabled = false;
+					AccountRenameMenuItem.Enabled = false;
+					AccountMenuItem.Enabled = false;
+					ChartMenuItem.Enabled = false;
+					NextCellItem.Enabled = false;
+					ImportMenuItem.Enabled = false;
+					ExportMenuItem.Enabled = false;
+					CopyMenuItem3.Enabled = false;
+					FindNextItem.Enabled = false;
+					AddTransferItem.Enabled = false;
+					AddEntryItem.Enabled = false;
+					AboutMenuItem2.Enabled = false;
+					ItemCopyMenuItem.Enabled = false;
+					ItemEditMenuItem.Enabled = false;
+					FilterItem.Enabled = false;
+					ClearFilterItem.Enabled = false;
+					CategoryMoveMenuItem.Enabled = false;
+					CategoryRenameMenuItem.Enabled = false;
+					DeleteMenuItem.Enabled = true;
+					RedoMenuItem2.Enabled = true;
+					CategoryDeleteMenuItem.Enabled = true;
+					break;
+			}
+		}
+
+		public void EnableAllControls()
+		{
+			NewEntryMenuItem.Enabled = true;
+			AboutMenuItem.Enabled = true;
+			CloseMenuItem.Enabled = true;
+			ExitMenuItem2.Enabled = true;
+			BudgetMenuItem.Enabled = true;
+			ExportMenuItem2.Enabled = true;
+			DeleteMenuItem2.Enabled = true;
+			ClearMenuItem.Enabled = true;
+			EditMenuItem2.Enabled = true;
+			CopyMenuItem.Enabled = true;
+			SaveMenuItem.Enabled = true;
+			DeleteRowsMenuItem.Enabled = true;
+			SelectAllMenuItem.Enabled = true;
+			CompactMenuItem.Enabled = true;
+			FullScreenMenuItem.Enabled = true;
+			AccountNewMenuItem.Enabled = true;
+			AccountDeleteMenuItem.Enabled = true;
+			AccountRenameMenuItem.Enabled = true;
+			AccountMenuItem.Enabled = true;
+			ImportMenuItem.Enabled = true;
+			ExportMenuItem.Enabled = true;
+			CopyMenuItem3.Enabled = true;
+			FindNextItem.Enabled = true;
+			ChartMenuItem.Enabled = true;
+			NextCellItem.Enabled = true;
+			AddTransferItem.Enabled = true;
+			AddEntryItem.Enabled = true;
+			AboutMenuItem2.Enabled = true;
+			ItemCopyMenuItem.Enabled = true;
+			ItemEditMenuItem.Enabled = true;
+			FilterItem.Enabled = true;
+			ClearFilterItem.Enabled = true;
+			CategoryMoveMenuItem.Enabled = true;
+			CategoryRenameMenuItem.Enabled = true;
+			DeleteMenuItem.Enabled = true;
+			RedoMenuItem2.Enabled = true;
+			CategoryDeleteMenuItem.Enabled = true;
+		}
+
+		public void MarkChangedAndLog(string str, bool bIsCheckUnsavedData, bool bosCategoryDataChanged)
+		{
+			string text = "";
+			if (bIsCheckUnsavedData) {
+				text += " CC";
+			}
+			if (bosCategoryDataChanged) {
+				text += " MC";
+			}
+			AppendLog(str + text);
+			if (bIsCheckUnsavedData) {
+				SettingsChanged = true;
+			}
+			if (bosCategoryDataChanged || bIsCheckUnsavedData) {
+				GridLoaded = true;
+				DailyLoaded = true;
+				SummaryLoaded = true;
+				ChartLoaded = true;
+				ListRebuildPending = true;
+				BalanceLoaded = true;
+				MonthLoaded = true;
+				ItemsLoaded = true;
+				NotesLoaded = true;
+			}
+			if (ViewSelector.SelectedIndex == 0) {
+				ShowStatusText(BuildSummaryText(), true);
+			}
+		}
+
+		public bool HasPendingChanges()
+		{
+			return HasPendingRecords() || SettingsChanged;
+		}
+
+		public bool HasPendingRecords()
+		{
+			if (DiaryEntries.Count > 0) {
+				return true;
+			}
+			bool result = false;
+			for (int num = 0; num < ChangedRows.Count; num++) {
+				int value = ChangedRows[num].FirstValue;
+				if (value == 0 || value == 1 || value == 2) {
+					result = true;
+					break;
+				}
+			}
+			return result;
+		}
+
+		public void BuildCategoryNames()
+		{
+			TopLabels = new string[Ledger.CategoryNode.Count + 1];
+			TopLabels[0] = " ";
+			for (int i = 0; i < Ledger.CategoryNode.Count; i++) {
+				TopLabels[CategoryRowIndices[i] + 1] = Ledger.CategoryNode[i].Text;
+			}
+			LeftLabels = new string[Ledger.CategoryNode.Count];
+			for (int j = 0; j < Ledger.CategoryNode.Count; j++) {
+				LeftLabels[CategoryRowIndices[j]] = Ledger.CategoryNode[j].Text;
+			}
+			BottomLabels = new string[Ledger.CategoryNode.Count + 1];
+			BottomLabels[0] = " ";
+			for (int k = 0; k < Ledger.CategoryNode.Count; k++) {
+				string text = "";
+				for (int num = 0; num < Ledger.CategoryNode[k].Level; num++) {
+					text += "  ";
+				}
+				BottomLabels[CategoryRowIndices[k] + 1] = text + Ledger.CategoryNode[k].Text;
+			}
+			RightLabels = new string[Ledger.CategoryNode.Count];
+			for (int l = 0; l < Ledger.CategoryNode.Count; l++) {
+				string text2 = "";
+				for (int num2 = 0; num2 < Ledger.CategoryNode[l].Level; num2++) {
+					text2 += "  ";
+				}
+				RightLabels[CategoryRowIndices[l]] = text2 + Ledger.CategoryNode[l].Text;
+			}
+		}
+	}
+}

@@ -1,0 +1,1064 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace Kakeibo
+{
+    public partial class MainForm : Form
+    {
+        //入力テンプレート 追加
+        private void AddPatternClick(object sender, EventArgs e)
+        {
+            InputPatterns.Add(new ClassInputPattern());
+            ClassInputPattern pattern = InputPatterns[InputPatterns.Count - 1];
+            pattern.RepeatDay.Type = 3;
+            pattern.RepeatDay.BeginYear = DateTime.Today.Year - 2000;
+            pattern.RepeatDay.BeginMonth = DateTime.Today.Month - 1;
+            pattern.RepeatDay.EndYear = -1;
+            pattern.RepeatDay.EndMonth = 11;
+            pattern.Ticks = DateTime.Now.Ticks;
+            for (int i = 0; i < Ledger.AddInfoList.Count; i++)
+            {
+                pattern.AddInfo.Add(32767);
+            }
+
+            DisplayInputPattern();
+            MarkChangedAndLog("", true, false);
+        }
+        //入力テンプレート 削除
+        private void DeletePatternClick(object sender, EventArgs e)
+        {
+            if (Calculator.MessageDialogs.MessageBoxError("パターンを削除すると元に戻せません。\n選択しているパターンを削除しますか？") == System.Windows.Forms.DialogResult.No)
+            {
+                return;
+            }
+
+            DataGridViewCell[] arr = new DataGridViewCell[TransferPicker.SelectedCells.Count];
+            TransferPicker.SelectedCells.CopyTo(arr, 0);
+            List<int> row = new List<int>();
+            for (int j = 0; j < arr.Length; j++)
+            {
+                if (row.IndexOf(arr[j].RowIndex) == -1)
+                {
+                    row.Add(arr[j].RowIndex);
+                }
+            }
+
+            //昇順ソートする
+            row.Sort(CompareIndexes);
+
+            //選択されている行を削除する
+            for (int j = row.Count - 1; j >= 0; j--)
+            {
+                InputPatterns.RemoveAt(row[j]);
+            }
+
+            DisplayInputPattern();
+            MarkChangedAndLog("", true, false);
+        }
+        public static int CompareIndexes(int r1, int r2)
+        {
+            return r1 - r2;
+        }
+        //日付設定
+        private void EditRepeatDayClick(object sender, EventArgs e)
+        {
+            if (TransferPicker.CurrentCell != null && TransferPicker.CurrentCell.ColumnIndex == 1)
+            {
+                int i = TransferPicker.CurrentCell.RowIndex;
+                ClassInputPattern pattern = InputPatterns[i];
+
+                SearchPanelView.Text = "日付設定";
+                SearchPanelView.Type = pattern.RepeatDay.Type;
+                SearchPanelView.Month = pattern.RepeatDay.Month;
+                SearchPanelView.Day = pattern.RepeatDay.Day;
+                SearchPanelView.Days = pattern.RepeatDay.Days;
+                SearchPanelView.Shift = pattern.RepeatDay.Shift;
+                SearchPanelView.BeginYear = pattern.RepeatDay.BeginYear;
+                SearchPanelView.EndYear = pattern.RepeatDay.EndYear;
+                SearchPanelView.BeginMonth = pattern.RepeatDay.BeginMonth;
+                SearchPanelView.EndMonth = pattern.RepeatDay.EndMonth;
+                SearchPanelView.TemplateName = pattern.Name;
+
+                ClearAllShortcuts();
+                SearchPanelView.ShowDialog();
+                RefreshShortcuts();
+
+                if (SearchPanelView.Type != -1)
+                {
+                    pattern.RepeatDay.Type = SearchPanelView.Type;
+                    pattern.RepeatDay.Month = SearchPanelView.Month;
+                    pattern.RepeatDay.Day = SearchPanelView.Day;
+                    pattern.RepeatDay.Days = SearchPanelView.Days;
+                    pattern.RepeatDay.Shift = SearchPanelView.Shift;
+                    pattern.RepeatDay.BeginYear = SearchPanelView.BeginYear;
+                    pattern.RepeatDay.EndYear = SearchPanelView.EndYear;
+                    pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonth;
+                    pattern.RepeatDay.EndMonth = SearchPanelView.EndMonth;
+                    pattern.Name = SearchPanelView.TemplateName;
+
+                    TransferPicker[1, i].Value = FormatRepeatDay(pattern.RepeatDay);
+                    TransferPicker[0, i].Value = pattern.Name;
+                    MarkChangedAndLog("", true, false);
+                }
+            }
+        }
+
+        //入力フォームのセルを変えたとき
+        private void GridCellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            if (IsCellEditing == false)
+            {
+                return;
+            }
+
+            int colIdx = e.ColumnIndex;
+            int rowIdx = e.RowIndex;
+            string newValue = (string)TransferPicker[colIdx, rowIdx].Value;
+            if (newValue == null)
+            {
+                newValue = "";
+            }
+            int find;
+
+            //名称
+            if (e.ColumnIndex == 0)
+            {
+                string convStr;
+
+                //半角全角の空白を削除する
+
+                convStr = newValue;
+                convStr = convStr.Trim(' ');
+                convStr = convStr.Trim('　');
+
+                InputPatterns[rowIdx].Name = convStr;
+                IsCellEditing = false;
+                TransferPicker[0, e.RowIndex].Value = convStr;
+                IsCellEditing = true;
+
+                MarkChangedAndLog("", true, false);
+            }
+            //分類
+            if (e.ColumnIndex == 2)
+            {
+                //「変更なし」選択時は、特殊な分類番号をあてがう
+                if (newValue == " ")
+                {
+                    InputPatterns[rowIdx].Category = 32767;
+
+                }
+                else
+                {
+                    for (find = 0; find < Ledger.CategoryNode.Count; find++)
+                    {
+                        if (Ledger.CategoryNode[find].Text == newValue)
+                        {
+                            InputPatterns[rowIdx].Category = Convert.ToInt16(find);
+                        }
+                    }
+                }
+                MarkChangedAndLog("", true, false);
+            }
+            //金額
+            if (e.ColumnIndex == 3)
+            {
+                //空文字
+                if (newValue == "")
+                {
+                    InputPatterns[rowIdx].Money = long.MaxValue; //変更なし
+                }
+                else
+                {
+                    InputPatterns[rowIdx].Money = long.Parse(newValue.Replace(",", ""));
+
+                }
+                MarkChangedAndLog("", true, false);
+            }
+            //メモ
+            if (e.ColumnIndex == 4)
+            {
+                InputPatterns[rowIdx].Memo = newValue;
+                MarkChangedAndLog("", true, false);
+            }
+            //追加情報
+            if (e.ColumnIndex >= 5)
+            {
+                int AddInfoNum = e.ColumnIndex - 5; //列の何番目であるかを計算する
+
+                //「変更なし」選択時は、特殊な分類番号をあてがう
+                if (newValue == " ")
+                {
+                    InputPatterns[rowIdx].AddInfo[AddInfoNum] = 32767;
+                }
+                else
+                {
+                    for (find = 0; find < Ledger.AddInfoData[AddInfoNum].Count; find++)
+                    {
+                        if (Ledger.AddInfoList[AddInfoNum][find] == newValue)
+                        {
+                            InputPatterns[rowIdx].AddInfo[AddInfoNum] = Convert.ToInt16(find);
+                        }
+                    }
+                }
+                MarkChangedAndLog("", true, false);
+            }
+        }
+
+        //入力フォームのセルを変えるとき
+        private void GridCellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.ColumnIndex == 0 || e.ColumnIndex == 4)
+            {
+                ApplyImeMode(TransferPicker);
+            }
+            else
+            {
+                TransferPicker.ImeMode = ImeMode.Disable;
+            }
+        }
+
+        //入力テンプレートから、日付に表示する言葉を取得する
+        private string FormatRepeatDay(ClassRepeatDay rep)
+        {
+            string result = "";
+
+            SearchPanelView.CbxYear.Items.Clear();
+            SearchPanelView.CbxYear2.Items.Clear();
+            if (UseEraYear == true)
+            {
+                SearchPanelView.CbxYear.Items.AddRange(SearchPanelView.listNenJapanChild);
+                SearchPanelView.CbxYear2.Items.AddRange(SearchPanelView.listNenJapanChild);
+            }
+            else
+            {
+                SearchPanelView.CbxYear.Items.AddRange(SearchPanelView.listNen);
+                SearchPanelView.CbxYear2.Items.AddRange(SearchPanelView.listNen);
+            }
+
+            string str_m = (string)SearchPanelView.CbxMonth.Items[rep.Month];
+            string str_d = (string)SearchPanelView.CbxDay.Items[rep.Day];
+            string str_ds = (string)SearchPanelView.CbxDays.Items[rep.Days];
+            string str_s;
+            if (rep.Shift == 0)
+            {
+                str_s = "";
+            }
+            else
+            {
+                str_s = "(" + (string)SearchPanelView.CbxShift.Items[rep.Shift] + ")";
+            }
+
+            string str_begin;
+            if (rep.BeginYear == -1)
+            {
+                str_begin = "";
+            }
+            else
+            {
+                str_begin = (string)SearchPanelView.CbxYear.Items[rep.BeginYear] + (string)SearchPanelView.CbxBeginMonth.Items[rep.BeginMonth];
+            }
+
+            string str_end;
+            if (rep.EndYear == -1)
+            {
+                str_end = "";
+            }
+            else
+            {
+                str_end = (string)SearchPanelView.CbxYear2.Items[rep.EndYear] + (string)SearchPanelView.CbxEndMonth.Items[rep.EndMonth];
+            }
+
+            string str_term;
+            if (str_begin == "" && str_end == "")
+            {
+                str_term = "";
+            }
+            else
+            {
+                str_term = " 適用 " + str_begin + "-" + str_end;
+            }
+
+            if (rep.Type == 0) //毎年
+            {
+                result = "毎年" + str_m + str_d + str_s + str_term;
+            }
+            else if (rep.Type == 1) //毎月
+            {
+                result = "毎月" + str_d + str_s + str_term;
+            }
+            else if (rep.Type == 2) //毎週
+            {
+                result = "毎週" + str_ds + str_term;
+            }
+            else //手動
+            {
+                result = "手動";
+            }
+
+            return result;
+        }
+
+        //入力テンプレートのコンテキストメニューを開くと発生するイベント
+        private void ContextMenuOpening(object sender, CancelEventArgs e)
+        {
+            if (InputPatterns.Count == 0)
+            {
+                CategoryCopyMenuItem.Enabled = false;
+                return;
+            }
+            CategoryCopyMenuItem.Enabled = true;
+        }
+
+        //各入力フォームのカラムの幅変更完了時
+        private void GridColumnResized(object sender, DataGridViewColumnEventArgs e)
+        {
+            if (IsInitializing == false && WindowState == FormWindowState.Normal)
+            {
+                MarkChangedAndLog("", true, false);
+            }
+            FitColumnsToView(false);
+        }
+
+        //いずれかのフォームでキーが押された時発生するイベント
+        private void GridKeyDown(object sender, KeyEventArgs e)
+        {
+            //ctrl+Aで選択したとき
+            if (e.Control == true && e.KeyCode == Keys.A)
+            {
+                e.Handled = true;
+            }
+        }
+
+        //入力画面の金額で数字のみチェックするための処理
+        private void GridEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            if (TransferPicker.CurrentCell.ColumnIndex != 3)
+            {
+                return;
+            }
+
+            //TextBox のコンテキストメニューが表示されてほしい時だけ以下 2行を書く。
+            //編集セルが 表示されてから ContextMenuStrip を設定できる。
+            AmountEditor = (DataGridViewTextBoxEditingControl)e.Control;
+            AmountEditor.ContextMenuStrip = GridContextMenu;
+
+            AmountEditor.KeyPress += EditingKeyPress;
+        }
+        private void GridCellLeave(object sender, DataGridViewCellEventArgs e)
+        {
+            if (TransferPicker.CurrentCell.ColumnIndex != 3)
+            {
+                return;
+            }
+            //金額セルを数値のみ入力できるようにした処理を取り消す
+            AmountEditor.KeyPress -= EditingKeyPress;
+        }
+        void EditingKeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (TransferPicker.CurrentCell.ColumnIndex == 3) //金額列であるかどうか
+            {
+                e.Handled = true;
+
+                string text = FormatAmountKey(e.KeyChar, AmountEditor.Text);
+
+                AmountEditor.Text = text;
+                AmountEditor.Select(AmountEditor.Text.Length, 0); //カーソルを左に移動させない
+            }
+        }
+
+        //初期化
+        public void ResetDocument()
+        {
+            //ファイル関連//
+            Program.FilePath = "";
+            Program.WindowTitle = "(無題) - こむぎの家計簿";
+            UpdateWindowTitle();
+
+            Ledger.Config.Clear();
+            Ledger.AutoCompleteString.Clear();
+            Ledger.AddInfoList.Clear();
+            Ledger.AddInfoData.Clear();
+            CategoryNodeIds.Clear();
+            CategoryRowIndices.Clear();
+            AutoCompleteItems.Clear();
+            CategoryKinds.Clear();
+            Ledger.CategoryNode.Clear();
+            Ledger.CategoryData.Clear();
+            Ledger.MoneyData.Clear();
+
+            //オプション設定//
+            AccountNameCurrent = "こむぎの家計簿";
+            AccountNamePrevious = "1.00";
+            CategoryNameCurrent = "1.19";
+            DateFormat = "yy/MM/dd(ddd)";
+            CheckedCategory = Int16.MaxValue;
+            IsDirty = false;
+            IsLoaded = false;
+            CurrentFile = "";
+            SelectedRow = 10;
+            ShowTotals = false;
+            AutoCompleteEnabled = true;
+            DebugMode = true;
+            StartDate = BaseDate;
+            IsExporting = false;
+
+            ColumnDefinitions = new List<ClassColumnData>();
+            ColumnDefinitions.Add(new ClassColumnData("日付", 100, 1, true));
+            ColumnDefinitions.Add(new ClassColumnData("分類", 100, 2, true));
+            ColumnDefinitions.Add(new ClassColumnData("支出", 100, 3, true));
+            ColumnDefinitions.Add(new ClassColumnData("収入", 100, 4, true));
+            ColumnDefinitions.Add(new ClassColumnData("メモ", 100, 6, true));
+            ColumnDefinitions.Add(new ClassColumnData("日記", 20, 0, true));
+            ColumnDefinitions.Add(new ClassColumnData("口座", 100, 5, true));
+            ColumnIndexes = new List<short>();
+            ColumnIndexes.Add(Int16.MaxValue);
+
+            ActiveTab = 0;
+            CategoryColumns = new List<ClassColumnData>();
+            CategoryColumns.Add(new ClassColumnData("帳簿", 20, 0, false));
+            CategoryColumns.Add(new ClassColumnData("日付", 100, 0, false));
+            CategoryColumns.Add(new ClassColumnData("日記", 300, 1, false));
+
+            IsReadOnly = true;
+            ConvertToUpper = false;
+            ConvertToWide = false;
+            ConvertToHiragana = false;
+            RecentFiles = new List<string>();
+            ConfirmDelete = true;
+            MaxDayOffset = 0;
+            FontSize = 0;
+            FiscalStartMonth = 28;
+            FiscalStartDay = 0;
+            CursorRow = 0;
+            CursorColumn = 0;
+            MousePosition = Location;
+            IsDragging = true;
+            IsResizing = true;
+
+            //入力テンプレート//
+            InputPatterns = new List<ClassInputPattern>();
+            NameIndex = 0;
+            HasPatterns = true;
+            AutoEntries = new List<ClassAutoEntried>();
+            AutoEntryIds = new List<long>();
+            IsAutoFilling = false;
+            IncludeSubcategories = true;
+            HideEmptyRows = true;
+            IsRefreshing = false;
+            IsBusy = false;
+            RowOffset = 100;
+            ColumnOffset = 0;
+            PageIndex = 0;
+            FocusFirstEmptyCell = true;
+
+            for (int i = 0; i < ColorPalette.Length; i++)
+            {
+                ColorPalette[i] = ColorPairs[i];
+            }
+
+            IsValid = false;
+            ShowCurrentExpense = true;
+            IsLocked = false;
+            ReadMode = false;
+            ShowDailyIncome = false;
+            ShowMonthlyExpense = false;
+            ShowMonthlyIncome = false;
+            ShowTooltips = false;
+            AllowEdit = false;
+            AllowDelete = false;
+            AllowSort = false;
+            AllowFilter = false;
+            AllowExport = true;
+            AllowImport = true;
+            ExportFormat = 0;
+            IsFirstRun = false;
+            IsSaving = false;
+            IsLoading = true;
+            HasChanges = true;
+            HasErrors = true;
+            CellFlags = null;
+            FirstVisibleRow = -1;
+            LastVisibleRow = -1;
+            SavedToMonth = -1;
+            SavedViewIndex = -1;
+            IsMultiSelect = false;
+            IsSingleSelect = true;
+            IdCounter = -1;
+            MinWidth = -1;
+            EndMonthIndex = -1;
+            DefaultHeight = -1;
+            RowWeights = null;
+            GroupTypeIndex = -1;
+            GroupIndex = -1;
+            ColumnIndexes2 = null;
+            GroupSubSelections = null;
+
+            //初期化関数呼び出し//
+            ResetModes();
+            InitColors();
+            InitKeyBindings();
+
+            AddCategoryNode("支出", -1, "SHISHUTSU");
+            AddCategoryNode("収入", -1, "SHUUNYU");
+            AddCategoryNode("口座移動元", -1, "KOUZAIDOUMOTO");
+            AddCategoryNode("口座移動先", -1, "KOUZAIDOUSAKI");
+            AddCategoryNode("口座初期残高", -1, "KOUZASHOKIZANDAKA");
+            RebuildCategoryMaps();
+
+            //追加情報設定
+            Ledger.AddInfoList.Add(new List<string>());
+            Ledger.AddInfoData.Add(new List<ClassAddInfoData>());
+            AddAccountInfo(0, "現金", "GENKIN");
+            ApplyAddInfoToListDgv();
+        }
+
+        //ショートカットキーの設定
+        public void SetKeyBinding(int index, Keys key, bool alt, bool ctrl)
+        {
+            KeyCodes[index] = key;
+            AltFlags[index] = alt;
+            CtrlFlags[index] = ctrl;
+        }
+
+        //色やサイズの初期値
+        public void InitColors()
+        {
+            BaseFont = Shortcuts.FontSample.Font;
+            GridSize = new Size(1024, 768);
+            ColorIncome = Color.Red;
+            BackgroundColor = Color.LightCyan;
+            ColorTransfer = Color.Black;
+            ColorSaving = Color.White;
+            ColorLoan = Color.Gray;
+            ColorOther = Color.LightGray;
+            AlignLeft = false;
+            ColorHeader = Color.Yellow;
+            ColorSelected = Color.SpringGreen;
+            ColorBackground = Color.Orange;
+
+            ColumnWidths = new int[4];
+            ColumnWidths[0] = 150;
+            ColumnWidths[1] = 100;
+            ColumnWidths[2] = 120;
+            ColumnWidths[3] = 100;
+            CurrentMonth = 200;
+            ColumnOrder = new int[4];
+            ColumnOrder[0] = 150;
+            ColumnOrder[1] = 100;
+            ColumnOrder[2] = 120;
+            ColumnOrder[3] = 270;
+
+            RowHeights = new int[16];
+            for (int i = 0; i < ColumnDefinitions.Count; i++)
+            {
+                ColumnDefinitions[i].Visible = true;
+                ColumnDefinitions[i].Width = 100;
+            }
+            ColumnDefinitions[5].Width = 20;
+            ColumnDefinitions[0].Order = 1;
+            ColumnDefinitions[1].Order = 2;
+            ColumnDefinitions[2].Order = 3;
+            ColumnDefinitions[3].Order = 4;
+            ColumnDefinitions[4].Order = 6;
+            ColumnDefinitions[5].Order = 0;
+            ColumnDefinitions[6].Order = 5;
+            for (int i = 7; i < ColumnDefinitions.Count; i++)
+            {
+                ColumnDefinitions[i].Order = i;
+            }
+            for (int i = 0; i < 16; i++)
+            {
+                RowHeights[i] = -1;
+            }
+
+            PanelSize = new Size(160, 200);
+            CategoryColumns[0].Width = 20;
+            CategoryColumns[0].Order = 0;
+            CategoryColumns[1].Width = 100;
+            CategoryColumns[1].Order = 1;
+            for (int i = 2; i < CategoryColumns.Count; i++)
+            {
+                CategoryColumns[i].Width = 300;
+                CategoryColumns[i].Order = i;
+                CategoryColumns[i].Visible = false;
+            }
+
+            UseEraYear = false;
+            IsFiltered = true;
+            ColorAlternate = Color.GreenYellow;
+            WindowSize = new Size(120, 100);
+            YearFrom = 130;
+            YearTo = 130;
+            HasBackup = false;
+            UseCompactView = true;
+            ColorWarning = Color.Red;
+            ColorError = Color.NavajoWhite;
+            RetentionDays = 3;
+            MaxHistory = 0;
+            AutoCompleteDelay = 0;
+            SortColumn = 0;
+            ColorGridBorder = Color.Blue;
+
+            ColumnWidths2 = new List<int>();
+            ColumnWidths2.Add(100);
+            ColumnWidths2.Add(395);
+            ColumnWidths2.Add(100);
+            ColumnWidths2.Add(100);
+            ColumnWidths2.Add(100);
+            ColumnWidths2.Add(100);
+        }
+
+        //ショートカットキーの初期値
+        public void InitKeyBindings()
+        {
+            KeyCodes = new Keys[39];
+            AltFlags = new bool[39];
+            CtrlFlags = new bool[39];
+            SetKeyBinding(0, Keys.B, false, false);
+            SetKeyBinding(1, Keys.N, false, false);
+            SetKeyBinding(2, Keys.None, false, false);
+            SetKeyBinding(3, Keys.None, false, false);
+            SetKeyBinding(4, Keys.Q, false, true);
+            SetKeyBinding(5, Keys.None, false, false);
+            SetKeyBinding(6, Keys.None, false, false);
+            SetKeyBinding(7, Keys.None, false, false);
+            SetKeyBinding(8, Keys.Z, false, true);
+            SetKeyBinding(9, Keys.U, false, true);
+            SetKeyBinding(10, Keys.X, false, true);
+            SetKeyBinding(11, Keys.C, false, true);
+            SetKeyBinding(12, Keys.V, false, true);
+            SetKeyBinding(13, Keys.D, false, true);
+            SetKeyBinding(14, Keys.I, false, true);
+            SetKeyBinding(15, Keys.None, false, false);
+            SetKeyBinding(16, Keys.None, false, false);
+            SetKeyBinding(17, Keys.Up, false, true);
+            SetKeyBinding(18, Keys.Down, false, true);
+            SetKeyBinding(19, Keys.Up, true, false);
+            SetKeyBinding(20, Keys.Down, true, false);
+            SetKeyBinding(21, Keys.T, false, true);
+            SetKeyBinding(22, Keys.B, true, false);
+            SetKeyBinding(23, Keys.N, true, false);
+            SetKeyBinding(24, Keys.F, false, true);
+            SetKeyBinding(25, Keys.B, false, true);
+            SetKeyBinding(26, Keys.N, false, true);
+            SetKeyBinding(27, Keys.M, false, true);
+            SetKeyBinding(28, Keys.None, false, false);
+            SetKeyBinding(29, Keys.S, false, true);
+            SetKeyBinding(30, Keys.None, false, false);
+            SetKeyBinding(31, Keys.R, false, true);
+            SetKeyBinding(32, Keys.W, false, true);
+            SetKeyBinding(33, Keys.W, true, false);
+            SetKeyBinding(34, Keys.P, false, true);
+            SetKeyBinding(35, Keys.None, false, false);
+            SetKeyBinding(36, Keys.None, false, false);
+            SetKeyBinding(37, Keys.F1, false, false);
+            SetKeyBinding(38, Keys.None, false, false);
+        }
+
+        //画面の設定を反映する
+        public void ApplyLayout()
+        {
+            Size = GridSize;
+            MainSplitter.SplitterDistance = YearFrom;
+            SideSplitter.SplitterDistance = YearTo;
+
+            StatusLabel.Font = new Font(BaseFont.FontFamily, 11F);
+
+            //暦の設定
+            if (UseEraYear == true)
+            {
+                Culture = new CultureInfo("ja-JP", true);
+                Culture.DateTimeFormat.Calendar = new JapaneseCalendar();
+            }
+            else
+            {
+                Culture = new CultureInfo("en-US", true);
+            }
+
+            //曜日の文言
+            if (IsFiltered == true)
+            {
+                Culture.DateTimeFormat.AbbreviatedDayNames = MonthNames;
+            }
+            else
+            {
+                Culture.DateTimeFormat.AbbreviatedDayNames = WeekdayNames;
+            }
+
+            if (RowOffset < 40)
+            {
+                RowOffset = 40; //読めないので
+            }
+            double Opa = RowOffset / 100.0;
+            Entries.Opacity = Opa;
+            AddEntryDialog.Opacity = Opa;
+            HeaderPanelView.Opacity = Opa;
+            ItemAttributes.Opacity = Opa;
+            Picker.Opacity = Opa;
+            Shortcuts.Opacity = Opa;
+            CategoryView.Opacity = Opa;
+            CategoryPanelView.Opacity = Opa;
+            KeyMap.Opacity = Opa;
+            Categories.Opacity = Opa;
+            SearchPanelView.Opacity = Opa;
+            SearchPanel.Opacity = Opa;
+            FooterPanelView.Opacity = Opa;
+            Opacity = Opa;
+
+            //メニューの設定
+            ApplyMenuSettings();
+
+            int sp = 4;
+            int size = 10;
+            IconNormal = new Bitmap(16, 16);
+            Graphics G1 = Graphics.FromImage(IconNormal);
+            G1.FillRectangle(new SolidBrush(ColorHeader), sp, sp, size, size);
+            G1.Dispose();
+
+            IconHover = new Bitmap(16, 16);
+            Graphics G2 = Graphics.FromImage(IconHover);
+            G2.FillRectangle(new SolidBrush(ColorSelected), sp, sp, size, size);
+            G2.Dispose();
+
+            IconDisabled = new Bitmap(16, 16);
+            Graphics G3 = Graphics.FromImage(IconDisabled);
+            G3.FillRectangle(new SolidBrush(ColorBackground), sp, sp, size, size);
+            G3.Dispose();
+
+            CategoryTree.ImageList = new ImageList();
+            CategoryTree.ImageList.Images.Add(IconNormal);
+            CategoryTree.ImageList.Images.Add(IconHover);
+            CategoryTree.ImageList.Images.Add(IconDisabled);
+            CategoryTree.ImageList.Images.Add(IconDisabled);
+            CategoryTree.ImageList.Images.Add(IconDisabled);
+
+            int cell = 8;
+
+            FilledIcon = new Bitmap(cell, cell);
+            Graphics G4 = Graphics.FromImage(FilledIcon);
+            G4.FillRectangle(new SolidBrush(ColorAlternate), 0, 0, cell - 1, cell - 1);
+            G4.Dispose();
+            ImageAdd = FilledIcon;
+
+            EmptyIcon = new Bitmap(cell, cell);
+            Graphics G5 = Graphics.FromImage(EmptyIcon);
+            G5.FillRectangle(new SolidBrush(ColorAlternate), 0, 0, cell - 1, cell - 1);
+            G5.Dispose();
+            EmptyIcon.MakeTransparent(ColorAlternate);
+
+            //列幅変更時の処理を行わない
+            bool VarLastChanging = IsInitializing;
+            IsInitializing = true;
+            for (int j = 0; j < ColumnDefinitions.Count; j++)
+            {
+                MoneyGrid.Columns[j].Width = ColumnDefinitions[j].Width;
+            }
+            IsInitializing = VarLastChanging;
+
+            //列の並び順
+            for (int j = ColumnDefinitions.Count - 1; j >= 0; j--)
+            {
+                for (int i = 0; i < ColumnDefinitions.Count; i++)
+                {
+                    if (ColumnDefinitions[i].Order == j)
+                    {
+                        MoneyGrid.Columns[i].DisplayIndex = j;
+                    }
+                }
+            }
+
+            MoneyGrid.GridColor = ColorLoan;
+            MoneyGrid.BackgroundColor = ColorLoan;
+            MoneyGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
+            MoneyGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
+            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
+            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
+
+            CellStyleHeader.ForeColor = ColorOther;
+            CellStyleHeader.SelectionForeColor = ColorOther;
+
+            CellStyleDefault.ForeColor = ColorTransfer;
+            CellStyleDefault.SelectionForeColor = ColorTransfer;
+
+            CellStyleSelected.ForeColor = ColorTransfer;
+            CellStyleSelected.SelectionForeColor = ColorTransfer;
+
+            CellStyleAlternate = CellStyleSelected.Clone();
+            CellStyleAlternate.WrapMode = DataGridViewTriState.True;
+
+            CellStyleIncome.ForeColor = ColorIncome;
+            CellStyleIncome.SelectionForeColor = ColorIncome;
+
+            CellStyleExpense = CellStyleIncome.Clone();
+            CellStyleExpense.WrapMode = DataGridViewTriState.True;
+
+            CellStyleTransfer.ForeColor = ColorGridBorder;
+            CellStyleTransfer.SelectionForeColor = ColorGridBorder;
+
+            CellStyleSaving = CellStyleTransfer.Clone();
+            CellStyleSaving.WrapMode = DataGridViewTriState.True;
+
+            CellStyleWarning.ForeColor = ColorTransfer;
+            CellStyleWarning.BackColor = BackgroundColor;
+
+            DataGridViewContentAlignment alignCenterLeft;
+            if (AlignLeft)
+            {
+                alignCenterLeft = DataGridViewContentAlignment.MiddleLeft;
+            }
+            else
+            {
+                alignCenterLeft = DataGridViewContentAlignment.MiddleCenter;
+            }
+
+            MoneyGrid.Columns[0].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            MoneyGrid.Columns[1].DefaultCellStyle.Alignment = alignCenterLeft;
+            MoneyGrid.Columns[2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            MoneyGrid.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            MoneyGrid.Columns[4].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            for (int i = 6; i < ColumnDefinitions.Count; i++)
+            {
+                MoneyGrid.Columns[i].DefaultCellStyle.Alignment = alignCenterLeft;
+            }
+
+            MoneyGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            MoneyGrid.RowTemplate.Height = BaseFont.Height + 4;
+            MoneyGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            MoneyGrid.ColumnHeadersHeight = BaseFont.Height + 7;
+
+            MoneyGrid.Columns[2].DefaultCellStyle.Format = "N0";
+            MoneyGrid.Columns[3].DefaultCellStyle.Format = "N0";
+
+            for (int i = 0; i < ColumnDefinitions.Count; i++)
+            {
+                if (i == 4)
+                {
+                    MoneyGrid.Columns[i].AutoSizeMode = IsLoaded ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
+                }
+                else
+                {
+                    MoneyGrid.Columns[i].AutoSizeMode = IsDirty ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
+                }
+                MoneyGrid.Columns[i].Visible = ColumnDefinitions[i].Visible;
+            }
+
+            //列幅変更時の処理を行わない
+            VarLastChanging = IsInitializing;
+            IsInitializing = true;
+            for (int i = 0; i < CategoryColumns.Count; i++)
+            {
+                CalendarGrid.Columns[i].Width = CategoryColumns[i].Width;
+            }
+            IsInitializing = VarLastChanging;
+
+            //列の並び順
+            for (int j = CategoryColumns.Count - 1; j >= 0; j--)
+            {
+                for (int i = 0; i < CategoryColumns.Count; i++)
+                {
+                    if (CategoryColumns[i].Order == j)
+                    {
+                        CalendarGrid.Columns[i].DisplayIndex = j;
+                    }
+                }
+            }
+
+            CalendarGrid.GridColor = ColorLoan;
+            CalendarGrid.BackgroundColor = ColorLoan;
+            CalendarGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
+            CalendarGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
+            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
+            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
+
+            CellStyleWarning.ForeColor = ColorTransfer;
+            CellStyleWarning.BackColor = BackgroundColor;
+            CalendarGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            CalendarGrid.RowTemplate.Height = BaseFont.Height + 4;
+            CalendarGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            CalendarGrid.ColumnHeadersHeight = BaseFont.Height + 7;
+
+            MainGrid.GridColor = ColorLoan;
+            MainGrid.BackgroundColor = ColorLoan;
+            MainGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
+            MainGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
+            MainGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
+            MainGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
+            MainGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            MainGrid.RowTemplate.Height = BaseFont.Height + 4;
+            MainGrid.RowTemplate.DefaultCellStyle.Format = "N0";
+            MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            MainGrid.ColumnHeadersHeight = BaseFont.Height + 7;
+
+            MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            MainGrid.ColumnHeadersDefaultCellStyle.ForeColor = ColorTransfer;
+            MainGrid.ColumnHeadersDefaultCellStyle.BackColor = ColorSaving;
+
+            MainGrid.RowHeadersDefaultCellStyle.Font = BaseFont;
+            MainGrid.RowHeadersDefaultCellStyle.ForeColor = ColorTransfer;
+            MainGrid.RowHeadersDefaultCellStyle.BackColor = ColorSaving;
+            MainGrid.RowHeadersDefaultCellStyle.SelectionForeColor = ColorTransfer;
+            MainGrid.RowHeadersDefaultCellStyle.SelectionBackColor = ColorSaving;
+            MainGrid.RowHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False;
+
+            MainGrid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+
+            CategoryGrid.Columns[1].Width = ColumnWidths[0];
+            CategoryGrid.Columns[2].Width = ColumnWidths[1];
+            CategoryGrid.Columns[3].Width = ColumnWidths[2];
+            CategoryGrid.Columns[4].Width = ColumnWidths[3];
+
+            CategoryGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            CategoryGrid.RowTemplate.Height = BaseFont.Height + 4;
+            CategoryGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            CategoryGrid.ColumnHeadersHeight = BaseFont.Height + 7;
+
+            PrimaryPicker.Columns[1].Width = ColumnOrder[0];
+            PrimaryPicker.Columns[2].Width = ColumnOrder[1];
+            PrimaryPicker.Columns[3].Width = ColumnOrder[2];
+            PrimaryPicker.Columns[5].Width = ColumnOrder[3];
+
+            PrimaryPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            PrimaryPicker.RowTemplate.Height = BaseFont.Height + 4;
+            PrimaryPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            PrimaryPicker.ColumnHeadersHeight = BaseFont.Height + 7;
+
+            AddInfoList.Font = BaseFont;
+
+            TransferPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            TransferPicker.RowTemplate.Height = BaseFont.Height + 4;
+            TransferPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            TransferPicker.ColumnHeadersHeight = BaseFont.Height + 7;
+
+            Picker.Size = PanelSize;
+
+            //ツリー画面
+            CategoryTree.Font = BaseFont;
+            CategoryTree.ItemHeight = BaseFont.Height + 1;
+            for (int i = 0; i < Ledger.CategoryNode.Count; i++)
+            {
+                Ledger.CategoryNode[i].ImageIndex = CategoryKinds[i];
+                Ledger.CategoryNode[i].SelectedImageIndex = CategoryKinds[i];
+            }
+
+            Entries.Size = WindowSize;
+            Entries.EntriesGrid.Font = BaseFont;
+
+            //検索欄
+            SearchTextBox.Left = 2;
+            SearchTextBox.Font = BaseFont;
+            SearchTextBox.Width = AddInfoList.ClientSize.Width;
+            SearchTextBox.Height = BaseFont.Height;
+
+            HeaderPanelView.Width = CurrentMonth;
+            HeaderPanelView.MaximumSize = new Size(0, 0);
+            HeaderPanelView.MinimumSize = new Size(0, 0);
+            HeaderPanelView.ClientSize = new Size(HeaderPanelView.Width, BaseFont.Height + 5);
+            HeaderPanelView.MaximumSize = new Size(800, HeaderPanelView.Height);
+            HeaderPanelView.MinimumSize = new Size(100, HeaderPanelView.Height);
+            HeaderPanelView.HeaderGrid.Font = BaseFont;
+        }
+
+        //ショートカットキーとコンテキストメニューのサイズを反映する
+        public void ApplyMenuSettings()
+        {
+            ApplyShortcut(NewEntryMenuItem, 2);
+            ApplyShortcut(AboutMenuItem, 3);
+            ApplyShortcut(CloseMenuItem, 4);
+            ApplyShortcut(ExitMenuItem2, 5);
+            ApplyShortcut(BudgetMenuItem, 6);
+            ApplyShortcut(ExportMenuItem2, 7);
+            ApplyShortcut(DeleteMenuItem2, 8);
+            ApplyShortcut(ClearMenuItem, 9);
+            ApplyShortcut(EditMenuItem2, 10);
+            ApplyShortcut(CopyMenuItem, 11);
+            ApplyShortcut(SaveMenuItem, 12);
+            ApplyShortcut(DeleteRowsMenuItem, 13);
+            ApplyShortcut(SelectAllMenuItem, 14);
+            ApplyShortcut(CompactMenuItem, 15);
+            ApplyShortcut(FullScreenMenuItem, 16);
+            ApplyShortcut(AccountNewMenuItem, 17);
+            ApplyShortcut(AccountDeleteMenuItem, 18);
+            ApplyShortcut(AccountRenameMenuItem, 19);
+            ApplyShortcut(AccountMenuItem, 20);
+            ApplyShortcut(ImportMenuItem, 21);
+            ApplyShortcut(ChartMenuItem, 22);
+            ApplyShortcut(NextCellItem, 23);
+            ApplyShortcut(ExportMenuItem, 24);
+            ApplyShortcut(CopyMenuItem3, 25);
+            ApplyShortcut(FindNextItem, 26);
+            ApplyShortcut(AddTransferItem, 27);
+            ApplyShortcut(AddEntryItem, 28);
+            ApplyShortcut(AboutMenuItem2, 29);
+            ApplyShortcut(ItemCopyMenuItem, 30);
+            ApplyShortcut(ItemEditMenuItem, 31);
+            ApplyShortcut(FilterItem, 32);
+            ApplyShortcut(ClearFilterItem, 33);
+            ApplyShortcut(CategoryMoveMenuItem, 34);
+            ApplyShortcut(CategoryRenameMenuItem, 35);
+            ApplyShortcut(DeleteMenuItem, 36);
+            ApplyShortcut(RedoMenuItem2, 37);
+            ApplyShortcut(CategoryDeleteMenuItem, 38);
+
+            CopyShortcutFrom(EntryNewMenuItem, DeleteMenuItem2);
+            CopyShortcutFrom(EntryDeleteMenuItem, ClearMenuItem);
+            CopyShortcutFrom(EntryEditMenuItem, EditMenuItem2);
+            CopyShortcutFrom(EntryCopyMenuItem, CopyMenuItem);
+            CopyShortcutFrom(EntryPasteMenuItem, SaveMenuItem);
+            CopyShortcutFrom(EntryMoveMenuItem, DeleteRowsMenuItem);
+            CopyShortcutFrom(ItemRenameMenuItem, SelectAllMenuItem);
+            CopyShortcutFrom(PatternNewMenuItem, DeleteMenuItem2);
+            CopyShortcutFrom(PatternDeleteMenuItem, ClearMenuItem);
+            CopyShortcutFrom(PatternEditMenuItem, EditMenuItem2);
+            CopyShortcutFrom(PatternCopyMenuItem, CopyMenuItem);
+            CopyShortcutFrom(ItemSortMenuItem, SaveMenuItem);
+            CopyShortcutFrom(ItemNewMenuItem, CopyMenuItem);
+            CopyShortcutFrom(ItemDeleteMenuItem, CopyMenuItem);
+
+            //コンテキストメニューのサイズ変更のバグを回避
+            ResizeContextMenu(CategoryMenu);
+            ResizeContextMenu(DayContextMenu);
+            ResizeContextMenu(AccountContextMenu);
+            ResizeContextMenu(ChartContextMenu);
+            ResizeContextMenu(AccountMenu);
+            ResizeContextMenu(RowContextMenu);
+            ResizeContextMenu(CategoryContextMenu);
+            ResizeContextMenu(ColumnContextMenu);
+            ResizeContextMenu(ColumnContextMenu2);
+            ResizeContextMenu(CategoryContextMenu2);
+            ResizeContextMenu(Entries.EntriesMenu);
+            ResizeContextMenu(EntryContextMenu);
+            ResizeContextMenu(PatternContextMenu);
+            ResizeContextMenu(ItemContextMenu);
+            ResizeContextMenu(ItemListContextMenu);
+
+            ResizeContextMenu(CategoryMenu);
+            ResizeContextMenu(DayContextMenu);
+            ResizeContextMenu(AccountContextMenu);
+            ResizeContextMenu(ChartContextMenu);
+            ResizeContextMenu(AccountMenu);
+            ResizeContextMenu(RowContextMenu);
+            ResizeContextMenu(CategoryContextMenu);
+            ResizeContextMenu(ColumnContextMenu);
+            ResizeContextMenu(ColumnContextMenu2);
+            ResizeContextMenu(CategoryContextMenu2);
+            ResizeContextMenu(Entries.EntriesMenu);
+            ResizeContextMenu(EntryContextMenu);
+            ResizeContextMenu(PatternContextMenu);
+            ResizeContextMenu(ItemContextMenu);
+            ResizeContextMenu(ItemListContextMenu);
+        }
+        private void ResizeContextMenu(ContextMenuStrip csm)
+        {
+            csm.AutoSize = true;
+            int height = csm.Height;
+            int width = csm.Width;
+            csm.AutoSize = false;
+            csm.Width = width - 20;
+            csm.Height = height;
+        }
+    }
+}

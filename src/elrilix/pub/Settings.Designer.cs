@@ -1,0 +1,12 @@
+using System.Configuration;
+
+namespace Properties
+{
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "8.0.0.0")]
+    internal sealed class AppSettings : global::System.Configuration.ApplicationSettingsBase
+    {
+        private static AppSettings defaultInstance = ((AppSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new AppSettings())));
+
+        public static AppSettings Default => defaultInstance;
+    }
+}

@@ -1,0 +1,1186 @@
+using System;
+using System.Collections.Generic;
+
+namespace Kakeibo
+{
+	public partial class MainForm
+	{
+		public void RefreshFilterItems()
+		{
+			bool nowbuilding = IsInitializing;
+			IsInitializing = true;
+			if (UseEraYear)
+			{
+				YearFormat = "ggyy年";
+			}
+			else
+			{
+				YearFormat = "yyyy年";
+			}
+			DateFormat2 = YearFormat + "M月d日";
+			ReadComboIndex(HoverIndex, ref IdCounter, PeriodCombo2);
+			RestoreComboIndex(HoverIndex, ref IdCounter, PeriodCombo2, 2);
+			ReadComboIndex(HoverIndex, ref MinWidth, StartMonthCombo);
+			ReadComboIndex(HoverIndex, ref EndMonthIndex, EndMonthCombo2);
+			StartMonthCombo.Items.Clear();
+			EndMonthCombo2.Items.Clear();
+			StartMonthCombo.Items.AddRange(PeriodLabels[2]);
+			EndMonthCombo2.Items.AddRange(PeriodLabels[2]);
+			RestoreComboIndex(HoverIndex, ref MinWidth, StartMonthCombo, 0);
+			RestoreComboIndex(HoverIndex, ref EndMonthIndex, EndMonthCombo2, EndMonthCombo2.Items.Count - 1);
+			ReadComboIndex(HoverIndex, ref DefaultHeight, MainCategoryCombo);
+			MainCategoryCombo.Items.Clear();
+			MainCategoryCombo.Items.Add("口座残高");
+			MainCategoryCombo.Items.Add("分類");
+			for (int i = 6; i < ColumnDefinitions.Count; i++)
+			{
+				MainCategoryCombo.Items.Add(ColumnDefinitions[i].Name);
+			}
+			RestoreComboIndex(HoverIndex, ref DefaultHeight, MainCategoryCombo, 1);
+			if (HoverIndex == 0)
+			{
+				CumulativeCheck2.Checked = IsMultiSelect;
+				ShowDetailCheck.Checked = IsSingleSelect;
+			}
+			else if (HoverIndex == 1)
+			{
+				CumulativeCheck2.Checked = false;
+				ShowDetailCheck.Checked = true;
+			}
+			if (HoverIndex == 0 || HoverIndex == 1)
+			{
+				ComboItems = new string[Ledger.AddInfoData.Count + 2][];
+				if (HoverIndex == 1)
+				{
+					RowWeights = new int[Ledger.AddInfoData.Count + 2];
+				}
+				int itemCount = Ledger.AddInfoList[0].Count;
+				ComboItems[0] = new string[itemCount + 2];
+				for (int i = 0; i < itemCount; i++)
+				{
+					ComboItems[0][i] = Ledger.AddInfoList[0][AccountOrder[0][i]];
+				}
+				ComboItems[0][itemCount] = "(未入力)";
+				ComboItems[0][itemCount + 1] = "全口座";
+				if (HoverIndex == 1)
+				{
+					RowWeights[0] = itemCount + 1;
+				}
+				itemCount = Ledger.CategoryNode.Count;
+				ComboItems[1] = new string[itemCount];
+				if (HoverIndex == 1)
+				{
+					RowWeights[1] = 0;
+				}
+				for (int j = 0; j < Ledger.CategoryNode.Count; j++)
+				{
+					ComboItems[1][j] = Ledger.CategoryNode[CategoryNodeIds[j]].Text;
+				}
+				for (int k = 0; k < Ledger.AddInfoData.Count; k++)
+				{
+					string outPrefix;
+					string inPrefix;
+					if (k == 0)
+					{
+						outPrefix = "出金 ";
+						inPrefix = "入金 ";
+					}
+					else
+					{
+						outPrefix = "支出 ";
+						inPrefix = "収入 ";
+					}
+					itemCount = Ledger.AddInfoData[k].Count;
+					ComboItems[k + 2] = new string[itemCount * 2 + 4];
+					for (int l = 0; l < itemCount; l++)
+					{
+						int itemIndex = AccountOrder[k][l];
+						ComboItems[k + 2][l] = outPrefix + Ledger.AddInfoList[k][itemIndex];
+						ComboItems[k + 2][l + itemCount + 1] = inPrefix + Ledger.AddInfoList[k][itemIndex];
+					}
+					ComboItems[k + 2][itemCount] = outPrefix + "(未入力)";
+					ComboItems[k + 2][itemCount * 2 + 1] = inPrefix + "(未入力)";
+					if (k == 0)
+					{
+						ComboItems[k + 2][itemCount * 2 + 2] = "出金全口座";
+						ComboItems[k + 2][itemCount * 2 + 3] = "入金全口座";
+					}
+					else
+					{
+						ComboItems[k + 2][itemCount * 2 + 2] = "支出全費目";
+						ComboItems[k + 2][itemCount * 2 + 3] = "収入全費目";
+					}
+					if (HoverIndex == 1)
+					{
+						RowWeights[k + 2] = itemCount * 2 + 2;
+					}
+				}
+			}
+			HoverIndex = 2;
+			RefreshSubItems();
+			IsInitializing = nowbuilding;
+		}
+
+		public void RefreshSubItems()
+		{
+			EndYearCombo.Items.Clear();
+			int selected = MainCategoryCombo.SelectedIndex;
+			EndYearCombo.Items.AddRange(ComboItems[selected]);
+			EndYearCombo.SelectedIndex = RowWeights[selected];
+			CumulativeCheck2.Enabled = !(MainCategoryCombo.SelectedIndex == 0);
+		}
+
+
+		public void PaintChart(object token, System.Windows.Forms.PaintEventArgs event0)
+		{
+			int gXSt = PeriodCombo2.SelectedIndex;
+			DateTime Date1 = BaseDate3.AddMonths(StartMonthCombo.SelectedIndex);
+			DateTime Date3 = BaseDate3.AddMonths(EndMonthCombo2.SelectedIndex);
+			int Year0 = Date1.Year;
+			int Year2 = Date3.Year;
+			int Month0 = Date1.Month - 1;
+			int Month2 = Date3.Month - 1;
+			DateTime Date0, Date4;
+			if (gXSt == 0 || gXSt == 1 || gXSt == 2)
+			{
+				Date0 = Calculator.PeriodCalculator.MonthStart(Year0, Month0);
+				DateTime Date5 = Calculator.PeriodCalculator.MonthStart(Year2, Month2);
+				DateTime Date6 = Date5.AddMonths(1);
+				Date4 = Date6.AddDays(-1);
+			}
+			else if (gXSt == 3)
+			{
+				Date0 = Calculator.PeriodCalculator.PeriodStart(Year0, Month0 / 3);
+				DateTime Date7 = Calculator.PeriodCalculator.PeriodStart(Year2, Month2 / 3);
+				DateTime Date8 = Date7.AddMonths(3);
+				Date4 = Date8.AddDays(-1);
+			}
+			else if (gXSt == 4)
+			{
+				Date0 = Calculator.PeriodCalculator.PeriodStart(Year0, Month0 / 6);
+				DateTime Date9 = Calculator.PeriodCalculator.PeriodStart(Year2, Month2 / 6);
+				DateTime Date10 = Date9.AddMonths(6);
+				Date4 = Date10.AddDays(-1);
+			}
+			else
+			{
+				Date0 = Calculator.PeriodCalculator.YearStart(Year0);
+				DateTime Date = Calculator.PeriodCalculator.YearStart(Year2);
+				Date4 = Date.AddYears(1).AddDays(-1);
+			}
+			int XSeriesLow = FindDateBand(gXSt, Date0);
+			int XSeriesHigh = FindDateBand(gXSt, Date4);
+			if (XSeriesLow == -1)
+			{
+				XSeriesLow = 0;
+			}
+			if (XSeriesLow == -2)
+			{
+				XSeriesLow = PeriodStarts[gXSt].Length - 2;
+			}
+			if (XSeriesHigh == -1)
+			{
+				XSeriesHigh = 0;
+			}
+			if (XSeriesHigh == -2)
+			{
+				XSeriesHigh = PeriodStarts[gXSt].Length - 2;
+			}
+			int pointCount = XSeriesHigh - XSeriesLow + 1;
+			if (pointCount < 2)
+			{
+				AccountTreeView.DrawEmpty(token, event0);
+				return;
+			}
+			AccountTreeView.XLabels = new string[pointCount];
+			for (int p = 0; p < pointCount; p++)
+			{
+				AccountTreeView.XLabels[p] = PeriodLabels[gXSt][p + XSeriesLow];
+			}
+			int i0 = EndYearCombo.SelectedIndex;
+			List<BalancePanel.ChartSeries> dataSeries = new List<BalancePanel.ChartSeries>();
+			if (MainCategoryCombo.SelectedIndex == 0)
+			{
+				if (i0 == Ledger.AddInfoData[0].Count + 1)
+				{
+					int column;
+					for (int s = 0; s < Ledger.AddInfoData[0].Count + 1; s++)
+					{
+						if (s == Ledger.AddInfoData[0].Count)
+						{
+							column = s;
+						}
+						else
+						{
+							column = AccountOrder[0][s];
+						}
+						BalancePanel.ChartSeries TreeElement = new BalancePanel.ChartSeries();
+						TreeElement.Name = (string)EndYearCombo.Items[s];
+						TreeElement.Color = ColorPalette[s % ColorPalette.Length];
+						TreeElement.Points = new BalancePanel.ChartPoint[pointCount];
+						for (int p = 0; p < pointCount; p++)
+						{
+							TreeElement.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[gXSt][XSeriesLow + p, column]);
+						}
+						for (int p = 0; p < pointCount; p++)
+						{
+							if (TreeElement.Points[p].Value != 0L)
+							{
+								dataSeries.Add(TreeElement);
+								break;
+							}
+						}
+					}
+				}
+				else
+				{
+					int column;
+					if (i0 == Ledger.AddInfoData[0].Count)
+					{
+						column = i0;
+					}
+					else
+					{
+						column = AccountOrder[0][i0];
+					}
+					BalancePanel.ChartSeries accountSeries = new BalancePanel.ChartSeries();
+					accountSeries.Name = (string)EndYearCombo.SelectedItem;
+					accountSeries.Color = ColorPalette[0];
+					accountSeries.Points = new BalancePanel.ChartPoint[pointCount];
+					for (int p = 0; p < pointCount; p++)
+					{
+						accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[gXSt][XSeriesLow + p, column]);
+					}
+					for (int p = 0; p < pointCount; p++)
+					{
+						if (accountSeries.Points[p].Value != 0L)
+						{
+							dataSeries.Add(accountSeries);
+							break;
+						}
+					}
+				}
+			}
+			else if (MainCategoryCombo.SelectedIndex == 1)
+			{
+				int parentNode = CategoryNodeIds[i0];
+				int seriesCount = Ledger.CategoryNode[parentNode].Nodes.Count + 1;
+				for (int c = 0; c < seriesCount - 1; c++)
+				{
+					int childNode = Ledger.CategoryNode.IndexOf(Ledger.CategoryNode[parentNode].Nodes[c]);
+					BalancePanel.ChartSeries childSeries = new BalancePanel.ChartSeries();
+					childSeries.Name = Ledger.CategoryNode[childNode].Text;
+					childSeries.Color = ColorPalette[c % ColorPalette.Length];
+					childSeries.Points = new BalancePanel.ChartPoint[pointCount];
+					for (int p = 0; p < pointCount; p++)
+					{
+						childSeries.Points[p] = new BalancePanel.ChartPoint(p, CategoryTotals[gXSt][XSeriesLow + p, childNode]);
+					}
+					for (int p = 0; p < pointCount; p++)
+					{
+						if (childSeries.Points[p].Value != 0L)
+						{
+							dataSeries.Add(childSeries);
+							break;
+						}
+					}
+				}
+				BalancePanel.ChartSeries parentSeries = new BalancePanel.ChartSeries();
+				parentSeries.Name = Ledger.CategoryNode[parentNode].Text;
+				parentSeries.Color = ColorPalette[(seriesCount - 1) % ColorPalette.Length];
+				parentSeries.Points = new BalancePanel.ChartPoint[pointCount];
+				for (int p = 0; p < pointCount; p++)
+				{
+					parentSeries.Points[p] = new BalancePanel.ChartPoint(p, BalanceMatrix[gXSt][XSeriesLow + p, parentNode]);
+				}
+				for (int p = 0; p < pointCount; p++)
+				{
+					if (parentSeries.Points[p].Value != 0L)
+					{
+						dataSeries.Add(parentSeries);
+						break;
+					}
+				}
+				if (CumulativeCheck2.Checked)
+				{
+					for (int s = 0; s < dataSeries.Count; s++)
+					{
+						for (int p = 1; p < dataSeries[s].Points.Length; p++)
+						{
+							dataSeries[s].Points[p].Value += dataSeries[s].Points[p - 1].Value;
+						}
+					}
+				}
+			}
+			else
+			{
+				int infoIndex = MainCategoryCombo.SelectedIndex - 2;
+				int itemCount = Ledger.AddInfoData[infoIndex].Count;
+				if (i0 == itemCount * 2 + 2)
+				{
+					for (int s = 0; s < Ledger.AddInfoData[infoIndex].Count + 1; s++)
+					{
+						int column;
+						if (s == Ledger.AddInfoData[infoIndex].Count)
+						{
+							column = s;
+						}
+						else
+						{
+							column = AccountOrder[infoIndex][s];
+						}
+						BalancePanel.ChartSeries outSeries = new BalancePanel.ChartSeries();
+						outSeries.Name = (string)EndYearCombo.Items[s];
+						outSeries.Color = ColorPalette[s % ColorPalette.Length];
+						outSeries.Points = new BalancePanel.ChartPoint[pointCount];
+						for (int p = 0; p < pointCount; p++)
+						{
+							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[gXSt][infoIndex][XSeriesLow + p, column]);
+						}
+						for (int p = 0; p < pointCount; p++)
+						{
+							if (outSeries.Points[p].Value != 0L)
+							{
+								dataSeries.Add(outSeries);
+								break;
+							}
+						}
+					}
+				}
+				else if (i0 == itemCount * 2 + 3)
+				{
+					for (int s = 0; s < Ledger.AddInfoData[infoIndex].Count + 1; s++)
+					{
+						int column;
+						if (s == Ledger.AddInfoData[infoIndex].Count)
+						{
+							column = s;
+						}
+						else
+						{
+							column = AccountOrder[infoIndex][s];
+						}
+						BalancePanel.ChartSeries inSeries = new BalancePanel.ChartSeries();
+						inSeries.Name = (string)EndYearCombo.Items[itemCount + 1 + s];
+						inSeries.Color = ColorPalette[s % ColorPalette.Length];
+						inSeries.Points = new BalancePanel.ChartPoint[pointCount];
+						for (int p = 0; p < pointCount; p++)
+						{
+							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[gXSt][infoIndex][XSeriesLow + p, column]);
+						}
+						for (int p = 0; p < pointCount; p++)
+						{
+							if (inSeries.Points[p].Value != 0L)
+							{
+								dataSeries.Add(inSeries);
+								break;
+							}
+						}
+					}
+				}
+				else if (i0 > itemCount)
+				{
+					i0 = i0 - itemCount - 1;
+					int column;
+					if (i0 == itemCount)
+					{
+						column = itemCount;
+					}
+					else
+					{
+						column = AccountOrder[infoIndex][i0];
+					}
+					BalancePanel.ChartSeries inSeries = new BalancePanel.ChartSeries();
+					inSeries.Name = (string)EndYearCombo.SelectedItem;
+					inSeries.Color = ColorPalette[0];
+					inSeries.Points = new BalancePanel.ChartPoint[pointCount];
+					for (int p = 0; p < pointCount; p++)
+					{
+						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[gXSt][infoIndex][XSeriesLow + p, column]);
+					}
+					for (int p = 0; p < pointCount; p++)
+					{
+						if (inSeries.Points[p].Value != 0L)
+						{
+							dataSeries.Add(inSeries);
+							break;
+						}
+					}
+				}
+				else
+				{
+					int column;
+					if (i0 == itemCount)
+					{
+						column = itemCount;
+					}
+					else
+					{
+						column = AccountOrder[infoIndex][i0];
+					}
+					BalancePanel.ChartSeries outSeries = new BalancePanel.ChartSeries();
+					outSeries.Name = (string)EndYearCombo.SelectedItem;
+					outSeries.Color = ColorPalette[0];
+					outSeries.Points = new BalancePanel.ChartPoint[pointCount];
+					for (int p = 0; p < pointCount; p++)
+					{
+						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[gXSt][infoIndex][XSeriesLow + p, column]);
+					}
+					for (int p = 0; p < pointCount; p++)
+					{
+						if (outSeries.Points[p].Value != 0L)
+						{
+							dataSeries.Add(outSeries);
+							break;
+						}
+					}
+				}
+				if (CumulativeCheck2.Checked)
+				{
+					for (int s = 0; s < dataSeries.Count; s++)
+					{
+						for (int p = 1; p < dataSeries[s].Points.Length; p++)
+						{
+							dataSeries[s].Points[p].Value += dataSeries[s].Points[p - 1].Value;
+						}
+					}
+				}
+			}
+			if (dataSeries.Count > 0)
+			{
+				AccountTreeView.Series = dataSeries.ToArray();
+			}
+			else
+			{
+				AccountTreeView.Series = null;
+			}
+			AccountTreeView.ShowDetail = ShowDetailCheck.Checked;
+			AccountTreeView.DrawChart(token, event0);
+		}
+
+		private void OnSubItemChanged(object token, System.EventArgs event0)
+		{
+			if (IsInitializing == false)
+			{
+				if (HoverIndex == 2)
+				{
+					MarkChangedAndLog("", true, false);
+				}
+				if (token == EndYearCombo)
+				{
+					RowWeights[MainCategoryCombo.SelectedIndex] = EndYearCombo.SelectedIndex;
+				}
+				BalanceLoaded = true;
+				CategoryTabPanel.Invalidate();
+			}
+		}
+
+
+		private void OnMainCategoryChanged(object token, System.EventArgs event0)
+		{
+			if (IsInitializing == false)
+			{
+				if (HoverIndex == 2)
+				{
+					MarkChangedAndLog("", true, false);
+				}
+				BalanceLoaded = true;
+				RefreshSubItems();
+				CategoryTabPanel.Invalidate();
+			}
+		}
+
+
+		private void OnPaintChartArea(object token, System.Windows.Forms.PaintEventArgs event0)
+		{
+			if (GridLoaded == true)
+			{
+				RecalculateTotals();
+				GridLoaded = false;
+			}
+			if (NotesLoaded == true)
+			{
+				RefreshGroupItems();
+				NotesLoaded = false;
+			}
+			if (ItemsLoaded == true)
+			{
+				PaintPieChart(token, event0);
+				ItemsLoaded = false;
+				return;
+			}
+			AccountListView.Redraw(event0);
+		}
+
+		public void RefreshGroupItems()
+		{
+			bool nowbuilding = IsInitializing;
+			IsInitializing = true;
+			if (UseEraYear)
+			{
+				YearFormat = "ggyy年";
+			}
+			else
+			{
+				YearFormat = "yyyy年";
+			}
+			DateFormat2 = YearFormat + "M月d日";
+			ReadComboIndex(GroupViewMode, ref GroupTypeIndex, CompareMonthCombo);
+			RestoreComboIndex(GroupViewMode, ref GroupTypeIndex, CompareMonthCombo, 0);
+			if (GroupViewMode == 1)
+			{
+				ColumnIndexes2 = new int[4];
+				ColumnIndexes2[0] = PeriodLabels[2].Length - 1;
+				ColumnIndexes2[1] = PeriodLabels[3].Length - 1;
+				ColumnIndexes2[2] = PeriodLabels[4].Length - 1;
+				ColumnIndexes2[3] = PeriodLabels[5].Length - 1;
+			}
+			else
+			{
+				if (ColumnIndexes2[0] > PeriodLabels[2].Length - 1)
+				{
+					ColumnIndexes2[0] = PeriodLabels[2].Length - 1;
+				}
+				if (ColumnIndexes2[1] > PeriodLabels[3].Length - 1)
+				{
+					ColumnIndexes2[1] = PeriodLabels[3].Length - 1;
+				}
+				if (ColumnIndexes2[2] > PeriodLabels[4].Length - 1)
+				{
+					ColumnIndexes2[2] = PeriodLabels[4].Length - 1;
+				}
+				if (ColumnIndexes2[3] > PeriodLabels[5].Length - 1)
+				{
+					ColumnIndexes2[3] = PeriodLabels[5].Length - 1;
+				}
+			}
+			if (GroupViewMode == 0 || GroupViewMode == 1)
+			{
+				EndDayCombo.Items.Clear();
+				EndDayCombo.Items.Add("口座残高");
+				EndDayCombo.Items.Add("分類");
+				for (int j = 6; j < ColumnDefinitions.Count; j++)
+				{
+					EndDayCombo.Items.Add(ColumnDefinitions[j].Name);
+				}
+			}
+			if (GroupViewMode == 0)
+			{
+				EndDayCombo.SelectedIndex = GroupIndex;
+			}
+			else if (GroupViewMode == 1)
+			{
+				EndDayCombo.SelectedIndex = 0;
+			}
+			List<int> itemindex = new List<int>();
+			for (int i = 0; i < Ledger.CategoryData.Count; i++)
+			{
+				int nodeIndex = CategoryNodeIds[i];
+				if (Ledger.CategoryNode[nodeIndex].Nodes.Count >= 2)
+				{
+					itemindex.Add(nodeIndex);
+				}
+			}
+			CategoryIds = null;
+			CategoryNames = null;
+			if (itemindex.Count > 0)
+			{
+				CategoryIds = new int[itemindex.Count];
+				itemindex.CopyTo(CategoryIds);
+				CategoryNames = new string[CategoryIds.Length];
+				for (int j = 0; j < CategoryIds.Length; j++)
+				{
+					CategoryNames[j] = Ledger.CategoryNode[CategoryIds[j]].Text;
+				}
+			}
+			if (GroupViewMode == 1)
+			{
+				GroupSubSelections = new int[Ledger.AddInfoData.Count + 2];
+				for (int k = 0; k < GroupSubSelections.Length; k++)
+				{
+					GroupSubSelections[k] = 0;
+				}
+			}
+			else if (CategoryNames != null)
+			{
+				if (GroupSubSelections[1] > CategoryNames.Length - 1)
+				{
+					GroupSubSelections[1] = CategoryNames.Length - 1;
+				}
+				for (int k = 2; k < GroupSubSelections.Length; k++)
+				{
+					if (GroupSubSelections[k] > 1)
+					{
+						GroupSubSelections[k] = 1;
+					}
+				}
+			}
+			GroupViewMode = 2;
+			RefreshGroupSubItems();
+			IsInitializing = nowbuilding;
+		}
+
+		public void RefreshGroupSubItems()               //「表示期間」と「場合」のコンボボックスを作成する
+		{
+			CompareYearCombo.Enabled = !(CompareMonthCombo.SelectedIndex == 4);
+			EndMonthCombo.Enabled = !(EndDayCombo.SelectedIndex == 0);
+			CompareYearCombo.Items.Clear();
+			if (CompareMonthCombo.SelectedIndex != 4)
+			{
+				CompareYearCombo.Items.AddRange(PeriodLabels[CompareMonthCombo.SelectedIndex + 2]);
+				CompareYearCombo.SelectedIndex = ColumnIndexes2[CompareMonthCombo.SelectedIndex];
+			}
+			EndMonthCombo.Items.Clear();
+			if (EndDayCombo.SelectedIndex == 1)
+			{
+				if (CategoryNames != null)
+				{
+					EndMonthCombo.Items.AddRange(CategoryNames);
+					EndMonthCombo.SelectedIndex = GroupSubSelections[EndDayCombo.SelectedIndex];
+				}
+			}
+			else if (EndDayCombo.SelectedIndex != 0)
+			{
+				EndMonthCombo.Items.Add("支出");
+				EndMonthCombo.Items.Add("収入");
+				EndMonthCombo.SelectedIndex = GroupSubSelections[EndDayCombo.SelectedIndex];
+			}
+		}
+
+		public void PaintPieChart(object token, System.Windows.Forms.PaintEventArgs event0)
+		{
+			int vUSelectedIndex = CompareMonthCombo.SelectedIndex + 2;
+			int gXSt;
+			if (vUSelectedIndex == 6)
+			{
+				gXSt = 0;
+			}
+			else
+			{
+				gXSt = CompareYearCombo.SelectedIndex;
+			}
+			List<AddInfoTabState.PieSlice> slist = new List<AddInfoTabState.PieSlice>();
+			if (EndDayCombo.SelectedIndex == 0)
+			{
+				for (int startIndex = 0; startIndex < AccountTotals[vUSelectedIndex].GetLength(1) - 1; startIndex++)
+				{
+					AddInfoTabState.PieSlice item = new AddInfoTabState.PieSlice();
+					item.Color = ColorPalette[startIndex % ColorPalette.Length];
+					if (startIndex < Ledger.AddInfoList[0].Count)
+					{
+						item.Name = Ledger.AddInfoList[0][startIndex];
+					}
+					else
+					{
+						item.Name = "(未入力)";
+					}
+					item.Amount = AccountTotals[vUSelectedIndex][gXSt, startIndex];
+					if (item.Amount > 0L)
+					{
+						slist.Add(item);
+					}
+				}
+			}
+			else if (EndDayCombo.SelectedIndex == 1)
+			{
+				if (CategoryNames != null)
+				{
+					int parentNode = CategoryIds[EndMonthCombo.SelectedIndex];
+					int Count = Ledger.CategoryNode[parentNode].Nodes.Count;
+					for (int i = 0; i < Count; i++)
+					{
+						int childNode = Ledger.CategoryNode.IndexOf(Ledger.CategoryNode[parentNode].Nodes[i]);
+						AddInfoTabState.PieSlice categorySlice = new AddInfoTabState.PieSlice();
+						categorySlice.Color = ColorPalette[i % ColorPalette.Length];
+						categorySlice.Name = Ledger.CategoryNode[childNode].Text;
+						categorySlice.Amount = CategoryTotals[vUSelectedIndex][gXSt, childNode];
+						if (categorySlice.Amount > 0L)
+						{
+							slist.Add(categorySlice);
+						}
+					}
+				}
+			}
+			else
+			{
+				int infoIndex = EndDayCombo.SelectedIndex - 2;
+				if (EndMonthCombo.SelectedIndex == 0)
+				{
+					for (int i = 0; i < AddInfoIncomeTotals[vUSelectedIndex][infoIndex].GetLength(1); i++)
+					{
+						AddInfoTabState.PieSlice outSlice = new AddInfoTabState.PieSlice();
+						outSlice.Color = ColorPalette[i % ColorPalette.Length];
+						if (i < Ledger.AddInfoList[infoIndex].Count)
+						{
+							outSlice.Name = Ledger.AddInfoList[infoIndex][i];
+						}
+						else
+						{
+							outSlice.Name = "(未入力)";
+						}
+						outSlice.Amount = AddInfoIncomeTotals[vUSelectedIndex][infoIndex][gXSt, i];
+						if (outSlice.Amount > 0L)
+						{
+							slist.Add(outSlice);
+						}
+					}
+				}
+				else
+				{
+					for (int i = 0; i < AddInfoExpenseTotals[vUSelectedIndex][infoIndex].GetLength(1); i++)
+					{
+						AddInfoTabState.PieSlice inSlice = new AddInfoTabState.PieSlice();
+						inSlice.Color = ColorPalette[i % ColorPalette.Length];
+						if (i < Ledger.AddInfoList[infoIndex].Count)
+						{
+							inSlice.Name = Ledger.AddInfoList[infoIndex][i];
+						}
+						else
+						{
+							inSlice.Name = "(未入力)";
+						}
+						inSlice.Amount = AddInfoExpenseTotals[vUSelectedIndex][infoIndex][gXSt, i];
+						if (inSlice.Amount > 0L)
+						{
+							slist.Add(inSlice);
+						}
+					}
+				}
+			}
+			slist.Sort(new System.Comparison<AddInfoTabState.PieSlice>(CompareByAmount));
+			AccountListView.Slices = slist.ToArray();
+			AccountListView.DrawChart(token, event0);
+		}
+
+		private void OnGroupSubChanged(object token, System.EventArgs event0)
+		{
+			if (IsInitializing == false)
+			{
+				if (GroupViewMode == 2)
+				{
+					MarkChangedAndLog("", true, false);
+				}
+				if (token == CompareYearCombo)
+				{
+					ColumnIndexes2[CompareMonthCombo.SelectedIndex] = CompareYearCombo.SelectedIndex;
+				}
+				if (token == EndMonthCombo)
+				{
+					GroupSubSelections[EndDayCombo.SelectedIndex] = EndMonthCombo.SelectedIndex;
+				}
+				ItemsLoaded = true;
+				ReportTabPanel.Invalidate();
+			}
+		}
+
+		private void OnGroupChanged(object token, System.EventArgs event0)
+		{
+			if (IsInitializing == false)
+			{
+				if (GroupViewMode == 2)
+				{
+					MarkChangedAndLog("", true, false);
+				}
+				ItemsLoaded = true;
+				RefreshGroupSubItems();
+				ReportTabPanel.Invalidate();
+			}
+		}
+
+		public static int CompareByAmount(AddInfoTabState.PieSlice taskA, AddInfoTabState.PieSlice taskB)
+		{
+			if (taskA.Amount == taskB.Amount)
+			{
+				return 0;
+			}
+			if (taskA.Amount > taskB.Amount)
+			{
+				return -1;
+			}
+			return 1;
+		}
+
+
+		private void ResetModes()
+		{
+			FocusedIndex = 1;
+			HoverIndex = 1;
+			GroupViewMode = 1;
+		}
+
+
+		private void OnCategoryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (IsInitializing == false)
+			{
+				CategoryTree.SelectedNode = Ledger.CategoryNode[CategoryNodeIds[event0.RowIndex]];
+
+				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 2 || event0.ColumnIndex == 5)
+				{
+					NoteText = (string)CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value;
+				}
+
+				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 5)
+				{
+					ApplyImeMode(CategoryGrid);
+				}
+				else
+				{
+					CategoryGrid.ImeMode = System.Windows.Forms.ImeMode.Disable;
+				}
+			}
+		}
+
+		private void OnCategoryColumnClick(object token, System.Windows.Forms.DataGridViewColumnEventArgs event0)
+		{
+			if (IsInitializing == false && (int)WindowState == 0)
+			{
+				MarkChangedAndLog("", true, false);
+			}
+			FitColumnsToView(false);
+		}
+
+
+
+		private void OnCategoryCellValueChanged(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (GridUpdating == false)
+			{
+				return;
+			}
+			int nodeIndex = CategoryNodeIds[event0.RowIndex];
+			EditText = "";
+			if (event0.ColumnIndex != 0 && event0.ColumnIndex != 4)
+			{
+				EditText = (string)CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value;
+				if (EditText == null)
+				{
+					EditText = "";
+				}
+			}
+			if (event0.ColumnIndex == 0)
+			{
+				if ((bool)CategoryGrid[0, event0.RowIndex].Value == true)
+				{
+					CheckedCategory = (short)CategoryNodeIds[event0.RowIndex];
+				}
+				else
+				{
+					CheckedCategory = 32767;
+				}
+				MarkChangedAndLog("", true, false);
+			}
+			if (event0.ColumnIndex == 1)
+			{
+				if (EditText == "")
+				{
+					Calculator.MessageDialogs.ShowError("分類名が不正です。");
+					GridUpdating = false;
+					CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value = NoteText;
+					GridUpdating = true;
+					return;
+				}
+				bool duplicated = false;
+				System.Windows.Forms.TreeNode treeNode = Ledger.CategoryNode[nodeIndex];
+				for (int i = 0; i < treeNode.Parent.Nodes.Count; i++)
+				{
+					if (treeNode.Parent.Nodes[i].Text == EditText && treeNode != treeNode.Parent.Nodes[i])
+					{
+						duplicated = true;
+					}
+				}
+				if (duplicated == true)
+				{
+					Calculator.MessageDialogs.ShowError("ひとつの階層に同じ分類は作成できません。");
+					GridUpdating = false;
+					CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value = NoteText;
+					GridUpdating = true;
+					return;
+				}
+				Ledger.CategoryNode[nodeIndex].Text = EditText;
+				MarkChangedAndLog("", true, true);
+				if (IsResizing == true)
+				{
+					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
+					NoteText = (string)CategoryGrid[2, event0.RowIndex].Value;
+					CategoryGrid.CurrentCell = CategoryGrid[2, event0.RowIndex];
+					CategoryGrid[2, event0.RowIndex].Value = EditText;
+				}
+			}
+
+			if (event0.ColumnIndex == 2)
+			{
+				bool shortcutExists = false;
+				for (int i = 0; i < Ledger.CategoryData.Count; i++)
+				{
+					if (Ledger.CategoryData[i].ShortCut == EditText && EditText != "")
+					{
+						shortcutExists = true;
+						break;
+					}
+				}
+				if (shortcutExists == true)
+				{
+					Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
+					GridUpdating = false;
+					CategoryGrid[2, event0.RowIndex].Value = NoteText;
+					GridUpdating = true;
+					return;
+				}
+				Ledger.CategoryData[nodeIndex].ShortCut = EditText;
+				MarkChangedAndLog("", true, false);
+			}
+			if (event0.ColumnIndex == 3)
+			{
+				if (EditText == "")
+				{
+					EditText = "0";
+				}
+				EditText = EditText.Replace(",", "");
+				Ledger.CategoryData[nodeIndex].Budget = long.Parse(EditText);
+				GridUpdating = false;
+				CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value = Ledger.CategoryData[nodeIndex].Budget;
+				GridUpdating = true;
+				MarkChangedAndLog("", true, true);
+			}
+			if (event0.ColumnIndex == 4)
+			{
+				string value = CategoryGrid[4, event0.RowIndex].Value.ToString();
+				short account;
+				if (value == " ")
+				{
+					account = 32767;
+				}
+				else
+				{
+					account = (short)Ledger.AddInfoList[0].IndexOf(value);
+				}
+				Ledger.CategoryData[nodeIndex].Account = account;
+				MarkChangedAndLog("", true, false);
+			}
+			if (event0.ColumnIndex == 5)
+			{
+				Ledger.CategoryData[nodeIndex].Comment = EditText;
+				if (EditText == "")
+				{
+					Ledger.CategoryNode[nodeIndex].ToolTipText = null;
+				}
+				else
+				{
+					Ledger.CategoryNode[nodeIndex].ToolTipText = EditText;
+				}
+				MarkChangedAndLog("", true, false);
+			}
+		}
+
+		private void OnCategoryCellContentClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (IsInitializing || event0.RowIndex == -1)
+			{
+				return;
+			}
+			if (event0.ColumnIndex == 0)
+			{
+				for (int j = 0; j < CategoryGrid.Rows.Count; j++)
+				{
+					if (j != event0.RowIndex)
+					{
+						GridUpdating = false;
+						CategoryGrid[0, j].Value = false;
+						GridUpdating = true;
+					}
+					else
+					{
+						CategoryGrid[0, event0.RowIndex].Value = !(bool)CategoryGrid[0, event0.RowIndex].Value;
+					}
+				}
+			}
+		}
+
+
+
+		public void RefreshCategoryGrid()                          //分類一覧シートの表示
+		{
+			GridUpdating = false;
+			int currentColumn = -1;
+			int currentRow = -1;
+			if (CategoryGrid.CurrentCell != null)
+			{
+				currentColumn = CategoryGrid.CurrentCell.ColumnIndex;
+				currentRow = CategoryGrid.CurrentCell.RowIndex;
+			}
+			CategoryGrid.Rows.Clear();
+			string[] item = new string[Ledger.AddInfoList[0].Count];
+			for (int i = 0; i < Ledger.AddInfoList[0].Count; i++)
+			{
+				item[i] = Ledger.AddInfoList[0][AccountOrder[0][i]];
+			}
+			for (int i = 0; i < Ledger.CategoryNode.Count; i++)
+			{
+				int nodeIndex = CategoryNodeIds[i];
+				CategoryGrid.Rows.Add();
+				int rowIndex = CategoryGrid.Rows.Count - 1;
+				if (CheckedCategory == nodeIndex)
+				{
+					CategoryGrid[0, rowIndex].Value = true;
+				}
+				else
+				{
+					CategoryGrid[0, rowIndex].Value = false;
+				}
+				if (CategoryKinds[nodeIndex] == 0)
+				{
+					CategoryGrid[0, rowIndex].Style.BackColor = ColorHeader;
+				}
+				if (CategoryKinds[nodeIndex] == 1)
+				{
+					CategoryGrid[0, rowIndex].Style.BackColor = ColorSelected;
+				}
+				if (CategoryKinds[nodeIndex] >= 2 && CategoryKinds[nodeIndex] <= 4)
+				{
+					CategoryGrid[0, rowIndex].Style.BackColor = ColorBackground;
+				}
+				CategoryGrid[1, rowIndex].Value = Ledger.CategoryNode[nodeIndex].Text;
+				if (nodeIndex < 5)
+				{
+					CategoryGrid[1, rowIndex].ReadOnly = true;
+				}
+				CategoryGrid[2, rowIndex].Value = Ledger.CategoryData[nodeIndex].ShortCut;
+				if (CategoryKinds[nodeIndex] == 0)
+				{
+					CategoryGrid[3, rowIndex].Value = Ledger.CategoryData[nodeIndex].Budget;
+				}
+				else
+				{
+					CategoryGrid[3, rowIndex].Value = "-";
+					CategoryGrid[3, rowIndex].ReadOnly = true;
+					CategoryGrid[3, rowIndex].Style.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+				}
+				System.Windows.Forms.DataGridViewComboBoxCell dataGridViewComboBoxCell = (System.Windows.Forms.DataGridViewComboBoxCell)CategoryGrid[4, rowIndex];
+				dataGridViewComboBoxCell.Items.Clear();
+				dataGridViewComboBoxCell.Items.Add(" ");
+				dataGridViewComboBoxCell.Items.AddRange(item);
+				if (Ledger.CategoryData[nodeIndex].Account == 32767)
+				{
+					dataGridViewComboBoxCell.Value = " ";
+				}
+				else
+				{
+					dataGridViewComboBoxCell.Value = Ledger.AddInfoList[0][(int)Ledger.CategoryData[nodeIndex].Account];
+				}
+				CategoryGrid[5, rowIndex].Value = Ledger.CategoryData[nodeIndex].Comment;
+			}
+			if (currentRow >= CategoryGrid.Rows.Count)
+			{
+				currentRow = CategoryGrid.Rows.Count - 1;
+			}
+			if (currentColumn != -1)
+			{
+				CategoryGrid.CurrentCell = CategoryGrid[currentColumn, currentRow];
+			}
+			GridUpdating = true;
+		}
+
+		private void OnEditingControlShowing2(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs event0)
+		{
+			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
+			{
+				EditingTextBox = (System.Windows.Forms.DataGridViewTextBoxEditingControl)event0.Control;
+				EditingTextBox.ContextMenuStrip = GridContextMenu;
+				EditingTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
+			}
+		}
+
+
+		private void OnCellEndEdit2(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
+			{
+				EditingTextBox.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
+			}
+		}
+
+
+		private void OnEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs event0)
+		{
+			char value = char.ToUpper(event0.KeyChar);
+			if (CategoryGrid.CurrentCell.ColumnIndex == 2)
+			{
+				if ((value >= 'A' && value <= 'Z') || value == 8)
+				{
+					event0.KeyChar = value;
+				}
+				else
+				{
+					event0.Handled = true;
+				}
+			}
+			if (CategoryGrid.CurrentCell.ColumnIndex == 3)
+			{
+				event0.Handled = true;
+				EditingTextBox.Text = FormatAmountInput(event0.KeyChar, EditingTextBox.Text);
+				EditingTextBox.Select(EditingTextBox.Text.Length, 0);
+			}
+		}
+
+
+		private void OnGridMouseDown(object token, System.Windows.Forms.MouseEventArgs event0)
+		{
+			if (event0.Button == System.Windows.Forms.MouseButtons.Right)
+			{
+				System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = CategoryGrid.HitTest(event0.X, event0.Y);
+				if (hitTestInfo.RowIndex >= 0)
+				{
+					CategoryGrid.CurrentCell = CategoryGrid[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
+				}
+			}
+		}
+
+
+		public void AddAccountInfo(short shortNo, string ocNa, string shortcut)
+		{
+			Ledger.AddInfoList[(int)shortNo].Add(ocNa);
+			Ledger.AddInfoData[(int)shortNo].Add(new ClassAddInfoData());
+			Ledger.AddInfoData[(int)shortNo][Ledger.AddInfoData[(int)shortNo].Count - 1].ShortCut = shortcut;
+			Ledger.AddInfoData[(int)shortNo][Ledger.AddInfoData[(int)shortNo].Count - 1].Order = (short)(Ledger.AddInfoData[(int)shortNo].Count - 1);
+			ResetModes();
+		}
+
+		public void FillItemList(string[] kamokuLis)
+		{
+			Entries.ItemListBox.BeginUpdate();
+			Entries.ItemListBox.Items.Clear();
+			Entries.ItemListBox.Items.AddRange(kamokuLis);
+			Entries.ItemListBox.EndUpdate();
+		}
+
+		private void OnSummaryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (IsInitializing == false)
+			{
+				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 2 || event0.ColumnIndex == 4)
+				{
+					FolderPath = (string)PrimaryPicker[event0.ColumnIndex, event0.RowIndex].Value;
+				}
+
+				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 4)
+				{
+					ApplyImeMode(PrimaryPicker);
+				}
+				else
+				{
+					PrimaryPicker.ImeMode = System.Windows.Forms.ImeMode.Disable;
+				}
+			}
+		}
+
+		private void OnSummaryColumnClick(object token, System.Windows.Forms.DataGridViewColumnEventArgs event0)
+		{
+			if (IsInitializing == false && (int)WindowState == 0)
+			{
+				MarkChangedAndLog("", true, false);
+			}
+			FitColumnsToView(false);
+		}
+	}
+}

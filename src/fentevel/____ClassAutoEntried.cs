@@ -1,0 +1,11 @@
+using System;
+
+namespace Kakeibo
+{
+	[Serializable]
+	public class ClassAutoEntried
+	{
+		public long Ticks;
+		public DateTime Date;
+	}
+}

@@ -1,0 +1,120 @@
+namespace Kakeibo
+{
+    using System;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Runtime.InteropServices;
+    using System.Windows.Forms;
+
+    internal static class Program
+    {
+        public const int ShowRestoreCommand = 9;
+        public static string FilePath;
+        public static string WindowTitle;
+        public static MainForm ActiveForm;
+        public static FileStream FileLock;
+        public static bool FileInUse;
+        public static bool IsFileLockedElsewhere;
+        public static string ExtraArgument;
+
+        [DllImport("user32.dll")]
+        public static extern bool SetForegroundWindow(IntPtr hWnd);
+        [DllImport("user32.dll")]
+        public static extern bool ShowWindowAsync(IntPtr hWnd, int nCmdShow);
+        [DllImport("user32.dll")]
+        public static extern bool IsIconic(IntPtr hWnd);
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            if (args.Length == 0)
+            {
+                FilePath = "";
+            }
+            else
+            {
+                FilePath = args[0];
+            }
+            if (args.Length == 2)
+            {
+                ExtraArgument = args[1];
+            }
+            if (FilePath == "")
+            {
+                WindowTitle = "(無題) - こむぎの家計簿";
+            }
+            else
+            {
+                WindowTitle = Path.GetFileNameWithoutExtension(FilePath) + " - こむぎの家計簿";
+            }
+            IsFileLockedElsewhere = false;
+            if (FilePath != "")
+            {
+                if (File.Exists(FilePath))
+                {
+                    FileInUse = false;
+                    try
+                    {
+                        FileLock = new FileStream(FilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+                    }
+                    catch
+                    {
+                        FileInUse = true;
+                    }
+                    if (FileInUse)
+                    {
+                        Process process1 = FindProcessByWindowTitle(WindowTitle);
+                        if (process1 != null)
+                        {
+                            ActivateWindow(process1.MainWindowHandle);
+                            return;
+                        }
+                        process1 = FindProcessByWindowTitle(WindowTitle + " (収支更新)");
+                        if (process1 != null)
+                        {
+                            ActivateWindow(process1.MainWindowHandle);
+                            return;
+                        }
+                        process1 = FindProcessByWindowTitle(WindowTitle + " (日記更新)");
+                        if (process1 != null)
+                        {
+                            ActivateWindow(process1.MainWindowHandle);
+                            return;
+                        }
+                        process1 = FindProcessByWindowTitle(WindowTitle + " (収支更新,日記更新)");
+                        if (process1 != null)
+                        {
+                            ActivateWindow(process1.MainWindowHandle);
+                            return;
+                        }
+                        IsFileLockedElsewhere = true;
+                    }
+                }
+            }
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(ActiveForm = new MainForm());
+        }
+
+        public static void ActivateWindow(IntPtr hWnd)
+        {
+            if (IsIconic(hWnd))
+            {
+                ShowWindowAsync(hWnd, 9);
+            }
+            SetForegroundWindow(hWnd);
+        }
+
+        public static Process FindProcessByWindowTitle(string title)
+        {
+            Process process1 = Process.GetCurrentProcess();
+            foreach (Process process2 in Process.GetProcessesByName(process1.ProcessName))
+            {
+                if ((process2.Id != process1.Id) && (process2.MainWindowTitle == title))
+                {
+                    return process2;
+                }
+            }
+            return null;
+        }
+    }
+}

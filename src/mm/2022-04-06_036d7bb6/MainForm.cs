@@ -1,0 +1,842 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Calculator;
+
+namespace Kakeibo
+{
+    public partial class MainForm : Form
+    {
+        private void RecalculateTotals()
+        {
+            string autok = this.Text;
+            this.Text = "計算中・・・";
+            BaseDate3 = DateTime.MaxValue;
+            LatestDate = DateTime.MinValue;
+            int i;
+            DateTime tl;
+            //登録済みデータと保留中データの全部のDate中の最小値と最大値。
+            for (i = 0; i < Ledger.MoneyData.Count; i++)
+            {
+                tl = Ledger.MoneyData[i].Date;
+                if (tl < BaseDate3)
+                {
+                    //最小値を見つけたら
+                    BaseDate3 = tl;
+                }
+                if (tl > LatestDate)
+                {
+                    //最大値を見つけたら
+                    LatestDate = tl;
+                }
+            }
+            for (i = 0; i < PendingMoneyData.Count; i++)
+            {
+                tl = PendingMoneyData[i].Date;
+                if (tl < BaseDate3)
+                {
+                    //最小値を見つけたら
+                    BaseDate3 = tl;
+                }
+                if (tl > LatestDate)
+                {
+                    //最大値を見つけたら
+                    LatestDate = tl;
+                }
+            }
+
+            //[0]日 [1]週 [2]月 [3]四半期 [4]半期 [5]年度 [6]全期間
+            PeriodStarts = new DateTime[7][];
+            PeriodLabels = new string[7][];
+            RangeStarts = new DateTime[7];
+            EndDates = new DateTime[7];
+            IncomeTotals = new long[7][];
+            ExpenseTotals = new long[7][];
+            AccountTotals = new long[7][,];
+            CategoryTotals = new long[7][,];
+            BalanceMatrix = new long[7][,];
+            AddInfoIncomeTotals = new long[7][][,];
+            AddInfoExpenseTotals = new long[7][][,];
+
+            #region 1日単位で集計
+            RangeStarts[0] = BaseDate3;
+            EndDates[0] = LatestDate;
+            int dtcnt, i1, i2, i3, i4;
+            dtcnt = (EndDates[0] - RangeStarts[0]).Days + 1;
+
+            PeriodStarts[0] = new DateTime[dtcnt + 1];
+            PeriodLabels[0] = new string[dtcnt];
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                PeriodStarts[0][i1] = RangeStarts[0].AddDays(i1);
+                PeriodLabels[0][i1] = PeriodStarts[0][i1].ToString("yy/M/d", Culture);
+            }
+            PeriodStarts[0][dtcnt] = PeriodStarts[0][dtcnt - 1].AddDays(1);
+            CategoryTotals[0] = new long[dtcnt, Ledger.CategoryData.Count];
+            BalanceMatrix[0] = new long[dtcnt, Ledger.CategoryData.Count];
+            IncomeTotals[0] = new long[dtcnt];
+            ExpenseTotals[0] = new long[dtcnt];
+            AccountTotals[0] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+
+            ClassMoneyData tcitem;
+            int tk;//日付区分の番号
+            int xj;//分類の種別
+            int itmln;//勘定科目の番号
+            for (i1 = 0; i1 < Ledger.MoneyData.Count; i1++)
+            {
+                tcitem = Ledger.MoneyData[i1];
+                tk = FindDateBand(0, tcitem.Date);
+                if (tcitem.Category != 32767 && tcitem.Money != long.MaxValue)
+                {
+                    CategoryTotals[0][tk, tcitem.Category] += tcitem.Money;
+                    xj = CategoryKinds[tcitem.Category];
+                    if (xj == 0)
+                    {
+                        IncomeTotals[0][tk] += tcitem.Money;
+                    }
+                    if (xj == 1)
+                    {
+                        ExpenseTotals[0][tk] += tcitem.Money;
+                    }
+                    itmln = tcitem.AddInfo[0];
+                    if (itmln == 32767)
+                    {
+                        itmln = Ledger.AddInfoData[0].Count;
+                    }
+                    if (xj == 0 || xj == 2)
+                    {
+                        AccountTotals[0][tk, itmln] -= tcitem.Money;
+                    }
+                    else
+                    {
+                        AccountTotals[0][tk, itmln] += tcitem.Money;
+                    }
+                }
+            }
+            for (i1 = 0; i1 < PendingMoneyData.Count; i1++)
+            {
+                tcitem = PendingMoneyData[i1];
+                tk = FindDateBand(0, tcitem.Date);
+                if (tcitem.Category != 32767 && tcitem.Money != long.MaxValue)
+                {
+                    CategoryTotals[0][tk, tcitem.Category] += tcitem.Money;
+                    xj = CategoryKinds[tcitem.Category];
+                    if (xj == 0)
+                    {
+                        IncomeTotals[0][tk] += tcitem.Money;
+                    }
+                    if (xj == 1)
+                    {
+                        ExpenseTotals[0][tk] += tcitem.Money;
+                    }
+                    itmln = tcitem.AddInfo[0];
+                    if (itmln == 32767)
+                    {
+                        itmln = Ledger.AddInfoData[0].Count;
+                    }
+                    if (xj == 0 || xj == 2)
+                    {
+                        AccountTotals[0][tk, itmln] -= tcitem.Money;
+                    }
+                    else
+                    {
+                        AccountTotals[0][tk, itmln] += tcitem.Money;
+                    }
+                }
+            }
+
+            //勘定科目の合計列
+            int addcount = Ledger.AddInfoData[0].Count + 1;
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                for (i2 = 0; i2 < addcount; i2++)
+                {
+                    AccountTotals[0][i1, addcount] += AccountTotals[0][i1, i2];
+                }
+            }
+            //前日までの残高を足し込む
+            for (i1 = 1; i1 < dtcnt; i1++)
+            {
+                for (i2 = 0; i2 < addcount + 1; i2++)
+                {
+                    AccountTotals[0][i1, i2] += AccountTotals[0][i1 - 1, i2];
+                }
+            }
+            for (i1 = 0; i1 < CategoryTotals[0].GetLength(0); i1++)
+            {
+                for (i2 = 0; i2 < CategoryTotals[0].GetLength(1); i2++)
+                {
+                    BalanceMatrix[0][i1, i2] = CategoryTotals[0][i1, i2];
+                }
+            }
+
+            //下位分類の金額を上位分類に足し込む
+            int maxlevel = 0;
+            for (i1 = 0; i1 < Ledger.CategoryNode.Count; i1++)
+            {
+                if (Ledger.CategoryNode[i1].Level > maxlevel)
+                {
+                    maxlevel = Ledger.CategoryNode[i1].Level;
+                }
+            }
+            if (IncludeSubcategories)
+            {
+                for (i1 = 0; i1 < dtcnt; i1++)
+                {
+                    for (i2 = maxlevel - 1; i2 >= 0; i2--)
+                    {
+                        for (i3 = 0; i3 < Ledger.CategoryNode.Count; i3++)
+                        {
+                            if (Ledger.CategoryNode[i3].Level == i2)
+                            {
+                                for (i4 = 0; i4 < Ledger.CategoryNode[i3].Nodes.Count; i4++)
+                                {
+                                    CategoryTotals[0][i1, i3] += CategoryTotals[0][i1, Ledger.CategoryNode.IndexOf(Ledger.CategoryNode[i3].Nodes[i4])];
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            AddInfoIncomeTotals[0] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoExpenseTotals[0] = new long[Ledger.AddInfoData.Count][,];
+            for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
+            {
+                AddInfoIncomeTotals[0][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoExpenseTotals[0][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+            }
+            for (i1 = 0; i1 < Ledger.MoneyData.Count; i1++)
+            {
+                tcitem = Ledger.MoneyData[i1];
+                tk = FindDateBand(0, tcitem.Date);
+                if (tcitem.Category != 32767 && tcitem.Money != long.MaxValue)
+                {
+                    xj = CategoryKinds[tcitem.Category];
+                    for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
+                    {
+                        if (xj == 0 || i2 == 0 && xj == 2)
+                        {
+                            if (tcitem.AddInfo[i2] == 32767)
+                            {
+                                AddInfoIncomeTotals[0][i2][tk, Ledger.AddInfoData[i2].Count] += tcitem.Money;
+                            }
+                            else
+                            {
+                                AddInfoIncomeTotals[0][i2][tk, tcitem.AddInfo[i2]] += tcitem.Money;
+                            }
+                        }
+                        if (xj == 1 || i2 == 0 && xj == 3)
+                        {
+                            if (tcitem.AddInfo[i2] == 32767)
+                            {
+                                AddInfoExpenseTotals[0][i2][tk, Ledger.AddInfoData[i2].Count] += tcitem.Money;
+                            }
+                            else
+                            {
+                                AddInfoExpenseTotals[0][i2][tk, tcitem.AddInfo[i2]] += tcitem.Money;
+                            }
+                        }
+                    }
+                }
+            }
+            for (i1 = 0; i1 < PendingMoneyData.Count; i1++)
+            {
+                tcitem = PendingMoneyData[i1];
+                tk = FindDateBand(0, tcitem.Date);
+                if (tcitem.Category != 32767 && tcitem.Money != long.MaxValue)
+                {
+                    xj = CategoryKinds[tcitem.Category];
+                    for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
+                    {
+                        if (xj == 0 || i2 == 0 && xj == 2)
+                        {
+                            if (tcitem.AddInfo[i2] == 32767)
+                            {
+                                AddInfoIncomeTotals[0][i2][tk, Ledger.AddInfoData[i2].Count] += tcitem.Money;
+                            }
+                            else
+                            {
+                                AddInfoIncomeTotals[0][i2][tk, tcitem.AddInfo[i2]] += tcitem.Money;
+                            }
+                        }
+                        if (xj == 1 || i2 == 0 && xj == 3)
+                        {
+                            if (tcitem.AddInfo[i2] == 32767)
+                            {
+                                AddInfoExpenseTotals[0][i2][tk, Ledger.AddInfoData[i2].Count] += tcitem.Money;
+                            }
+                            else
+                            {
+                                AddInfoExpenseTotals[0][i2][tk, tcitem.AddInfo[i2]] += tcitem.Money;
+                            }
+                        }
+                    }
+                }
+            }
+            #endregion
+
+            #region 週単位で集計
+            RangeStarts[1] = BaseDate3;
+            EndDates[1] = LatestDate;
+            while ((int)RangeStarts[1].DayOfWeek != FontSize)
+            {
+                RangeStarts[1] = RangeStarts[1].AddDays(-1);
+            }
+            while ((int)EndDates[1].DayOfWeek != FontSize)
+            {
+                EndDates[1] = EndDates[1].AddDays(1);
+            }
+            EndDates[1] = EndDates[1].AddDays(-1);
+            dtcnt = ((EndDates[1] - RangeStarts[1]).Days + 1) / 7 + 1;
+            PeriodStarts[1] = new DateTime[dtcnt + 1];
+            PeriodLabels[1] = new string[dtcnt];
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                PeriodStarts[1][i1] = RangeStarts[1].AddDays(i1 * 7);//7日後に代入
+                string ba = PeriodStarts[1][i1].ToString("yy/M/d", Culture);
+                string bb = PeriodStarts[1][i1].AddDays(6).ToString("M/d", Culture);
+                PeriodLabels[1][i1] = ba + "-" + bb;//集計表示
+            }
+            PeriodStarts[1][dtcnt] = PeriodStarts[1][dtcnt - 1].AddDays(7);
+            CategoryTotals[1] = new long[dtcnt, Ledger.CategoryData.Count];
+            BalanceMatrix[1] = new long[dtcnt, Ledger.CategoryData.Count];
+            IncomeTotals[1] = new long[dtcnt];
+            ExpenseTotals[1] = new long[dtcnt];
+            AccountTotals[1] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            AddInfoIncomeTotals[1] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoExpenseTotals[1] = new long[Ledger.AddInfoData.Count][,];
+            for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
+            {
+                AddInfoIncomeTotals[1][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoExpenseTotals[1][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+            }
+            //日単位の集計結果を週へ足し込む
+            for (i1 = 0; i1 < PeriodStarts[0].Length - 1; i1++)
+            {
+                tk = FindDateBand(1, PeriodStarts[0][i1]);
+                for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
+                {
+                    CategoryTotals[1][tk, i2] += CategoryTotals[0][i1, i2];
+                    BalanceMatrix[1][tk, i2] += BalanceMatrix[0][i1, i2];
+                }
+                IncomeTotals[1][tk] += IncomeTotals[0][i1];
+                ExpenseTotals[1][tk] += ExpenseTotals[0][i1];
+                for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
+                {
+                    for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
+                    {
+                        AddInfoIncomeTotals[1][i2][tk, i3] += AddInfoIncomeTotals[0][i2][i1, i3];
+                        AddInfoExpenseTotals[1][i2][tk, i3] += AddInfoExpenseTotals[0][i2][i1, i3];
+                    }
+                }
+            }
+            //残高は各区間の最終日の値
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                tk = FindDateBand(0, PeriodStarts[1][i1 + 1].AddDays(-1));
+                for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
+                {
+                    if (tk == -1)
+                    {
+                        AccountTotals[1][i1, i2] = 0;
+                    }
+                    else if (tk == -2)
+                    {
+                        AccountTotals[1][i1, i2] = AccountTotals[0][PeriodStarts[0].Length - 2, i2];
+                    }
+                    else
+                    {
+                        AccountTotals[1][i1, i2] = AccountTotals[0][tk, i2];
+                    }
+                }
+            }
+            addcount = Ledger.AddInfoData[0].Count + 1;
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                for (i2 = 0; i2 < addcount; i2++)
+                {
+                    AccountTotals[1][i1, addcount] += AccountTotals[1][i1, i2];
+                }
+            }
+            #endregion
+
+            PeriodCalculator.StartMonth = FiscalStartMonth;
+            PeriodCalculator.StartDay = FiscalStartDay;
+            Margins firstposition = PeriodCalculator.GetFiscalPosition(BaseDate3);
+            Margins lastposition = PeriodCalculator.GetFiscalPosition(LatestDate);
+            string yearformat;
+            if (UseEraYear)
+            {
+                yearformat = "ggyy年";
+            }
+            else
+            {
+                yearformat = "yyyy年";
+            }
+            DateTime nextday;
+            Margins position;
+            DateTime labeldate;
+
+            #region 月単位で集計
+            RangeStarts[2] = PeriodCalculator.GetMonthStart(firstposition.Left, firstposition.Top);
+            EndDates[2] = PeriodCalculator.GetMonthStart(lastposition.Left, lastposition.Top).AddMonths(1).AddDays(-1);
+            nextday = EndDates[2].AddDays(1);
+            dtcnt = nextday.Year * 12 + nextday.Month - RangeStarts[2].Year * 12 - RangeStarts[2].Month;
+            PeriodStarts[2] = new DateTime[dtcnt + 1];
+            PeriodLabels[2] = new string[dtcnt];
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                PeriodStarts[2][i1] = RangeStarts[2].AddMonths(i1);
+                position = PeriodCalculator.GetFiscalPosition(PeriodStarts[2][i1]);
+                labeldate = new DateTime(position.Left, position.Top + 1, 1);
+                PeriodLabels[2][i1] = labeldate.ToString(yearformat + "M月", Culture);
+            }
+            PeriodStarts[2][dtcnt] = PeriodStarts[2][dtcnt - 1].AddMonths(1);
+            CategoryTotals[2] = new long[dtcnt, Ledger.CategoryData.Count];
+            BalanceMatrix[2] = new long[dtcnt, Ledger.CategoryData.Count];
+            IncomeTotals[2] = new long[dtcnt];
+            ExpenseTotals[2] = new long[dtcnt];
+            AccountTotals[2] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            AddInfoIncomeTotals[2] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoExpenseTotals[2] = new long[Ledger.AddInfoData.Count][,];
+            for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
+            {
+                AddInfoIncomeTotals[2][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoExpenseTotals[2][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+            }
+            //日単位の集計結果を月へ足し込む
+            for (i1 = 0; i1 < PeriodStarts[0].Length - 1; i1++)
+            {
+                tk = FindDateBand(2, PeriodStarts[0][i1]);
+                for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
+                {
+                    CategoryTotals[2][tk, i2] += CategoryTotals[0][i1, i2];
+                    BalanceMatrix[2][tk, i2] += BalanceMatrix[0][i1, i2];
+                }
+                IncomeTotals[2][tk] += IncomeTotals[0][i1];
+                ExpenseTotals[2][tk] += ExpenseTotals[0][i1];
+                for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
+                {
+                    for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
+                    {
+                        AddInfoIncomeTotals[2][i2][tk, i3] += AddInfoIncomeTotals[0][i2][i1, i3];
+                        AddInfoExpenseTotals[2][i2][tk, i3] += AddInfoExpenseTotals[0][i2][i1, i3];
+                    }
+                }
+            }
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                tk = FindDateBand(0, PeriodStarts[2][i1 + 1].AddDays(-1));
+                for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
+                {
+                    if (tk == -1)
+                    {
+                        AccountTotals[2][i1, i2] = 0;
+                    }
+                    else if (tk == -2)
+                    {
+                        AccountTotals[2][i1, i2] = AccountTotals[0][PeriodStarts[0].Length - 2, i2];
+                    }
+                    else
+                    {
+                        AccountTotals[2][i1, i2] = AccountTotals[0][tk, i2];
+                    }
+                }
+            }
+            addcount = Ledger.AddInfoData[0].Count + 1;
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                for (i2 = 0; i2 < addcount; i2++)
+                {
+                    AccountTotals[2][i1, addcount] += AccountTotals[2][i1, i2];
+                }
+            }
+            #endregion
+
+            #region 四半期単位で集計
+            RangeStarts[3] = PeriodCalculator.GetQuarterStart(firstposition.Left, firstposition.Bottom);
+            EndDates[3] = PeriodCalculator.GetQuarterStart(lastposition.Left, lastposition.Bottom).AddMonths(3).AddDays(-1);
+            nextday = EndDates[3].AddDays(1);
+            dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[3].Year * 12 - RangeStarts[3].Month) / 3;
+            PeriodStarts[3] = new DateTime[dtcnt + 1];
+            for (i1 = 0; i1 < dtcnt + 1; i1++)
+            {
+                PeriodStarts[3][i1] = RangeStarts[3].AddMonths(i1 * 3);
+            }
+            PeriodLabels[3] = new string[dtcnt];
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                position = PeriodCalculator.GetFiscalPosition(PeriodStarts[3][i1]);
+                labeldate = new DateTime(position.Left, position.Top + 1, 1);
+                switch (position.Bottom)
+                {
+                    case 0:
+                        PeriodLabels[3][i1] = labeldate.ToString(yearformat, Culture) + "第１四半期";
+                        break;
+                    case 1:
+                        PeriodLabels[3][i1] = labeldate.ToString(yearformat, Culture) + "第２四半期";
+                        break;
+                    case 2:
+                        PeriodLabels[3][i1] = labeldate.ToString(yearformat, Culture) + "第３四半期";
+                        break;
+                    case 3:
+                        PeriodLabels[3][i1] = labeldate.ToString(yearformat, Culture) + "第４四半期";
+                        break;
+                }
+            }
+            CategoryTotals[3] = new long[dtcnt, Ledger.CategoryData.Count];
+            BalanceMatrix[3] = new long[dtcnt, Ledger.CategoryData.Count];
+            IncomeTotals[3] = new long[dtcnt];
+            ExpenseTotals[3] = new long[dtcnt];
+            AccountTotals[3] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            AddInfoIncomeTotals[3] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoExpenseTotals[3] = new long[Ledger.AddInfoData.Count][,];
+            for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
+            {
+                AddInfoIncomeTotals[3][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoExpenseTotals[3][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+            }
+            //月単位の集計結果を四半期へ足し込む
+            for (i1 = 0; i1 < PeriodStarts[2].Length - 1; i1++)
+            {
+                tk = FindDateBand(3, PeriodStarts[2][i1]);
+                for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
+                {
+                    CategoryTotals[3][tk, i2] += CategoryTotals[2][i1, i2];
+                    BalanceMatrix[3][tk, i2] += BalanceMatrix[2][i1, i2];
+                }
+                IncomeTotals[3][tk] += IncomeTotals[2][i1];
+                ExpenseTotals[3][tk] += ExpenseTotals[2][i1];
+                for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
+                {
+                    for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
+                    {
+                        AddInfoIncomeTotals[3][i2][tk, i3] += AddInfoIncomeTotals[2][i2][i1, i3];
+                        AddInfoExpenseTotals[3][i2][tk, i3] += AddInfoExpenseTotals[2][i2][i1, i3];
+                    }
+                }
+            }
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                tk = FindDateBand(2, PeriodStarts[3][i1 + 1].AddDays(-1));
+                for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
+                {
+                    if (tk == -1)
+                    {
+                        AccountTotals[3][i1, i2] = 0;
+                    }
+                    else if (tk == -2)
+                    {
+                        AccountTotals[3][i1, i2] = AccountTotals[2][PeriodStarts[2].Length - 2, i2];
+                    }
+                    else
+                    {
+                        AccountTotals[3][i1, i2] = AccountTotals[2][tk, i2];
+                    }
+                }
+            }
+            addcount = Ledger.AddInfoData[0].Count + 1;
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                for (i2 = 0; i2 < addcount; i2++)
+                {
+                    AccountTotals[3][i1, addcount] += AccountTotals[3][i1, i2];
+                }
+            }
+            #endregion
+
+            #region 半期単位で集計
+            RangeStarts[4] = PeriodCalculator.GetHalfStart(firstposition.Left, firstposition.Right);
+            EndDates[4] = PeriodCalculator.GetHalfStart(lastposition.Left, lastposition.Right).AddMonths(6).AddDays(-1);
+            nextday = EndDates[4].AddDays(1);
+            dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[4].Year * 12 - RangeStarts[4].Month) / 6;
+            PeriodStarts[4] = new DateTime[dtcnt + 1];
+            for (i1 = 0; i1 < dtcnt + 1; i1++)
+            {
+                PeriodStarts[4][i1] = RangeStarts[4].AddMonths(i1 * 6);
+            }
+            PeriodLabels[4] = new string[dtcnt];
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                position = PeriodCalculator.GetFiscalPosition(PeriodStarts[4][i1]);
+                labeldate = new DateTime(position.Left, position.Top + 1, 1);
+                if (position.Right == 0)
+                {
+                    PeriodLabels[4][i1] = labeldate.ToString(yearformat, Culture) + "上半期";
+                }
+                else
+                {
+                    PeriodLabels[4][i1] = labeldate.ToString(yearformat, Culture) + "下半期";
+                }
+            }
+            CategoryTotals[4] = new long[dtcnt, Ledger.CategoryData.Count];
+            BalanceMatrix[4] = new long[dtcnt, Ledger.CategoryData.Count];
+            IncomeTotals[4] = new long[dtcnt];
+            ExpenseTotals[4] = new long[dtcnt];
+            AccountTotals[4] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            AddInfoIncomeTotals[4] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoExpenseTotals[4] = new long[Ledger.AddInfoData.Count][,];
+            for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
+            {
+                AddInfoIncomeTotals[4][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoExpenseTotals[4][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+            }
+            //四半期単位の集計結果を半期へ足し込む
+            for (i1 = 0; i1 < PeriodStarts[3].Length - 1; i1++)
+            {
+                tk = FindDateBand(4, PeriodStarts[3][i1]);
+                for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
+                {
+                    CategoryTotals[4][tk, i2] += CategoryTotals[3][i1, i2];
+                    BalanceMatrix[4][tk, i2] += BalanceMatrix[3][i1, i2];
+                }
+                IncomeTotals[4][tk] += IncomeTotals[3][i1];
+                ExpenseTotals[4][tk] += ExpenseTotals[3][i1];
+                for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
+                {
+                    for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
+                    {
+                        AddInfoIncomeTotals[4][i2][tk, i3] += AddInfoIncomeTotals[3][i2][i1, i3];
+                        AddInfoExpenseTotals[4][i2][tk, i3] += AddInfoExpenseTotals[3][i2][i1, i3];
+                    }
+                }
+            }
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                tk = FindDateBand(3, PeriodStarts[4][i1 + 1].AddDays(-1));
+                for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
+                {
+                    if (tk == -1)
+                    {
+                        AccountTotals[4][i1, i2] = 0;
+                    }
+                    else if (tk == -2)
+                    {
+                        AccountTotals[4][i1, i2] = AccountTotals[3][PeriodStarts[3].Length - 2, i2];
+                    }
+                    else
+                    {
+                        AccountTotals[4][i1, i2] = AccountTotals[3][tk, i2];
+                    }
+                }
+            }
+            addcount = Ledger.AddInfoData[0].Count + 1;
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                for (i2 = 0; i2 < addcount; i2++)
+                {
+                    AccountTotals[4][i1, addcount] += AccountTotals[4][i1, i2];
+                }
+            }
+            #endregion
+
+            #region 年度単位で集計
+            RangeStarts[5] = PeriodCalculator.GetYearStart(firstposition.Left);
+            EndDates[5] = PeriodCalculator.GetYearStart(lastposition.Left).AddYears(1).AddDays(-1);
+            nextday = EndDates[5].AddDays(1);
+            dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[5].Year * 12 - RangeStarts[5].Month) / 12;
+            PeriodStarts[5] = new DateTime[dtcnt + 1];
+            for (i1 = 0; i1 < dtcnt + 1; i1++)
+            {
+                PeriodStarts[5][i1] = RangeStarts[5].AddYears(i1);
+            }
+            PeriodLabels[5] = new string[dtcnt];
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                position = PeriodCalculator.GetFiscalPosition(PeriodStarts[5][i1]);
+                labeldate = new DateTime(position.Left, position.Top + 1, 1);
+                PeriodLabels[5][i1] = labeldate.ToString(yearformat, Culture);
+            }
+            CategoryTotals[5] = new long[dtcnt, Ledger.CategoryData.Count];
+            BalanceMatrix[5] = new long[dtcnt, Ledger.CategoryData.Count];
+            IncomeTotals[5] = new long[dtcnt];
+            ExpenseTotals[5] = new long[dtcnt];
+            AccountTotals[5] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            AddInfoIncomeTotals[5] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoExpenseTotals[5] = new long[Ledger.AddInfoData.Count][,];
+            for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
+            {
+                AddInfoIncomeTotals[5][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoExpenseTotals[5][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+            }
+            //半期単位の集計結果を年度へ足し込む
+            for (i1 = 0; i1 < PeriodStarts[4].Length - 1; i1++)
+            {
+                tk = FindDateBand(5, PeriodStarts[4][i1]);
+                for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
+                {
+                    CategoryTotals[5][tk, i2] += CategoryTotals[4][i1, i2];
+                    BalanceMatrix[5][tk, i2] += BalanceMatrix[4][i1, i2];
+                }
+                IncomeTotals[5][tk] += IncomeTotals[4][i1];
+                ExpenseTotals[5][tk] += ExpenseTotals[4][i1];
+                for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
+                {
+                    for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
+                    {
+                        AddInfoIncomeTotals[5][i2][tk, i3] += AddInfoIncomeTotals[4][i2][i1, i3];
+                        AddInfoExpenseTotals[5][i2][tk, i3] += AddInfoExpenseTotals[4][i2][i1, i3];
+                    }
+                }
+            }
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                tk = FindDateBand(4, PeriodStarts[5][i1 + 1].AddDays(-1));
+                for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
+                {
+                    if (tk == -1)
+                    {
+                        AccountTotals[5][i1, i2] = 0;
+                    }
+                    else if (tk == -2)
+                    {
+                        AccountTotals[5][i1, i2] = AccountTotals[4][PeriodStarts[4].Length - 2, i2];
+                    }
+                    else
+                    {
+                        AccountTotals[5][i1, i2] = AccountTotals[4][tk, i2];
+                    }
+                }
+            }
+            addcount = Ledger.AddInfoData[0].Count + 1;
+            for (i1 = 0; i1 < dtcnt; i1++)
+            {
+                for (i2 = 0; i2 < addcount; i2++)
+                {
+                    AccountTotals[5][i1, addcount] += AccountTotals[5][i1, i2];
+                }
+            }
+            #endregion
+
+            #region 全期間で集計
+            RangeStarts[6] = BaseDate3;
+            EndDates[6] = LatestDate;
+            dtcnt = 1;
+            PeriodStarts[6] = new DateTime[dtcnt + 1];
+            PeriodStarts[6][0] = RangeStarts[6];
+            PeriodStarts[6][1] = EndDates[6].AddDays(1);
+            PeriodLabels[6] = new string[dtcnt];
+            PeriodLabels[6][0] = "全期間";
+            CategoryTotals[6] = new long[dtcnt, Ledger.CategoryData.Count];
+            BalanceMatrix[6] = new long[dtcnt, Ledger.CategoryData.Count];
+            IncomeTotals[6] = new long[dtcnt];
+            ExpenseTotals[6] = new long[dtcnt];
+            AccountTotals[6] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            AddInfoIncomeTotals[6] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoExpenseTotals[6] = new long[Ledger.AddInfoData.Count][,];
+            for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
+            {
+                AddInfoIncomeTotals[6][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoExpenseTotals[6][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+            }
+            //年度単位の集計結果を全期間へ足し込む
+            for (i1 = 0; i1 < PeriodStarts[5].Length - 1; i1++)
+            {
+                for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
+                {
+                    CategoryTotals[6][0, i2] += CategoryTotals[5][i1, i2];
+                    BalanceMatrix[6][0, i2] += BalanceMatrix[5][i1, i2];
+                }
+                IncomeTotals[6][0] += IncomeTotals[5][i1];
+                ExpenseTotals[6][0] += ExpenseTotals[5][i1];
+                for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
+                {
+                    for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
+                    {
+                        AddInfoIncomeTotals[6][i2][0, i3] += AddInfoIncomeTotals[5][i2][i1, i3];
+                        AddInfoExpenseTotals[6][i2][0, i3] += AddInfoExpenseTotals[5][i2][i1, i3];
+                    }
+                }
+            }
+            int lastyear = AccountTotals[5].GetLength(0) - 1;
+            for (i1 = 0; i1 < Ledger.AddInfoData[0].Count + 1; i1++)
+            {
+                AccountTotals[6][0, i1] = AccountTotals[5][lastyear, i1];
+            }
+            addcount = Ledger.AddInfoData[0].Count + 1;
+            for (i1 = 0; i1 < addcount; i1++)
+            {
+                AccountTotals[6][0, addcount] += AccountTotals[5][lastyear, i1];
+            }
+            #endregion
+
+            this.Text = autok;
+        }
+
+        #region ConvertToMonthlyAmount
+
+        public long ConvertToMonthlyAmount(int periodkind, long amount)
+        {
+            long result = 0;
+            int loop = periodkind;
+            switch (loop)
+            {
+                case 0:
+                    {
+                        result = amount / 30;
+                        break;
+                    }
+
+                case 1:
+                    {
+                        result = ((amount / 30) * 7);
+                        break;
+                    }
+
+                case 2:
+                    {
+                        result = amount;
+                        break;
+                    }
+
+                case 3:
+                    {
+                        result = (amount * 3);
+                        break;
+                    }
+
+                case 4:
+                    {
+                        result = (amount * 6);
+                        break;
+                    }
+
+                case 5:
+                    {
+                        result = (amount * 12);
+                        break;
+                    }
+
+                case 6:
+                    {
+                        result = ((amount / 30) * (EndDates[periodkind].Ticks / 864000000000L - RangeStarts[periodkind].Ticks / 864000000000L + 1));
+                        break;
+                    }
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region PrivateSub，イベントプロシージャーの構築群
+        private void HandleResize(object eventSender, EventArgs eventArgs)
+        {
+            //画面が最小化された場合は、何もしない
+            if (WindowState == FormWindowState.Minimized)
+            {
+                return;
+            }
+            FitColumnsToView(false);
+            if (MoneyGrid.CurrentCell != null && ViewSelector.SelectedIndex == 0)
+            {
+                ApplyDayStyles();
+            }
+            if (WindowState == FormWindowState.Normal)
+            {
+                GridSize = Size;
+            }
+        }
+        #endregion
+    }
+}
