@@ -1,0 +1,63 @@
+using System;
+
+namespace Calculator
+{
+    // 期間計算クラス（月の開始日・年度の開始月を考慮した期間の始まり）
+    public class PeriodCalculator
+    {
+        // 月の開始日（0～27:前月の1日～28日 28～55:当月の1日～28日）
+        public static int StartMonth = 28;
+        // 年度の開始月（0:1月～11:12月）
+        public static int StartDay = 0;
+
+        // 年月（月は0～11）の月の始まり
+        public static DateTime GetMonthStart(int year, int month)
+        {
+            DateTime start = new DateTime(year, 1, StartMonth % 28 + 1).AddMonths(month);
+            if (StartMonth < 28)
+            {
+                start = start.AddMonths(-1);
+            }
+            return start;
+        }
+
+        // 年度の始まり
+        public static DateTime GetYearStart(int year)
+        {
+            return GetMonthStart(year, StartDay);
+        }
+
+        // 年度の四半期（0～3）の始まり
+        public static DateTime GetQuarterStart(int year, int quarter)
+        {
+            return GetYearStart(year).AddMonths(quarter * 3);
+        }
+
+        // 年度の半期（0:上半期 1:下半期）の始まり
+        public static DateTime GetHalfStart(int year, int half)
+        {
+            return GetYearStart(year).AddMonths(half * 6);
+        }
+
+        // 日付の属する期間 Left:年度 Top:月(0～11) Right:半期 Bottom:四半期
+        public static Margins GetFiscalPosition(DateTime date)
+        {
+            int month = date.Year * 12 + date.Month - 1;
+            if (date < GetMonthStart(month / 12, month % 12))
+            {
+                month--;
+            }
+            else if (date >= GetMonthStart((month + 1) / 12, (month + 1) % 12))
+            {
+                month++;
+            }
+            int inYear = (month % 12 - StartDay + 12) % 12;
+            Margins position;
+            position.Left = (month - inYear) / 12;
+            position.Top = month % 12;
+            position.Right = inYear / 6;
+            position.Bottom = inYear / 3;
+            return position;
+        }
+    }
+}
