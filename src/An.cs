@@ -33,20 +33,20 @@ namespace Kakeibo
 			}
 
 			SearchPanelView.Text = "選択行をパターンに追加";
-			SearchPanelView.Type = 3;
-			SearchPanelView.Month = 0;
-			SearchPanelView.Day = 0;
-			SearchPanelView.Days = 0;
-			SearchPanelView.Shift = 0;
-			SearchPanelView.BeginYear = DateTime.Today.Year - 2000;
-			SearchPanelView.BeginMonth = DateTime.Today.Month - 1;
-			SearchPanelView.EndYear = -1;
-			SearchPanelView.EndMonth = 11;
+			SearchPanelView.TypeIndex = 3;
+			SearchPanelView.MonthIndex = 0;
+			SearchPanelView.DayIndex = 0;
+			SearchPanelView.WeekdayIndex = 0;
+			SearchPanelView.ShiftIndex = 0;
+			SearchPanelView.BeginYearIndex = DateTime.Today.Year - 2000;
+			SearchPanelView.BeginMonthIndex = DateTime.Today.Month - 1;
+			SearchPanelView.EndYearIndex = -1;
+			SearchPanelView.EndMonthIndex = 11;
 			SearchPanelView.PatternName = "";
 			ClearAllShortcuts();
 			SearchPanelView.ShowDialog();
 			RefreshShortcuts();
-			if (SearchPanelView.Type == -1) return;
+			if (SearchPanelView.TypeIndex == -1) return;
 			long ticks = DateTime.Now.Ticks;
 			rows.Sort();
 			for (int j=0;j<rows.Count;j++)
@@ -66,15 +66,15 @@ namespace Kakeibo
 				// メモ
 				pattern.Memo = money.Memo;
 				// 繰り返し方法
-				pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonth;
-				pattern.RepeatDay.BeginYear = SearchPanelView.BeginYear;
-				pattern.RepeatDay.Day = SearchPanelView.Day;
-				pattern.RepeatDay.Days = SearchPanelView.Days;
-				pattern.RepeatDay.EndMonth = SearchPanelView.EndMonth;
-				pattern.RepeatDay.EndYear = SearchPanelView.EndYear;
-				pattern.RepeatDay.Month = SearchPanelView.Month;
-				pattern.RepeatDay.Shift = SearchPanelView.Shift;
-				pattern.RepeatDay.Type = SearchPanelView.Type;
+				pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonthIndex;
+				pattern.RepeatDay.BeginYear = SearchPanelView.BeginYearIndex;
+				pattern.RepeatDay.Day = SearchPanelView.DayIndex;
+				pattern.RepeatDay.Days = SearchPanelView.WeekdayIndex;
+				pattern.RepeatDay.EndMonth = SearchPanelView.EndMonthIndex;
+				pattern.RepeatDay.EndYear = SearchPanelView.EndYearIndex;
+				pattern.RepeatDay.Month = SearchPanelView.MonthIndex;
+				pattern.RepeatDay.Shift = SearchPanelView.ShiftIndex;
+				pattern.RepeatDay.Type = SearchPanelView.TypeIndex;
 				// Tick を現在時刻で更新する
 				pattern.Ticks = ticks++;
 			}
@@ -158,11 +158,11 @@ namespace Kakeibo
 			// 初期選択日付を設定
 			if (LastCloseTime == DateTime.MaxValue)
 			{
-				ItemAttributes.DateCalendar.SelectionStart = ClickedDate;
+				ItemAttributes.Calendar.SelectionStart = ClickedDate;
 			}
 			else
 			{
-				ItemAttributes.DateCalendar.SelectionStart = LastCloseTime;
+				ItemAttributes.Calendar.SelectionStart = LastCloseTime;
 			}
 			Rectangle currentBounds = MoneyGrid.GetCellDisplayRectangle(ActiveColumn, ActiveRow, false);
 			Point screen = MoneyGrid.PointToScreen(
@@ -320,12 +320,12 @@ namespace Kakeibo
 			// 現在の金額を表示
 			if (Ledger.MoneyData[ActiveRow].Money == Int64.MaxValue)
 			{
-				HeaderPanelView.MoneyTextBox.Text = "";
+				HeaderPanelView.InputBox.Text = "";
 			}
 			else
 			{
-				HeaderPanelView.MoneyTextBox.Text = Ledger.MoneyData[ActiveRow].Money.ToString();
-				HeaderPanelView.MoneyTextBox.Select(HeaderPanelView.MoneyTextBox.Text.Length, 0);
+				HeaderPanelView.InputBox.Text = Ledger.MoneyData[ActiveRow].Money.ToString();
+				HeaderPanelView.InputBox.Select(HeaderPanelView.InputBox.Text.Length, 0);
 			}
 
 			// 表示位置を取得して移動
@@ -349,9 +349,9 @@ namespace Kakeibo
 			HeaderPanelView.ShowDialog();
 			RefreshShortcuts();
 
-			if (HeaderPanelView.Canceled == false)
+			if (HeaderPanelView.WasVisible == false)
 			{
-				LastTicks = HeaderPanelView.Money;
+				LastTicks = HeaderPanelView.Result;
 				MoneyGrid[ActiveColumn, ActiveRow].Value = LastTicks.ToString("N0");
 			}
 		}
@@ -841,9 +841,9 @@ namespace Kakeibo
 
 			// 外部データのデータセットに依存しないように
 			PendingNames = new List<string>();
-			for (int i=0;i<CalendarRows[e.RowIndex].Texts.Count;i++)
+			for (int i=0;i<CalendarRows[e.RowIndex].Terms.Count;i++)
 			{
-				PendingNames.Add(CalendarRows[e.RowIndex].Texts[i]);
+				PendingNames.Add(CalendarRows[e.RowIndex].Terms[i]);
 			}
 
 			// 行高さを調整する
@@ -890,7 +890,7 @@ namespace Kakeibo
 			// 先頭カラムはカレンダー
 			if (e.ColumnIndex == 0)
 			{
-				if (CalendarRows[e.RowIndex].HasData)
+				if (CalendarRows[e.RowIndex].IsEnabled)
 				{
 					e.Value = ImageAdd;
 				}
@@ -920,12 +920,12 @@ namespace Kakeibo
 			{
 				if (e.RowIndex == ActiveColumn2)
 				{
-					e.Value = CalendarRows[e.RowIndex].Texts[e.ColumnIndex-2];
+					e.Value = CalendarRows[e.RowIndex].Terms[e.ColumnIndex-2];
 				}
 				else
 				{
 					// 他の行では改行を除いて表示
-					String text = CalendarRows[e.RowIndex].Texts[e.ColumnIndex-2];
+					String text = CalendarRows[e.RowIndex].Terms[e.ColumnIndex-2];
 					if (text != null)
 					{
 						text = text.Replace("\r\n", "");
@@ -971,7 +971,7 @@ namespace Kakeibo
 				if (x >= 2)
 				{
 					RecordPatternChange(x, cells[i].RowIndex);
-					CalendarRows[cells[i].RowIndex].Texts[x-2] = text;
+					CalendarRows[cells[i].RowIndex].Terms[x-2] = text;
 				}
 			}
 
@@ -984,7 +984,7 @@ namespace Kakeibo
 		{
 			for (int i=0;i<10958;i++)
 			{
-				CalendarRows[i].HasData = false;
+				CalendarRows[i].IsEnabled = false;
 			}
 
 			// データのある日に印を付ける
@@ -992,7 +992,7 @@ namespace Kakeibo
 			{
 				if (Ledger.MoneyData[i].Date.Year >= 2000 && Ledger.MoneyData[i].Date.Year <= 2029)
 				{
-					CalendarRows[ToBaseDayIndex(Ledger.MoneyData[i].Date)].HasData = true;
+					CalendarRows[ToBaseDayIndex(Ledger.MoneyData[i].Date)].IsEnabled = true;
 				}
 			}
 		}
@@ -1004,7 +1004,7 @@ namespace Kakeibo
 			if (e.ColumnIndex == 0 && e.RowIndex >= 0)
 			{
 				DateTime date = CalendarStartDate.AddDays(e.RowIndex);
-				if (CalendarRows[e.RowIndex].HasData)
+				if (CalendarRows[e.RowIndex].IsEnabled)
 				{
 					for (int i=0;i<Ledger.MoneyData.Count;i++)
 					{
@@ -1041,7 +1041,7 @@ namespace Kakeibo
 			{
 				// ↑コードとほとんど同じだが、単発なのでメソッドにまとめてない
 				DateTime date = CalendarStartDate.AddDays(ActiveColumn2);
-				if (CalendarRows[ActiveColumn2].HasData)
+				if (CalendarRows[ActiveColumn2].IsEnabled)
 				{
 					for (int i=0;i<Ledger.MoneyData.Count;i++)
 					{
@@ -1215,8 +1215,8 @@ namespace Kakeibo
 		public void InitializeYearMonthChoices()
 		{
 			// 中で変更されたらここで更新しない
-			bool wasInitializing = this.IsInitializing;
-			this.IsInitializing = true;
+			bool wasInitializing = IsInitializing;
+			IsInitializing = true;
 
 			// 前の表示状態をキャンセル
 			PendingIds = new List<int>();
@@ -1247,7 +1247,7 @@ namespace Kakeibo
 			UpdateScopeEnabled();
 
 			// 中で変更されたらここで更新しない
-			this.IsInitializing = wasInitializing;
+			IsInitializing = wasInitializing;
 		}
 
 		/// 集計表を作り直す

@@ -8,67 +8,6 @@ using Calculator;
 
 namespace Kakeibo {
 	public partial class MainForm : Form {
-		public ClassRecord Ledger;
-		public CategoryView Categories;
-		public Journal AddEntryDialog;
-		public SearchDialog SearchPanel;
-		public MonthView CategoryPanelView;
-		public static List<ClassColumnData> ColumnDefinitions;
-		public bool ConvertToUpper;
-		public bool ConvertToWide;
-
-		public bool ConvertToHiragana;
-		public bool HasAddInfoFlags;
-		public bool IsDragging;
-		public List<ClassInputPattern> InputPatterns;
-		public bool IncludeSubcategories;
-		public int ActiveColumn;
-		public int ActiveRow;
-		public DateTime ClickedDate;
-		public DateTime LastCloseTime;
-		public static List<int> SortDirections;
-		public DateTime CalendarStartDate;
-		public SearchCriteria[] CalendarRows;
-		public int LastSortKey;
-		public List<MoneySnapshot> ChangedRows;
-		public bool ClipboardHasCells;
-		public List<ClassMoneyData> PendingMoneyData;
-		public long LastTick;
-		public static List<int> CategoryKinds;
-		private int ScrollStep;
-		public static int InstanceCount;
-		private int CalendarWeekRow;
-		private int ActiveColumn2;
-		private List<int> PendingIds;
-		private List<int> PendingOrder;
-
-		public BufferedGridView MoneyGrid;
-		public ListSelector ViewSelector;
-		public TabPage ReportTab;
-		public TabPage SettingsTab;
-		public ToolStripStatusLabel StatusLabel;
-		private ToolStripMenuItem AccountRenameMenuItem;
-		private ToolStripMenuItem AccountMenuItem;
-		public FilterPanel CalendarGrid;
-		private ToolStripMenuItem ImportMenuItem;
-		private ToolStripMenuItem ExportMenuItem;
-		private ToolStripMenuItem CopyMenuItem3;
-		private ToolStripMenuItem FindNextItem;
-		private ToolStripMenuItem ChartMenuItem;
-		private ToolStripMenuItem NextCellItem;
-		public DatePicker MainGrid;
-		private ToolStripMenuItem AddEntryItem;
-		private ToolStripMenuItem AboutMenuItem2;
-		private ToolStripMenuItem FilterItem;
-		private ToolStripMenuItem ClearFilterItem;
-		private ToolStripMenuItem AddTransferItem;
-		private ToolStripMenuItem CategoryMoveMenuItem;
-		private ContextMenuStrip MonthContextMenu;
-		private TabPage GraphTab;
-		private ToolStripMenuItem ItemEditMenuItem;
-		private ToolStripMenuItem ItemCopyMenuItem;
-		public string CachedKeyText;
-		public string CachedMemoText;
 
 		public void GoNextMonth(object sender, EventArgs e) {  // 隣接同月へ
 			if (Form.ActiveForm != this) {
@@ -842,13 +781,13 @@ namespace Kakeibo {
 
 					if (Ledger.MoneyData.Count == 0) {
 						SortRecords();  // 未記入行なしで該当なしの場合
-						MessageDialogs.ShowInfo("条件に適合する記入行はありませんでした。フィルタを解除しました。");
+						MessageDialogs.ShowInformation("条件に適合する記入行はありませんでした。フィルタを解除しました。");
 					} else if (PendingMoneyData.Count == 0) {
 						ReportTab.Text = "収支";
 						MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
 						MoneyGrid.Refresh();
 						ApplyDayStyles();
-						MessageDialogs.ShowInfo("フィルタされた行はありませんでした。");
+						MessageDialogs.ShowInformation("フィルタされた行はありませんでした。");
 					} else {
 						ReportTab.Text = "収支(フィルタ適用)";
 						MoneyGrid.Rows.Add(Ledger.MoneyData.Count);

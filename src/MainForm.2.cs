@@ -744,7 +744,7 @@ namespace Kakeibo
             if (IsResizing)
             {
                 int i = GetCategoryIndex(e.Node);
-                EditText = Calculator.KanaConverter.ToKana(e.Label, NameIndex);
+                EditText = Calculator.KanaConverter.ToShortcut(e.Label, NameIndex);
                 NoteText = Ledger.CategoryData[i].ShortCut;
                 CategoryGrid[2, CategoryRowIndices[i]].Value = EditText;
             }

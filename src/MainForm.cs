@@ -417,7 +417,7 @@ namespace Kakeibo
 
         public static bool NotesLoaded;
 
-        public static bool IsInitializing;
+        public bool IsInitializing;
 
         public string EditText;
 
@@ -653,9 +653,9 @@ namespace Kakeibo
 
         public ContextMenuStrip DayContextMenu;
 
-        public DatePicker PrimaryPicker;
+        public CategoryGridView PrimaryPicker;
 
-        public DatePicker CategoryGrid;
+        public CategoryGridView CategoryGrid;
 
         public BufferedGridView MoneyGrid;
 
@@ -671,7 +671,7 @@ namespace Kakeibo
 
         public StatusStrip StatusBar;
 
-        public ListSelector ViewSelector;
+        public ConfigTabControl ViewSelector;
 
         public TabPage SummaryTab;
 
@@ -739,7 +739,7 @@ namespace Kakeibo
 
         private TabPage LedgerTab;
 
-        public FilterPanel CalendarGrid;
+        public CalendarGrid CalendarGrid;
 
         private DataGridViewTextBoxColumn ColumnDate;
 
@@ -801,7 +801,7 @@ namespace Kakeibo
 
         private Panel FilterPanelBox;
 
-        public DatePicker MainGrid;
+        public CategoryGridView MainGrid;
 
         public ComboBox AccountCombo;
 
@@ -879,7 +879,7 @@ namespace Kakeibo
 
         private TabPage TransferTab;
 
-        public DatePicker TransferPicker;
+        public CategoryGridView TransferPicker;
 
         private ContextMenuStrip CategoryContextMenu2;
 
@@ -957,11 +957,11 @@ namespace Kakeibo
 
         private TabControl MainTabControl;
 
-        private TabHost AccountTabPanel;
+        private ChartCanvas AccountTabPanel;
 
-        private TabHost CategoryTabPanel;
+        private ChartCanvas CategoryTabPanel;
 
-        private TabHost ReportTabPanel;
+        private ChartCanvas ReportTabPanel;
 
         public ComboBox FromMonthCombo;
 

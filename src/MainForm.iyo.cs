@@ -11,28 +11,28 @@ namespace Kakeibo
 				foreach (Control item in SearchPanel.Controls) {
 					item.Enabled = true;
 				}
-				SearchPanel.bem.Enabled = true;
+				SearchPanel.SearchAllFieldsCheckBox.Enabled = true;
 				SearchPanel.Text = "メモ検索";
-				SearchPanel.beh = true;
+				SearchPanel.IsDirty = true;
 			} else if (ViewSelector.SelectedIndex == 1) {
 				foreach (Control item2 in SearchPanel.Controls) {
-					if (item2 == SearchPanel.bem) {
+					if (item2 == SearchPanel.SearchAllFieldsCheckBox) {
 						item2.Enabled = false;
 					} else {
 						item2.Enabled = true;
 					}
 				}
 				SearchPanel.Text = "日記検索";
-				SearchPanel.beh = true;
+				SearchPanel.IsDirty = true;
 			} else {
 				foreach (Control item3 in SearchPanel.Controls) {
-					if (item3 == SearchPanel.beq) {
+					if (item3 == SearchPanel.CloseButton) {
 						item3.Enabled = true;
 					} else {
 						item3.Enabled = false;
 					}
 				}
-				SearchPanel.bem.Enabled = false;
+				SearchPanel.SearchAllFieldsCheckBox.Enabled = false;
 				SearchPanel.Text = "検索不可";
 			}
 			UpdateControlStates();
@@ -64,13 +64,13 @@ namespace Kakeibo
 					break;
 				case 5:
 					ShowStatusText();
-					adw();
+					ApplyAddInfoToListDgv();
 					PrimaryPicker.Focus();
 					break;
 				case 6:
 					ShowStatusText();
-					InputPatterns.Sort(aeu);
-					aet();
+					InputPatterns.Sort(CompareInputPatterns);
+					DisplayInputPattern();
 					TransferPicker.Focus();
 					break;
 			}
@@ -224,7 +224,7 @@ namespace Kakeibo
 		public void RecordPatternChange(int befFlag, int rc)
 		{
 			if (befFlag >= 2) {
-				DiaryEntries.Add(new TextMatch(CalendarRows[rc].bfl[befFlag - 2], befFlag - 2, rc, CalendarWeekRow, ActiveColumn2, DiaryDirty));
+				DiaryEntries.Add(new TextMatch(CalendarRows[rc].Terms[befFlag - 2], befFlag - 2, rc, CalendarWeekRow, ActiveColumn2, DiaryDirty));
 				DiaryDirty = false;
 				UpdateWindowTitle();
 			}
@@ -248,6 +248,7 @@ namespace Kakeibo
 
 		public void ApplyDayStyles()
 		{
+			if (MoneyGrid.FirstDisplayedCell == null) return; // Monoは表示前にもスクロールを通知する
 			int firstDisplayedRowIndex = MoneyGrid.FirstDisplayedCell.RowIndex;
 			int num = MoneyGrid.DisplayedRowCount(includePartialRow: true) + firstDisplayedRowIndex;
 			for (int i = firstDisplayedRowIndex; i < num; i++) {
@@ -528,7 +529,7 @@ namespace Kakeibo
 				Clipboard.SetText(str);
 			} catch {
 				result = false;
-				Calculator.MessageDialogs.ahx("クリップボードへのアクセスに失敗しました。");
+				Calculator.MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 			}
 			return result;
 		}
@@ -540,7 +541,7 @@ namespace Kakeibo
 				text = Clipboard.GetText();
 			} catch {
 				text = null;
-				Calculator.MessageDialogs.ahx("クリップボードへのアクセスに失敗しました。");
+				Calculator.MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 			}
 			return text;
 		}
@@ -552,7 +553,7 @@ namespace Kakeibo
 				result = Clipboard.ContainsText();
 			} catch {
 				result = false;
-				Calculator.MessageDialogs.ahx("クリップボードへのアクセスに失敗しました。");
+				Calculator.MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 			}
 			return result;
 		}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Globalization;
 using System.Windows.Forms;
-using Microsoft.VisualBasic.FileIO;
 using Microsoft.Win32;
 
 using Calculator;

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 
 namespace Kakeibo
 {
@@ -543,7 +542,7 @@ namespace Kakeibo
             {
                 SortRecords();
                 MainGrid.CurrentCell = MainGrid[column, row];
-                Calculator.MessageDialogs.ahv("指定セルに適合する記入行はありませんでした。フィルタを適用しません。");
+                Calculator.MessageDialogs.ShowInformation("指定セルに適合する記入行はありませんでした。フィルタを適用しません。");
                 return;
             }
             if (PendingMoneyData.Count == 0)
@@ -553,7 +552,7 @@ namespace Kakeibo
                 MoneyGrid.Refresh();
                 ApplyDayStyles();
                 MainGrid.CurrentCell = MainGrid[column, row];
-                Calculator.MessageDialogs.ahv("フィルタされた行はありませんでした。");
+                Calculator.MessageDialogs.ShowInformation("フィルタされた行はありませんでした。");
                 return;
             }
             ReportTab.Text = "収支(フィルタ適用)";
@@ -777,26 +776,26 @@ namespace Kakeibo
             int toMonthIndex = toMonth.Month - 1;
             if (interval == 0 || interval == 1 || interval == 2)
             {
-                fromDate = Calculator.PeriodCalculator.bkj(fromYear, fromMonthIndex);
-                DateTime lastStart = Calculator.PeriodCalculator.bkj(toYear, toMonthIndex);
+                fromDate = Calculator.PeriodCalculator.GetMonthStart(fromYear, fromMonthIndex);
+                DateTime lastStart = Calculator.PeriodCalculator.GetMonthStart(toYear, toMonthIndex);
                 toDate = lastStart.AddMonths(1).AddDays(-1d);
             }
             else if (interval == 3)
             {
-                fromDate = Calculator.PeriodCalculator.bki(fromYear, fromMonthIndex / 3);
-                DateTime lastStart = Calculator.PeriodCalculator.bki(toYear, toMonthIndex / 3);
+                fromDate = Calculator.PeriodCalculator.GetQuarterStart(fromYear, fromMonthIndex / 3);
+                DateTime lastStart = Calculator.PeriodCalculator.GetQuarterStart(toYear, toMonthIndex / 3);
                 toDate = lastStart.AddMonths(3).AddDays(-1d);
             }
             else if (interval == 4)
             {
-                fromDate = Calculator.PeriodCalculator.bki(fromYear, fromMonthIndex / 6);
-                DateTime lastStart = Calculator.PeriodCalculator.bki(toYear, toMonthIndex / 6);
+                fromDate = Calculator.PeriodCalculator.GetHalfStart(fromYear, fromMonthIndex / 6);
+                DateTime lastStart = Calculator.PeriodCalculator.GetHalfStart(toYear, toMonthIndex / 6);
                 toDate = lastStart.AddMonths(6).AddDays(-1d);
             }
             else
             {
-                fromDate = Calculator.PeriodCalculator.bkg(fromYear);
-                DateTime lastStart = Calculator.PeriodCalculator.bkg(toYear);
+                fromDate = Calculator.PeriodCalculator.GetYearStart(fromYear);
+                DateTime lastStart = Calculator.PeriodCalculator.GetYearStart(toYear);
                 toDate = lastStart.AddYears(1).AddDays(-1d);
             }
             int firstBand = FindDateBand(interval, fromDate);
@@ -1060,7 +1059,7 @@ namespace Kakeibo
                 BalanceLoaded = false;
                 return;
             }
-            AccountTreeView.big(e);
+            AccountTreeView.Redraw(e);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Kakeibo
         //入力テンプレート 削除
         private void DeletePatternClick(object sender, EventArgs e)
         {
-            if (Calculator.MessageDialogs.MessageBoxError("パターンを削除すると元に戻せません。\n選択しているパターンを削除しますか？") == System.Windows.Forms.DialogResult.No)
+            if (Calculator.MessageDialogs.ShowConfirm("パターンを削除すると元に戻せません。\n選択しているパターンを削除しますか？") == System.Windows.Forms.DialogResult.No)
             {
                 return;
             }
@@ -72,33 +72,33 @@ namespace Kakeibo
                 ClassInputPattern pattern = InputPatterns[i];
 
                 SearchPanelView.Text = "日付設定";
-                SearchPanelView.Type = pattern.RepeatDay.Type;
-                SearchPanelView.Month = pattern.RepeatDay.Month;
-                SearchPanelView.Day = pattern.RepeatDay.Day;
-                SearchPanelView.Days = pattern.RepeatDay.Days;
-                SearchPanelView.Shift = pattern.RepeatDay.Shift;
-                SearchPanelView.BeginYear = pattern.RepeatDay.BeginYear;
-                SearchPanelView.EndYear = pattern.RepeatDay.EndYear;
-                SearchPanelView.BeginMonth = pattern.RepeatDay.BeginMonth;
-                SearchPanelView.EndMonth = pattern.RepeatDay.EndMonth;
-                SearchPanelView.TemplateName = pattern.Name;
+                SearchPanelView.TypeIndex = pattern.RepeatDay.Type;
+                SearchPanelView.MonthIndex = pattern.RepeatDay.Month;
+                SearchPanelView.DayIndex = pattern.RepeatDay.Day;
+                SearchPanelView.WeekdayIndex = pattern.RepeatDay.Days;
+                SearchPanelView.ShiftIndex = pattern.RepeatDay.Shift;
+                SearchPanelView.BeginYearIndex = pattern.RepeatDay.BeginYear;
+                SearchPanelView.EndYearIndex = pattern.RepeatDay.EndYear;
+                SearchPanelView.BeginMonthIndex = pattern.RepeatDay.BeginMonth;
+                SearchPanelView.EndMonthIndex = pattern.RepeatDay.EndMonth;
+                SearchPanelView.PatternName = pattern.Name;
 
                 ClearAllShortcuts();
                 SearchPanelView.ShowDialog();
                 RefreshShortcuts();
 
-                if (SearchPanelView.Type != -1)
+                if (SearchPanelView.TypeIndex != -1)
                 {
-                    pattern.RepeatDay.Type = SearchPanelView.Type;
-                    pattern.RepeatDay.Month = SearchPanelView.Month;
-                    pattern.RepeatDay.Day = SearchPanelView.Day;
-                    pattern.RepeatDay.Days = SearchPanelView.Days;
-                    pattern.RepeatDay.Shift = SearchPanelView.Shift;
-                    pattern.RepeatDay.BeginYear = SearchPanelView.BeginYear;
-                    pattern.RepeatDay.EndYear = SearchPanelView.EndYear;
-                    pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonth;
-                    pattern.RepeatDay.EndMonth = SearchPanelView.EndMonth;
-                    pattern.Name = SearchPanelView.TemplateName;
+                    pattern.RepeatDay.Type = SearchPanelView.TypeIndex;
+                    pattern.RepeatDay.Month = SearchPanelView.MonthIndex;
+                    pattern.RepeatDay.Day = SearchPanelView.DayIndex;
+                    pattern.RepeatDay.Days = SearchPanelView.WeekdayIndex;
+                    pattern.RepeatDay.Shift = SearchPanelView.ShiftIndex;
+                    pattern.RepeatDay.BeginYear = SearchPanelView.BeginYearIndex;
+                    pattern.RepeatDay.EndYear = SearchPanelView.EndYearIndex;
+                    pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonthIndex;
+                    pattern.RepeatDay.EndMonth = SearchPanelView.EndMonthIndex;
+                    pattern.Name = SearchPanelView.PatternName;
 
                     TransferPicker[1, i].Value = FormatRepeatDay(pattern.RepeatDay);
                     TransferPicker[0, i].Value = pattern.Name;
@@ -226,22 +226,22 @@ namespace Kakeibo
         {
             string result = "";
 
-            SearchPanelView.CbxYear.Items.Clear();
-            SearchPanelView.CbxYear2.Items.Clear();
+            SearchPanelView.BeginYearComboBox.Items.Clear();
+            SearchPanelView.EndYearComboBox.Items.Clear();
             if (UseEraYear == true)
             {
-                SearchPanelView.CbxYear.Items.AddRange(SearchPanelView.listNenJapanChild);
-                SearchPanelView.CbxYear2.Items.AddRange(SearchPanelView.listNenJapanChild);
+                SearchPanelView.BeginYearComboBox.Items.AddRange(SearchPanelView.EraYears);
+                SearchPanelView.EndYearComboBox.Items.AddRange(SearchPanelView.EraYears);
             }
             else
             {
-                SearchPanelView.CbxYear.Items.AddRange(SearchPanelView.listNen);
-                SearchPanelView.CbxYear2.Items.AddRange(SearchPanelView.listNen);
+                SearchPanelView.BeginYearComboBox.Items.AddRange(SearchPanelView.WesternYears);
+                SearchPanelView.EndYearComboBox.Items.AddRange(SearchPanelView.WesternYears);
             }
 
-            string str_m = (string)SearchPanelView.CbxMonth.Items[rep.Month];
-            string str_d = (string)SearchPanelView.CbxDay.Items[rep.Day];
-            string str_ds = (string)SearchPanelView.CbxDays.Items[rep.Days];
+            string str_m = (string)SearchPanelView.MonthComboBox.Items[rep.Month];
+            string str_d = (string)SearchPanelView.DayComboBox.Items[rep.Day];
+            string str_ds = (string)SearchPanelView.WeekdayComboBox.Items[rep.Days];
             string str_s;
             if (rep.Shift == 0)
             {
@@ -249,7 +249,7 @@ namespace Kakeibo
             }
             else
             {
-                str_s = "(" + (string)SearchPanelView.CbxShift.Items[rep.Shift] + ")";
+                str_s = "(" + (string)SearchPanelView.ShiftComboBox.Items[rep.Shift] + ")";
             }
 
             string str_begin;
@@ -259,7 +259,7 @@ namespace Kakeibo
             }
             else
             {
-                str_begin = (string)SearchPanelView.CbxYear.Items[rep.BeginYear] + (string)SearchPanelView.CbxBeginMonth.Items[rep.BeginMonth];
+                str_begin = (string)SearchPanelView.BeginYearComboBox.Items[rep.BeginYear] + (string)SearchPanelView.BeginMonthComboBox.Items[rep.BeginMonth];
             }
 
             string str_end;
@@ -269,7 +269,7 @@ namespace Kakeibo
             }
             else
             {
-                str_end = (string)SearchPanelView.CbxYear2.Items[rep.EndYear] + (string)SearchPanelView.CbxEndMonth.Items[rep.EndMonth];
+                str_end = (string)SearchPanelView.EndYearComboBox.Items[rep.EndYear] + (string)SearchPanelView.EndMonthComboBox.Items[rep.EndMonth];
             }
 
             string str_term;
@@ -945,7 +945,7 @@ namespace Kakeibo
             }
 
             Entries.Size = WindowSize;
-            Entries.EntriesGrid.Font = BaseFont;
+            Entries.ItemListBox.Font = BaseFont;
 
             //検索欄
             SearchTextBox.Left = 2;
@@ -959,7 +959,7 @@ namespace Kakeibo
             HeaderPanelView.ClientSize = new Size(HeaderPanelView.Width, BaseFont.Height + 5);
             HeaderPanelView.MaximumSize = new Size(800, HeaderPanelView.Height);
             HeaderPanelView.MinimumSize = new Size(100, HeaderPanelView.Height);
-            HeaderPanelView.HeaderGrid.Font = BaseFont;
+            HeaderPanelView.InputBox.Font = BaseFont;
         }
 
         //ショートカットキーとコンテキストメニューのサイズを反映する
@@ -1029,7 +1029,7 @@ namespace Kakeibo
             ResizeContextMenu(ColumnContextMenu);
             ResizeContextMenu(ColumnContextMenu2);
             ResizeContextMenu(CategoryContextMenu2);
-            ResizeContextMenu(Entries.EntriesMenu);
+            ResizeContextMenu(Entries.ItemMenu);
             ResizeContextMenu(EntryContextMenu);
             ResizeContextMenu(PatternContextMenu);
             ResizeContextMenu(ItemContextMenu);
@@ -1045,7 +1045,7 @@ namespace Kakeibo
             ResizeContextMenu(ColumnContextMenu);
             ResizeContextMenu(ColumnContextMenu2);
             ResizeContextMenu(CategoryContextMenu2);
-            ResizeContextMenu(Entries.EntriesMenu);
+            ResizeContextMenu(Entries.ItemMenu);
             ResizeContextMenu(EntryContextMenu);
             ResizeContextMenu(PatternContextMenu);
             ResizeContextMenu(ItemContextMenu);

@@ -76,6 +76,17 @@ namespace Kakeibo
 						= Ledger.AddInfoList[i][j];
 				}
 			}
+			//表示順と項目番号の対応表を作成する
+			GroupedYears = new List<List<int>>();
+			AccountOrder = new List<List<int>>();
+			for (int i = 0; i < Ledger.AddInfoData.Count; i++)
+			{	GroupedYears.Add(new List<int>(new int[Ledger.AddInfoData[i].Count]));
+				AccountOrder.Add(new List<int>(new int[Ledger.AddInfoData[i].Count]));
+				for (int j = 0; j < Ledger.AddInfoData[i].Count; j++)
+				{	GroupedYears[i][j] = Ledger.AddInfoData[i][j].Order;
+					AccountOrder[i][Ledger.AddInfoData[i][j].Order] = j;
+				}
+			}
 		}
 
 		private short FindItemIndex(System.Collections.Generic.List<string> keys, System.Collections.Generic.List<string> labels, string input)
@@ -178,19 +189,19 @@ namespace Kakeibo
 				long cashBalance = 0;//現金残高
 				long totalBalance = 0;//残高合計
 
-				Calculator.PeriodCalculator.bke = this.FiscalStartMonth;
-				Calculator.PeriodCalculator.bkd = this.FiscalStartDay;
+				Calculator.PeriodCalculator.StartMonth = this.FiscalStartMonth;
+				Calculator.PeriodCalculator.StartDay = this.FiscalStartDay;
 
-				Calculator.Margins period = Calculator.PeriodCalculator.bkf(this.BaseDate);
+				Calculator.Margins period = Calculator.PeriodCalculator.GetFiscalPosition(this.BaseDate);
 				System.DateTime dayStart = this.BaseDate;
 				System.DateTime dayNext = this.BaseDate.AddDays(1);
 				System.DateTime dayEnd = dayNext.AddSeconds(-1);
-				System.DateTime monthStart = Calculator.PeriodCalculator.bkj(
+				System.DateTime monthStart = Calculator.PeriodCalculator.GetMonthStart(
 							period.Left, period.Top);
 				System.DateTime monthNext = monthStart.AddMonths(1);
 				System.DateTime monthEnd = monthNext.AddSeconds(-1);
 
-				System.DateTime yearStart = Calculator.PeriodCalculator.bkg(period.Left);
+				System.DateTime yearStart = Calculator.PeriodCalculator.GetYearStart(period.Left);
 				System.DateTime yearNext = yearStart.AddYears(1);
 				System.DateTime yearEnd = yearNext.AddSeconds(-1);
 

@@ -34,9 +34,9 @@ public partial class MainForm : System.Windows.Forms.Form
         {
             for(k = 0; k < CategoryColumns.Count - 2; k ++)
             {
-                if(CalendarRows[j].Diaries[k] != null)
+                if(CalendarRows[j].Terms[k] != null)
                 {
-                    Ledger.DiaryData.Add(new ClassDiaryData(j, k, CalendarRows[j].Diaries[k]));
+                    Ledger.DiaryData.Add(new ClassDiaryData(j, k, CalendarRows[j].Terms[k]));
                 }
             }
         }

@@ -84,12 +84,12 @@ namespace Kakeibo
 
             RebuildCategoryMaps();
 
-            aep();
+            RebuildAddInfoTables();
             RestoreExpandedState();
 
             for (var i = 0; i <= 4; i++)
                 CategoryTree.Nodes.Add(Ledger.CategoryNode[i]);
-            for (var i = 0, loopTo2 = Ledger.CategoryNode.Count - 1; i <= loopTo2; i++)
+            for (int i = 0, loopTo2 = Ledger.CategoryNode.Count - 1; i <= loopTo2; i++)
             {
                 if (Ledger.CategoryData[i].Comment != "")
                     Ledger.CategoryNode[i].ToolTipText = Ledger.CategoryData[i].Comment;
@@ -110,7 +110,7 @@ namespace Kakeibo
             PrimaryPicker.Columns[5].DisplayIndex = 4;
 
             AddInfoList.Items.Clear();
-            for (var i = 0, loopTo3 = Ledger.AddInfoList.Count - 1; i <= loopTo3; i++)
+            for (int i = 0, loopTo3 = Ledger.AddInfoList.Count - 1; i <= loopTo3; i++)
                 AddInfoList.Items.Add(ColumnDefinitions[i + 6].Name);
             AddInfoList.SelectedIndex = 0;
 
@@ -223,8 +223,8 @@ namespace Kakeibo
             NotesLoaded = true;
 
             AccountPanelView.LabelFont = BaseFont;
-            AccountTreeView.bhj = BaseFont;
-            AccountListView.bip = BaseFont;
+            AccountTreeView.LabelFont = BaseFont;
+            AccountListView.LabelFont = BaseFont;
 
             EnableAllControls();
         }

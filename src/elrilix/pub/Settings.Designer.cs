@@ -1,6 +1,6 @@
 using System.Configuration;
 
-namespace Properties
+namespace Kakeibo.Properties
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "8.0.0.0")]
     internal sealed class AppSettings : global::System.Configuration.ApplicationSettingsBase

@@ -17,6 +17,16 @@ namespace Kakeibo
         public static bool IsFileLockedElsewhere;
         public static string ExtraArgument;
 
+        // 編集中のセルで押された数字キー
+        public static class KeyState
+        {
+            public static System.Collections.Generic.List<Keys> KEYCODE_NUMS = new System.Collections.Generic.List<Keys> {
+                Keys.D0, Keys.D1, Keys.D2, Keys.D3, Keys.D4, Keys.D5, Keys.D6, Keys.D7, Keys.D8, Keys.D9,
+                Keys.NumPad0, Keys.NumPad1, Keys.NumPad2, Keys.NumPad3, Keys.NumPad4,
+                Keys.NumPad5, Keys.NumPad6, Keys.NumPad7, Keys.NumPad8, Keys.NumPad9 };
+            public static Keys PreKeyCode;
+        }
+
         [DllImport("user32.dll")]
         public static extern bool SetForegroundWindow(IntPtr hWnd);
         [DllImport("user32.dll")]

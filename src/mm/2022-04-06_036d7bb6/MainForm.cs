@@ -822,8 +822,8 @@ namespace Kakeibo
         #region PrivateSub，イベントプロシージャーの構築群
         private void HandleResize(object eventSender, EventArgs eventArgs)
         {
-            //画面が最小化された場合は、何もしない
-            if (WindowState == FormWindowState.Minimized)
+            //画面が最小化された場合と、読込み前（Monoは自動拡大縮小で呼ぶ）は、何もしない
+            if (WindowState == FormWindowState.Minimized || Ledger == null)
             {
                 return;
             }

@@ -109,7 +109,7 @@ namespace Kakeibo
                 Result = ExpressionEvaluator.Evaluate(InputBox.Text);
                 if (ExpressionEvaluator.HasError)
                 {
-                    MessageDialogs.ShowMessage("計算式が不正です。");
+                    MessageDialogs.ShowWarning("計算式が不正です。");
                     InputBox.SelectAll();
                     return;
                 }

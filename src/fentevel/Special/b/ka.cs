@@ -143,29 +143,29 @@ namespace Kakeibo
 			DateTime Date0, Date4;
 			if (gXSt == 0 || gXSt == 1 || gXSt == 2)
 			{
-				Date0 = Calculator.PeriodCalculator.MonthStart(Year0, Month0);
-				DateTime Date5 = Calculator.PeriodCalculator.MonthStart(Year2, Month2);
+				Date0 = Calculator.PeriodCalculator.GetMonthStart(Year0, Month0);
+				DateTime Date5 = Calculator.PeriodCalculator.GetMonthStart(Year2, Month2);
 				DateTime Date6 = Date5.AddMonths(1);
 				Date4 = Date6.AddDays(-1);
 			}
 			else if (gXSt == 3)
 			{
-				Date0 = Calculator.PeriodCalculator.PeriodStart(Year0, Month0 / 3);
-				DateTime Date7 = Calculator.PeriodCalculator.PeriodStart(Year2, Month2 / 3);
+				Date0 = Calculator.PeriodCalculator.GetQuarterStart(Year0, Month0 / 3);
+				DateTime Date7 = Calculator.PeriodCalculator.GetQuarterStart(Year2, Month2 / 3);
 				DateTime Date8 = Date7.AddMonths(3);
 				Date4 = Date8.AddDays(-1);
 			}
 			else if (gXSt == 4)
 			{
-				Date0 = Calculator.PeriodCalculator.PeriodStart(Year0, Month0 / 6);
-				DateTime Date9 = Calculator.PeriodCalculator.PeriodStart(Year2, Month2 / 6);
+				Date0 = Calculator.PeriodCalculator.GetHalfStart(Year0, Month0 / 6);
+				DateTime Date9 = Calculator.PeriodCalculator.GetHalfStart(Year2, Month2 / 6);
 				DateTime Date10 = Date9.AddMonths(6);
 				Date4 = Date10.AddDays(-1);
 			}
 			else
 			{
-				Date0 = Calculator.PeriodCalculator.YearStart(Year0);
-				DateTime Date = Calculator.PeriodCalculator.YearStart(Year2);
+				Date0 = Calculator.PeriodCalculator.GetYearStart(Year0);
+				DateTime Date = Calculator.PeriodCalculator.GetYearStart(Year2);
 				Date4 = Date.AddYears(1).AddDays(-1);
 			}
 			int XSeriesLow = FindDateBand(gXSt, Date0);

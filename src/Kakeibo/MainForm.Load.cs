@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Kakeibo
+{
+    public partial class MainForm : Form
+    {
+        //起動時の初期化とファイルの読込み
+        private void OnFormLoad(object sender, EventArgs e)
+        {
+            Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(OnThreadException);
+            IsInitializing = true;
+
+            //画面
+            ItemAttributes = new CalendarForm();
+            Picker = new CategoryTreeForm();
+            Entries = new EntryStore();
+            Shortcuts = new ConfigForm();
+            HeaderPanelView = new CalcBoxForm();
+            Categories = new CategoryView();
+            AddEntryDialog = new Journal();
+            FooterPanelView = new ViewState();
+            SearchPanel = new SearchDialog();
+            KeyMap = new KeyMap();
+            SearchPanelView = new RepeatDayForm();
+            CategoryPanelView = new MonthView();
+            CategoryView = new ColumnSet();
+            ErrorDialog = new ExceptionDialog();
+            ItemAttributes.Owner = this;
+            Entries.Owner = this;
+            Shortcuts.Owner = this;
+            HeaderPanelView.Owner = this;
+            Categories.Owner = this;
+            AddEntryDialog.Owner = this;
+            FooterPanelView.Owner = this;
+            SearchPanel.Owner = this;
+            SearchPanelView.Owner = this;
+            CategoryPanelView.Owner = this;
+            AccountPanelView = new ChartRenderer(Font);
+            AccountTreeView = new AccountTree();
+            AccountListView = new AccountList();
+
+            //作業用の値（祝日表は1930年から、日記は2000年から2029年まで）
+            Ledger = new ClassRecord();
+            BaseDate2 = new DateTime(1930, 1, 1);
+            CalendarStartDate = new DateTime(2000, 1, 1);
+            ColorPairs = new Color[] { Color.Red, Color.Blue, Color.Green, Color.Orange, Color.Purple, Color.Brown,
+                Color.DeepPink, Color.Teal, Color.Olive, Color.Navy, Color.Gray, Color.Maroon };
+            ColorPalette = new Color[ColorPairs.Length];
+            AllowedKeys = new List<Keys>();
+            foreach (Keys key in new Keys[] { Keys.Up, Keys.Down, Keys.Left, Keys.Right, Keys.PageUp, Keys.PageDown, Keys.Home, Keys.End, Keys.Tab })
+            {
+                AllowedKeys.Add(key);
+                AllowedKeys.Add(key | Keys.Shift);
+                AllowedKeys.Add(key | Keys.Control);
+            }
+            AutoCompleteItems = new AutoCompleteStringCollection();
+            DateFormats = new List<string>(new string[] { "yy/MM/dd(ddd)", "yyyy/MM/dd(ddd)", "yyyy/MM/dd", "yyyy/M/d", "yy/MM/dd", "yy/M/d", "yyyy-MM-dd", "M/d" });
+            MonthNames = new string[] { "日", "月", "火", "水", "木", "金", "土" };
+            WeekdayNames = new string[] { "Sun", "Mon", "Tue", "Wed", "Thu", "Fri", "Sat" };
+            ChangedRows = new List<MoneySnapshot>();
+            DiaryEntries = new List<TextMatch>();
+            ColumnHidden = new bool[DayCountBase];
+            LabelsShort = new string[DayCountBase];
+            PendingMoneyData = new List<ClassMoneyData>();
+            CategoryLabels = new string[ViewSelector.TabCount];
+            CategoryRowIndices = new List<int>();
+            CategoryNodeIds = new List<int>();
+            CategoryKinds = new List<int>();
+            CellStyleDefault = new DataGridViewCellStyle();
+            CellStyleHeader = new DataGridViewCellStyle();
+            CellStyleSelected = new DataGridViewCellStyle();
+            CellStyleIncome = new DataGridViewCellStyle();
+            CellStyleTransfer = new DataGridViewCellStyle();
+            CellStyleWarning = new DataGridViewCellStyle();
+            CellStyleTotal = new DataGridViewCellStyle();
+
+            //新しい家計簿の値（読み込む家計簿にない設定の既定値にもなる）
+            string path = Program.FilePath;
+            ResetDocument();
+
+            //ファイルを開く
+            if (path != "")
+            {
+                Program.FilePath = path;
+                ClassRecord record = Calculator.CsvFile.Load(Program.FilePath, Program.FileLock);
+                if (record == null)
+                {
+                    Calculator.MessageDialogs.ShowError("ファイルの読込みに失敗しました。");
+                    Program.FilePath = "";
+                }
+                else
+                {
+                    Ledger = record;
+                    AccountNameCurrent = (string)GetConfigValue(0, AccountNameCurrent);
+                    AccountNamePrevious = (string)GetConfigValue(1, AccountNamePrevious);
+                    CategoryNameCurrent = (string)GetConfigValue(2, CategoryNameCurrent);
+                    BaseFont = (Font)GetConfigValue(3, BaseFont);
+                    DateFormat = (string)GetConfigValue(4, DateFormat);
+                    CheckedCategory = (short)GetConfigValue(5, CheckedCategory);
+                    GridSize = (Size)GetConfigValue(6, GridSize);
+                    ColorIncome = (Color)GetConfigValue(7, ColorIncome);
+                    BackgroundColor = (Color)GetConfigValue(8, BackgroundColor);
+                    ColorTransfer = (Color)GetConfigValue(9, ColorTransfer);
+                    ColorSaving = (Color)GetConfigValue(10, ColorSaving);
+                    ColorLoan = (Color)GetConfigValue(11, ColorLoan);
+                    ColorOther = (Color)GetConfigValue(12, ColorOther);
+                    IsDirty = (bool)GetConfigValue(13, IsDirty);
+                    IsLoaded = (bool)GetConfigValue(14, IsLoaded);
+                    CurrentFile = (string)GetConfigValue(15, CurrentFile);
+                    SelectedRow = (int)GetConfigValue(16, SelectedRow);
+                    ShowTotals = (bool)GetConfigValue(17, ShowTotals);
+                    AutoCompleteEnabled = (bool)GetConfigValue(18, AutoCompleteEnabled);
+                    DebugMode = (bool)GetConfigValue(19, DebugMode);
+                    AlignLeft = (bool)GetConfigValue(20, AlignLeft);
+                    ColorHeader = (Color)GetConfigValue(21, ColorHeader);
+                    ColorSelected = (Color)GetConfigValue(22, ColorSelected);
+                    ColorBackground = (Color)GetConfigValue(23, ColorBackground);
+                    ColumnWidths = (int[])GetConfigValue(24, ColumnWidths);
+                    CurrentMonth = (int)GetConfigValue(25, CurrentMonth);
+                    StartDate = (DateTime)GetConfigValue(26, StartDate);
+                    IsExporting = (bool)GetConfigValue(27, IsExporting);
+                    ColumnOrder = (int[])GetConfigValue(28, ColumnOrder);
+                    ColumnDefinitions = (List<ClassColumnData>)GetConfigValue(29, ColumnDefinitions);
+                    ColumnIndexes = (List<short>)GetConfigValue(30, ColumnIndexes);
+                    RowHeights = (int[])GetConfigValue(31, RowHeights);
+                    PanelSize = (Size)GetConfigValue(32, PanelSize);
+                    KeyCodes = (Keys[])GetConfigValue(33, KeyCodes);
+                    AltFlags = (bool[])GetConfigValue(34, AltFlags);
+                    CtrlFlags = (bool[])GetConfigValue(35, CtrlFlags);
+                    ActiveTab = (int)GetConfigValue(36, ActiveTab);
+                    CategoryColumns = (List<ClassColumnData>)GetConfigValue(37, CategoryColumns);
+                    UseEraYear = (bool)GetConfigValue(38, UseEraYear);
+                    IsFiltered = (bool)GetConfigValue(39, IsFiltered);
+                    ColorAlternate = (Color)GetConfigValue(40, ColorAlternate);
+                    IsReadOnly = (bool)GetConfigValue(41, IsReadOnly);
+                    ConvertToUpper = (bool)GetConfigValue(42, ConvertToUpper);
+                    ConvertToWide = (bool)GetConfigValue(43, ConvertToWide);
+                    ConvertToHiragana = (bool)GetConfigValue(44, ConvertToHiragana);
+                    RecentFiles = (List<string>)GetConfigValue(45, RecentFiles);
+                    ConfirmDelete = (bool)GetConfigValue(46, ConfirmDelete);
+                    HasAddInfoFlags = (bool)GetConfigValue(47, HasAddInfoFlags);
+                    ShowWeekends = (bool)GetConfigValue(48, ShowWeekends);
+                    WindowSize = (Size)GetConfigValue(49, WindowSize);
+                    YearFrom = (int)GetConfigValue(50, YearFrom);
+                    YearTo = (int)GetConfigValue(51, YearTo);
+                    HasBackup = (bool)GetConfigValue(52, HasBackup);
+                    UseCompactView = (bool)GetConfigValue(53, UseCompactView);
+                    MaxDayOffset = (int)GetConfigValue(54, MaxDayOffset);
+                    FontSize = (int)GetConfigValue(55, FontSize);
+                    FiscalStartMonth = (int)GetConfigValue(56, FiscalStartMonth);
+                    FiscalStartDay = (int)GetConfigValue(57, FiscalStartDay);
+                    ColorWarning = (Color)GetConfigValue(58, ColorWarning);
+                    ColorError = (Color)GetConfigValue(59, ColorError);
+                    RetentionDays = (int)GetConfigValue(60, RetentionDays);
+                    MaxHistory = (int)GetConfigValue(61, MaxHistory);
+                    AutoCompleteDelay = (int)GetConfigValue(62, AutoCompleteDelay);
+                    SortColumn = (int)GetConfigValue(63, SortColumn);
+                    ColorGridBorder = (Color)GetConfigValue(64, ColorGridBorder);
+                    CursorRow = (int)GetConfigValue(65, CursorRow);
+                    CursorColumn = (int)GetConfigValue(66, CursorColumn);
+                    MousePosition = (Point)GetConfigValue(67, MousePosition);
+                    IsDragging = (bool)GetConfigValue(68, IsDragging);
+                    IsResizing = (bool)GetConfigValue(69, IsResizing);
+                    InputPatterns = (List<ClassInputPattern>)GetConfigValue(70, InputPatterns);
+                    ColumnWidths2 = (List<int>)GetConfigValue(71, ColumnWidths2);
+                    NameIndex = (int)GetConfigValue(72, NameIndex);
+                    HasPatterns = (bool)GetConfigValue(73, HasPatterns);
+                    AutoEntries = (List<ClassAutoEntried>)GetConfigValue(74, AutoEntries);
+                    AutoEntryIds = (List<long>)GetConfigValue(75, AutoEntryIds);
+                    IsAutoFilling = (bool)GetConfigValue(76, IsAutoFilling);
+                    IncludeSubcategories = (bool)GetConfigValue(77, IncludeSubcategories);
+                    HideEmptyRows = (bool)GetConfigValue(78, HideEmptyRows);
+                    IsRefreshing = (bool)GetConfigValue(79, IsRefreshing);
+                    IsBusy = (bool)GetConfigValue(80, IsBusy);
+                    RowOffset = (int)GetConfigValue(81, RowOffset);
+                    ColumnOffset = (int)GetConfigValue(82, ColumnOffset);
+                    PageIndex = (int)GetConfigValue(83, PageIndex);
+                    FocusFirstEmptyCell = (bool)GetConfigValue(84, FocusFirstEmptyCell);
+                    ColorPalette = (Color[])GetConfigValue(85, ColorPalette);
+                    IsValid = (bool)GetConfigValue(86, IsValid);
+                    ShowCurrentExpense = (bool)GetConfigValue(87, ShowCurrentExpense);
+                    IsLocked = (bool)GetConfigValue(88, IsLocked);
+                    ReadMode = (bool)GetConfigValue(89, ReadMode);
+                    ShowDailyIncome = (bool)GetConfigValue(90, ShowDailyIncome);
+                    ShowMonthlyExpense = (bool)GetConfigValue(91, ShowMonthlyExpense);
+                    ShowMonthlyIncome = (bool)GetConfigValue(92, ShowMonthlyIncome);
+                    ShowTooltips = (bool)GetConfigValue(93, ShowTooltips);
+                    AllowEdit = (bool)GetConfigValue(94, AllowEdit);
+                    AllowDelete = (bool)GetConfigValue(95, AllowDelete);
+                    AllowSort = (bool)GetConfigValue(96, AllowSort);
+                    AllowFilter = (bool)GetConfigValue(97, AllowFilter);
+                    AllowExport = (bool)GetConfigValue(98, AllowExport);
+                    AllowImport = (bool)GetConfigValue(99, AllowImport);
+                    ExportFormat = (int)GetConfigValue(100, ExportFormat);
+                    IsFirstRun = (bool)GetConfigValue(101, IsFirstRun);
+                    IsSaving = (bool)GetConfigValue(102, IsSaving);
+                    IsLoading = (bool)GetConfigValue(103, IsLoading);
+                    HasChanges = (bool)GetConfigValue(104, HasChanges);
+                    HasErrors = (bool)GetConfigValue(105, HasErrors);
+                    CellFlags = (bool[][])GetConfigValue(106, CellFlags);
+                    FirstVisibleRow = (int)GetConfigValue(107, FirstVisibleRow);
+                    LastVisibleRow = (int)GetConfigValue(108, LastVisibleRow);
+                    SavedToMonth = (int)GetConfigValue(109, SavedToMonth);
+                    SavedViewIndex = (int)GetConfigValue(110, SavedViewIndex);
+                    IsMultiSelect = (bool)GetConfigValue(111, IsMultiSelect);
+                    IsSingleSelect = (bool)GetConfigValue(112, IsSingleSelect);
+                    IdCounter = (int)GetConfigValue(113, IdCounter);
+                    MinWidth = (int)GetConfigValue(114, MinWidth);
+                    EndMonthIndex = (int)GetConfigValue(115, EndMonthIndex);
+                    DefaultHeight = (int)GetConfigValue(116, DefaultHeight);
+                    RowWeights = (int[])GetConfigValue(117, RowWeights);
+                    GroupTypeIndex = (int)GetConfigValue(118, GroupTypeIndex);
+                    GroupIndex = (int)GetConfigValue(119, GroupIndex);
+                    ColumnIndexes2 = (int[])GetConfigValue(120, ColumnIndexes2);
+                    GroupSubSelections = (int[])GetConfigValue(121, GroupSubSelections);
+                }
+            }
+            UpdateWindowTitle();
+            RegisterFileAssociation();
+
+            //日記
+            CalendarRows = new SearchCriteria[10958];
+            for (int i = 0; i < CalendarRows.Length; i++)
+            {
+                CalendarRows[i] = new SearchCriteria();
+                for (int k = 0; k < CategoryColumns.Count - 2; k++)
+                {
+                    CalendarRows[i].Terms.Add(null);
+                }
+            }
+            foreach (ClassDiaryData diary in Ledger.DiaryData)
+            {
+                CalendarRows[diary.Day].Terms[diary.Column] = diary.Text;
+            }
+
+            BuildGrids();
+            IsInitializing = false;
+        }
+    }
+}

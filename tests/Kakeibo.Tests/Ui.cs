@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Calculator;
+
+namespace Kakeibo.Tests
+{
+    // 本体を Program.Main と同じ手順で開き、画面を操作するための補助
+    public static class Ui
+    {
+        // Program.Main と同じくファイルをロックして主画面を表示する
+        public static MainForm Open(string path)
+        {
+            Program.FilePath = path ?? "";
+            Program.FileLock = null;
+            if (path != null && File.Exists(path))
+            {
+                Program.FileLock = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+            }
+            MainForm form = new MainForm();
+            Program.ActiveForm = form;
+            form.Show();
+            form.Activate();
+            Pump();
+            return form;
+        }
+
+        // 保存せずに閉じ、ロックを外す
+        public static void Close(MainForm form)
+        {
+            form.ForceExit = true;
+            form.Close();
+            form.Dispose();
+            if (Program.FileLock != null)
+            {
+                Program.FileLock.Close();
+                Program.FileLock = null;
+            }
+            Pump();
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        // 次に開くモーダル画面を answer で操作する
+        public static void OnNextDialog(Action<Form> answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += (sender, e) =>
+            {
+                Form active = Form.ActiveForm;
+                if (active != null && active.Modal)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    answer(active);
+                }
+            };
+            timer.Start();
+        }
+
+        // 二つの記入がある家計簿を作る
+        public static string MakeLedger()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "kakeibo-" + Guid.NewGuid().ToString("N") + ".khb");
+            MainForm form = Open(null);
+            form.Ledger.MoneyData.Clear();
+            for (int i = 0; i < 2; i++)
+            {
+                ClassMoneyData data = form.CreateMoneyEntry(new DateTime(2026, 11, 20 + i), 1000 + i);
+                data.Category = 0;
+                data.Money = 1200 * (i + 1);
+                data.Memo = "昼食" + i;
+                data.AddInfo[0] = 0;
+                form.Ledger.MoneyData.Add(data);
+            }
+            FileStream fileLock = null;
+            CsvFile.Save(form.Ledger, path, ref fileLock);
+            fileLock.Close();
+            Close(form);
+            return path;
+        }
+    }
+}
