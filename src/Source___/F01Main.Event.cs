@@ -826,7 +826,7 @@ namespace Kakeibo
             }
 
             MoneyGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            MoneyGrid.RowTemplate.Height = BaseFont.Height + 4;
+            MoneyGrid.RowTemplate.Height = BaseFont.Height + 6; //Monoでは行の高さがフォント+6ないと英数字が描かれない
             MoneyGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             MoneyGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
@@ -877,7 +877,7 @@ namespace Kakeibo
             CellStyleWarning.ForeColor = ColorTransfer;
             CellStyleWarning.BackColor = BackgroundColor;
             CalendarGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            CalendarGrid.RowTemplate.Height = BaseFont.Height + 4;
+            CalendarGrid.RowTemplate.Height = BaseFont.Height + 6;
             CalendarGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CalendarGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
@@ -888,7 +888,7 @@ namespace Kakeibo
             MainGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
             MainGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
             MainGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            MainGrid.RowTemplate.Height = BaseFont.Height + 4;
+            MainGrid.RowTemplate.Height = BaseFont.Height + 6;
             MainGrid.RowTemplate.DefaultCellStyle.Format = "N0";
             MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             MainGrid.ColumnHeadersHeight = BaseFont.Height + 7;
@@ -912,7 +912,7 @@ namespace Kakeibo
             CategoryGrid.Columns[4].Width = ColumnWidths[3];
 
             CategoryGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            CategoryGrid.RowTemplate.Height = BaseFont.Height + 4;
+            CategoryGrid.RowTemplate.Height = BaseFont.Height + 6;
             CategoryGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CategoryGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
@@ -922,14 +922,14 @@ namespace Kakeibo
             PrimaryPicker.Columns[5].Width = ColumnOrder[3];
 
             PrimaryPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            PrimaryPicker.RowTemplate.Height = BaseFont.Height + 4;
+            PrimaryPicker.RowTemplate.Height = BaseFont.Height + 6;
             PrimaryPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             PrimaryPicker.ColumnHeadersHeight = BaseFont.Height + 7;
 
             AddInfoList.Font = BaseFont;
 
             TransferPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            TransferPicker.RowTemplate.Height = BaseFont.Height + 4;
+            TransferPicker.RowTemplate.Height = BaseFont.Height + 6;
             TransferPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             TransferPicker.ColumnHeadersHeight = BaseFont.Height + 7;
 
