@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
 
 namespace Kakeibo
@@ -1240,6 +1243,181 @@ namespace Kakeibo
 
             SettingsChanged = false;
             Close();
+        }
+
+        //CSV形式で保存
+        public void OnExportClick(object sender, EventArgs e)
+        {
+            if (Form.ActiveForm != this)
+            {
+                return;
+            }
+            UpdateControlStates();
+            bool before = BudgetMenuItem.Enabled;
+            EnableAllControls();
+            if (!before)
+            {
+                return;
+            }
+
+            CommitPendingEdit();
+            SaveDialog.Title = "CSV形式で保存";
+            SaveDialog.DefaultExt = "csv";
+            SaveDialog.Filter = "*.csv|*.csv";
+            SaveDialog.FileName = "";
+            if (SaveDialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+
+            //条件で隠れている収支も戻す
+            SortRecords();
+
+            //画面の表示順の列（日記の列は除く）と見出し
+            List<int> columns = new List<int>();
+            List<List<string>> rows = new List<List<string>>();
+            rows.Add(new List<string>());
+            for (int order = 0; order < ColumnDefinitions.Count; order++)
+            {
+                int index = ColumnDefinitions.FindIndex(c => c.Order == order);
+                if (index != 5)
+                {
+                    columns.Add(index);
+                    rows[0].Add(ColumnDefinitions[index].Name);
+                }
+            }
+
+            //一行に一件、画面に表示される文字で書く
+            for (int r = 0; r < Ledger.MoneyData.Count; r++)
+            {
+                if (HasNonDefaultValues(Ledger.MoneyData[r]))
+                {
+                    List<string> row = new List<string>();
+                    foreach (int index in columns)
+                    {
+                        row.Add("\"" + ((string)MoneyGrid[index, r].FormattedValue).Replace("\"", "\"\"") + "\"");
+                    }
+                    rows.Add(row);
+                }
+            }
+
+            try
+            {
+                File.WriteAllText(SaveDialog.FileName, BuildCsvText(rows, ","), Encoding.UTF8);
+            }
+            catch
+            {
+                Calculator.MessageDialogs.ShowError("CSVファイルの保存に失敗しました。");
+            }
+        }
+
+        //CSV形式を読込み
+        public void OnImportClick(object sender, EventArgs e)
+        {
+            if (Form.ActiveForm != this)
+            {
+                return;
+            }
+            UpdateControlStates();
+            bool before = ExportMenuItem2.Enabled;
+            EnableAllControls();
+            if (!before)
+            {
+                return;
+            }
+
+            CommitPendingEdit();
+            OpenDialog.Title = "CSV形式を読込み";
+            OpenDialog.DefaultExt = "csv";
+            OpenDialog.Filter = "*.csv|*.csv";
+            OpenDialog.FileName = "";
+            if (OpenDialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+
+            List<List<string>> rows;
+            try
+            {
+                rows = ParseCsvText(File.ReadAllText(OpenDialog.FileName), ",");
+            }
+            catch
+            {
+                Calculator.MessageDialogs.ShowError("CSVファイルの読込みに失敗しました。");
+                return;
+            }
+
+            //見出しの名前で列を探す
+            int[] columns = new int[rows[0].Count];
+            for (int c = 0; c < columns.Length; c++)
+            {
+                columns[c] = ColumnDefinitions.FindIndex(d => d.Name == rows[0][c]);
+            }
+
+            //一行を一件の収支として追加する
+            string errorRows = "";
+            long tick = DateTime.Now.Ticks;
+            for (int r = 1; r < rows.Count; r++)
+            {
+                ClassMoneyData money = CreateMoneyEntry(BaseDate, tick++);
+                bool isError = rows[r].Count != columns.Length || Array.IndexOf(columns, 0) == -1;
+                for (int c = 0; c < columns.Length && !isError; c++)
+                {
+                    string cell = rows[r][c];
+                    switch (columns[c])
+                    {
+                        case 0:
+                            isError = !DateTime.TryParseExact(cell, DateFormats.ToArray(), Culture, DateTimeStyles.None, out money.Date)
+                                || money.Date.Year < 1930 || money.Date.Year > 2029;
+                            break;
+                        case 1:
+                            if (cell != "")
+                            {
+                                money.Category = (short)Ledger.CategoryNode.FindLastIndex(n => n.Text == cell);
+                                isError = money.Category == -1;
+                            }
+                            break;
+                        case 2:
+                        case 3:
+                            if (cell != "")
+                            {
+                                isError = !long.TryParse(cell.Replace(",", ""), out money.Money);
+                            }
+                            break;
+                        case 4:
+                            money.Memo = cell;
+                            break;
+                        case 5:
+                        case -1:
+                            break;
+                        default:
+                            if (cell != "")
+                            {
+                                money.AddInfo[columns[c] - 6] = (short)Ledger.AddInfoList[columns[c] - 6].LastIndexOf(cell);
+                                isError = money.AddInfo[columns[c] - 6] == -1;
+                            }
+                            break;
+                    }
+                }
+
+                if (isError)
+                {
+                    errorRows += (r + 1) + "行目 ";
+                }
+                else
+                {
+                    InsertMoneyData(money, -1, false, true, false);
+                }
+            }
+
+            MoneyGrid.Refresh();
+            ApplyDayStyles();
+            MarkChangedAndLog("", false, true);
+
+            if (errorRows != "")
+            {
+                Calculator.MessageDialogs.ShowWarning("読み込めない行がありました。\n" + errorRows);
+            }
         }
     }
 }

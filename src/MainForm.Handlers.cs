@@ -12,8 +12,6 @@ namespace Kakeibo
         public void RenameColumnClick(object sender, EventArgs e) { }
         public void AddAccountClick(object sender, EventArgs e) { }
         public void DeleteAccountClick(object sender, EventArgs e) { }
-        public void OnExportClick(object sender, EventArgs e) { }
-        public void OnImportClick(object sender, EventArgs e) { }
         private void OnAddInfoListSelectedIndexChanged(object sender, EventArgs e) { }
         private void OnAddInfoListMouseDown(object sender, MouseEventArgs e) { }
         private void OnAddInfoTextKeyDown(object sender, KeyEventArgs e) { }

@@ -286,9 +286,9 @@ public partial class MainForm : System.Windows.Forms.Form
                 //データファイルが保存されたフォルダを使う
                 s_dir = Path.GetDirectoryName(Program.FilePath);
             }
-            if(s_dir.Substring(s_dir.Length - 1) != "\\")
+            if(s_dir.Substring(s_dir.Length - 1) != Path.DirectorySeparatorChar.ToString())
             {
-                s_dir += "\\";
+                s_dir += Path.DirectorySeparatorChar;
             }
 
             //フォルダと新しいファイル名を組み立てる
