@@ -284,7 +284,7 @@ public partial class MainForm : System.Windows.Forms.Form
             if(s_dir == "")
             {
                 //データファイルが保存されたフォルダを使う
-                s_dir = Path.GetDirectoryName(Program.FilePath);
+                s_dir = Path.GetDirectoryName(Path.GetFullPath(Program.FilePath));
             }
             if(s_dir.Substring(s_dir.Length - 1) != Path.DirectorySeparatorChar.ToString())
             {
