@@ -88,7 +88,8 @@ namespace Kakeibo
 						num -= MoneyGrid.Columns[i].Width;
 					}
 				}
-				MoneyGrid.Columns[4].Width = num;
+				//最小幅より狭くしない（Monoは例外になる）
+				MoneyGrid.Columns[4].Width = Math.Max(num, MoneyGrid.Columns[4].MinimumWidth);
 			}
 			if (ViewSelector.SelectedIndex == 4) {
 				CategoryTree.Parent = MainSplitter.Panel1;
@@ -105,7 +106,7 @@ namespace Kakeibo
 						num2 -= CategoryGrid.Columns[k].Width;
 					}
 				}
-				CategoryGrid.Columns[5].Width = num2;
+				CategoryGrid.Columns[5].Width = Math.Max(num2, CategoryGrid.Columns[5].MinimumWidth);
 			}
 			if (ViewSelector.SelectedIndex == 5) {
 				int num3 = PrimaryPicker.ClientSize.Width - 1;
@@ -114,7 +115,7 @@ namespace Kakeibo
 						num3 -= PrimaryPicker.Columns[l].Width;
 					}
 				}
-				PrimaryPicker.Columns[4].Width = num3;
+				PrimaryPicker.Columns[4].Width = Math.Max(num3, PrimaryPicker.Columns[4].MinimumWidth);
 			}
 			if (ViewSelector.SelectedIndex == 1) {
 				int num4 = CalendarGrid.ClientSize.Width - 18;
@@ -123,7 +124,7 @@ namespace Kakeibo
 						num4 -= CalendarGrid.Columns[m].Width;
 					}
 				}
-				CalendarGrid.Columns[2].Width = num4;
+				CalendarGrid.Columns[2].Width = Math.Max(num4, CalendarGrid.Columns[2].MinimumWidth);
 			}
 			if (ViewSelector.SelectedIndex == 6) {
 				int num5 = TransferPicker.ClientSize.Width - 1;
@@ -132,7 +133,7 @@ namespace Kakeibo
 						num5 -= TransferPicker.Columns[n].Width;
 					}
 				}
-				TransferPicker.Columns[4].Width = num5;
+				TransferPicker.Columns[4].Width = Math.Max(num5, TransferPicker.Columns[4].MinimumWidth);
 			}
 			CategoryTree.EndUpdate();
 		}

@@ -38,6 +38,7 @@ namespace Kakeibo.Tests
             MainForm form = Ui.Open(path);
             form.SelectedRow = 0;
             form.DateFormat = "yyyy/MM/dd";
+            form.Size = new System.Drawing.Size(800, 600);
             form.Ledger.MoneyData[1].Memo = "夕食";
             form.Activate(); Ui.Pump();
             form.HandleSaveMenuClick(null, EventArgs.Empty);
@@ -47,6 +48,7 @@ namespace Kakeibo.Tests
             try
             {
                 Assert.Equal(0, form.SelectedRow);
+                Assert.Equal(800, form.Width);
                 Assert.Equal("2026/11/20", form.MoneyGrid[0, 0].FormattedValue);
                 Assert.Equal("夕食", form.MoneyGrid[4, 1].FormattedValue);
                 Assert.Equal("2,400", form.MoneyGrid[2, 1].FormattedValue);
