@@ -960,6 +960,22 @@ namespace Kakeibo {
 			MoneyGrid.Rows.Clear();
 			MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
 
+			SortByLastSortKey();
+			MoneyGrid.Refresh();
+			ApplyDayStyles();
+
+			int newRow = Ledger.MoneyData.Count - 1;
+			for (int i = 0; i < (Ledger.MoneyData.Count); i++) {
+				if (Ledger.MoneyData[i].Tick == tick) {
+					newRow = i;
+				}
+			}
+			MoneyGrid.CurrentCell = MoneyGrid[column, newRow];
+
+			CaptureCurrentCell();
+		}
+
+		public void SortByLastSortKey() {  // 前の並べ替えをやり直す
 			int addInfoIndex;
 			switch (Math.Abs(LastSortKey)) {
 				case 10:
@@ -1011,18 +1027,6 @@ namespace Kakeibo {
 					SortDirections[addInfoIndex + 6] = -SortDirections[addInfoIndex + 6];
 					break;
 			}
-			MoneyGrid.Refresh();
-			ApplyDayStyles();
-
-			int newRow = Ledger.MoneyData.Count - 1;
-			for (int i = 0; i < (Ledger.MoneyData.Count); i++) {
-				if (Ledger.MoneyData[i].Tick == tick) {
-					newRow = i;
-				}
-			}
-			MoneyGrid.CurrentCell = MoneyGrid[column, newRow];
-
-			CaptureCurrentCell();
 		}
 
 		public void ShowInputPatternMenu(object sender, EventArgs e) {  // 補助簿入力

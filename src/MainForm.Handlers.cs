@@ -5,8 +5,6 @@ namespace Kakeibo
 {
     public partial class MainForm : Form
     {
-        public void OnUndoClick(object sender, EventArgs e) { }
-        public void OnClearClick(object sender, EventArgs e) { }
         public void AddColumnClick(object sender, EventArgs e) { }
         public void DeleteColumnClick(object sender, EventArgs e) { }
         public void RenameColumnClick(object sender, EventArgs e) { }

@@ -459,7 +459,7 @@ namespace Kakeibo
 
         public ClassMoneyData SelectedMoney;
 
-        public int LastSortKey;
+        public int LastSortKey = Int32.MaxValue;
 
         public List<MoneySnapshot> ChangedRows;
 

@@ -12,6 +12,171 @@ namespace Kakeibo
 {
 	public partial class MainForm : Form
 	{
+		#region 元に戻す
+		public void OnUndoClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+			UpdateControlStates();
+			bool eh = DeleteMenuItem2.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (MoneyGrid.IsCurrentCellInEditMode)
+				{
+					ActiveEditor.Undo();
+					return;
+				}
+
+				MoneySnapshot snapshot = null;
+				while (ChangedRows.Count > 0)
+				{
+					snapshot = ChangedRows[ChangedRows.Count - 1];
+					ChangedRows.RemoveAt(ChangedRows.Count - 1);
+
+					switch (snapshot.FirstValue)
+					{
+						// 変更した行を戻す
+						case 0:
+							for (int i = 0; i < Ledger.MoneyData.Count; i++)
+							{
+								if (Ledger.MoneyData[i].Tick == snapshot.Data.Tick)
+								{
+									Ledger.MoneyData[i] = snapshot.Data;
+								}
+							}
+							break;
+						// 削除した行を戻す
+						case 1:
+							int row = Math.Min(snapshot.ThirdValue, Ledger.MoneyData.Count);
+							Ledger.MoneyData.Insert(row, snapshot.Data);
+							MoneyGrid.Rows.Insert(row, 1);
+							break;
+						// 挿入した行を消す
+						case 2:
+							for (int i = Ledger.MoneyData.Count - 1; i >= 0; i--)
+							{
+								if (Ledger.MoneyData[i].Tick == snapshot.Data.Tick)
+								{
+									MoneyGrid.Rows.RemoveAt(i);
+									Ledger.MoneyData.RemoveAt(i);
+								}
+							}
+							break;
+						// 並べ替えを戻す
+						default:
+							LastSortKey = snapshot.FirstValue;
+							SortByLastSortKey();
+							break;
+					}
+
+					// 変更フラグの立った記録まで戻す
+					if (snapshot.IsSelected)
+					{
+						break;
+					}
+				}
+
+				MoneyGrid.CurrentCell = MoneyGrid[snapshot.SecondValue, Math.Min(snapshot.ThirdValue, MoneyGrid.Rows.Count - 1)];
+				MoneyGrid.Refresh();
+				ApplyDayStyles();
+				CaptureCurrentCell();
+				MarkChangedAndLog("", false, true);
+				UpdateWindowTitle();
+			}
+		}
+		#endregion 元に戻す
+
+		#region 未入力
+		public void OnClearClick(Object @as, EventArgs by)
+		{
+			if (Form.ActiveForm != this)
+			{
+				return;
+			}
+			UpdateControlStates();
+			bool eh = ClearMenuItem.Enabled;
+			EnableAllControls();
+			if (!eh)
+			{
+				return;
+			}
+
+			if (ViewSelector.SelectedIndex == 0)
+			{
+				if (!MoneyGrid.Focused)
+				{
+					return;
+				}
+
+				ClipboardHasCells = true;
+				foreach (DataGridViewCell cell in MoneyGrid.SelectedCells)
+				{
+					int row = cell.RowIndex;
+					int index = cell.ColumnIndex;
+
+					if (index == 0 || index == 5)
+					{
+						continue;
+					}
+
+					RecordMoneyChange(Ledger.MoneyData[row], 0);
+					switch (index)
+					{
+						case 1:
+							Ledger.MoneyData[row].Category = Int16.MaxValue;
+							break;
+						case 2:
+						case 3:
+							Ledger.MoneyData[row].Money = long.MaxValue;
+							break;
+						case 4:
+							Ledger.MoneyData[row].Memo = "";
+							break;
+						default:
+							Ledger.MoneyData[row].AddInfo[index - 6] = Int16.MaxValue;
+							break;
+					}
+				}
+
+				CachedKeyText = "";
+				CachedMemoText = "";
+
+				MarkChangedAndLog("", false, true);
+				MoneyGrid.Refresh();
+			}
+
+			if (ViewSelector.SelectedIndex == 1)
+			{
+				if (!CalendarGrid.Focused)
+				{
+					return;
+				}
+
+				DiaryDirty = true;
+				foreach (DataGridViewCell cell in CalendarGrid.SelectedCells)
+				{
+					if (cell.ColumnIndex >= 2)
+					{
+						RecordPatternChange(cell.ColumnIndex, cell.RowIndex);
+						CalendarRows[cell.RowIndex].Terms[cell.ColumnIndex - 2] = null;
+					}
+				}
+
+				MarkChangedAndLog("", false, false);
+				CalendarGrid.Refresh();
+				AutoSizeRow(ActiveColumn2);
+			}
+		}
+		#endregion 未入力
+
 		#region コピー
 		public void CutClick(Object @as, EventArgs by)
 		{
@@ -966,8 +1131,8 @@ namespace Kakeibo
 				for (int i = 0; i < rows.Count; i++)
 				{
 					RecordMoneyChange(moneys[i], 1);
-					Ledger.MoneyData.Remove(moneys[i]);
 					MoneyGrid.Rows.Remove(rows[i]);
+					Ledger.MoneyData.Remove(moneys[i]);
 				}
 
 				ApplyDayStyles();
