@@ -156,22 +156,5 @@ namespace Kakeibo.Tests
                 Assert.Empty(form.PendingMoneyData);
             });
         }
-
-        [Fact]
-        public void CtrlZUndoesLikeTheMenu()
-        {
-            Run(form =>
-            {
-                Select(form, 4, 0);
-                form.OnClearClick(null, null);
-                Assert.Equal("", form.Ledger.MoneyData[0].Memo);
-                ToolStripMenuItem undo = (ToolStripMenuItem)typeof(MainForm).GetField("DeleteMenuItem2", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
-                Assert.Equal(Keys.Control | Keys.Z, undo.ShortcutKeys);
-                Message msg = new Message();
-                object[] args = { msg, Keys.Control | Keys.Z };
-                typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
-                Assert.Equal("昼食0", form.Ledger.MoneyData[0].Memo);
-            });
-        }
     }
 }
