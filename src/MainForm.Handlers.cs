@@ -7,11 +7,6 @@ namespace Kakeibo
     {
         public void OnUndoClick(object sender, EventArgs e) { }
         public void OnClearClick(object sender, EventArgs e) { }
-        public void AddColumnClick(object sender, EventArgs e) { }
-        public void DeleteColumnClick(object sender, EventArgs e) { }
-        public void RenameColumnClick(object sender, EventArgs e) { }
-        public void AddAccountClick(object sender, EventArgs e) { }
-        public void DeleteAccountClick(object sender, EventArgs e) { }
         public void OnExportClick(object sender, EventArgs e) { }
         public void OnImportClick(object sender, EventArgs e) { }
         private void OnAddInfoListSelectedIndexChanged(object sender, EventArgs e) { }
@@ -29,7 +24,5 @@ namespace Kakeibo
         private void OnAccountGridDragOver(object sender, DragEventArgs e) { }
         private void OnAccountGridDragDrop(object sender, DragEventArgs e) { }
         public void ApplyAddInfoToListDgv() { }
-        public void DisplayInputPattern() { }
-        public static int CompareInputPatterns(ClassInputPattern x, ClassInputPattern y) { return 0; }
     }
 }

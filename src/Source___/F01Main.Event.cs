@@ -107,6 +107,82 @@ namespace Kakeibo
             }
         }
 
+        //入力テンプレートの表示
+        public void DisplayInputPattern()
+        {
+            IsCellEditing = false;
+
+            //追加情報の列を揃える
+            while (TransferPicker.Columns.Count > Ledger.AddInfoList.Count + 5)
+            {
+                TransferPicker.Columns.RemoveAt(TransferPicker.Columns.Count - 1);
+            }
+            while (TransferPicker.Columns.Count < Ledger.AddInfoList.Count + 5)
+            {
+                DataGridViewComboBoxColumn column = new DataGridViewComboBoxColumn();
+                column.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
+                column.FlatStyle = FlatStyle.Flat;
+                column.MinimumWidth = 20;
+                TransferPicker.Columns.Add(column);
+            }
+            for (int i = 0; i < TransferPicker.Columns.Count; i++)
+            {
+                if (ColumnWidths2.Count <= i)
+                {
+                    ColumnWidths2.Add(100);
+                }
+                if (IsInitializing)
+                {
+                    TransferPicker.Columns[i].Width = ColumnWidths2[i];
+                }
+            }
+
+            //分類と追加情報の選択肢（" "は変更なし）
+            DataGridViewComboBoxColumn categoryColumn = (DataGridViewComboBoxColumn)TransferPicker.Columns[2];
+            categoryColumn.Items.Clear();
+            categoryColumn.Items.Add(" ");
+            for (int i = 0; i < Ledger.CategoryNode.Count; i++)
+            {
+                categoryColumn.Items.Add(Ledger.CategoryNode[i].Text);
+            }
+            for (int i = 0; i < Ledger.AddInfoList.Count; i++)
+            {
+                DataGridViewComboBoxColumn column = (DataGridViewComboBoxColumn)TransferPicker.Columns[i + 5];
+                column.HeaderText = ColumnDefinitions[i + 6].Name;
+                column.Items.Clear();
+                column.Items.AddRange(AddInfoValuesShifted[i]);
+            }
+
+            TransferPicker.Rows.Clear();
+            for (int j = 0; j < InputPatterns.Count; j++)
+            {
+                ClassInputPattern pattern = InputPatterns[j];
+                TransferPicker.Rows.Add();
+                TransferPicker[0, j].Value = pattern.Name;
+                TransferPicker[1, j].Value = FormatRepeatDay(pattern.RepeatDay);
+                TransferPicker[2, j].Value = pattern.Category == 32767 ? " " : Ledger.CategoryNode[pattern.Category].Text;
+                TransferPicker[3, j].Value = pattern.Money == long.MaxValue ? "" : pattern.Money.ToString("N0");
+                TransferPicker[4, j].Value = pattern.Memo;
+                for (int i = 0; i < pattern.AddInfo.Count && i < Ledger.AddInfoList.Count; i++)
+                {
+                    TransferPicker[i + 5, j].Value = pattern.AddInfo[i] == 32767 ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
+                }
+            }
+
+            IsCellEditing = true;
+        }
+
+        //入力テンプレートの並び順（パターン名順、同じ名前は登録順）
+        public static int CompareInputPatterns(ClassInputPattern x, ClassInputPattern y)
+        {
+            int result = string.CompareOrdinal(x.Name, y.Name);
+            if (result == 0)
+            {
+                result = x.Ticks.CompareTo(y.Ticks);
+            }
+            return result;
+        }
+
         //入力フォームのセルを変えたとき
         private void GridCellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
