@@ -5,11 +5,6 @@ namespace Kakeibo
 {
     public partial class MainForm : Form
     {
-        public void AddColumnClick(object sender, EventArgs e) { }
-        public void DeleteColumnClick(object sender, EventArgs e) { }
-        public void RenameColumnClick(object sender, EventArgs e) { }
-        public void AddAccountClick(object sender, EventArgs e) { }
-        public void DeleteAccountClick(object sender, EventArgs e) { }
         private void OnAddInfoListSelectedIndexChanged(object sender, EventArgs e) { }
         private void OnAddInfoListMouseDown(object sender, MouseEventArgs e) { }
         private void OnAddInfoTextKeyDown(object sender, KeyEventArgs e) { }
@@ -25,7 +20,5 @@ namespace Kakeibo
         private void OnAccountGridDragOver(object sender, DragEventArgs e) { }
         private void OnAccountGridDragDrop(object sender, DragEventArgs e) { }
         public void ApplyAddInfoToListDgv() { }
-        public void DisplayInputPattern() { }
-        public static int CompareInputPatterns(ClassInputPattern x, ClassInputPattern y) { return 0; }
     }
 }
