@@ -80,6 +80,22 @@ namespace Kakeibo {
 			target.ShortcutKeys = source.ShortcutKeys;
 		}
 
+		/// <summary>メニューのドロップダウンにしたContextMenuStripの項目は、Monoではショートカットキーが
+		/// 働かないので、ここで探して実行する。
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
+			foreach (ToolStripMenuItem top in MainMenu.Items) {
+				foreach (ToolStripItem item in top.DropDownItems) {
+					ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+					if (menuItem != null && menuItem.Enabled && menuItem.ShortcutKeys == keyData && keyData != Keys.None) {
+						menuItem.PerformClick();
+						return true;
+					}
+				}
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		/// <summary>  
 		/// keys、ctrl、altから組み合わせたKeyを返す。  
 		/// </summary>  
