@@ -39,8 +39,8 @@ namespace Kakeibo
             SearchPanelView.Owner = this;
             CategoryPanelView.Owner = this;
             AccountPanelView = new ChartRenderer(Font);
-            AccountTreeView = new AccountTree();
-            AccountListView = new AccountList();
+            AccountTreeView = new AccountTree(Font);
+            AccountListView = new AccountList(Font);
 
             //作業用の値（祝日表は1930年から、日記は2000年から2029年まで）
             Ledger = new ClassRecord();
