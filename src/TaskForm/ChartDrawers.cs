@@ -56,6 +56,8 @@ namespace Kakeibo
 
 		private int canvasHeight;
 
+		private int usableWidth;
+
 		private int margin;
 
 		private int gap;
@@ -103,7 +105,7 @@ namespace Kakeibo
 				}
 			}
 			legendWidth += swatchSize + gap;
-			int legendX = canvasWidth - legendWidth - margin;
+			int legendX = usableWidth - legendWidth - margin;
 			for (int s = 0; s < Series.Length; s++)
 			{
 				int legendY = margin + s * (textHeight + 3);
@@ -193,6 +195,12 @@ namespace Kakeibo
 		{
 			canvasWidth = ((Control)sender).Width;
 			canvasHeight = ((Control)sender).Height;
+			//右側の設定欄を避ける
+			usableWidth = canvasWidth;
+			foreach (Control control in ((Control)sender).Controls)
+			{
+				usableWidth = Math.Min(usableWidth, control.Left);
+			}
 			hdc = e.Graphics.GetHdc();
 			if (Canvas != null)
 			{
@@ -246,6 +254,8 @@ namespace Kakeibo
 
 		private int canvasHeight;
 
+		private int usableWidth;
+
 		private int margin;
 
 		private int swatchSize;
@@ -283,7 +293,7 @@ namespace Kakeibo
 				labels[i] = Slices[i].Name + " " + Slices[i].Amount.ToString("N0") + " (" + (Slices[i].Amount * 100.0 / total).ToString("0.0") + "%)";
 				legendWidth = Math.Max(legendWidth, (int)graphics.MeasureString(labels[i], LabelFont).Width);
 			}
-			int diameter = Math.Min(canvasWidth - legendWidth - swatchSize - margin * 4, canvasHeight - margin * 2);
+			int diameter = Math.Min(usableWidth - legendWidth - swatchSize - margin * 4, canvasHeight - margin * 2);
 			int legendX = margin * 3 + diameter;
 			//扇形（12時から時計回り）
 			float angle = -90f;
@@ -310,6 +320,12 @@ namespace Kakeibo
 		{
 			canvasWidth = ((Control)sender).Width;
 			canvasHeight = ((Control)sender).Height;
+			//右側の設定欄を避ける
+			usableWidth = canvasWidth;
+			foreach (Control control in ((Control)sender).Controls)
+			{
+				usableWidth = Math.Min(usableWidth, control.Left);
+			}
 			hdc = e.Graphics.GetHdc();
 			if (Canvas != null)
 			{
