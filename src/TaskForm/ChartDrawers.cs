@@ -188,7 +188,7 @@ namespace Kakeibo
 
 		public void Redraw(PaintEventArgs e)
 		{
-			e.Graphics.DrawImage(Canvas, new Point(0, 0));
+			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
 		}
 
 		private void BeginDrawing(object sender, PaintEventArgs e)
@@ -207,7 +207,7 @@ namespace Kakeibo
 				Canvas.Dispose();
 			}
 			Canvas = new Metafile(hdc, new Rectangle(0, 0, canvasWidth, canvasHeight), MetafileFrameUnit.Pixel);
-			graphics = Graphics.FromImage(Canvas);
+			graphics = Graphics.FromImage(CanvasImage.Target(Canvas, canvasWidth, canvasHeight));
 			graphics.FillRectangle(Brushes.White, 0, 0, canvasWidth, canvasHeight);
 		}
 
@@ -215,7 +215,7 @@ namespace Kakeibo
 		{
 			graphics.Dispose();
 			e.Graphics.ReleaseHdc(hdc);
-			e.Graphics.DrawImage(Canvas, new Point(0, 0));
+			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
 		}
 
 		private int ValueToY(long value, long max, long min, int top, int height)
@@ -313,7 +313,7 @@ namespace Kakeibo
 
 		public void Redraw(PaintEventArgs e)
 		{
-			e.Graphics.DrawImage(Canvas, new Point(0, 0));
+			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
 		}
 
 		private void BeginDrawing(object sender, PaintEventArgs e)
@@ -332,7 +332,7 @@ namespace Kakeibo
 				Canvas.Dispose();
 			}
 			Canvas = new Metafile(hdc, new Rectangle(0, 0, canvasWidth, canvasHeight), MetafileFrameUnit.Pixel);
-			graphics = Graphics.FromImage(Canvas);
+			graphics = Graphics.FromImage(CanvasImage.Target(Canvas, canvasWidth, canvasHeight));
 			graphics.FillRectangle(Brushes.White, 0, 0, canvasWidth, canvasHeight);
 		}
 
@@ -340,7 +340,28 @@ namespace Kakeibo
 		{
 			graphics.Dispose();
 			e.Graphics.ReleaseHdc(hdc);
-			e.Graphics.DrawImage(Canvas, new Point(0, 0));
+			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
+		}
+	}
+
+	//グラフの描き先（Monoのlibgdiplusはメタファイルに記録できないので、そこではTagに持たせたビットマップに描く）
+	public static class CanvasImage
+	{
+		static readonly bool NoMetafileRecording = Type.GetType("Mono.Runtime") != null;
+
+		public static Image Target(Metafile canvas, int width, int height)
+		{
+			if (NoMetafileRecording == false)
+			{
+				return canvas;
+			}
+			canvas.Tag = new Bitmap(Math.Max(width, 1), Math.Max(height, 1));
+			return (Image)canvas.Tag;
+		}
+
+		public static Image Of(Metafile canvas)
+		{
+			return canvas.Tag as Image ?? canvas;
 		}
 	}
 
@@ -351,11 +372,12 @@ namespace Kakeibo
 		{
 			try
 			{
-				Bitmap bitmap = new Bitmap(image.Width, image.Height);
+				Image picture = CanvasImage.Of(image);
+				Bitmap bitmap = new Bitmap(picture.Width, picture.Height);
 				using (Graphics g = Graphics.FromImage(bitmap))
 				{
 					g.Clear(Color.White);
-					g.DrawImage(image, 0, 0, image.Width, image.Height);
+					g.DrawImage(picture, 0, 0, picture.Width, picture.Height);
 				}
 				Clipboard.SetImage(bitmap);
 				return true;

@@ -128,7 +128,7 @@ namespace Kakeibo
 
 		public void DrawCanvas(PaintEventArgs e)
 		{
-			e.Graphics.DrawImage(Canvas, new Point(0, 0));
+			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
 		}
 
 		public void PaintEmptyMessage(object sender, PaintEventArgs e)
@@ -328,7 +328,7 @@ namespace Kakeibo
 				Canvas.Dispose();
 			}
 			Canvas = new Metafile(hdc, new Rectangle(0, 0, canvasWidth, canvasHeight), MetafileFrameUnit.Pixel);
-			graphics = Graphics.FromImage(Canvas);
+			graphics = Graphics.FromImage(CanvasImage.Target(Canvas, canvasWidth, canvasHeight));
 			SolidBrush background = new SolidBrush(Color.White);
 			graphics.FillRectangle(background, 0, 0, canvasWidth, canvasHeight);
 			background.Dispose();
@@ -338,7 +338,7 @@ namespace Kakeibo
 		{
 			graphics.Dispose();
 			e.Graphics.ReleaseHdc(hdc);
-			e.Graphics.DrawImage(Canvas, new Point(0, 0));
+			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
 		}
 
 		private int IndexToX(int index, int count, int left, int width)
