@@ -71,6 +71,8 @@ namespace Kakeibo.Tests
                 record.Config.Add("yy/MM/dd(ddd)");
                 record.Config.Add(28);
                 record.CategoryNode.Add(new System.Windows.Forms.TreeNode("支出"));
+                record.CategoryNode.Add(new System.Windows.Forms.TreeNode("食費"));
+                record.CategoryNode[0].Nodes.Add(record.CategoryNode[1]);
                 record.CategoryData.Add(new ClassCategoryData { ShortCut = "SHISHUTSU", Budget = 30000 });
                 for (int i = 0; i < 2; i++)
                 {
@@ -94,6 +96,7 @@ namespace Kakeibo.Tests
                 Assert.Equal(new short[] { 0 }, read.MoneyData[1].AddInfo);
                 Assert.Equal(101, read.MoneyData[1].Tick);
                 Assert.Equal("支出", read.CategoryNode[0].Text);
+                Assert.Same(read.CategoryNode[1], read.CategoryNode[0].Nodes[0]);
                 Assert.Equal("SHISHUTSU", read.CategoryData[0].ShortCut);
                 Assert.Equal(28, read.Config[1]);
             }

@@ -22,7 +22,7 @@ namespace Calculator
                     fileLock = new FileStream(fullPath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
                 }
                 fileLock.SetLength(0);
-                new BinaryFormatter().Serialize(fileLock, record);
+                new BinaryFormatter().Serialize(fileLock, new object[] { record, ChildIndexes(record) });
                 fileLock.Flush();
                 return true;
             }
@@ -32,20 +32,50 @@ namespace Calculator
             }
         }
 
+        // 分類の木の形（MonoのTreeNodeは直列化で子を失うので、子の番号を別に保存する）
+        static int[][] ChildIndexes(ClassRecord record)
+        {
+            int[][] children = new int[record.CategoryNode.Count][];
+            for (int i = 0; i < children.Length; i++)
+            {
+                children[i] = new int[record.CategoryNode[i].Nodes.Count];
+                for (int j = 0; j < children[i].Length; j++)
+                {
+                    children[i][j] = record.CategoryNode.IndexOf(record.CategoryNode[i].Nodes[j]);
+                }
+            }
+            return children;
+        }
+
         // 読込み
         public static ClassRecord Load(string path, FileStream fileLock)
         {
             try
             {
+                object[] data;
                 if (fileLock != null)
                 {
                     fileLock.Position = 0;
-                    return (ClassRecord)new BinaryFormatter().Deserialize(fileLock);
+                    data = (object[])new BinaryFormatter().Deserialize(fileLock);
                 }
-                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                else
                 {
-                    return (ClassRecord)new BinaryFormatter().Deserialize(stream);
+                    using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    {
+                        data = (object[])new BinaryFormatter().Deserialize(stream);
+                    }
                 }
+                ClassRecord record = (ClassRecord)data[0];
+                int[][] children = (int[][])data[1];
+                for (int i = 0; i < record.CategoryNode.Count; i++)
+                {
+                    record.CategoryNode[i].Nodes.Clear();
+                    foreach (int child in children[i])
+                    {
+                        record.CategoryNode[i].Nodes.Add(record.CategoryNode[child]);
+                    }
+                }
+                return record;
             }
             catch
             {
