@@ -902,7 +902,7 @@ namespace Kakeibo
             }
 
             MoneyGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            MoneyGrid.RowTemplate.Height = BaseFont.Height + 6; //Monoでは行の高さがフォント+6ないと英数字が描かれない
+            MoneyGrid.RowTemplate.Height = BaseFont.Height + 7; //Monoでは行の高さがフォント+7ないと英数字が描かれない
             MoneyGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             MoneyGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
@@ -953,7 +953,7 @@ namespace Kakeibo
             CellStyleWarning.ForeColor = ColorTransfer;
             CellStyleWarning.BackColor = BackgroundColor;
             CalendarGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            CalendarGrid.RowTemplate.Height = BaseFont.Height + 6;
+            CalendarGrid.RowTemplate.Height = BaseFont.Height + 7;
             CalendarGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CalendarGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
@@ -964,7 +964,7 @@ namespace Kakeibo
             MainGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
             MainGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
             MainGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            MainGrid.RowTemplate.Height = BaseFont.Height + 6;
+            MainGrid.RowTemplate.Height = BaseFont.Height + 7;
             MainGrid.RowTemplate.DefaultCellStyle.Format = "N0";
             MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             MainGrid.ColumnHeadersHeight = BaseFont.Height + 7;
@@ -988,7 +988,7 @@ namespace Kakeibo
             CategoryGrid.Columns[4].Width = ColumnWidths[3];
 
             CategoryGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            CategoryGrid.RowTemplate.Height = BaseFont.Height + 6;
+            CategoryGrid.RowTemplate.Height = BaseFont.Height + 7;
             CategoryGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CategoryGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
@@ -998,14 +998,14 @@ namespace Kakeibo
             PrimaryPicker.Columns[5].Width = ColumnOrder[3];
 
             PrimaryPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            PrimaryPicker.RowTemplate.Height = BaseFont.Height + 6;
+            PrimaryPicker.RowTemplate.Height = BaseFont.Height + 7;
             PrimaryPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             PrimaryPicker.ColumnHeadersHeight = BaseFont.Height + 7;
 
             AddInfoList.Font = BaseFont;
 
             TransferPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            TransferPicker.RowTemplate.Height = BaseFont.Height + 6;
+            TransferPicker.RowTemplate.Height = BaseFont.Height + 7;
             TransferPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             TransferPicker.ColumnHeadersHeight = BaseFont.Height + 7;
 
