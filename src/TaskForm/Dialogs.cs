@@ -428,7 +428,14 @@ namespace Kakeibo
 			akq = new RichTextBox();
 			akq.Dock = DockStyle.Fill;
 			akq.ReadOnly = true;
+			Button ok = new Button();
+			ok.Text = "OK";
+			ok.Dock = DockStyle.Bottom;
+			ok.DialogResult = DialogResult.OK;
 			Controls.Add(akq);
+			Controls.Add(ok);
+			AcceptButton = ok;
+			CancelButton = ok;
 			ShowIcon = false;
 			ShowInTaskbar = false;
 			ClientSize = new Size(480, 320);
