@@ -485,6 +485,7 @@ namespace Kakeibo
 			Owner.MarkChangedAndLog("", true, false);
 			Owner.ApplyColorTheme();
 			Owner.ApplyLayout();
+			Owner.FitColumnsToView(true);
 			Owner.UpdateWindowTitle();
 			Close();
 		}
