@@ -428,6 +428,7 @@ namespace Kakeibo
 			akq = new RichTextBox();
 			akq.Dock = DockStyle.Fill;
 			akq.ReadOnly = true;
+			akq.TabStop = false;
 			Button ok = new Button();
 			ok.Text = "OK";
 			ok.Dock = DockStyle.Bottom;
