@@ -457,16 +457,17 @@ namespace Kakeibo
 			alb.Size = new Size(32, 32);
 			akx = new Label();
 			akx.Location = new Point(56, 12);
-			akx.Size = new Size(420, 48);
+			akx.Size = new Size(610, 60);
 			ala = new TextBox();
 			ala.Multiline = true;
 			ala.ReadOnly = true;
 			ala.ScrollBars = ScrollBars.Both;
-			ala.Location = new Point(12, 68);
-			ala.Size = new Size(464, 200);
+			ala.TabStop = false;
+			ala.Location = new Point(12, 80);
+			ala.Size = new Size(656, 200);
 			Button ok = new Button();
 			ok.Text = "OK";
-			ok.Location = new Point(401, 278);
+			ok.Location = new Point(593, 290);
 			ok.DialogResult = DialogResult.OK;
 			Controls.AddRange(new Control[] { alb, akx, ala, ok });
 			AcceptButton = ok;
@@ -476,7 +477,7 @@ namespace Kakeibo
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterScreen;
 			Text = "エラー";
-			ClientSize = new Size(488, 312);
+			ClientSize = new Size(680, 324);
 		}
 	}
 
