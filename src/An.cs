@@ -881,7 +881,7 @@ namespace Kakeibo
 			}
 
 			// 行高さを戻す
-			CalendarGrid.Rows[e.RowIndex].Height = (BaseFont.Height + 4);
+			CalendarGrid.Rows[e.RowIndex].Height = (BaseFont.Height + 7);
 		}
 
 		/// セルの項目値取得
@@ -1091,7 +1091,7 @@ namespace Kakeibo
 		// 行高さを調整する
 		private void AutoSizeRow(int rowIndex)
 		{
-			CalendarGrid.Rows[rowIndex].Height = CalendarGrid.Rows[rowIndex].GetPreferredHeight(rowIndex, DataGridViewAutoSizeRowMode.AllCellsExceptHeader, true);
+			CalendarGrid.Rows[rowIndex].Height = Math.Max(BaseFont.Height + 7, CalendarGrid.Rows[rowIndex].GetPreferredHeight(rowIndex, DataGridViewAutoSizeRowMode.AllCellsExceptHeader, true)); //Monoでは行の高さがフォント+7ないと文字が描かれない
 		}
 
 		/// 編集コントロール取得
