@@ -77,6 +77,8 @@ namespace Kakeibo
 
 		private int canvasHeight;
 
+		private int usableWidth;
+
 		private int legendLineSpacing;
 
 		private int xLabelGap;
@@ -165,7 +167,7 @@ namespace Kakeibo
 			}
 			legendWidth += swatchSize + swatchGap;
 			int legendY = MarginTop;
-			int legendX = canvasWidth - legendWidth - MarginLeft;
+			int legendX = usableWidth - legendWidth - MarginLeft;
 			for (int i = 0; i < Series.Length; i++)
 			{
 				if (Series[i].Label != "")
@@ -245,7 +247,7 @@ namespace Kakeibo
 			{
 				yLabelWidth = maxXLabelWidth / 2;
 			}
-			int plotWidth = canvasWidth - MarginRight - yLabelWidth - yLabelGap - legendGap - swatchSize - swatchGap - legendWidth - MarginLeft;
+			int plotWidth = usableWidth - MarginRight - yLabelWidth - yLabelGap - legendGap - swatchSize - swatchGap - legendWidth - MarginLeft;
 			int plotLeft = MarginRight + yLabelWidth + yLabelGap;
 			int plotRight = plotLeft + plotWidth;
 			int maxXLabels = plotWidth / (maxXLabelWidth + xLabelSpacing) + 1;
@@ -322,6 +324,12 @@ namespace Kakeibo
 		{
 			canvasWidth = ((Control)sender).Width;
 			canvasHeight = ((Control)sender).Height;
+			//右側の設定欄を避ける
+			usableWidth = canvasWidth;
+			foreach (Control control in ((Control)sender).Controls)
+			{
+				usableWidth = Math.Min(usableWidth, control.Left);
+			}
 			hdc = e.Graphics.GetHdc();
 			if (Canvas != null)
 			{
