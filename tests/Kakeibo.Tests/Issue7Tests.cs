@@ -158,5 +158,64 @@ namespace Kakeibo.Tests
                 File.Delete(path);
             }
         }
+
+        // 日記検索: 先頭から検索で最初の日記、下検索で次の日記に移る
+        [Fact]
+        public void DiarySearchFindsDiaryText()
+        {
+            string path = MakeTwoMonthLedger();
+            MainForm form = Ui.Open(path);
+            int first = form.ToBaseDayIndex(new DateTime(2026, 10, 5));
+            int second = form.ToBaseDayIndex(new DateTime(2026, 11, 23));
+            try
+            {
+                form.CalendarRows[first].Terms[0] = "公園で昼食";
+                form.CalendarRows[second].Terms[0] = "公園を散歩";
+                form.Activate();
+                form.ViewSelector.SelectedIndex = 1;
+                Ui.Pump();
+                form.ShowSearchPanel(null, EventArgs.Empty);
+                Ui.Pump();
+                Assert.Equal("日記検索", form.SearchPanel.Text);
+                form.SearchPanel.SearchComboBox.Text = "公園";
+                form.SearchPanel.SearchFromStartButton.PerformClick();
+                Assert.Equal(first, form.CalendarGrid.CurrentCell.RowIndex);
+                form.SearchPanel.SearchDownButton.PerformClick();
+                Assert.Equal(second, form.CalendarGrid.CurrentCell.RowIndex);
+            }
+            finally
+            {
+                form.SearchPanel.Hide();
+                Ui.Close(form);
+                File.Delete(path);
+            }
+        }
+
+        // 集計の「支出計」の10月のセルをダブルクリックすると10月の支出の記入だけが収支に残る
+        [Fact]
+        public void CellFilterJumpsToEntriesOfTotal()
+        {
+            string path = MakeTwoMonthLedger();
+            MainForm form = Ui.Open(path);
+            try
+            {
+                form.Activate();
+                form.ViewSelector.SelectedIndex = 2;
+                Ui.Pump();
+                DataGridView grid = form.MainGrid;
+                int row = Enumerable.Range(0, grid.Rows.Count).First(r => (string)grid[1, r].Value == "支出計");
+                int column = Enumerable.Range(2, grid.Columns.Count - 2).First(c => ((string)grid[c, 0].Value).Contains("10月"));
+                typeof(MainForm).GetMethod("ApplyCellFilter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(column, row) });
+                Ui.Pump();
+                Assert.Equal(0, form.ViewSelector.SelectedIndex);
+                Assert.Equal(new[] { "昼食", "電車代" }, form.Ledger.MoneyData.Select(d => d.Memo).OrderBy(m => m));
+            }
+            finally
+            {
+                Ui.Close(form);
+                File.Delete(path);
+            }
+        }
     }
 }
