@@ -77,8 +77,6 @@ namespace Kakeibo
 
 		private int canvasHeight;
 
-		private int usableWidth;
-
 		private int legendLineSpacing;
 
 		private int xLabelGap;
@@ -167,7 +165,7 @@ namespace Kakeibo
 			}
 			legendWidth += swatchSize + swatchGap;
 			int legendY = MarginTop;
-			int legendX = usableWidth - legendWidth - MarginLeft;
+			int legendX = canvasWidth - legendWidth - MarginLeft;
 			for (int i = 0; i < Series.Length; i++)
 			{
 				if (Series[i].Label != "")
@@ -247,7 +245,7 @@ namespace Kakeibo
 			{
 				yLabelWidth = maxXLabelWidth / 2;
 			}
-			int plotWidth = usableWidth - MarginRight - yLabelWidth - yLabelGap - legendGap - swatchSize - swatchGap - legendWidth - MarginLeft;
+			int plotWidth = canvasWidth - MarginRight - yLabelWidth - yLabelGap - legendGap - swatchSize - swatchGap - legendWidth - MarginLeft;
 			int plotLeft = MarginRight + yLabelWidth + yLabelGap;
 			int plotRight = plotLeft + plotWidth;
 			int maxXLabels = plotWidth / (maxXLabelWidth + xLabelSpacing) + 1;
@@ -324,12 +322,6 @@ namespace Kakeibo
 		{
 			canvasWidth = ((Control)sender).Width;
 			canvasHeight = ((Control)sender).Height;
-			//右側の設定欄を避ける
-			usableWidth = canvasWidth;
-			foreach (Control control in ((Control)sender).Controls)
-			{
-				usableWidth = Math.Min(usableWidth, control.Left);
-			}
 			hdc = e.Graphics.GetHdc();
 			if (Canvas != null)
 			{
