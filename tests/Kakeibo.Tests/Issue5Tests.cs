@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -39,6 +40,64 @@ namespace Kakeibo.Tests
         {
             form.MoneyGrid.CurrentCell = form.MoneyGrid[column, row];
             Ui.Pump();
+        }
+
+        // 選択画面の非公開のキー処理を呼ぶ
+        static void Key(object target, string name, Keys key)
+        {
+            target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, new KeyEventArgs(key) });
+        }
+
+        // 最終行のセルで空白キーを押し、開いた選択画面を answer で操作する
+        static void Space(MainForm form, int column, Action<Form> answer)
+        {
+            Select(form, column, form.MoneyGrid.Rows.Count - 1);
+            Ui.OnNextDialog(answer);
+            Call(form, "OnCellKeyPress", form.MoneyGrid, new KeyPressEventArgs(' '));
+        }
+
+        [Fact]
+        public void EntryThroughPickersOnNewLastRowUpdatesTotals()
+        {
+            Run(form =>
+            {
+                Select(form, 4, 1);
+                Call(form, "OnGridKeyDown2", form.MoneyGrid, new KeyEventArgs(Keys.Return));
+                Assert.Equal(3, form.MoneyGrid.Rows.Count);
+                Space(form, 0, d =>
+                {
+                    ((CalendarForm)d).Calendar.SelectionStart = new DateTime(2026, 11, 22);
+                    Key(d, "monthCalendar1_KeyDown", Keys.Return);
+                });
+                Space(form, 1, d =>
+                {
+                    form.CategoryTree.SelectedNode = form.Ledger.CategoryNode[1];
+                    Key(form, "HandleCategoryTreeKeyUp", Keys.Return);
+                });
+                Space(form, 3, d =>
+                {
+                    form.HeaderPanelView.InputBox.Text = "1200*3+5";
+                    Key(d, "TextBox計算_KeyDown", Keys.Return);
+                });
+                Space(form, 6, d =>
+                {
+                    form.Entries.ItemListBox.SelectedIndex = 0;
+                    Key(d, "ItemListBox_KeyDown", Keys.Return);
+                });
+                Select(form, 4, 2);
+                Call(form, "OnGridKeyDown2", form.MoneyGrid, new KeyEventArgs(Keys.A));
+                form.ActiveEditor.Text = "給料";
+                form.MoneyGrid.EndEdit();
+
+                ClassMoneyData data = form.Ledger.MoneyData[2];
+                Assert.Equal(new DateTime(2026, 11, 22), data.Date);
+                Assert.Equal(1, data.Category);
+                Assert.Equal(3605, data.Money);
+                Assert.Equal("給料", data.Memo);
+                Assert.Equal(0, data.AddInfo[0]);
+                Assert.Contains("給料", form.AutoCompleteItems.Cast<string>());
+                Assert.Contains("残高合計 5 ", form.StatusLabel.Text);
+            });
         }
 
         [Fact]
