@@ -36,6 +36,7 @@ namespace Kakeibo
 				SearchPanel.Text = "検索不可";
 			}
 			UpdateControlStates();
+			EnableAllControls();
 			FitColumnsToView(true);
 			if (ViewSelector.SelectedIndex == -1) {
 				ViewSelector.SelectedIndex = 0;

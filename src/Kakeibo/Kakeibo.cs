@@ -91,6 +91,36 @@ namespace Kakeibo
 				MarkChangedAndLog("", false, true);
 				UpdateWindowTitle();
 			}
+
+			if (ViewSelector.SelectedIndex == 1)
+			{
+				if (CalendarGrid.IsCurrentCellInEditMode)
+				{
+					CategoryCellEditor.Undo();
+					return;
+				}
+
+				// 日記の変更を戻す
+				TextMatch match = null;
+				while (DiaryEntries.Count > 0)
+				{
+					match = DiaryEntries[DiaryEntries.Count - 1];
+					DiaryEntries.RemoveAt(DiaryEntries.Count - 1);
+					CalendarRows[match.Length].Terms[match.Start] = match.Text;
+					AutoSizeRow(match.Length);
+
+					// 変更フラグの立った記録まで戻す
+					if (match.IsWholeWord)
+					{
+						break;
+					}
+				}
+
+				CalendarGrid.CurrentCell = CalendarGrid[match.Line, match.Column];
+				CalendarGrid.Refresh();
+				MarkChangedAndLog("", false, false);
+				UpdateWindowTitle();
+			}
 		}
 		#endregion 元に戻す
 

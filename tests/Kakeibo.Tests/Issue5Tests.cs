@@ -100,6 +100,36 @@ namespace Kakeibo.Tests
             });
         }
 
+        // 日記のセルに入力する
+        static void TypeDiary(MainForm form, int row, string text)
+        {
+            form.CalendarGrid.CurrentCell = form.CalendarGrid[2, row];
+            form.CalendarGrid.BeginEdit(false);
+            form.CategoryCellEditor.Text = text;
+            form.CalendarGrid.EndEdit();
+            Ui.Pump();
+        }
+
+        [Fact]
+        public void UndoOnDiaryRestoresPreviousText()
+        {
+            Run(form =>
+            {
+                form.ViewSelector.SelectedIndex = 1;
+                Ui.Pump();
+                int row = (new DateTime(2026, 11, 20) - new DateTime(2000, 1, 1)).Days;
+                TypeDiary(form, row, "晴れ");
+                TypeDiary(form, row, "雨");
+                Assert.Equal("雨", form.CalendarRows[row].Terms[0]);
+
+                form.OnUndoClick(null, null);
+                Assert.Equal("晴れ", form.CalendarRows[row].Terms[0]);
+                form.OnUndoClick(null, null);
+                Assert.Null(form.CalendarRows[row].Terms[0]);
+                Assert.Empty(form.DiaryEntries);
+            });
+        }
+
         [Fact]
         public void TypedAmountIgnoresLettersAndUpdatesEntry()
         {
