@@ -122,7 +122,8 @@ namespace Kakeibo.Tests
                 TypeDiary(form, row, "雨");
                 Assert.Equal("雨", form.CalendarRows[row].Terms[0]);
 
-                form.OnUndoClick(null, null);
+                // 画面切替の後もショートカットキー Ctrl+Z が届く
+                Call(form, "ProcessCmdKey", new Message(), Keys.Control | Keys.Z);
                 Assert.Equal("晴れ", form.CalendarRows[row].Terms[0]);
                 form.OnUndoClick(null, null);
                 Assert.Null(form.CalendarRows[row].Terms[0]);
