@@ -29,18 +29,61 @@ namespace Kakeibo
 		}
 	}
 
-	// 棒グラフ
-	public class AccountTree
+	// グラフを描くページ（メタファイルに描いてから画面に写す）
+	public class ChartPage
 	{
 		public Metafile Canvas;
+		public Font LabelFont;
+
+		protected Graphics graphics;
+
+		protected IntPtr hdc;
+
+		protected int canvasWidth;
+
+		protected int canvasHeight;
+
+		protected int usableWidth;
+
+		public void Redraw(PaintEventArgs e)
+		{
+			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
+		}
+
+		protected void BeginDrawing(object sender, PaintEventArgs e)
+		{
+			canvasWidth = ((Control)sender).Width;
+			canvasHeight = ((Control)sender).Height;
+			//右側の設定欄を避ける
+			usableWidth = canvasWidth;
+			foreach (Control control in ((Control)sender).Controls)
+			{
+				usableWidth = Math.Min(usableWidth, control.Left);
+			}
+			hdc = e.Graphics.GetHdc();
+			if (Canvas != null)
+			{
+				Canvas.Dispose();
+			}
+			Canvas = new Metafile(hdc, new Rectangle(0, 0, canvasWidth, canvasHeight), MetafileFrameUnit.Pixel);
+			graphics = Graphics.FromImage(CanvasImage.Target(Canvas, canvasWidth, canvasHeight));
+			graphics.FillRectangle(Brushes.White, 0, 0, canvasWidth, canvasHeight);
+		}
+
+		protected void EndDrawing(PaintEventArgs e)
+		{
+			graphics.Dispose();
+			e.Graphics.ReleaseHdc(hdc);
+			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
+		}
+	}
+
+	// 棒グラフ
+	public class AccountTree : ChartPage
+	{
 		public string[] XLabels;
 		public BalancePanel.ChartSeries[] Series;
 		public bool ShowDetail;
-		public Font LabelFont;
-
-		private Graphics graphics;
-
-		private IntPtr hdc;
 
 		private SolidBrush textBrush;
 
@@ -51,12 +94,6 @@ namespace Kakeibo
 		private string emptyMessage;
 
 		private long[] scaleSteps;
-
-		private int canvasWidth;
-
-		private int canvasHeight;
-
-		private int usableWidth;
 
 		private int margin;
 
@@ -186,38 +223,6 @@ namespace Kakeibo
 			EndDrawing(e);
 		}
 
-		public void Redraw(PaintEventArgs e)
-		{
-			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
-		}
-
-		private void BeginDrawing(object sender, PaintEventArgs e)
-		{
-			canvasWidth = ((Control)sender).Width;
-			canvasHeight = ((Control)sender).Height;
-			//右側の設定欄を避ける
-			usableWidth = canvasWidth;
-			foreach (Control control in ((Control)sender).Controls)
-			{
-				usableWidth = Math.Min(usableWidth, control.Left);
-			}
-			hdc = e.Graphics.GetHdc();
-			if (Canvas != null)
-			{
-				Canvas.Dispose();
-			}
-			Canvas = new Metafile(hdc, new Rectangle(0, 0, canvasWidth, canvasHeight), MetafileFrameUnit.Pixel);
-			graphics = Graphics.FromImage(CanvasImage.Target(Canvas, canvasWidth, canvasHeight));
-			graphics.FillRectangle(Brushes.White, 0, 0, canvasWidth, canvasHeight);
-		}
-
-		private void EndDrawing(PaintEventArgs e)
-		{
-			graphics.Dispose();
-			e.Graphics.ReleaseHdc(hdc);
-			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
-		}
-
 		private int ValueToY(long value, long max, long min, int top, int height)
 		{
 			return (int)(top + height - (value - min) * height / (max - min));
@@ -236,25 +241,13 @@ namespace Kakeibo
 	}
 
 	// 円グラフ
-	public class AccountList
+	public class AccountList : ChartPage
 	{
-		public Metafile Canvas;
 		public AddInfoTabState.PieSlice[] Slices;
-		public Font LabelFont;
-
-		private Graphics graphics;
-
-		private IntPtr hdc;
 
 		private SolidBrush textBrush;
 
 		private string emptyMessage;
-
-		private int canvasWidth;
-
-		private int canvasHeight;
-
-		private int usableWidth;
 
 		private int margin;
 
@@ -309,38 +302,6 @@ namespace Kakeibo
 			}
 			graphics.DrawEllipse(Pens.Black, margin, margin, diameter, diameter);
 			EndDrawing(e);
-		}
-
-		public void Redraw(PaintEventArgs e)
-		{
-			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
-		}
-
-		private void BeginDrawing(object sender, PaintEventArgs e)
-		{
-			canvasWidth = ((Control)sender).Width;
-			canvasHeight = ((Control)sender).Height;
-			//右側の設定欄を避ける
-			usableWidth = canvasWidth;
-			foreach (Control control in ((Control)sender).Controls)
-			{
-				usableWidth = Math.Min(usableWidth, control.Left);
-			}
-			hdc = e.Graphics.GetHdc();
-			if (Canvas != null)
-			{
-				Canvas.Dispose();
-			}
-			Canvas = new Metafile(hdc, new Rectangle(0, 0, canvasWidth, canvasHeight), MetafileFrameUnit.Pixel);
-			graphics = Graphics.FromImage(CanvasImage.Target(Canvas, canvasWidth, canvasHeight));
-			graphics.FillRectangle(Brushes.White, 0, 0, canvasWidth, canvasHeight);
-		}
-
-		private void EndDrawing(PaintEventArgs e)
-		{
-			graphics.Dispose();
-			e.Graphics.ReleaseHdc(hdc);
-			e.Graphics.DrawImage(CanvasImage.Of(Canvas), new Point(0, 0));
 		}
 	}
 
