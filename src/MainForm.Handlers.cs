@@ -14,21 +14,6 @@ namespace Kakeibo
         public void DeleteAccountClick(object sender, EventArgs e) { }
         public void OnExportClick(object sender, EventArgs e) { }
         public void OnImportClick(object sender, EventArgs e) { }
-        private void OnAddInfoListSelectedIndexChanged(object sender, EventArgs e) { }
-        private void OnAddInfoListMouseDown(object sender, MouseEventArgs e) { }
-        private void OnAddInfoTextKeyDown(object sender, KeyEventArgs e) { }
-        private void OnAddInfoTextKeyPress(object sender, KeyPressEventArgs e) { }
-        private void OnAddInfoTextLeave(object sender, EventArgs e) { }
-        private void OnAccountCellValueChanged(object sender, DataGridViewCellEventArgs e) { }
-        private void OnAccountCellEndEdit(object sender, DataGridViewCellEventArgs e) { }
-        private void OnAccountCellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
-        private void OnAccountCellContentClick(object sender, DataGridViewCellEventArgs e) { }
-        private void OnAccountEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e) { }
-        private void OnAccountGridMouseDown(object sender, MouseEventArgs e) { }
-        private void OnAccountGridMouseMove(object sender, MouseEventArgs e) { }
-        private void OnAccountGridDragOver(object sender, DragEventArgs e) { }
-        private void OnAccountGridDragDrop(object sender, DragEventArgs e) { }
-        public void ApplyAddInfoToListDgv() { }
         public void DisplayInputPattern() { }
         public static int CompareInputPatterns(ClassInputPattern x, ClassInputPattern y) { return 0; }
     }

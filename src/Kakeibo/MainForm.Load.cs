@@ -38,6 +38,7 @@ namespace Kakeibo
             SearchPanel.Owner = this;
             SearchPanelView.Owner = this;
             CategoryPanelView.Owner = this;
+            CategoryView.Owner = this;
             AccountPanelView = new ChartRenderer(Font);
             AccountTreeView = new AccountTree();
             AccountListView = new AccountList();

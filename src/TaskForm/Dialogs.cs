@@ -473,7 +473,65 @@ namespace Kakeibo
 	}
 
 	// 列の設定
-	public class ColumnSet : Form
+	// 口座のクレジットカード設定（締め日・支払月・支払日・引落口座）
+	public class ColumnSet : DialogBase
 	{
+		public static readonly string[] MonthNames = { "当月", "翌月", "翌々月" };
+		public CheckBox CreditCheck;
+		public ComboBox Day1Combo;
+		public ComboBox MonthCombo;
+		public ComboBox Day2Combo;
+		public ComboBox AccountCombo;
+		public ClassAddInfoData Data;
+		public bool IsAccepted;
+
+		public ColumnSet() : base("クレジット設定")
+		{
+			CreditCheck = AddRow("クレジット", new CheckBox());
+			Day1Combo = AddRow("締め日", NewList());
+			MonthCombo = AddRow("支払月", NewList());
+			Day2Combo = AddRow("支払日", NewList());
+			AccountCombo = AddRow("引落口座", NewList());
+			for (int i = 0; i <= 28; i++)
+			{
+				Day1Combo.Items.Add(MainForm.FormatCreditDay(i));
+				Day2Combo.Items.Add(MainForm.FormatCreditDay(i));
+			}
+			MonthCombo.Items.AddRange(MonthNames);
+			AddButtons(OkClick);
+		}
+
+		protected override void OnOpen()
+		{
+			IsAccepted = false;
+			CreditCheck.Checked = Data.Credit;
+			Day1Combo.SelectedIndex = Data.Day1;
+			MonthCombo.SelectedIndex = Data.Month;
+			Day2Combo.SelectedIndex = Data.Day2;
+			FillAddInfo(AccountCombo, 0, null);
+			if (Data.Credit)
+			{
+				AccountCombo.SelectedIndex = Owner.Ledger.AddInfoData[0][Data.CreditAccount].Order;
+			}
+		}
+
+		void OkClick(object sender, EventArgs e)
+		{
+			if (CreditCheck.Checked && AccountCombo.SelectedIndex == -1)
+			{
+				MessageDialogs.ShowWarning("引落口座を選択して下さい。");
+				return;
+			}
+			Data.Credit = CreditCheck.Checked;
+			Data.Day1 = Day1Combo.SelectedIndex;
+			Data.Month = MonthCombo.SelectedIndex;
+			Data.Day2 = Day2Combo.SelectedIndex;
+			if (Data.Credit)
+			{
+				Data.CreditAccount = AddInfoAt(0, AccountCombo.SelectedIndex);
+			}
+			IsAccepted = true;
+			Close();
+		}
 	}
 }

@@ -1182,5 +1182,399 @@ namespace Kakeibo
 			}
 			FitColumnsToView(false);
 		}
+
+		private int DragRow;
+		private System.Drawing.Rectangle DragBox;
+
+		public void ApplyAddInfoToListDgv()                          //追加情報シートの表示
+		{
+			GridUpdating = false;
+			RebuildAddInfoTables();
+			if (AddInfoList.Items.Count != Ledger.AddInfoList.Count)
+			{
+				AddInfoList.Items.Clear();
+				for (int i = 0; i < Ledger.AddInfoList.Count; i++)
+				{
+					AddInfoList.Items.Add(ColumnDefinitions[i + 6].Name);
+				}
+			}
+			if (AddInfoList.SelectedIndex == -1)
+			{
+				AddInfoList.SelectedIndex = 0;
+			}
+			int list = AddInfoList.SelectedIndex;
+			UndoMenuItem.Enabled = list > 0;
+			ReportMenuItem.Enabled = list > 0;
+			int currentColumn = -1;
+			int currentRow = -1;
+			if (PrimaryPicker.CurrentCell != null)
+			{
+				currentColumn = PrimaryPicker.CurrentCell.ColumnIndex;
+				currentRow = PrimaryPicker.CurrentCell.RowIndex;
+			}
+			PrimaryPicker.Rows.Clear();
+			for (int i = 0; i < Ledger.AddInfoList[list].Count; i++)
+			{
+				int itemIndex = AccountOrder[list][i];
+				ClassAddInfoData data = Ledger.AddInfoData[list][itemIndex];
+				PrimaryPicker.Rows.Add();
+				PrimaryPicker[0, i].Value = ColumnIndexes[list] == itemIndex;
+				PrimaryPicker[1, i].Value = Ledger.AddInfoList[list][itemIndex];
+				PrimaryPicker[2, i].Value = data.ShortCut;
+				PrimaryPicker[3, i].Value = data.Budget;
+				PrimaryPicker[4, i].Value = data.Comment;
+				if (list != 0)
+				{
+					PrimaryPicker[5, i].Value = "-";
+				}
+				else if (data.Credit)
+				{
+					//締め日・支払日・引落口座
+					PrimaryPicker[5, i].Value = FormatCreditDay(data.Day1) + "締め " + ColumnSet.MonthNames[data.Month] + FormatCreditDay(data.Day2) + "払い " + Ledger.AddInfoList[0][data.CreditAccount];
+				}
+				else
+				{
+					PrimaryPicker[5, i].Value = "なし";
+				}
+			}
+			if (currentRow >= PrimaryPicker.Rows.Count)
+			{
+				currentRow = PrimaryPicker.Rows.Count - 1;
+			}
+			if (currentColumn != -1 && currentRow != -1)
+			{
+				PrimaryPicker.CurrentCell = PrimaryPicker[currentColumn, currentRow];
+			}
+			GridUpdating = true;
+		}
+
+		public static string FormatCreditDay(int day)
+		{
+			if (day == 28)
+			{
+				return "月末";
+			}
+			return (day + 1) + "日";
+		}
+
+		private void OnAddInfoListSelectedIndexChanged(object token, System.EventArgs event0)
+		{
+			if (IsInitializing == false && GridUpdating == true)
+			{
+				ApplyAddInfoToListDgv();
+			}
+		}
+
+		private void OnAddInfoListMouseDown(object token, System.Windows.Forms.MouseEventArgs event0)
+		{
+			if (event0.Button == System.Windows.Forms.MouseButtons.Right)
+			{
+				int index = AddInfoList.IndexFromPoint(event0.Location);
+				if (index != -1)
+				{
+					AddInfoList.SelectedIndex = index;
+				}
+			}
+		}
+
+		private void OnAddInfoTextKeyDown(object token, System.Windows.Forms.KeyEventArgs event0)
+		{
+			if (event0.KeyCode == System.Windows.Forms.Keys.Escape)
+			{
+				SearchTextBox.Text = ColumnDefinitions[AddInfoList.SelectedIndex + 6].Name;
+			}
+			if (event0.KeyCode == System.Windows.Forms.Keys.Enter || event0.KeyCode == System.Windows.Forms.Keys.Escape)
+			{
+				AddInfoList.Focus();
+			}
+		}
+
+		private void OnAddInfoTextKeyPress(object token, System.Windows.Forms.KeyPressEventArgs event0)
+		{
+			//Enter・Escでビープ音を鳴らさない
+			if (event0.KeyChar == '\r' || event0.KeyChar == (char)27)
+			{
+				event0.Handled = true;
+			}
+		}
+
+		private void OnAddInfoTextLeave(object token, System.EventArgs event0)
+		{
+			if (SearchTextBox.Visible == false)
+			{
+				return;
+			}
+			SearchTextBox.Visible = false;
+			int column = AddInfoList.SelectedIndex + 6;
+			string name = SearchTextBox.Text.Trim();
+			if (name == ColumnDefinitions[column].Name)
+			{
+				return;
+			}
+			if (name == "")
+			{
+				Calculator.MessageDialogs.ShowError("列名が不正です。");
+				return;
+			}
+			for (int i = 0; i < ColumnDefinitions.Count; i++)
+			{
+				if (ColumnDefinitions[i].Name == name)
+				{
+					Calculator.MessageDialogs.ShowError("同じ名前の列は作成できません。");
+					return;
+				}
+			}
+			ColumnDefinitions[column].Name = name;
+			MoneyGrid.Columns[column].HeaderText = name;
+			GridUpdating = false;
+			AddInfoList.Items[column - 6] = name;
+			GridUpdating = true;
+			MarkChangedAndLog("", true, true);
+		}
+
+		private void OnAccountCellValueChanged(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (GridUpdating == false)
+			{
+				return;
+			}
+			int list = AddInfoList.SelectedIndex;
+			int itemIndex = AccountOrder[list][event0.RowIndex];
+			ClassAddInfoData data = Ledger.AddInfoData[list][itemIndex];
+			EditText = "";
+			if (event0.ColumnIndex >= 1 && event0.ColumnIndex <= 4)
+			{
+				EditText = (string)PrimaryPicker[event0.ColumnIndex, event0.RowIndex].Value;
+				if (EditText == null)
+				{
+					EditText = "";
+				}
+			}
+			if (event0.ColumnIndex == 0)
+			{
+				if ((bool)PrimaryPicker[0, event0.RowIndex].Value == true)
+				{
+					ColumnIndexes[list] = (short)itemIndex;
+				}
+				else
+				{
+					ColumnIndexes[list] = 32767;
+				}
+				MarkChangedAndLog("", true, false);
+			}
+			if (event0.ColumnIndex == 1)
+			{
+				int same = Ledger.AddInfoList[list].IndexOf(EditText);
+				if (EditText == "" || (same != -1 && same != itemIndex))
+				{
+					if (EditText == "")
+					{
+						Calculator.MessageDialogs.ShowError("口座名が不正です。");
+					}
+					else
+					{
+						Calculator.MessageDialogs.ShowError("同じ名前の口座は作成できません。");
+					}
+					GridUpdating = false;
+					PrimaryPicker[1, event0.RowIndex].Value = FolderPath;
+					GridUpdating = true;
+					return;
+				}
+				Ledger.AddInfoList[list][itemIndex] = EditText;
+				RebuildAddInfoTables();
+				MarkChangedAndLog("", true, true);
+				if (IsResizing == true)
+				{
+					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
+					FolderPath = (string)PrimaryPicker[2, event0.RowIndex].Value;
+					PrimaryPicker.CurrentCell = PrimaryPicker[2, event0.RowIndex];
+					PrimaryPicker[2, event0.RowIndex].Value = EditText;
+				}
+			}
+			if (event0.ColumnIndex == 2)
+			{
+				for (int i = 0; i < Ledger.AddInfoData[list].Count; i++)
+				{
+					if (Ledger.AddInfoData[list][i].ShortCut == EditText && EditText != "" && i != itemIndex)
+					{
+						Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
+						GridUpdating = false;
+						PrimaryPicker[2, event0.RowIndex].Value = FolderPath;
+						GridUpdating = true;
+						return;
+					}
+				}
+				data.ShortCut = EditText;
+				MarkChangedAndLog("", true, false);
+			}
+			if (event0.ColumnIndex == 3)
+			{
+				if (EditText == "")
+				{
+					EditText = "0";
+				}
+				data.Budget = long.Parse(EditText.Replace(",", ""));
+				GridUpdating = false;
+				PrimaryPicker[3, event0.RowIndex].Value = data.Budget;
+				GridUpdating = true;
+				MarkChangedAndLog("", true, true);
+			}
+			if (event0.ColumnIndex == 4)
+			{
+				data.Comment = EditText;
+				MarkChangedAndLog("", true, false);
+			}
+		}
+
+		private void OnAccountCellContentClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (IsInitializing || event0.RowIndex == -1)
+			{
+				return;
+			}
+			if (event0.ColumnIndex == 0)
+			{
+				for (int j = 0; j < PrimaryPicker.Rows.Count; j++)
+				{
+					if (j != event0.RowIndex)
+					{
+						GridUpdating = false;
+						PrimaryPicker[0, j].Value = false;
+						GridUpdating = true;
+					}
+					else
+					{
+						PrimaryPicker[0, event0.RowIndex].Value = !(bool)PrimaryPicker[0, event0.RowIndex].Value;
+					}
+				}
+			}
+		}
+
+		//クレジットの設定
+		private void OnAccountCellDoubleClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (event0.RowIndex == -1 || event0.ColumnIndex != 5 || AddInfoList.SelectedIndex != 0)
+			{
+				return;
+			}
+			CategoryView.Data = Ledger.AddInfoData[0][AccountOrder[0][event0.RowIndex]];
+			ClearAllShortcuts();
+			CategoryView.ShowDialog();
+			RefreshShortcuts();
+			if (CategoryView.IsAccepted)
+			{
+				ApplyAddInfoToListDgv();
+				MarkChangedAndLog("", true, true);
+			}
+		}
+
+		private void OnAccountEditingControlShowing(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs event0)
+		{
+			if (PrimaryPicker.CurrentCell.ColumnIndex >= 1 && PrimaryPicker.CurrentCell.ColumnIndex <= 3)
+			{
+				NameEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)event0.Control;
+				NameEditor.ContextMenuStrip = GridContextMenu;
+				NameEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
+			}
+		}
+
+		private void OnAccountCellEndEdit(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		{
+			if (PrimaryPicker.CurrentCell.ColumnIndex >= 1 && PrimaryPicker.CurrentCell.ColumnIndex <= 3)
+			{
+				NameEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
+			}
+		}
+
+		private void OnAccountEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs event0)
+		{
+			char value = char.ToUpper(event0.KeyChar);
+			if (PrimaryPicker.CurrentCell.ColumnIndex == 2)
+			{
+				if ((value >= 'A' && value <= 'Z') || value == 8)
+				{
+					event0.KeyChar = value;
+				}
+				else
+				{
+					event0.Handled = true;
+				}
+			}
+			if (PrimaryPicker.CurrentCell.ColumnIndex == 3)
+			{
+				event0.Handled = true;
+				NameEditor.Text = FormatAmountInput(event0.KeyChar, NameEditor.Text);
+				NameEditor.Select(NameEditor.Text.Length, 0);
+			}
+		}
+
+		private void OnAccountGridMouseDown(object token, System.Windows.Forms.MouseEventArgs event0)
+		{
+			System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = PrimaryPicker.HitTest(event0.X, event0.Y);
+			DragBox = System.Drawing.Rectangle.Empty;
+			if (hitTestInfo.RowIndex >= 0 && hitTestInfo.ColumnIndex >= 0)
+			{
+				if (event0.Button == System.Windows.Forms.MouseButtons.Right)
+				{
+					PrimaryPicker.CurrentCell = PrimaryPicker[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
+				}
+				if (event0.Button == System.Windows.Forms.MouseButtons.Left)
+				{
+					//ドラッグ開始の範囲
+					DragRow = hitTestInfo.RowIndex;
+					System.Drawing.Size size = System.Windows.Forms.SystemInformation.DragSize;
+					DragBox = new System.Drawing.Rectangle(event0.X - size.Width / 2, event0.Y - size.Height / 2, size.Width, size.Height);
+				}
+			}
+		}
+
+		private void OnAccountGridMouseMove(object token, System.Windows.Forms.MouseEventArgs event0)
+		{
+			if (event0.Button == System.Windows.Forms.MouseButtons.Left && DragBox != System.Drawing.Rectangle.Empty && DragBox.Contains(event0.X, event0.Y) == false && PrimaryPicker.IsCurrentCellInEditMode == false)
+			{
+				DragBox = System.Drawing.Rectangle.Empty;
+				PrimaryPicker.DoDragDrop(DragRow, System.Windows.Forms.DragDropEffects.Move);
+			}
+		}
+
+		private void OnAccountGridDragOver(object token, System.Windows.Forms.DragEventArgs event0)
+		{
+			if (event0.Data.GetDataPresent(typeof(int)))
+			{
+				event0.Effect = System.Windows.Forms.DragDropEffects.Move;
+			}
+			else
+			{
+				event0.Effect = System.Windows.Forms.DragDropEffects.None;
+			}
+		}
+
+		//ドロップした位置に並べ替える
+		private void OnAccountGridDragDrop(object token, System.Windows.Forms.DragEventArgs event0)
+		{
+			if (event0.Data.GetDataPresent(typeof(int)) == false)
+			{
+				return;
+			}
+			int from = (int)event0.Data.GetData(typeof(int));
+			System.Drawing.Point point = PrimaryPicker.PointToClient(new System.Drawing.Point(event0.X, event0.Y));
+			int to = PrimaryPicker.HitTest(point.X, point.Y).RowIndex;
+			if (to == -1 || to == from)
+			{
+				return;
+			}
+			int list = AddInfoList.SelectedIndex;
+			List<int> order = new List<int>(AccountOrder[list]);
+			int itemIndex = order[from];
+			order.RemoveAt(from);
+			order.Insert(to, itemIndex);
+			for (int i = 0; i < order.Count; i++)
+			{
+				Ledger.AddInfoData[list][order[i]].Order = (short)i;
+			}
+			ApplyAddInfoToListDgv();
+			PrimaryPicker.CurrentCell = PrimaryPicker[1, to];
+			MarkChangedAndLog("", true, true);
+		}
 	}
 }
