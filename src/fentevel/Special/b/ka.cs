@@ -903,7 +903,9 @@ namespace Kakeibo
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
 					NoteText = (string)CategoryGrid[2, event0.RowIndex].Value;
+					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
 					CategoryGrid.CurrentCell = CategoryGrid[2, event0.RowIndex];
+					GridUpdating = true;
 					CategoryGrid[2, event0.RowIndex].Value = EditText;
 				}
 			}
@@ -1387,7 +1389,9 @@ namespace Kakeibo
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
 					FolderPath = (string)PrimaryPicker[2, event0.RowIndex].Value;
+					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
 					PrimaryPicker.CurrentCell = PrimaryPicker[2, event0.RowIndex];
+					GridUpdating = true;
 					PrimaryPicker[2, event0.RowIndex].Value = EditText;
 				}
 			}
