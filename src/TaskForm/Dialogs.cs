@@ -344,9 +344,9 @@ namespace Kakeibo
 			ItemListBox.KeyDown += ItemListBox_KeyDown;
 			ItemListBox.DoubleClick += (sender, e) => Choose();
 			ItemMenu = new ContextMenuStrip();
-			ItemMenu.Items.Add("新しい口座を作る", null, (sender, e) => Owner.AddAccountClick(sender, e));
-			ItemMenu.Items.Add("選択している口座を削除する", null, (sender, e) => Owner.DeleteAccountClick(sender, e));
-			ItemMenu.Items.Add("口座名を変更する", null, (sender, e) => Owner.RenameColumnClick(sender, e));
+			ItemMenu.Items.Add("新しい口座を作る", null, (sender, e) => OnAccountTab(Owner.AddAccountClick));
+			ItemMenu.Items.Add("選択している口座を削除する", null, (sender, e) => OnAccountTab(Owner.DeleteAccountClick));
+			ItemMenu.Items.Add("口座名を変更する", null, (sender, e) => OnAccountTab((s, a) => Owner.PrimaryPicker.BeginEdit(true)));
 			ItemListBox.ContextMenuStrip = ItemMenu;
 			Controls.Add(ItemListBox);
 			ControlBox = false;
@@ -364,6 +364,20 @@ namespace Kakeibo
 					ItemListBox.Select();
 				}
 			};
+		}
+
+		// 口座タブに移り、選んでいる項目について行う
+		void OnAccountTab(EventHandler action)
+		{
+			int order = ItemListBox.SelectedIndex;
+			Close();
+			Owner.ViewSelector.SelectedIndex = 5;
+			Owner.AddInfoList.SelectedIndex = Owner.DayIndex;
+			if (order >= 0 && order < Owner.PrimaryPicker.Rows.Count)
+			{
+				Owner.PrimaryPicker.CurrentCell = Owner.PrimaryPicker[1, order];
+			}
+			action(this, EventArgs.Empty);
 		}
 
 		void Choose()
