@@ -144,7 +144,9 @@ namespace Kakeibo.Tests
             {
                 int row = MainForm.CategoryRowIndices[5];
                 form.CategoryGrid.CurrentCell = form.CategoryGrid[3, row];
-                form.CategoryGrid[3, row].Value = "30,000";
+                form.CategoryGrid.BeginEdit(true);
+                form.CategoryGrid.EditingControl.Text = "30,000";   // 入力欄に打ったとおり
+                Assert.True(form.CategoryGrid.EndEdit());
                 form.CategoryGrid[5, row].Value = "毎日の食事";
                 form.CategoryGrid[2, row].Value = "SHOKU";
                 Assert.Equal(30000, form.Ledger.CategoryData[5].Budget);
