@@ -13,6 +13,8 @@ namespace Kakeibo.Tests
         // ファイル画面にファイル名を入れて決定し、続く画面には then で答える
         static void AnswerFileDialog(string path, Action<Form> then = null)
         {
+            // Monoのファイル画面は、はじめデスクトップを開き、それが無いと決定を受け付けない
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop, Environment.SpecialFolderOption.DoNotVerify));
             Ui.OnNextDialog(dialog =>
             {
                 Control name = null;
