@@ -32,11 +32,7 @@ namespace Kakeibo {
 				month = Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12;
 				while (row < Ledger.MoneyData.Count - 1) {  // 当月最後の記入を探す
 					if (month != (Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12)) {  // 翌月で止まる
-						if (row != ActiveRow + 1) {
-							break;
-						}
-
-						month = Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12;
+						break;
 					}
 
 					row++;
@@ -84,7 +80,7 @@ namespace Kakeibo {
 				int month;
 				row = ActiveRow;
 				month = Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12;
-				while (row > 0) {
+				while (row >= 0) {
 					if (month != (Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12)) {
 						if (row == ActiveRow - 1) {
 							month = Ledger.MoneyData[row].Date.Month + Ledger.MoneyData[row].Date.Year * 12;
@@ -95,7 +91,7 @@ namespace Kakeibo {
 					}
 					row--;
 				}
-				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, row];
+				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, Math.Max(row, 0)];
 			}
 			// 月間ビュー
 			if (ViewSelector.SelectedIndex == 1) {

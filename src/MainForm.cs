@@ -459,7 +459,7 @@ namespace Kakeibo
 
         public ClassMoneyData SelectedMoney;
 
-        public int LastSortKey = Int32.MaxValue;
+        public int LastSortKey = -10;  // 開いた時の日付順 (BuildGrids と同じ)
 
         public List<MoneySnapshot> ChangedRows;
 

@@ -280,9 +280,9 @@ namespace Kakeibo
 					ClipboardHasCells = true;
 					for (int row = firstR; row <= lastR; row++)
 					{
+						ClassMoneyData money = (ClassMoneyData)Ledger.MoneyData[row].Clone();
 						for (int column = firstC; column <= lastC; column++)
 						{
-							ClassMoneyData money = Ledger.MoneyData[row];
 							int index = columnIndex[column];
 							int rowIndex = row - firstR;
 
@@ -1160,6 +1160,7 @@ namespace Kakeibo
 				ClipboardHasCells = true;
 				for (int i = 0; i < rows.Count; i++)
 				{
+					ActiveRow = rows[i].Index;  // 元に戻す時は削除した位置へ
 					RecordMoneyChange(moneys[i], 1);
 					MoneyGrid.Rows.Remove(rows[i]);
 					Ledger.MoneyData.Remove(moneys[i]);
@@ -1373,12 +1374,7 @@ namespace Kakeibo
 				{
 					if (year != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
 					{
-						if (start != ActiveRow + 1)
-						{
-							break;
-						}
-
-						year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+						break;
 					}
 				}
 
@@ -1450,7 +1446,7 @@ namespace Kakeibo
 				int start = ActiveRow;
 				int year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
 
-				for (; start > 0; start--)
+				for (; start >= 0; start--)
 				{
 					if (year != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
 					{
@@ -1466,7 +1462,7 @@ namespace Kakeibo
 					}
 				}
 
-				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, start];
+				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, Math.Max(start, 0)];
 			}
 
 			if (ViewSelector.SelectedIndex == 1)

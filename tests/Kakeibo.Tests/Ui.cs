@@ -66,15 +66,19 @@ namespace Kakeibo.Tests
             timer.Start();
         }
 
-        // 二つの記入がある家計簿を作る
-        public static string MakeLedger()
+        // 記入がある家計簿を作る (日付の指定がなければ 2026/11/20 と 11/21 の二つ)
+        public static string MakeLedger(params DateTime[] dates)
         {
+            if (dates.Length == 0)
+            {
+                dates = new[] { new DateTime(2026, 11, 20), new DateTime(2026, 11, 21) };
+            }
             string path = Path.Combine(Path.GetTempPath(), "kakeibo-" + Guid.NewGuid().ToString("N") + ".khb");
             MainForm form = Open(null);
             form.Ledger.MoneyData.Clear();
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < dates.Length; i++)
             {
-                ClassMoneyData data = form.CreateMoneyEntry(new DateTime(2026, 11, 20 + i), 1000 + i);
+                ClassMoneyData data = form.CreateMoneyEntry(dates[i], 1000 + i);
                 data.Category = 0;
                 data.Money = 1200 * (i + 1);
                 data.Memo = "昼食" + i;

@@ -713,7 +713,7 @@ public partial class MainForm : System.Windows.Forms.Form
             }
 
             //基準の日付を取得
-            DateTime dtToday = LastSaveTime;
+            DateTime dtToday = BaseDate;
             string s_D_Today = dtToday.ToString("yyMMdd", Culture);
 
             //スラッシュキーが文字列にないなら
