@@ -76,13 +76,13 @@ namespace Kakeibo
             }
             ColumnIndexes.RemoveAt(h);
             SortDirections.RemoveAt(h + 6);
+            AddInfoList.Items.RemoveAt(h);
             Ledger.AddInfoList.RemoveAt(h);
             Ledger.AddInfoData.RemoveAt(h);
             MoneyGrid.Columns.RemoveAt(h + 6);
 
             RebuildAddInfoTables();
             ResetModes();
-            AddInfoList.Items.RemoveAt(h);
             AddInfoList.SelectedIndex = h - 1;
             MoneyGrid.Refresh();
             MarkChangedAndLog("", true, true);

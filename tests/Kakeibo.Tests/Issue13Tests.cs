@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Kakeibo.Tests
+{
+    // 口座・分類のタブ、設定、お知らせ
+    [Collection("UI")]
+    public class Issue13Tests : IDisposable
+    {
+        readonly string path;
+        readonly MainForm form;
+
+        public Issue13Tests()
+        {
+            path = Ui.MakeLedger();
+            form = Ui.Open(path);
+            form.Activate();
+            Ui.Pump();
+        }
+
+        public void Dispose()
+        {
+            Ui.Close(form);
+            File.Delete(path);
+        }
+
+        object Call(string name, params object[] args)
+        {
+            return typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
+        }
+
+        [Fact]
+        public void AddedColumnIsDeleted()
+        {
+            int columns = form.MoneyGrid.Columns.Count;
+            form.AddColumnClick(null, EventArgs.Empty);
+            form.MoneyGrid.CurrentCell = form.MoneyGrid[columns, 0];
+            form.ViewSelector.SelectedIndex = 5;
+            Ui.Pump();
+            Ui.OnNextDialog(d => d.DialogResult = DialogResult.Yes);
+            form.DeleteColumnClick(null, EventArgs.Empty);
+            Assert.Equal(columns, form.MoneyGrid.Columns.Count);
+            Assert.Single(form.AddInfoList.Items);
+            Assert.Single(form.Ledger.MoneyData[0].AddInfo);
+            Ui.Pump();
+        }
+    }
+}
