@@ -833,7 +833,6 @@ namespace Kakeibo
             {
                 MoneyGrid.Columns[j].Width = ColumnDefinitions[j].Width;
             }
-            IsInitializing = VarLastChanging;
 
             //列の並び順
             for (int j = ColumnDefinitions.Count - 1; j >= 0; j--)
@@ -846,6 +845,7 @@ namespace Kakeibo
                     }
                 }
             }
+            IsInitializing = VarLastChanging;
 
             MoneyGrid.GridColor = ColorLoan;
             MoneyGrid.BackgroundColor = ColorLoan;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -46,6 +47,15 @@ namespace Kakeibo.Tests
             Assert.Single(form.AddInfoList.Items);
             Assert.Single(form.Ledger.MoneyData[0].AddInfo);
             Ui.Pump();
+        }
+
+        [Fact]
+        public void SettingsOkKeepsColumnOrder()
+        {
+            string before = string.Join(",", MainForm.ColumnDefinitions.Select(c => c.Order));
+            Ui.OnNextDialog(d => ((Button)d.AcceptButton).PerformClick());
+            form.ShowChartDialogClick(null, EventArgs.Empty);
+            Assert.Equal(before, string.Join(",", MainForm.ColumnDefinitions.Select(c => c.Order)));
         }
     }
 }
