@@ -12,7 +12,7 @@ namespace Kakeibo.Tests
     public class Issue13Tests : IDisposable
     {
         readonly string path;
-        readonly MainForm form;
+        MainForm form;
 
         public Issue13Tests()
         {
@@ -56,6 +56,22 @@ namespace Kakeibo.Tests
             Ui.OnNextDialog(d => ((Button)d.AcceptButton).PerformClick());
             form.ShowChartDialogClick(null, EventArgs.Empty);
             Assert.Equal(before, string.Join(",", MainForm.ColumnDefinitions.Select(c => c.Order)));
+        }
+
+        [Fact]
+        public void NoticesCountEmptyCellOfLastRow()
+        {
+            form.Ledger.MoneyData[1].AddInfo[0] = 32767;   // 最終行の口座が空
+            Calculator.CsvFile.Save(form.Ledger, path, ref Program.FileLock);
+            Ui.Close(form);
+            string notices = null;
+            Ui.OnNextDialog(d =>
+            {
+                notices = ((KeyMap)d).akq.Text;
+                d.Close();
+            });
+            form = Ui.Open(path);
+            Assert.Contains("未入力セルが 1個あります。", notices);
         }
     }
 }

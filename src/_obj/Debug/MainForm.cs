@@ -641,7 +641,7 @@ namespace Kakeibo
             int cnt = 0;
 
             // Show alerm of error.
-            for (int x = 0, loopTo = Ledger.MoneyData.Count - 2; x <= loopTo; x++)
+            for (int x = 0, loopTo = Ledger.MoneyData.Count - (HasNonDefaultValues(Ledger.MoneyData[Ledger.MoneyData.Count - 1]) ? 1 : 2); x <= loopTo; x++)
             {
                 var rmd = Ledger.MoneyData[x];
                 if (rmd.Category == 32767)
