@@ -238,6 +238,7 @@ namespace Kakeibo
             }
 
             BuildGrids();
+            ShowStatusText(BuildSummaryText(), true);
             IsInitializing = false;
         }
     }

@@ -73,5 +73,11 @@ namespace Kakeibo.Tests
             form = Ui.Open(path);
             Assert.Contains("未入力セルが 1個あります。", notices);
         }
+
+        [Fact]
+        public void StatusBarShowsTotalsOnceOpened()
+        {
+            Assert.Contains("残高合計 -3,600", form.StatusLabel.Text);
+        }
     }
 }
