@@ -940,7 +940,8 @@ namespace Kakeibo
 
         private void HandleTreeMouseDown(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            //右クリックした分類も選択する（Monoではメニューが NodeMouseClick より先に開く）
+            if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right && CategoryTree.GetNodeAt(e.X, e.Y) != null)
             {
                 TreeViewHitTestInfo info = CategoryTree.HitTest(e.X, e.Y);
                 CategoryTree.SelectedNode = info.Node;

@@ -79,5 +79,29 @@ namespace Kakeibo.Tests
         {
             Assert.Contains("残高合計 -3,600", form.StatusLabel.Text);
         }
+
+        // 分類を右クリックしてメニューを開く（Mono ではメニューが NodeMouseClick より先に開く）
+        void RightClick(int category)
+        {
+            System.Drawing.Rectangle r = form.Ledger.CategoryNode[category].Bounds;
+            Call("HandleTreeMouseDown", form.CategoryTree, new MouseEventArgs(MouseButtons.Right, 1, r.X + 5, r.Y + r.Height / 2, 0));
+            Call("HandleCategoryMenuOpening", form.CategoryContextMenu, new System.ComponentModel.CancelEventArgs());
+        }
+
+        [Fact]
+        public void CategoryMenuActsOnRightClickedCategory()
+        {
+            form.AddCategoryNode("食費", 0, "SHOKUHI");
+            form.RebuildCategoryMaps();
+            form.Ledger.CategoryNode[0].Expand();
+            form.ViewSelector.SelectedIndex = 4;
+            Ui.Pump();
+            form.CategoryTree.SelectedNode = form.Ledger.CategoryNode[5];
+            RightClick(4);   // 口座初期残高
+            Assert.Same(form.Ledger.CategoryNode[4], form.CategoryTree.SelectedNode);
+            Assert.False(form.CategoryContextMenu.Items[0].Enabled);
+            RightClick(5);
+            Assert.True(form.CategoryContextMenu.Items[2].Enabled);
+        }
     }
 }
