@@ -744,7 +744,7 @@ namespace Kakeibo
             RefreshCategoryGrid();
             CategoryTree.SelectedNode = h;
 
-            if (IsResizing)
+            if (IsResizing && e.Label != null)
             {
                 int i = GetCategoryIndex(e.Node);
                 EditText = Calculator.KanaConverter.ToShortcut(e.Label, NameIndex);

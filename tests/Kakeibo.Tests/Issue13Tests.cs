@@ -103,5 +103,18 @@ namespace Kakeibo.Tests
             RightClick(5);
             Assert.True(form.CategoryContextMenu.Items[2].Enabled);
         }
+
+        [Fact]
+        public void CancelledRenameKeepsShortcut()
+        {
+            form.AddCategoryNode("食費", 0, "GOHAN");
+            form.RebuildCategoryMaps();
+            form.ViewSelector.SelectedIndex = 4;
+            Ui.Pump();
+            form.CategoryTree.SelectedNode = form.Ledger.CategoryNode[5];
+            Call("HandleRenameCategoryClick", null, EventArgs.Empty);
+            Call("HandleCategoryLabelEdited", form.CategoryTree, new NodeLabelEditEventArgs(form.Ledger.CategoryNode[5]));   // Esc
+            Assert.Equal("GOHAN", form.Ledger.CategoryData[5].ShortCut);
+        }
     }
 }
