@@ -1,9 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Kakeibo.Tests.Ui;
 
 namespace Kakeibo.Tests
 {
@@ -14,32 +13,8 @@ namespace Kakeibo.Tests
         // 11月に一日, 12月に三日, 翌年1月に一日の記入がある家計簿を開いて test を行う
         static void Run(Action<MainForm> test)
         {
-            string path = Ui.MakeLedger(new DateTime(2026, 11, 20), new DateTime(2026, 12, 1), new DateTime(2026, 12, 5),
+            Ui.Run(test, new DateTime(2026, 11, 20), new DateTime(2026, 12, 1), new DateTime(2026, 12, 5),
                 new DateTime(2026, 12, 8), new DateTime(2027, 1, 10));
-            MainForm form = Ui.Open(path);
-            try
-            {
-                form.MoneyGrid.Focus();
-                form.Activate();
-                Ui.Pump();
-                test(form);
-            }
-            finally
-            {
-                Ui.Close(form);
-                File.Delete(path);
-            }
-        }
-
-        static void Select(MainForm form, int column, int row)
-        {
-            form.MoneyGrid.CurrentCell = form.MoneyGrid[column, row];
-            Ui.Pump();
-        }
-
-        static void Call(MainForm form, string name, params object[] args)
-        {
-            typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
         }
 
         static string[] Memos(MainForm form)

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Kakeibo.Tests.Ui;
 
 namespace Kakeibo.Tests
 {
@@ -11,37 +12,6 @@ namespace Kakeibo.Tests
     [Collection("UI")]
     public class Issue5Tests
     {
-        // 画面に結び付けられた非公開のハンドラを呼ぶ
-        static void Call(MainForm form, string name, params object[] args)
-        {
-            typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
-        }
-
-        static void Run(Action<MainForm> test)
-        {
-            string path = Ui.MakeLedger();
-            MainForm form = Ui.Open(path);
-            try
-            {
-                form.MoneyGrid.Focus();
-                form.Activate();
-                Ui.Pump();
-                Assert.Same(form, Form.ActiveForm);
-                test(form);
-            }
-            finally
-            {
-                Ui.Close(form);
-                File.Delete(path);
-            }
-        }
-
-        static void Select(MainForm form, int column, int row)
-        {
-            form.MoneyGrid.CurrentCell = form.MoneyGrid[column, row];
-            Ui.Pump();
-        }
-
         // 選択画面の非公開のキー処理を呼ぶ
         static void Key(object target, string name, Keys key)
         {

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Calculator;
+using Xunit;
 
 namespace Kakeibo.Tests
 {
@@ -64,6 +66,38 @@ namespace Kakeibo.Tests
                 }
             };
             timer.Start();
+        }
+
+        // 画面に結び付けられた非公開のハンドラを呼ぶ
+        public static void Call(MainForm form, string name, params object[] args)
+        {
+            typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
+        }
+
+        // dates の記入がある家計簿を開き、収支シートにフォーカスを置いて test を行う
+        public static void Run(Action<MainForm> test, params DateTime[] dates)
+        {
+            string path = MakeLedger(dates);
+            MainForm form = Open(path);
+            try
+            {
+                form.MoneyGrid.Focus();
+                form.Activate();
+                Pump();
+                Assert.Same(form, Form.ActiveForm);
+                test(form);
+            }
+            finally
+            {
+                Close(form);
+                File.Delete(path);
+            }
+        }
+
+        public static void Select(MainForm form, int column, int row)
+        {
+            form.MoneyGrid.CurrentCell = form.MoneyGrid[column, row];
+            Pump();
         }
 
         // 記入がある家計簿を作る (日付の指定がなければ 2026/11/20 と 11/21 の二つ)
