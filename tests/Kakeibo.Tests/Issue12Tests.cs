@@ -93,14 +93,7 @@ namespace Kakeibo.Tests
             Run(form =>
             {
                 string[] before = Memos(form);
-                Ui.OnNextDialog(dialog =>
-                {
-                    MonthView view = (MonthView)dialog;
-                    view.FromDateBox.Text = "2026/12/05";
-                    view.ToDateBox.Text = "2026/12/15";
-                    view.AcceptButton.PerformClick();
-                });
-                form.ApplyFilter(null, null);
+                FilterByDate(form, "2026/12/05", "2026/12/15");
                 form.ClearFilter(null, null);
                 Assert.Equal(before, Memos(form));
             });

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,30 +7,8 @@ namespace Kakeibo.Tests
 {
     // 口座・分類のタブ、設定、お知らせ
     [Collection("UI")]
-    public class Issue13Tests : IDisposable
+    public class Issue13Tests : LedgerTests
     {
-        readonly string path;
-        MainForm form;
-
-        public Issue13Tests()
-        {
-            path = Ui.MakeLedger();
-            form = Ui.Open(path);
-            form.Activate();
-            Ui.Pump();
-        }
-
-        public void Dispose()
-        {
-            Ui.Close(form);
-            File.Delete(path);
-        }
-
-        object Call(string name, params object[] args)
-        {
-            return typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
-        }
-
         [Fact]
         public void AddedColumnIsDeleted()
         {
@@ -64,13 +40,7 @@ namespace Kakeibo.Tests
             form.Ledger.MoneyData[1].AddInfo[0] = 32767;   // 最終行の口座が空
             Calculator.CsvFile.Save(form.Ledger, path, ref Program.FileLock);
             Ui.Close(form);
-            string notices = null;
-            Ui.OnNextDialog(d =>
-            {
-                notices = ((KeyMap)d).akq.Text;
-                d.Close();
-            });
-            form = Ui.Open(path);
+            form = Ui.OpenReadingNotices(path, out string notices);
             Assert.Contains("未入力セルが 1個あります。", notices);
         }
 
@@ -84,8 +54,8 @@ namespace Kakeibo.Tests
         void RightClick(int category)
         {
             System.Drawing.Rectangle r = form.Ledger.CategoryNode[category].Bounds;
-            Call("HandleTreeMouseDown", form.CategoryTree, new MouseEventArgs(MouseButtons.Right, 1, r.X + 5, r.Y + r.Height / 2, 0));
-            Call("HandleCategoryMenuOpening", form.CategoryContextMenu, new System.ComponentModel.CancelEventArgs());
+            Ui.Call(form, "HandleTreeMouseDown", form.CategoryTree, new MouseEventArgs(MouseButtons.Right, 1, r.X + 5, r.Y + r.Height / 2, 0));
+            Ui.Call(form, "HandleCategoryMenuOpening", form.CategoryContextMenu, new System.ComponentModel.CancelEventArgs());
         }
 
         [Fact]
@@ -112,8 +82,8 @@ namespace Kakeibo.Tests
             form.ViewSelector.SelectedIndex = 4;
             Ui.Pump();
             form.CategoryTree.SelectedNode = form.Ledger.CategoryNode[5];
-            Call("HandleRenameCategoryClick", null, EventArgs.Empty);
-            Call("HandleCategoryLabelEdited", form.CategoryTree, new NodeLabelEditEventArgs(form.Ledger.CategoryNode[5]));   // Esc
+            Ui.Call(form, "HandleRenameCategoryClick", null, EventArgs.Empty);
+            Ui.Call(form, "HandleCategoryLabelEdited", form.CategoryTree, new NodeLabelEditEventArgs(form.Ledger.CategoryNode[5]));   // Esc
             Assert.Equal("GOHAN", form.Ledger.CategoryData[5].ShortCut);
         }
     }

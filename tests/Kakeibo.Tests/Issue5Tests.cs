@@ -199,14 +199,7 @@ namespace Kakeibo.Tests
             Run(form =>
             {
                 int count = form.Ledger.MoneyData.Count;
-                Ui.OnNextDialog(dialog =>
-                {
-                    MonthView view = (MonthView)dialog;
-                    view.FromDateBox.Text = "2026/11/21";
-                    view.ToDateBox.Text = "2026/11/21";
-                    view.AcceptButton.PerformClick();
-                });
-                form.ApplyFilter(null, null);
+                FilterByDate(form, "2026/11/21", "2026/11/21");
                 Assert.Single(form.Ledger.MoneyData);
                 Assert.Equal("昼食1", form.Ledger.MoneyData[0].Memo);
                 Assert.Single(form.MoneyGrid.Rows);

@@ -9,30 +9,8 @@ using Xunit;
 namespace Kakeibo.Tests
 {
     [Collection("UI")]
-    public class Issue6Tests : IDisposable
+    public class Issue6Tests : LedgerTests
     {
-        readonly string path;
-        readonly MainForm form;
-
-        public Issue6Tests()
-        {
-            path = Ui.MakeLedger();
-            form = Ui.Open(path);
-            form.Activate();
-            Ui.Pump();
-        }
-
-        public void Dispose()
-        {
-            Ui.Close(form);
-            File.Delete(path);
-        }
-
-        static object Call(MainForm form, string name)
-        {
-            return typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, null);
-        }
-
         // Mono の MessageBox の本文
         static string MessageOf(Form box)
         {
@@ -187,7 +165,7 @@ namespace Kakeibo.Tests
         {
             Pattern("月末", 1, 28, 0, 25, 10, 26, 1);
             Pattern("月曜", 2, 0, 1, 25, 11, 26, 0);
-            Call(form, "GenerateRepeatEntries");
+            Ui.Call(form, "GenerateRepeatEntries");
 
             Assert.Equal(new[] { "2025-11-30", "2025-12-31", "2026-01-31", "2026-02-28" },
                 form.Ledger.MoneyData.Where(m => m.Memo == "月末").Select(m => m.Date.ToString("yyyy-MM-dd")));
@@ -230,7 +208,7 @@ namespace Kakeibo.Tests
             card.Day2 = 9;
             card.Month = 1;
             form.Ledger.MoneyData[0].Date = new DateTime(2025, 10, 20);
-            Call(form, "AddCreditEntries");
+            Ui.Call(form, "AddCreditEntries");
 
             ClassMoneyData paid = form.Ledger.MoneyData.Single(m => m.Category == 2);
             ClassMoneyData charged = form.Ledger.MoneyData.Single(m => m.Category == 3);

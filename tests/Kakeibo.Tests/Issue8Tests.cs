@@ -98,13 +98,7 @@ namespace Kakeibo.Tests
                 Save(form);
                 Ui.Close(form);
 
-                string notices = null;
-                Ui.OnNextDialog(d =>
-                {
-                    notices = ((KeyMap)d).akq.Text;
-                    d.Close();
-                });
-                form = Ui.Open(path);
+                form = Ui.OpenReadingNotices(path, out string notices);
                 Assert.Equal("お知らせ", form.KeyMap.Text);
                 Assert.Contains("パターンが1行自動記入されました。", notices);
                 Assert.Equal(3, form.Ledger.MoneyData.Count);

@@ -94,6 +94,33 @@ namespace Kakeibo.Tests
             }
         }
 
+        // フィルタ適用の画面に日付の範囲を入れて OK する
+        public static void FilterByDate(MainForm form, string from, string to)
+        {
+            OnNextDialog(dialog =>
+            {
+                MonthView view = (MonthView)dialog;
+                view.FromDateBox.Text = from;
+                view.ToDateBox.Text = to;
+                view.AcceptButton.PerformClick();
+            });
+            form.ApplyFilter(null, null);
+        }
+
+        // 家計簿を開き、開く時に出たお知らせの本文を notices に取って閉じる
+        public static MainForm OpenReadingNotices(string path, out string notices)
+        {
+            string text = null;
+            OnNextDialog(d =>
+            {
+                text = ((KeyMap)d).akq.Text;
+                d.Close();
+            });
+            MainForm form = Open(path);
+            notices = text;
+            return form;
+        }
+
         public static void Select(MainForm form, int column, int row)
         {
             form.MoneyGrid.CurrentCell = form.MoneyGrid[column, row];
@@ -124,6 +151,27 @@ namespace Kakeibo.Tests
             fileLock.Close();
             Close(form);
             return path;
+        }
+    }
+
+    // 二つの記入がある家計簿をテストごとに開き、終われば閉じて消す
+    public abstract class LedgerTests : IDisposable
+    {
+        protected readonly string path;
+        protected MainForm form;
+
+        protected LedgerTests()
+        {
+            path = Ui.MakeLedger();
+            form = Ui.Open(path);
+            form.Activate();
+            Ui.Pump();
+        }
+
+        public void Dispose()
+        {
+            Ui.Close(form);
+            File.Delete(path);
         }
     }
 }
