@@ -255,7 +255,7 @@ namespace Kakeibo
 			// カーソルの値を取得
 			if (LastMonthShort == 32767)
 			{
-				Entries.ItemListBox.SelectedIndex = 0;
+				Entries.ItemListBox.SelectedIndex = Entries.ItemListBox.Items.Count > 0 ? 0 : -1;
 			}
 			else
 			{

@@ -16,6 +16,7 @@ namespace Kakeibo
     public class CategoryGridView : BufferedGridView
     {
         bool readingAsText;
+        object valueAtBeginEdit;
 
         // 編集の前に値を文字にしておく（Monoは今の値の型で入力を読み戻し「3,000」を受け付けない。.NETは文字で受け取る）
         protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
@@ -27,12 +28,17 @@ namespace Kakeibo
                 cell.Value = cell.FormattedValue;
                 readingAsText = false;
             }
+            valueAtBeginEdit = cell.Value;
             base.OnCellBeginEdit(e);
         }
 
+        // 値を変えずに終えた編集は知らせない（Monoは同じ値でも知らせる。.NETは値が変わった時だけ知らせる）
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
-            if (readingAsText == false)
+            DataGridViewCell cell = CurrentCell;
+            bool unchangedEdit = IsCurrentCellInEditMode && cell.ColumnIndex == e.ColumnIndex && cell.RowIndex == e.RowIndex
+                && cell is DataGridViewTextBoxCell && Equals(cell.Value, valueAtBeginEdit);
+            if (readingAsText == false && unchangedEdit == false)
             {
                 base.OnCellValueChanged(e);
             }
