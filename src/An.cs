@@ -237,7 +237,7 @@ namespace Kakeibo
 			{
 				CurrentCategory = Picker.LastSelection;
 			}
-			if (Picker.LastSelection != 2)
+			if (Picker.LastSelection != 32767)
 			{
 				MoneyGrid[ActiveColumn, ActiveRow].Value = GetCategoryName(CurrentCategory);
 			}

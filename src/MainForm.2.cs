@@ -78,6 +78,7 @@ namespace Kakeibo
         private void HandleEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             ActiveEditor = (DataGridViewTextBoxEditingControl)e.Control;
+            ActiveEditor.KeyDown -= new KeyEventHandler(HandleEditorKeyDown);
             ActiveEditor.KeyDown += new KeyEventHandler(HandleEditorKeyDown);
             // 前方一致で入力補完リストを表示する
             if (AutoCompleteEnabled)
@@ -1296,7 +1297,7 @@ namespace Kakeibo
                     List<string> row = new List<string>();
                     foreach (int index in columns)
                     {
-                        row.Add("\"" + ((string)MoneyGrid[index, r].FormattedValue).Replace("\"", "\"\"") + "\"");
+                        row.Add((string)MoneyGrid[index, r].FormattedValue);
                     }
                     rows.Add(row);
                 }

@@ -504,8 +504,9 @@ namespace Kakeibo
 					text = text.Substring(1);
 				} else if (text == "0") {
 					return "-0";
+				} else {
+					text = "-" + text;
 				}
-				text = "-" + text;
 				long num2 = long.Parse(text);
 				return num2.ToString("N0");
 			}

@@ -1087,6 +1087,10 @@ namespace Kakeibo
 
 						if (column < 2)
 						{
+							if (column == 1)
+							{
+								pastecolumn++;
+							}
 							continue;
 						}
 

@@ -428,6 +428,10 @@ namespace Kakeibo
         {
             int column = e.ColumnIndex;
             int row = e.RowIndex;
+            if (row < 0)
+            {
+                return;
+            }
             int rowType = PendingIds[row];
             int itemIndex = PendingOrder[row];
             DateTime startDate;
@@ -979,7 +983,7 @@ namespace Kakeibo
                                 int last = AccountPanelView.Series.Length - 1;
                                 AccountPanelView.Series[last] = new ChartRenderer.ChartSeries();
                                 AccountPanelView.Series[last].Label = "";
-                                AccountPanelView.Series[last].Color = ColorPalette[item % ColorPalette.Length];
+                                AccountPanelView.Series[last].Color = ColorPalette[ItemCheckList.CheckedIndices[s] % ColorPalette.Length];
                                 AccountPanelView.Series[last].DashStyle = DashStyle.Dot;
                                 AccountPanelView.Series[last].Points = new ChartRenderer.ChartPoint[2];
                                 AccountPanelView.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);

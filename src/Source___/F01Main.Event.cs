@@ -422,6 +422,7 @@ namespace Kakeibo
             AmountEditor = (DataGridViewTextBoxEditingControl)e.Control;
             AmountEditor.ContextMenuStrip = GridContextMenu;
 
+            AmountEditor.KeyPress -= EditingKeyPress;
             AmountEditor.KeyPress += EditingKeyPress;
         }
         private void GridCellLeave(object sender, DataGridViewCellEventArgs e)
@@ -792,17 +793,17 @@ namespace Kakeibo
             int size = 10;
             IconNormal = new Bitmap(16, 16);
             Graphics G1 = Graphics.FromImage(IconNormal);
-            G1.FillRectangle(new SolidBrush(ColorHeader), sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorHeader)) G1.FillRectangle(brush, sp, sp, size, size);
             G1.Dispose();
 
             IconHover = new Bitmap(16, 16);
             Graphics G2 = Graphics.FromImage(IconHover);
-            G2.FillRectangle(new SolidBrush(ColorSelected), sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorSelected)) G2.FillRectangle(brush, sp, sp, size, size);
             G2.Dispose();
 
             IconDisabled = new Bitmap(16, 16);
             Graphics G3 = Graphics.FromImage(IconDisabled);
-            G3.FillRectangle(new SolidBrush(ColorBackground), sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorBackground)) G3.FillRectangle(brush, sp, sp, size, size);
             G3.Dispose();
 
             CategoryTree.ImageList = new ImageList();
@@ -816,13 +817,13 @@ namespace Kakeibo
 
             FilledIcon = new Bitmap(cell, cell);
             Graphics G4 = Graphics.FromImage(FilledIcon);
-            G4.FillRectangle(new SolidBrush(ColorAlternate), 0, 0, cell - 1, cell - 1);
+            using (SolidBrush brush = new SolidBrush(ColorAlternate)) G4.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
             G4.Dispose();
             ImageAdd = FilledIcon;
 
             EmptyIcon = new Bitmap(cell, cell);
             Graphics G5 = Graphics.FromImage(EmptyIcon);
-            G5.FillRectangle(new SolidBrush(ColorAlternate), 0, 0, cell - 1, cell - 1);
+            using (SolidBrush brush = new SolidBrush(ColorAlternate)) G5.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
             G5.Dispose();
             EmptyIcon.MakeTransparent(ColorAlternate);
 

@@ -417,6 +417,11 @@ namespace Kakeibo
 					{	string cell = rows[r][c];
 						if(cell == null)
 						{	cell = "";}
+						//区切り文字・ダブルクォーテーション・改行を含むなら囲む
+						if(cell.IndexOf(separator) != -1
+										|| cell.IndexOf('"') != -1
+										|| cell.IndexOf('\n') != -1)
+						{	cell = "\"" + cell.Replace("\"", "\"\"") + "\"";}
 						builder.Append(cell);
 						if(c == rows[r].Count - 1)
 						{	if (r < rows.Count - 1)
@@ -480,11 +485,13 @@ namespace Kakeibo
 					{	rows[row].Add(cell);
 						cell = "";
 					}
+					else
+					{	cell = cell + separator;}
 				}
 				else
 				{	cell = cell + normalized[i].ToString();}
 			}
-			if (cell != "")
+			if (cell != "" || normalized.EndsWith(separator))
 			{	//雑音対策
 				rows[rows.Count - 1].Add(cell);
 			}
@@ -498,7 +505,9 @@ namespace Kakeibo
 				{	if (ChangedRows[i].Data != null
 							&& ChangedRows[i].Data.Tick
 							== Ledger.MoneyData[index].Tick)
-					{	ChangedRows.RemoveAt(i);}
+					{	ChangedRows.RemoveAt(i);
+						i--;
+					}
 				}
 				MoneyGrid.Rows.RemoveAt(index);
 				Ledger.MoneyData.RemoveAt(index);
@@ -568,9 +577,13 @@ namespace Kakeibo
 				//動作指定をつける
 				RegistryKey progKey = Registry.ClassesRoot.CreateSubKey(progId);
 				progKey.SetValue("", description);
+				RegistryKey parentKey = progKey;
 				progKey = progKey.CreateSubKey("shell\\" + verb);
+				parentKey.Close();
 				progKey.SetValue("", verbText);
+				parentKey = progKey;
 				progKey = progKey.CreateSubKey("command");
+				parentKey.Close();
 				progKey.SetValue("", command);
 				progKey.Close();
 

@@ -180,6 +180,24 @@ namespace Kakeibo.Tests
         }
 
         [Fact]
+        public void CsvTextKeepsCommasQuotesNewlinesAndLastEmptyCell()
+        {
+            MainForm form = Ui.Open(null);
+            try
+            {
+                var rows = new System.Collections.Generic.List<System.Collections.Generic.List<string>>
+                {
+                    new System.Collections.Generic.List<string> { "2,400", "say \"hi\"", "two\nlines", "" },
+                };
+                Assert.Equal(rows, form.ParseCsvText(form.BuildCsvText(rows, ","), ","));
+            }
+            finally
+            {
+                Ui.Close(form);
+            }
+        }
+
+        [Fact]
         public void CsvImportReportsRowItCannotRead()
         {
             string csv = TempName(".csv");

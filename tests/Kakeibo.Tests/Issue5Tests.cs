@@ -194,6 +194,39 @@ namespace Kakeibo.Tests
         }
 
         [Fact]
+        public void DiaryCopiedWithDatePastesIntoItsColumn()
+        {
+            Run(form =>
+            {
+                form.ViewSelector.SelectedIndex = 1;
+                Ui.Pump();
+                TypeDiary(form, 0, "晴れ");
+                form.CalendarGrid.Focus();
+                form.CalendarGrid.ClearSelection();
+                form.CalendarGrid[1, 0].Selected = true;
+                form.CalendarGrid[2, 0].Selected = true;
+                form.CopyClick(null, null);
+                form.PasteClick(null, null);
+                Assert.Equal("晴れ", form.CalendarRows[0].Terms[0]);
+            });
+        }
+
+        [Fact]
+        public void EscapeInEmptyAccountCellLeavesItEmpty()
+        {
+            Run(form =>
+            {
+                MainForm.ColumnIndexes[0] = 0;   // 口座の既定は 現金
+                form.Ledger.MoneyData[0].AddInfo[0] = 32767;
+                Select(form, 6, 0);
+                Call(form, "OnCellKeyPress", form.MoneyGrid, new KeyPressEventArgs('G'));
+                Call(form, "OnCellKeyPress", form.MoneyGrid, new KeyPressEventArgs((char)27));
+                Assert.Equal("", form.MoneyGrid[6, 0].Value);
+                Assert.Equal(32767, form.Ledger.MoneyData[0].AddInfo[0]);
+            });
+        }
+
+        [Fact]
         public void FilterByDateKeepsOnlyThoseRowsAndClearShowsAll()
         {
             Run(form =>

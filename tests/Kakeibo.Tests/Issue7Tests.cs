@@ -205,8 +205,10 @@ namespace Kakeibo.Tests
                 DataGridView grid = form.MainGrid;
                 int row = Enumerable.Range(0, grid.Rows.Count).First(r => (string)grid[1, r].Value == "支出計");
                 int column = Enumerable.Range(2, grid.Columns.Count - 2).First(c => ((string)grid[c, 0].Value).Contains("10月"));
-                typeof(MainForm).GetMethod("ApplyCellFilter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(column, row) });
+                // 見出しのダブルクリック（行 -1）では何もしない
+                Ui.Call(form, "ApplyCellFilter", grid, new DataGridViewCellEventArgs(column, -1));
+                Assert.Equal(2, form.ViewSelector.SelectedIndex);
+                Ui.Call(form, "ApplyCellFilter", grid, new DataGridViewCellEventArgs(column, row));
                 Ui.Pump();
                 Assert.Equal(0, form.ViewSelector.SelectedIndex);
                 Assert.Equal(new[] { "昼食", "電車代" }, form.Ledger.MoneyData.Select(d => d.Memo).OrderBy(m => m));

@@ -277,6 +277,15 @@ public partial class MainForm : System.Windows.Forms.Form
             return false;
         }
 
+        ChangedRows.Clear();
+        DiaryEntries.Clear();
+
+        //変更フラグをクリアする
+        SettingsChanged = false;
+
+        //タイトルを更新する
+        UpdateWindowTitle();
+
         //バックアップ世代数が1以上なら
         if(SelectedRow > 0)
         {
@@ -370,15 +379,6 @@ public partial class MainForm : System.Windows.Forms.Form
                 list_WriteTime.RemoveAt(n);
             }
         }
-
-        ChangedRows.Clear();
-        DiaryEntries.Clear();
-
-        //変更フラグをクリアする
-        SettingsChanged = false;
-
-        //タイトルを更新する
-        UpdateWindowTitle();
 
         return true;
     }
@@ -1020,7 +1020,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 CachedKeyText = "";
 
                 //追加情報を設定する
-                if(ColumnIndexes[DayIndex] == 32767)
+                if(FirstMonthShort == 32767)
                 {
                     MoneyGrid[ActiveColumn, ActiveRow].Value = "";
                 }

@@ -173,6 +173,7 @@ namespace Kakeibo
                             if (rd.AddInfo[n] == 32767 && rd.Category != 2 && rd.Category != 3 && rd.Category != 4)
                             {
                                 cell = n + 6;
+                                break;
                             }
                         }
                     }
@@ -791,7 +792,7 @@ namespace Kakeibo
         private void AppendNoticeWithIndent(string ChrStr1, string ChrStr2)
         {
             KeyMap.akq.SelectedText = ChrStr1;
-            this.CreateGraphics();
+            this.CreateGraphics().Dispose();
             KeyMap.akq.SelectionHangingIndent = System.Windows.Forms.TextRenderer.MeasureText(ChrStr1, KeyMap.akq.Font).Width - 12;
             KeyMap.akq.SelectedText = ChrStr2;
             KeyMap.akq.SelectionHangingIndent = 0;
