@@ -63,6 +63,7 @@ namespace Kakeibo
 			hdc = e.Graphics.GetHdc();
 			if (Canvas != null)
 			{
+				(Canvas.Tag as Image)?.Dispose();
 				Canvas.Dispose();
 			}
 			Canvas = new Metafile(hdc, new Rectangle(0, 0, canvasWidth, canvasHeight), MetafileFrameUnit.Pixel);

@@ -371,6 +371,7 @@ namespace Kakeibo
 				FontSample.Font = dialog.Font;
 				FontSample.Text = dialog.Font.Name + " " + dialog.Font.SizeInPoints + "pt";
 			}
+			dialog.Dispose();
 		}
 
 		void ColorButtonClick(object sender, EventArgs e)
@@ -381,6 +382,7 @@ namespace Kakeibo
 			{
 				((Button)sender).BackColor = dialog.Color;
 			}
+			dialog.Dispose();
 		}
 
 		void FolderButtonClick(object sender, EventArgs e)
@@ -391,6 +393,7 @@ namespace Kakeibo
 			{
 				ShowBackupPath(dialog.SelectedPath);
 			}
+			dialog.Dispose();
 		}
 
 		//選んだ操作のキーを表示する

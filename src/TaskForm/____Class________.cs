@@ -165,7 +165,7 @@ namespace Kakeibo
 			}
 			legendWidth += swatchSize + swatchGap;
 			int legendY = MarginTop;
-			int legendX = canvasWidth - legendWidth - MarginLeft;
+			int legendX = canvasWidth - legendWidth - MarginRight;
 			for (int i = 0; i < Series.Length; i++)
 			{
 				if (Series[i].Label != "")
@@ -216,7 +216,7 @@ namespace Kakeibo
 				tickCount = ((!(minValue > 0)) ? ((maxValue - minValue) / step) : (maxValue / step));
 				stepIndex++;
 			}
-			while (tickCount > maxTicks);
+			while (tickCount > maxTicks && stepIndex < scaleSteps.Length);
 			long quotient = maxValue / step;
 			maxValue = (quotient + 1) * step;
 			if (minValue >= 0)
@@ -246,7 +246,7 @@ namespace Kakeibo
 				yLabelWidth = maxXLabelWidth / 2;
 			}
 			int plotWidth = canvasWidth - MarginRight - yLabelWidth - yLabelGap - legendGap - swatchSize - swatchGap - legendWidth - MarginLeft;
-			int plotLeft = MarginRight + yLabelWidth + yLabelGap;
+			int plotLeft = MarginLeft + yLabelWidth + yLabelGap;
 			int plotRight = plotLeft + plotWidth;
 			int maxXLabels = plotWidth / (maxXLabelWidth + xLabelSpacing) + 1;
 			int xLabelInterval = XLabels.Length / maxXLabels + 1;
@@ -325,6 +325,7 @@ namespace Kakeibo
 			hdc = e.Graphics.GetHdc();
 			if (Canvas != null)
 			{
+				(Canvas.Tag as Image)?.Dispose();
 				Canvas.Dispose();
 			}
 			Canvas = new Metafile(hdc, new Rectangle(0, 0, canvasWidth, canvasHeight), MetafileFrameUnit.Pixel);

@@ -99,6 +99,11 @@ namespace Kakeibo.Tests
                 Assert.Same(read.CategoryNode[1], read.CategoryNode[0].Nodes[0]);
                 Assert.Equal("SHISHUTSU", read.CategoryData[0].ShortCut);
                 Assert.Equal(28, read.Config[1]);
+
+                // 家計簿に保存されない型を含むファイルは読まない
+                record.Config.Add(new System.Collections.Hashtable());
+                Assert.True(CsvFile.Save(record, path, ref fileLock));
+                Assert.Null(CsvFile.Load(path, null));
             }
             finally
             {

@@ -159,6 +159,32 @@ namespace Kakeibo.Tests
             }
         }
 
+        [Fact]
+        public void LineGraphPaintsAtSmallHeightAndFreesPreviousImage()
+        {
+            MainForm form = Ui.Open(null);
+            try
+            {
+                ChartRenderer chart = form.AccountPanelView;
+                chart.XLabels = new[] { "10月", "11月" };
+                chart.Series = new[] { new ChartRenderer.ChartSeries { Label = "現金", Points = new[] { new ChartRenderer.ChartPoint(0, 1200), new ChartRenderer.ChartPoint(1, 2500) } } };
+                using (Panel panel = new Panel { Width = 400, Height = 5 })
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(400, 5))
+                using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+                {
+                    PaintEventArgs paint = new PaintEventArgs(graphics, new System.Drawing.Rectangle(0, 0, 400, 5));
+                    chart.PaintChart(panel, paint);
+                    System.Drawing.Image first = CanvasImage.Of(chart.Canvas);
+                    chart.PaintChart(panel, paint);
+                    Assert.Throws<ArgumentException>(() => first.Width);
+                }
+            }
+            finally
+            {
+                Ui.Close(form);
+            }
+        }
+
         // 日記検索: 先頭から検索で最初の日記、下検索で次の日記に移る
         [Fact]
         public void DiarySearchFindsDiaryText()

@@ -1,5 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
 using Kakeibo;
 
 namespace Calculator
@@ -56,13 +62,13 @@ namespace Calculator
                 if (fileLock != null)
                 {
                     fileLock.Position = 0;
-                    data = (object[])new BinaryFormatter().Deserialize(fileLock);
+                    data = (object[])new BinaryFormatter { Binder = new LedgerBinder() }.Deserialize(fileLock);
                 }
                 else
                 {
                     using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
-                        data = (object[])new BinaryFormatter().Deserialize(stream);
+                        data = (object[])new BinaryFormatter { Binder = new LedgerBinder() }.Deserialize(stream);
                     }
                 }
                 ClassRecord record = (ClassRecord)data[0];
@@ -80,6 +86,36 @@ namespace Calculator
             catch
             {
                 return null;
+            }
+        }
+
+        // 家計簿ファイルに保存される型だけを読む（ほかの型を含むファイルは読めないファイルとする）
+        class LedgerBinder : SerializationBinder
+        {
+            static readonly Type[] LedgerTypes = { typeof(string), typeof(DateTime), typeof(ArrayList), typeof(Color), typeof(Font),
+                typeof(Point), typeof(Size), typeof(TreeNode), typeof(OwnerDrawPropertyBag) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsLedgerType(type))
+                {
+                    throw new SerializationException(typeName);
+                }
+                return type;
+            }
+
+            static bool IsLedgerType(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsLedgerType(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    return type.GetGenericTypeDefinition() == typeof(List<>) && IsLedgerType(type.GetGenericArguments()[0]);
+                }
+                return type.IsPrimitive || type.IsEnum || type.Assembly == typeof(ClassRecord).Assembly || Array.IndexOf(LedgerTypes, type) != -1;
             }
         }
     }

@@ -156,10 +156,11 @@ namespace Calculator
             {
                 switch (Ops[Ops.Count - 1])
                 {
-                    case '+': Que[ntop - 1] += Que[ntop]; break;
-                    case '-': Que[ntop - 1] -= Que[ntop]; break;
-                    case '*': Que[ntop - 1] *= Que[ntop]; break;
+                    case '+': Que[ntop - 1] = checked(Que[ntop - 1] + Que[ntop]); break;
+                    case '-': Que[ntop - 1] = checked(Que[ntop - 1] - Que[ntop]); break;
+                    case '*': Que[ntop - 1] = checked(Que[ntop - 1] * Que[ntop]); break;
                     case '/': Que[ntop - 1] /= Que[ntop]; break;
+                    default: return false;
                 }
             }
             catch
