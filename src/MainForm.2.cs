@@ -876,7 +876,7 @@ namespace Kakeibo
 
         public short GetCategoryIndex(TreeNode t)
         {
-            short ret = -100;
+            short ret = -1;
 
             for (short i = 0; i < Ledger.CategoryNode.Count; i++)
             {
@@ -1058,7 +1058,7 @@ namespace Kakeibo
             ColumnContextMenu2.Items[0].Enabled = true;
             ColumnContextMenu2.Items[1].Enabled = true;
 
-            if (DropTargetCategory < 3)
+            if (DropTargetCategory < 5)
             {
                 ColumnContextMenu2.Items[0].Enabled = false;
             }

@@ -203,6 +203,42 @@ namespace Kakeibo.Tests
         }
 
         [Fact]
+        public void CategoryDroppedOnItsTopLevelCategoryCanOnlyMoveInto()
+        {
+            MainForm form = OpenLedger(4, out string path);
+            try
+            {
+                form.AddCategoryNode("立替", 3, "");
+                form.RebuildCategoryMaps();
+                form.Ledger.CategoryNode[3].ExpandAll();
+                Ui.Pump();
+                Call(form, "HandleTreeDragDrop", form.CategoryTree, DropOn(form, form.Ledger.CategoryNode[6], form.Ledger.CategoryNode[3]));
+                Assert.True(form.ColumnContextMenu2.Visible);
+                Assert.False(form.ColumnContextMenu2.Items[0].Enabled);
+                form.ColumnContextMenu2.Close();
+            }
+            finally
+            {
+                Done(form, path);
+            }
+        }
+
+        [Fact]
+        public void HeaderClicksOfCategoryAndAccountSheetsDoNothing()
+        {
+            MainForm form = OpenLedger(4, out string path);
+            try
+            {
+                Call(form, "OnCategoryCellClick", form.CategoryGrid, new DataGridViewCellEventArgs(1, -1));
+                Call(form, "OnSummaryCellClick", form.PrimaryPicker, new DataGridViewCellEventArgs(1, -1));
+            }
+            finally
+            {
+                Done(form, path);
+            }
+        }
+
+        [Fact]
         public void CategoryIsNotMovedUnderItsOwnChild()
         {
             MainForm form = OpenLedger(4, out string path);

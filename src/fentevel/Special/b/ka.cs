@@ -811,7 +811,7 @@ namespace Kakeibo
 
 		private void OnCategoryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
 		{
-			if (IsInitializing == false)
+			if (IsInitializing == false && event0.RowIndex >= 0)
 			{
 				CategoryTree.SelectedNode = Ledger.CategoryNode[CategoryNodeIds[event0.RowIndex]];
 
@@ -915,7 +915,7 @@ namespace Kakeibo
 				bool shortcutExists = false;
 				for (int i = 0; i < Ledger.CategoryData.Count; i++)
 				{
-					if (Ledger.CategoryData[i].ShortCut == EditText && EditText != "")
+					if (Ledger.CategoryData[i].ShortCut == EditText && EditText != "" && i != nodeIndex)
 					{
 						shortcutExists = true;
 						break;
@@ -1131,7 +1131,7 @@ namespace Kakeibo
 			if (event0.Button == System.Windows.Forms.MouseButtons.Right)
 			{
 				System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = CategoryGrid.HitTest(event0.X, event0.Y);
-				if (hitTestInfo.RowIndex >= 0)
+				if (hitTestInfo.RowIndex >= 0 && hitTestInfo.ColumnIndex >= 0)
 				{
 					CategoryGrid.CurrentCell = CategoryGrid[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
 				}
@@ -1158,7 +1158,7 @@ namespace Kakeibo
 
 		private void OnSummaryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
 		{
-			if (IsInitializing == false)
+			if (IsInitializing == false && event0.RowIndex >= 0)
 			{
 				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 2 || event0.ColumnIndex == 4)
 				{
