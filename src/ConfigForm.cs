@@ -13,7 +13,7 @@ namespace Kakeibo
 		public Label BackupPathLabel;
 		public Keys[] KeyCodes;
 		public string[] KeyLabels;
-		public TextBox aso;
+		public TextBox LogTextBox;
 
 		// ショートカットキーの設定項目（MainForm.KeyCodes の順）
 		static readonly string[] KeyNames = { "日付を一日戻す", "日付を一日進める",
@@ -43,7 +43,7 @@ namespace Kakeibo
 			FontSample = new Label();
 			FontSample.Font = new Font("MS UI Gothic", 9F);
 			BackupPathLabel = new Label();
-			aso = new TextBox();
+			LogTextBox = new TextBox();
 
 			//選べるキーと表示名
 			List<Keys> keys = new List<Keys>();
@@ -215,12 +215,12 @@ namespace Kakeibo
 			//ログ
 			NewPage(tabs, "ログ");
 			LogCheck = AddCheck("ログを記録する（デバッグモード）");
-			aso.Multiline = true;
-			aso.ReadOnly = true;
-			aso.ScrollBars = ScrollBars.Both;
-			aso.Location = new Point(12, NextTop);
-			aso.Size = new Size(432, 360 - NextTop);
-			Page.Controls.Add(aso);
+			LogTextBox.Multiline = true;
+			LogTextBox.ReadOnly = true;
+			LogTextBox.ScrollBars = ScrollBars.Both;
+			LogTextBox.Location = new Point(12, NextTop);
+			LogTextBox.Size = new Size(432, 360 - NextTop);
+			Page.Controls.Add(LogTextBox);
 
 			Button okButton = new Button();
 			okButton.Text = "OK";

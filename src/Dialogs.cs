@@ -170,8 +170,8 @@ namespace Kakeibo
 		public ComboBox AccountCombo;
 		public ComboBox CategoryCombo;
 		public TextBox MoneyBox;
-		public Label ajy;
-		public Label ajz;
+		public Label AccountLabel;
+		public Label CategoryLabel;
 		public bool IsCanceled;
 		public int Account;
 		public int Category;
@@ -182,8 +182,8 @@ namespace Kakeibo
 			AccountCombo = AddRow("口座", NewList());
 			CategoryCombo = AddRow("分類", NewList());
 			MoneyBox = AddRow("金額", new TextBox());
-			ajy = (Label)Controls[0];
-			ajz = (Label)Controls[2];
+			AccountLabel = (Label)Controls[0];
+			CategoryLabel = (Label)Controls[2];
 			AddButtons(OkClick);
 		}
 
@@ -435,19 +435,19 @@ namespace Kakeibo
 	// 起動時のお知らせ
 	public class KeyMap : Form
 	{
-		public RichTextBox akq;
+		public RichTextBox NoticeTextBox;
 
 		public KeyMap()
 		{
-			akq = new RichTextBox();
-			akq.Dock = DockStyle.Fill;
-			akq.ReadOnly = true;
-			akq.TabStop = false;
+			NoticeTextBox = new RichTextBox();
+			NoticeTextBox.Dock = DockStyle.Fill;
+			NoticeTextBox.ReadOnly = true;
+			NoticeTextBox.TabStop = false;
 			Button ok = new Button();
 			ok.Text = "OK";
 			ok.Dock = DockStyle.Bottom;
 			ok.DialogResult = DialogResult.OK;
-			Controls.Add(akq);
+			Controls.Add(NoticeTextBox);
 			Controls.Add(ok);
 			AcceptButton = ok;
 			CancelButton = ok;
@@ -460,30 +460,30 @@ namespace Kakeibo
 	// エラー画面
 	public class ExceptionDialog : Form
 	{
-		public PictureBox alb;
-		public Label akx;
-		public TextBox ala;
+		public PictureBox IconBox;
+		public Label MessageLabel;
+		public TextBox DetailTextBox;
 
 		public ExceptionDialog()
 		{
-			alb = new PictureBox();
-			alb.Location = new Point(12, 12);
-			alb.Size = new Size(32, 32);
-			akx = new Label();
-			akx.Location = new Point(56, 12);
-			akx.Size = new Size(610, 60);
-			ala = new TextBox();
-			ala.Multiline = true;
-			ala.ReadOnly = true;
-			ala.ScrollBars = ScrollBars.Both;
-			ala.TabStop = false;
-			ala.Location = new Point(12, 80);
-			ala.Size = new Size(656, 200);
+			IconBox = new PictureBox();
+			IconBox.Location = new Point(12, 12);
+			IconBox.Size = new Size(32, 32);
+			MessageLabel = new Label();
+			MessageLabel.Location = new Point(56, 12);
+			MessageLabel.Size = new Size(610, 60);
+			DetailTextBox = new TextBox();
+			DetailTextBox.Multiline = true;
+			DetailTextBox.ReadOnly = true;
+			DetailTextBox.ScrollBars = ScrollBars.Both;
+			DetailTextBox.TabStop = false;
+			DetailTextBox.Location = new Point(12, 80);
+			DetailTextBox.Size = new Size(656, 200);
 			Button ok = new Button();
 			ok.Text = "OK";
 			ok.Location = new Point(593, 290);
 			ok.DialogResult = DialogResult.OK;
-			Controls.AddRange(new Control[] { alb, akx, ala, ok });
+			Controls.AddRange(new Control[] { IconBox, MessageLabel, DetailTextBox, ok });
 			AcceptButton = ok;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;

@@ -40,17 +40,17 @@ namespace Kakeibo
 
 		public void OnThreadException(Object sender, ThreadExceptionEventArgs e)
 		{
-			ErrorDialog.alb.Image = Properties.Resources2.ERROR.ToBitmap();
+			ErrorDialog.IconBox.Image = Properties.Resources2.ERROR.ToBitmap();
 			StringBuilder sb = new StringBuilder();
 			sb.Append("プログラムの不具合により処理を継続できなくなりました。\r\n");
 			sb.Append("ご迷惑をおかけして申し訳ありません。\r\n");
 			sb.Append("データが破壊された可能性があるので、現在の収支データは保存されません。\r\n");
 			sb.Append("以下のメッセージをコピーして、発生状況と共に掲示板に書き込んで下されば不具合が修正されるかもしれません。");
-			ErrorDialog.akx.Text = sb.ToString();
+			ErrorDialog.MessageLabel.Text = sb.ToString();
 			sb = new StringBuilder();
 			sb.Append("こむぎの家計簿バージョン 1.19\r\n\r\n");
 			sb.Append(e.Exception.ToString());
-			ErrorDialog.ala.Text = sb.ToString();
+			ErrorDialog.DetailTextBox.Text = sb.ToString();
 			ErrorDialog.ShowDialog();
 			ForceExit = true;
 			Close();

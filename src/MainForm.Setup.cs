@@ -261,8 +261,8 @@ namespace Kakeibo
             ApplyThemeToControl(CategoryContextMenu2);
             ApplyThemeToControl(ChartContextMenu);
             ApplyThemeToControl(Shortcuts.BackupPathLabel);
-            ApplyThemeToControl(AddEntryDialog.ajy);
-            ApplyThemeToControl(AddEntryDialog.ajz);
+            ApplyThemeToControl(AddEntryDialog.AccountLabel);
+            ApplyThemeToControl(AddEntryDialog.CategoryLabel);
         }
 
         /// <summary>
@@ -634,11 +634,11 @@ namespace Kakeibo
         /// <remarks>This is a event-handler method.</remarks>
         private void ShowNotices(object sender, System.EventArgs e)
         {
-            KeyMap.akq.ForeColor = ColorTransfer;
+            KeyMap.NoticeTextBox.ForeColor = ColorTransfer;
             KeyMap.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            KeyMap.akq.Font = BaseFont;
+            KeyMap.NoticeTextBox.Font = BaseFont;
             KeyMap.Text = "お知らせ";
-            KeyMap.akq.Text = "";
+            KeyMap.NoticeTextBox.Text = "";
             int cnt = 0;
 
             // Show alerm of error.
@@ -671,7 +671,7 @@ namespace Kakeibo
             }
             if (cnt > 0)
             {
-                if (KeyMap.akq.Text != null && KeyMap.akq.Text != "")
+                if (KeyMap.NoticeTextBox.Text != null && KeyMap.NoticeTextBox.Text != "")
                 {
                     AppendNotice("\n\n");
                 }
@@ -721,7 +721,7 @@ namespace Kakeibo
                         }
 
                         // Make a message.
-                        if (KeyMap.akq.Text != null && KeyMap.akq.Text != "")
+                        if (KeyMap.NoticeTextBox.Text != null && KeyMap.NoticeTextBox.Text != "")
                         {
                             AppendNotice("\n\n");
                         }
@@ -733,7 +733,7 @@ namespace Kakeibo
 
             if (AutoEntryCount > 0 && IsAutoFilling)
             {
-                if (KeyMap.akq.Text != null && KeyMap.akq.Text != "")
+                if (KeyMap.NoticeTextBox.Text != null && KeyMap.NoticeTextBox.Text != "")
                 {
                     AppendNotice("\n\n");
                 }
@@ -741,13 +741,13 @@ namespace Kakeibo
             }
             if (CreditEntryCount > 0 && IsAutoFilling)
             {
-                if (KeyMap.akq.Text != null && KeyMap.akq.Text != "")
+                if (KeyMap.NoticeTextBox.Text != null && KeyMap.NoticeTextBox.Text != "")
                 {
                     AppendNotice("\n\n");
                 }
                 AppendColoredNotice("クレジット収支が" + CreditEntryCount.ToString() + "行自動記入されました。", System.Drawing.Color.Green);
             }
-            if (KeyMap.akq.Text != "")
+            if (KeyMap.NoticeTextBox.Text != "")
             {
                 ClearAllShortcuts();
                 KeyMap.ShowDialog();
@@ -756,57 +756,57 @@ namespace Kakeibo
         }
 
         /// <summary>
-        /// Sets the color of the text added to KeyMap.akq.
+        /// Sets the color of the text added to KeyMap.NoticeTextBox.
         /// </summary>
         /// <param name="color">Color of new line.</param>
         private void SetNoticeColor(System.Drawing.Color color)
         {
-            KeyMap.akq.SelectionColor = color;
+            KeyMap.NoticeTextBox.SelectionColor = color;
         }
 
         /// <summary>
-        /// Add a new line at the end of KeyMap.akq.
+        /// Add a new line at the end of KeyMap.NoticeTextBox.
         /// </summary>
         /// <param name="ChrStr">Text of new line.</param>
         private void AppendNotice(string ChrStr)
         {
-            KeyMap.akq.SelectedText = ChrStr;
+            KeyMap.NoticeTextBox.SelectedText = ChrStr;
         }
 
         /// <summary>
-        /// Add a new line at the end of KeyMap.akq.
+        /// Add a new line at the end of KeyMap.NoticeTextBox.
         /// </summary>
         /// <param name="ChrStr">Text of new line.</param>
         /// <param name="color">Color of text.</param>
         private void AppendColoredNotice(string ChrStr, System.Drawing.Color color)
         {
-            KeyMap.akq.SelectionColor = color;
+            KeyMap.NoticeTextBox.SelectionColor = color;
             AppendNotice(ChrStr);
         }
 
         /// <summary>
-        /// Add two columns text at the end of KeyMap.akq.
+        /// Add two columns text at the end of KeyMap.NoticeTextBox.
         /// </summary>
         /// <param name="ChrStr1">Text of new line.</param>
         /// <param name="ChrStr2">Additional text of new line.</param>
         private void AppendNoticeWithIndent(string ChrStr1, string ChrStr2)
         {
-            KeyMap.akq.SelectedText = ChrStr1;
+            KeyMap.NoticeTextBox.SelectedText = ChrStr1;
             this.CreateGraphics().Dispose();
-            KeyMap.akq.SelectionHangingIndent = System.Windows.Forms.TextRenderer.MeasureText(ChrStr1, KeyMap.akq.Font).Width - 12;
-            KeyMap.akq.SelectedText = ChrStr2;
-            KeyMap.akq.SelectionHangingIndent = 0;
+            KeyMap.NoticeTextBox.SelectionHangingIndent = System.Windows.Forms.TextRenderer.MeasureText(ChrStr1, KeyMap.NoticeTextBox.Font).Width - 12;
+            KeyMap.NoticeTextBox.SelectedText = ChrStr2;
+            KeyMap.NoticeTextBox.SelectionHangingIndent = 0;
         }
 
         /// <summary>
-        /// Add two columns text at the end of KeyMap.akq.
+        /// Add two columns text at the end of KeyMap.NoticeTextBox.
         /// </summary>
         /// <param name="ChrStr1">Text of new line.</param>
         /// <param name="ChrStr2">Additional text of new line.</param>
         /// <param name="Color1">Text color of new line.</param>
         private void AppendNoticeWithIndentColored(string ChrStr1, string ChrStr2, System.Drawing.Color Color1)
         {
-            KeyMap.akq.SelectionColor = Color1;
+            KeyMap.NoticeTextBox.SelectionColor = Color1;
             AppendNoticeWithIndent(ChrStr1, ChrStr2);
         }
 

@@ -244,7 +244,7 @@ namespace Kakeibo
 		public void AppendLog(string strLog)
 		{
 			if (DebugMode2) {
-				Shortcuts.aso.Text += strLog + "\r\n";
+				Shortcuts.LogTextBox.Text += strLog + "\r\n";
 			}
 		}
 

@@ -122,7 +122,7 @@ namespace Kakeibo.Tests
             {
                 if (Form.ActiveForm is ExceptionDialog d && d.Modal)
                 {
-                    if (d == form.ErrorDialog) shown = d.ala.Text;
+                    if (d == form.ErrorDialog) shown = d.DetailTextBox.Text;
                     d.Close();
                 }
             };

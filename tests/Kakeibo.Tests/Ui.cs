@@ -113,7 +113,7 @@ namespace Kakeibo.Tests
             string text = null;
             OnNextDialog(d =>
             {
-                text = ((KeyMap)d).akq.Text;
+                text = ((KeyMap)d).NoticeTextBox.Text;
                 d.Close();
             });
             MainForm form = Open(path);
