@@ -9,95 +9,95 @@ namespace Calculator
         // 計算エラーフラグ
         public static bool HasError;
         // 演算子の優先順位
-        static int[] pri;
+        static int[] Priority;
         // 数値保管スタック
-        static List<long> Que;
+        static List<long> Operands;
         // 演算子保管スタック
-        static List<char> Ops;
+        static List<char> Operators;
         // 式を数字と【（】【）】【＋】【ー】【＊】【／】に分けて格納
-        static List<string> Zenkaku;
+        static List<string> Tokens;
         // 演算子の配置
-        static string sgn;
+        static string OperatorChars;
 
         static ExpressionEvaluator()
         {
-            pri = new int[256];
-            Que = new List<long>();
-            Ops = new List<char>();
-            Zenkaku = new List<string>();
-            pri[(int)'+'] = 1;
-            pri[(int)'-'] = 1;
-            pri[(int)'*'] = 2;
-            pri[(int)'/'] = 2;
-            pri[(int)'('] = 4;
-            pri[(int)')'] = 0;
-            pri[(int)'\0'] = -1;
-            sgn = "+-*/()";
+            Priority = new int[256];
+            Operands = new List<long>();
+            Operators = new List<char>();
+            Tokens = new List<string>();
+            Priority['+'] = 1;
+            Priority['-'] = 1;
+            Priority['*'] = 2;
+            Priority['/'] = 2;
+            Priority['('] = 4;
+            Priority[')'] = 0;
+            Priority['\0'] = -1;
+            OperatorChars = "+-*/()";
         }
 
         // 演算子スタックを使って計算
         public static long Evaluate(string str)
         {
-            Zenkaku.Clear();
-            Que.Clear();
-            Ops.Clear();
-            Ops.Add('\0');
+            Tokens.Clear();
+            Operands.Clear();
+            Operators.Clear();
+            Operators.Add('\0');
             HasError = false;
             if ((str == "") || (str == null))
             {
                 HasError = true;
                 return 0;
             }
-            string ps = str;
-            if ((ps[0] == '+') || (ps[0] == '-'))
+            string text = str;
+            if ((text[0] == '+') || (text[0] == '-'))
             {
-                ps = "0" + ps;
+                text = "0" + text;
             }
-            string ss = "";
+            string number = "";
             // 式を数字と【（】【）】【＋】【ー】【＊】【／】に分けて格納
-            for (int ip = 0; ip < ps.Length; ip++)
+            for (int ip = 0; ip < text.Length; ip++)
             {
-                if (sgn.IndexOf((char)ps[ip]) == -1) // ① "+-*/()"以外  数字
+                if (OperatorChars.IndexOf(text[ip]) == -1) // ① "+-*/()"以外  数字
                 {
-                    ss = ss + ps[ip].ToString();
+                    number = number + text[ip].ToString();
                 }
                 else // ② "+-*/()"
                 {
-                    if (ss != "") // 数字・式の数字
+                    if (number != "") // 数字・式の数字
                     {
-                        Zenkaku.Add(ss);
-                        ss = "";
+                        Tokens.Add(number);
+                        number = "";
                     }
-                    Zenkaku.Add(ps[ip].ToString()); // 式の【（】【）】【＋】【ー】【＊】【／】
+                    Tokens.Add(text[ip].ToString()); // 式の【（】【）】【＋】【ー】【＊】【／】
                 }
             }
-            if (ss != "") // 数字・式の数字
+            if (number != "") // 数字・式の数字
             {
-                Zenkaku.Add(ss);
-                ss = "";
+                Tokens.Add(number);
+                number = "";
             }
 
-            for (int i = 0; i < Zenkaku.Count; i++)
+            for (int i = 0; i < Tokens.Count; i++)
             {
-                long w;
-                if (long.TryParse(Zenkaku[i], out w)) // 【変換後のstringをlongに変換】のに成功したら
+                long value;
+                if (long.TryParse(Tokens[i], out value)) // 【変換後のstringをlongに変換】のに成功したら
                 {
-                    Que.Add(w); // 1. オペランドを読み取ったらスタックに入れる
+                    Operands.Add(value); // 1. オペランドを読み取ったらスタックに入れる
                 }
                 else
                 {
-                    if (sgn.IndexOf(ExpressionEvaluator.kigou(Zenkaku[i])) != -1)
+                    if (OperatorChars.IndexOf(OperatorOf(Tokens[i])) != -1)
                     {
                         // 2. 演算子を読み取ったらスタックの先頭から取り出した演算子と比べる
                         // 2.1 優先順位が小さく ない  or スタックの先頭に"(" なら  演算子をスタック
                         // 2.2 優先順位が小さい  　　　　　　　　　　 なら　演算 を ( もしくは 上記2.1になるまで
                         //     繰り返し
                         //     優先度の大小比較
-                        while (((ExpressionEvaluator.pri[(int)ExpressionEvaluator.kigou(Zenkaku[i])] <=
-                                ExpressionEvaluator.pri[(int)ExpressionEvaluator.Ops[Ops.Count - 1]]) &&
-                                (ExpressionEvaluator.Ops[Ops.Count - 1] != '(')))
+                        while (((Priority[OperatorOf(Tokens[i])] <=
+                                Priority[Operators[Operators.Count - 1]]) &&
+                                (Operators[Operators.Count - 1] != '(')))
                         {
-                            if (ExpressionEvaluator.excute() == false)
+                            if (ApplyTopOperator() == false)
                             {
                                 HasError = true; break;
                             }
@@ -108,15 +108,15 @@ namespace Calculator
                         HasError = true; break;
                     }
                     if (HasError) break;
-                    if (Zenkaku[i] != ")")
+                    if (Tokens[i] != ")")
                     {
-                        Ops.Add(ExpressionEvaluator.kigou(Zenkaku[i]));
+                        Operators.Add(OperatorOf(Tokens[i]));
                     }
                     else
                     {
-                        Ops.RemoveAt(Ops.Count - 1);
+                        Operators.RemoveAt(Operators.Count - 1);
                     }
-                    if (Ops.Count == 0)
+                    if (Operators.Count == 0)
                     {
                         // 開き括弧を認識していない
                         HasError = true; break;
@@ -125,15 +125,15 @@ namespace Calculator
             }
             if (HasError == false)
             {
-                while (Que.Count > 1)
+                while (Operands.Count > 1)
                 {
-                    if (excute() == false)
+                    if (ApplyTopOperator() == false)
                     {
                         HasError = true; break;
                     }
                 }
             }
-            if ((Que.Count != 1) || (Ops.Count != 1))
+            if ((Operands.Count != 1) || (Operators.Count != 1))
             {
                 HasError = true;
             }
@@ -141,25 +141,25 @@ namespace Calculator
             {
                 return 0;
             }
-            return Que[0];
+            return Operands[0];
         }
 
         // スタック先頭の演算子で先頭2つの数値を計算する
-        static bool excute()
+        static bool ApplyTopOperator()
         {
-            if (Que.Count < 2)
+            if (Operands.Count < 2)
             {
                 return false;
             }
-            int ntop = Que.Count - 1;
+            int top = Operands.Count - 1;
             try
             {
-                switch (Ops[Ops.Count - 1])
+                switch (Operators[Operators.Count - 1])
                 {
-                    case '+': Que[ntop - 1] = checked(Que[ntop - 1] + Que[ntop]); break;
-                    case '-': Que[ntop - 1] = checked(Que[ntop - 1] - Que[ntop]); break;
-                    case '*': Que[ntop - 1] = checked(Que[ntop - 1] * Que[ntop]); break;
-                    case '/': Que[ntop - 1] /= Que[ntop]; break;
+                    case '+': Operands[top - 1] = checked(Operands[top - 1] + Operands[top]); break;
+                    case '-': Operands[top - 1] = checked(Operands[top - 1] - Operands[top]); break;
+                    case '*': Operands[top - 1] = checked(Operands[top - 1] * Operands[top]); break;
+                    case '/': Operands[top - 1] /= Operands[top]; break;
                     default: return false;
                 }
             }
@@ -167,16 +167,15 @@ namespace Calculator
             {
                 return false;
             }
-            Ops.RemoveAt(Ops.Count - 1);
-            Que.RemoveAt(Que.Count - 1);
+            Operators.RemoveAt(Operators.Count - 1);
+            Operands.RemoveAt(Operands.Count - 1);
             return true;
         }
 
         // stringを、charに変換
-        static char kigou(string Zenkaku)
+        static char OperatorOf(string token)
         {
-            char[] cs = Zenkaku.ToCharArray();
-            return cs[0];
+            return token[0];
         }
     }
 }
