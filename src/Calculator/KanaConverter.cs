@@ -34,42 +34,42 @@ namespace Calculator
             foreach (char ch in text)
             {
                 char c = (ch >= '\u30A1' && ch <= '\u30F3') ? (char)(ch - 0x60) : ch;
-                string r;
+                string roman;
                 if (c >= '\u3041' && c <= '\u3093')
                 {
-                    r = Romaji[c - '\u3041'];
+                    roman = Romaji[c - '\u3041'];
                 }
                 else if (c == 'ー')
                 {
-                    r = "-";
+                    roman = "-";
                 }
                 else if (c < 0x80 && char.IsLetterOrDigit(c))
                 {
-                    r = char.ToUpper(c).ToString();
+                    roman = char.ToUpper(c).ToString();
                 }
                 else
                 {
                     continue;
                 }
-                if (r == "XTU")
+                if (roman == "XTU")
                 {
                     doubled = true;
                     continue;
                 }
                 // ゃゅょは前の音と合わせる（きゃ→KYA、しゃ→SHA）
                 int last = sb.Length - 1;
-                if (r.Length == 3 && r[0] == 'X' && r[1] == 'Y' && last >= 1 && sb[last] == 'I')
+                if (roman.Length == 3 && roman[0] == 'X' && roman[1] == 'Y' && last >= 1 && sb[last] == 'I')
                 {
                     char before = sb[last - 1];
                     sb.Length = last;
-                    r = (before == 'H' || before == 'J') ? r.Substring(2) : r.Substring(1);
+                    roman = (before == 'H' || before == 'J') ? roman.Substring(2) : roman.Substring(1);
                 }
                 if (doubled)
                 {
-                    r = (r.StartsWith("CH") ? "T" : r.Substring(0, 1)) + r;
+                    roman = (roman.StartsWith("CH") ? "T" : roman.Substring(0, 1)) + roman;
                     doubled = false;
                 }
-                sb.Append(r);
+                sb.Append(roman);
             }
             return sb.ToString();
         }
