@@ -189,8 +189,8 @@ namespace Kakeibo
 				long cashBalance = 0;//現金残高
 				long totalBalance = 0;//残高合計
 
-				Calculator.PeriodCalculator.StartMonth = this.FiscalStartMonth;
-				Calculator.PeriodCalculator.StartDay = this.FiscalStartDay;
+				Calculator.PeriodCalculator.MonthStartDay = this.FiscalStartMonth;
+				Calculator.PeriodCalculator.YearStartMonth = this.FiscalStartDay;
 
 				Calculator.Margins period = Calculator.PeriodCalculator.GetFiscalPosition(this.BaseDate);
 				System.DateTime dayStart = this.BaseDate;

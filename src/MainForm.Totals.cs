@@ -361,8 +361,8 @@ namespace Kakeibo
             }
             #endregion
 
-            PeriodCalculator.StartMonth = FiscalStartMonth;
-            PeriodCalculator.StartDay = FiscalStartDay;
+            PeriodCalculator.MonthStartDay = FiscalStartMonth;
+            PeriodCalculator.YearStartMonth = FiscalStartDay;
             Margins firstposition = PeriodCalculator.GetFiscalPosition(BaseDate3);
             Margins lastposition = PeriodCalculator.GetFiscalPosition(LatestDate);
             string yearformat;

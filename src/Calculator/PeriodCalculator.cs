@@ -6,15 +6,15 @@ namespace Calculator
     public class PeriodCalculator
     {
         // 月の開始日（0～27:前月の1日～28日 28～55:当月の1日～28日）
-        public static int StartMonth = 28;
+        public static int MonthStartDay = 28;
         // 年度の開始月（0:1月～11:12月）
-        public static int StartDay = 0;
+        public static int YearStartMonth = 0;
 
         // 年月（月は0～11）の月の始まり
         public static DateTime GetMonthStart(int year, int month)
         {
-            DateTime start = new DateTime(year, 1, StartMonth % 28 + 1).AddMonths(month);
-            if (StartMonth < 28)
+            DateTime start = new DateTime(year, 1, MonthStartDay % 28 + 1).AddMonths(month);
+            if (MonthStartDay < 28)
             {
                 start = start.AddMonths(-1);
             }
@@ -24,7 +24,7 @@ namespace Calculator
         // 年度の始まり
         public static DateTime GetYearStart(int year)
         {
-            return GetMonthStart(year, StartDay);
+            return GetMonthStart(year, YearStartMonth);
         }
 
         // 年度の四半期（0～3）の始まり
@@ -51,7 +51,7 @@ namespace Calculator
             {
                 month++;
             }
-            int inYear = (month % 12 - StartDay + 12) % 12;
+            int inYear = (month % 12 - YearStartMonth + 12) % 12;
             Margins position;
             position.Left = (month - inYear) / 12;
             position.Top = month % 12;

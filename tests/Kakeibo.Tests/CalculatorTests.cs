@@ -32,8 +32,8 @@ namespace Kakeibo.Tests
         {
             try
             {
-                PeriodCalculator.StartMonth = 28; // 当月1日
-                PeriodCalculator.StartDay = 3;    // 4月始まり
+                PeriodCalculator.MonthStartDay = 28; // 当月1日
+                PeriodCalculator.YearStartMonth = 3;    // 4月始まり
                 Margins p = PeriodCalculator.GetFiscalPosition(new DateTime(2027, 2, 10));
                 Assert.Equal(2026, p.Left);
                 Assert.Equal(1, p.Top);
@@ -43,8 +43,8 @@ namespace Kakeibo.Tests
                 Assert.Equal(new DateTime(2027, 1, 1), PeriodCalculator.GetQuarterStart(p.Left, p.Bottom));
                 Assert.Equal(new DateTime(2026, 10, 1), PeriodCalculator.GetHalfStart(p.Left, p.Right));
 
-                PeriodCalculator.StartMonth = 24; // 前月25日
-                PeriodCalculator.StartDay = 0;
+                PeriodCalculator.MonthStartDay = 24; // 前月25日
+                PeriodCalculator.YearStartMonth = 0;
                 Assert.Equal(new DateTime(2026, 12, 25), PeriodCalculator.GetMonthStart(2027, 0));
                 p = PeriodCalculator.GetFiscalPosition(new DateTime(2026, 12, 26));
                 Assert.Equal(2027, p.Left);
@@ -55,8 +55,8 @@ namespace Kakeibo.Tests
             }
             finally
             {
-                PeriodCalculator.StartMonth = 28;
-                PeriodCalculator.StartDay = 0;
+                PeriodCalculator.MonthStartDay = 28;
+                PeriodCalculator.YearStartMonth = 0;
             }
         }
 

@@ -128,7 +128,7 @@ namespace Kakeibo.Tests
             }
             finally
             {
-                PeriodCalculator.StartMonth = 28;
+                PeriodCalculator.MonthStartDay = 28;
                 Ui.Close(form);
                 File.Delete(path);
             }
