@@ -72,28 +72,28 @@ namespace Kakeibo
                     }
                     if (FileInUse)
                     {
-                        Process process1 = FindProcessByWindowTitle(WindowTitle);
-                        if (process1 != null)
+                        Process running = FindProcessByWindowTitle(WindowTitle);
+                        if (running != null)
                         {
-                            ActivateWindow(process1.MainWindowHandle);
+                            ActivateWindow(running.MainWindowHandle);
                             return;
                         }
-                        process1 = FindProcessByWindowTitle(WindowTitle + " (収支更新)");
-                        if (process1 != null)
+                        running = FindProcessByWindowTitle(WindowTitle + " (収支更新)");
+                        if (running != null)
                         {
-                            ActivateWindow(process1.MainWindowHandle);
+                            ActivateWindow(running.MainWindowHandle);
                             return;
                         }
-                        process1 = FindProcessByWindowTitle(WindowTitle + " (日記更新)");
-                        if (process1 != null)
+                        running = FindProcessByWindowTitle(WindowTitle + " (日記更新)");
+                        if (running != null)
                         {
-                            ActivateWindow(process1.MainWindowHandle);
+                            ActivateWindow(running.MainWindowHandle);
                             return;
                         }
-                        process1 = FindProcessByWindowTitle(WindowTitle + " (収支更新,日記更新)");
-                        if (process1 != null)
+                        running = FindProcessByWindowTitle(WindowTitle + " (収支更新,日記更新)");
+                        if (running != null)
                         {
-                            ActivateWindow(process1.MainWindowHandle);
+                            ActivateWindow(running.MainWindowHandle);
                             return;
                         }
                         IsFileLockedElsewhere = true;
@@ -109,19 +109,19 @@ namespace Kakeibo
         {
             if (IsIconic(hWnd))
             {
-                ShowWindowAsync(hWnd, 9);
+                ShowWindowAsync(hWnd, ShowRestoreCommand);
             }
             SetForegroundWindow(hWnd);
         }
 
         public static Process FindProcessByWindowTitle(string title)
         {
-            Process process1 = Process.GetCurrentProcess();
-            foreach (Process process2 in Process.GetProcessesByName(process1.ProcessName))
+            Process current = Process.GetCurrentProcess();
+            foreach (Process process in Process.GetProcessesByName(current.ProcessName))
             {
-                if ((process2.Id != process1.Id) && (process2.MainWindowTitle == title))
+                if ((process.Id != current.Id) && (process.MainWindowTitle == title))
                 {
-                    return process2;
+                    return process;
                 }
             }
             return null;
