@@ -64,10 +64,8 @@ namespace Kakeibo
             this.nameTextBox = new TextBox();
             this.nameLabel = new Label();
             base.SuspendLayout();
-            string[] strArray1 = new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" };
-            this.TypeComboBox.AutoCompleteCustomSource.AddRange(strArray1);
-            string[] strArray6 = new string[] { "毎年", "毎月", "毎週", "手動" };
-            this.TypeComboBox.Items.AddRange(strArray6);
+            this.TypeComboBox.AutoCompleteCustomSource.AddRange(new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" });
+            this.TypeComboBox.Items.AddRange(new string[] { "毎年", "毎月", "毎週", "手動" });
             this.TypeComboBox.FormattingEnabled = true;
             this.TypeComboBox.SelectedIndexChanged += new EventHandler(this.TypeComboBox_SelectedIndexChanged);
             this.TypeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -82,35 +80,29 @@ namespace Kakeibo
             this.okButton.Text = "OK";
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new EventHandler(this.OkButton_Click);
-            string[] strArray2 = new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" };
-            this.MonthComboBox.AutoCompleteCustomSource.AddRange(strArray2);
-            string[] strArray7 = new string[] { "1月", "2月", "3月", "4月", "5月", "6月", "7月", "8月", "9月", "10月", "11月", "12月" };
-            this.MonthComboBox.Items.AddRange(strArray7);
+            this.MonthComboBox.AutoCompleteCustomSource.AddRange(new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" });
+            this.MonthComboBox.Items.AddRange(new string[] { "1月", "2月", "3月", "4月", "5月", "6月", "7月", "8月", "9月", "10月", "11月", "12月" });
             this.MonthComboBox.FormattingEnabled = true;
             this.MonthComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.MonthComboBox.Location = new Point(0x48, 30);
             this.MonthComboBox.Name = "comboBoxMonth";
             this.MonthComboBox.Size = new Size(0x3b, 0x17);
             this.MonthComboBox.TabIndex = 2;
-            string[] strArray3 = new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" };
-            this.DayComboBox.AutoCompleteCustomSource.AddRange(strArray3);
-            string[] strArray8 = new string[] { 
+            this.DayComboBox.AutoCompleteCustomSource.AddRange(new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" });
+            this.DayComboBox.Items.AddRange(new string[] { 
                 "1日", "2日", "3日", "4日", "5日", "6日", "7日", "8日", "9日", "10日", "11日", "12日", "13日", "14日", "15日", "16日", 
                 "17日", "18日", "19日", "20日", "21日", "22日", "23日", "24日", "25日", "26日", "27日", "28日", "月末", "第1日曜", "第1月曜", "第1火曜", 
                 "第1水曜", "第1木曜", "第1金曜", "第1土曜", "第2日曜", "第2月曜", "第2火曜", "第2水曜", "第2木曜", "第2金曜", "第2土曜", "第3日曜", "第3月曜", "第3火曜", "第3水曜", "第3木曜", 
                 "第3金曜", "第3土曜", "第4日曜", "第4月曜", "第4火曜", "第4水曜", "第4木曜", "第4金曜", "第4土曜"
-             };
-            this.DayComboBox.Items.AddRange(strArray8);
+             });
             this.DayComboBox.FormattingEnabled = true;
             this.DayComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.DayComboBox.Location = new Point(0x85, 30);
             this.DayComboBox.Name = "comboBoxDay";
             this.DayComboBox.Size = new Size(0x5d, 0x17);
             this.DayComboBox.TabIndex = 3;
-            string[] strArray4 = new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" };
-            this.WeekdayComboBox.AutoCompleteCustomSource.AddRange(strArray4);
-            string[] strArray9 = new string[] { "日曜", "月曜", "火曜", "水曜", "木曜", "金曜", "土曜" };
-            this.WeekdayComboBox.Items.AddRange(strArray9);
+            this.WeekdayComboBox.AutoCompleteCustomSource.AddRange(new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" });
+            this.WeekdayComboBox.Items.AddRange(new string[] { "日曜", "月曜", "火曜", "水曜", "木曜", "金曜", "土曜" });
             this.WeekdayComboBox.FormattingEnabled = true;
             this.WeekdayComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.WeekdayComboBox.Location = new Point(3, 0x3b);
@@ -150,26 +142,22 @@ namespace Kakeibo
             this.cancelButton.Text = "キャンセル";
             this.cancelButton.UseVisualStyleBackColor = true;
             this.cancelButton.Click += new EventHandler(this.CancelButton_Click);
-            string[] strArray5 = new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" };
-            this.ShiftComboBox.AutoCompleteCustomSource.AddRange(strArray5);
-            string[] strArray10 = new string[] { "ずれ無し", "土日祝前", "土日祝後" };
-            this.ShiftComboBox.Items.AddRange(strArray10);
+            this.ShiftComboBox.AutoCompleteCustomSource.AddRange(new string[] { "毎年 月/日", "毎年 月/曜日", "毎月 日", "毎月 曜日", "毎週 曜日", "春分の日", "秋分の日" });
+            this.ShiftComboBox.Items.AddRange(new string[] { "ずれ無し", "土日祝前", "土日祝後" });
             this.ShiftComboBox.FormattingEnabled = true;
             this.ShiftComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.ShiftComboBox.Location = new Point(0x48, 0x3b);
             this.ShiftComboBox.Name = "comboBoxShift";
             this.ShiftComboBox.Size = new Size(0x55, 0x17);
             this.ShiftComboBox.TabIndex = 5;
-            string[] strArray11 = new string[] { "1月", "2月", "3月", "4月", "5月", "6月", "7月", "8月", "9月", "10月", "11月", "12月" };
-            this.EndMonthComboBox.Items.AddRange(strArray11);
+            this.EndMonthComboBox.Items.AddRange(new string[] { "1月", "2月", "3月", "4月", "5月", "6月", "7月", "8月", "9月", "10月", "11月", "12月" });
             this.EndMonthComboBox.FormattingEnabled = true;
             this.EndMonthComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.EndMonthComboBox.Location = new Point(0xa8, 0x71);
             this.EndMonthComboBox.Name = "comboBoxEndMonth";
             this.EndMonthComboBox.Size = new Size(0x3a, 0x17);
             this.EndMonthComboBox.TabIndex = 9;
-            string[] strArray12 = new string[] { "1月", "2月", "3月", "4月", "5月", "6月", "7月", "8月", "9月", "10月", "11月", "12月" };
-            this.BeginMonthComboBox.Items.AddRange(strArray12);
+            this.BeginMonthComboBox.Items.AddRange(new string[] { "1月", "2月", "3月", "4月", "5月", "6月", "7月", "8月", "9月", "10月", "11月", "12月" });
             this.BeginMonthComboBox.FormattingEnabled = true;
             this.BeginMonthComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.BeginMonthComboBox.Location = new Point(0xa8, 0x57);
@@ -229,7 +217,7 @@ namespace Kakeibo
             this.EraYears = new string[30];
             for (int i = 0; i < 30; i++)
             {
-                this.WesternYears[i] = (i + 0x7d0).ToString() + "年";
+                this.WesternYears[i] = (i + 2000).ToString() + "年";
                 this.EraYears[i] = "平成" + (i + 12).ToString() + "年";
             }
         }
@@ -248,16 +236,16 @@ namespace Kakeibo
                 this.EndYearComboBox.Items.Clear();
                 if (this.Owner.UseEraYear)
                 {
-                    this.BeginYearComboBox.Items.AddRange((object[]) this.EraYears);
+                    this.BeginYearComboBox.Items.AddRange(this.EraYears);
                     this.BeginYearComboBox.Items.Add("無期限");
-                    this.EndYearComboBox.Items.AddRange((object[]) this.EraYears);
+                    this.EndYearComboBox.Items.AddRange(this.EraYears);
                     this.EndYearComboBox.Items.Add("無期限");
                 }
                 else
                 {
-                    this.BeginYearComboBox.Items.AddRange((object[]) this.WesternYears);
+                    this.BeginYearComboBox.Items.AddRange(this.WesternYears);
                     this.BeginYearComboBox.Items.Add("無期限");
-                    this.EndYearComboBox.Items.AddRange((object[]) this.WesternYears);
+                    this.EndYearComboBox.Items.AddRange(this.WesternYears);
                     this.EndYearComboBox.Items.Add("無期限");
                 }
                 if (this.BeginYearIndex == -1)
