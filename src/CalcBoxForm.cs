@@ -12,13 +12,13 @@ namespace Kakeibo
         public bool WasVisible;
         public long Result;
         public new MainForm Owner;
-        private String fResultString;
+        private String AllowedChars;
 
         public CalcBoxForm():
             base()
         {
             InitializeComponent();
-            fResultString = "0123456789+-/*()\b";
+            AllowedChars = "0123456789+-/*()\b";
         }
 
         protected override void Dispose(bool disposing)
@@ -89,7 +89,7 @@ namespace Kakeibo
 
         private void TextBox計算_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (fResultString.IndexOf(e.KeyChar) == -1)
+            if (AllowedChars.IndexOf(e.KeyChar) == -1)
             {
                 e.Handled = true;
             }
