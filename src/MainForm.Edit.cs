@@ -41,7 +41,7 @@ namespace Kakeibo
 					snapshot = ChangedRows[ChangedRows.Count - 1];
 					ChangedRows.RemoveAt(ChangedRows.Count - 1);
 
-					switch (snapshot.FirstValue)
+					switch (snapshot.UndoCommand)
 					{
 						// 変更した行を戻す
 						case 0:
@@ -55,7 +55,7 @@ namespace Kakeibo
 							break;
 						// 削除した行を戻す
 						case 1:
-							int row = Math.Min(snapshot.ThirdValue, Ledger.MoneyData.Count);
+							int row = Math.Min(snapshot.Row, Ledger.MoneyData.Count);
 							Ledger.MoneyData.Insert(row, snapshot.Data);
 							MoneyGrid.Rows.Insert(row, 1);
 							break;
@@ -72,19 +72,19 @@ namespace Kakeibo
 							break;
 						// 並べ替えを戻す
 						default:
-							LastSortKey = snapshot.FirstValue;
+							LastSortKey = snapshot.UndoCommand;
 							SortByLastSortKey();
 							break;
 					}
 
 					// 変更フラグの立った記録まで戻す
-					if (snapshot.IsSelected)
+					if (snapshot.StartsEdit)
 					{
 						break;
 					}
 				}
 
-				MoneyGrid.CurrentCell = MoneyGrid[snapshot.SecondValue, Math.Min(snapshot.ThirdValue, MoneyGrid.Rows.Count - 1)];
+				MoneyGrid.CurrentCell = MoneyGrid[snapshot.Column, Math.Min(snapshot.Row, MoneyGrid.Rows.Count - 1)];
 				MoneyGrid.Refresh();
 				ApplyDayStyles();
 				CaptureCurrentCell();

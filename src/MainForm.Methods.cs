@@ -521,9 +521,9 @@ namespace Kakeibo
 			{	Program.WindowTitle = Path.GetFileNameWithoutExtension(Program.FilePath) + " - こむぎの家計簿";}
 			bool changed = false;
 			for (int i = 0; i < ChangedRows.Count; i++)
-			{	if (ChangedRows[i].FirstValue == 0
-									|| ChangedRows[i].FirstValue == 1
-									|| ChangedRows[i].FirstValue == 2)
+			{	if (ChangedRows[i].UndoCommand == 0
+									|| ChangedRows[i].UndoCommand == 1
+									|| ChangedRows[i].UndoCommand == 2)
 				{	changed = true;
 					break;
 				}

@@ -1066,7 +1066,7 @@ namespace Kakeibo
 			}
 			bool result = false;
 			for (int num = 0; num < ChangedRows.Count; num++) {
-				int value = ChangedRows[num].FirstValue;
+				int value = ChangedRows[num].UndoCommand;
 				if (value == 0 || value == 1 || value == 2) {
 					result = true;
 					break;

@@ -2,19 +2,19 @@ namespace Kakeibo
 {
 	public class MoneySnapshot
 	{
-		public bool IsSelected;
+		public bool StartsEdit;
 
 		public ClassMoneyData Data;
 
-		public int FirstValue;
+		public int UndoCommand;
 
-		public int SecondValue;
+		public int Column;
 
-		public int ThirdValue;
+		public int Row;
 
-		public MoneySnapshot(ClassMoneyData data, int firstValue, int ignoredValue, int secondValue, int thirdValue, bool isSelected)
+		public MoneySnapshot(ClassMoneyData data, int undoCommand, int ignoredValue, int column, int row, bool startsEdit)
 		{
-			IsSelected = isSelected;
+			StartsEdit = startsEdit;
 			if (data != null)
 			{
 				Data = (ClassMoneyData)data.Clone();
@@ -23,9 +23,9 @@ namespace Kakeibo
 			{
 				Data = null;
 			}
-			FirstValue = firstValue;
-			SecondValue = secondValue;
-			ThirdValue = thirdValue;
+			UndoCommand = undoCommand;
+			Column = column;
+			Row = row;
 		}
 	}
 }
