@@ -156,7 +156,7 @@ namespace Kakeibo
 				if (Series[i].Label != "")
 				{
 					SizeF labelSize = graphics.MeasureString(Series[i].Label, LabelFont);
-					if (labelSize.Width > (float)legendWidth)
+					if (labelSize.Width > legendWidth)
 					{
 						legendWidth = (int)labelSize.Width;
 					}
@@ -181,7 +181,7 @@ namespace Kakeibo
 			for (int i = 0; i < XLabels.Length; i++)
 			{
 				SizeF xLabelSize = graphics.MeasureString(XLabels[i], LabelFont);
-				if (xLabelSize.Width > (float)maxXLabelWidth)
+				if (xLabelSize.Width > maxXLabelWidth)
 				{
 					maxXLabelWidth = (int)xLabelSize.Width;
 				}
@@ -261,7 +261,7 @@ namespace Kakeibo
 				graphics.DrawLine(axisPen, x, plotBottom, x, plotBottom - 3);
 				if (xIndex < XLabels.Length - xLabelInterval)
 				{
-					graphics.DrawString(XLabels[xIndex], LabelFont, textBrush, (float)x - graphics.MeasureString(XLabels[xIndex], LabelFont).Width / 2f, plotBottom + xLabelGap);
+					graphics.DrawString(XLabels[xIndex], LabelFont, textBrush, x - graphics.MeasureString(XLabels[xIndex], LabelFont).Width / 2f, plotBottom + xLabelGap);
 				}
 				xIndex += xLabelInterval;
 			}
@@ -270,7 +270,7 @@ namespace Kakeibo
 				graphics.DrawLine(gridPen, plotRight, plotTop, plotRight, plotBottom);
 			}
 			graphics.DrawLine(axisPen, plotRight, plotBottom, plotRight, plotBottom - 3);
-			graphics.DrawString(XLabels[XLabels.Length - 1], LabelFont, textBrush, (float)plotRight - graphics.MeasureString(XLabels[XLabels.Length - 1], LabelFont).Width / 2f, plotBottom + xLabelGap);
+			graphics.DrawString(XLabels[XLabels.Length - 1], LabelFont, textBrush, plotRight - graphics.MeasureString(XLabels[XLabels.Length - 1], LabelFont).Width / 2f, plotBottom + xLabelGap);
 			long tickValue;
 			for (tickValue = minValue + step; tickValue <= maxValue; tickValue += step)
 			{
