@@ -360,7 +360,7 @@ namespace Kakeibo
 			{
 				if (Visible)
 				{
-					SelectedItem = 32767;
+					SelectedItem = short.MaxValue;
 					ItemListBox.Select();
 				}
 			};
@@ -382,7 +382,7 @@ namespace Kakeibo
 
 		void Choose()
 		{
-			SelectedItem = 32767;
+			SelectedItem = short.MaxValue;
 			for (short i = 0; i < Owner.Ledger.AddInfoData[Owner.DayIndex].Count; i++)
 			{
 				if (Owner.Ledger.AddInfoData[Owner.DayIndex][i].Order == ItemListBox.SelectedIndex)
