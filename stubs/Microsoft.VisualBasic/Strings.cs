@@ -1,6 +1,6 @@
 // Stand-in for the part of Microsoft.VisualBasic.dll that こむぎの家計簿 calls.
 // Debian's Mono ships no runtime Microsoft.VisualBasic.dll, so this small assembly takes its name.
-// Only Strings.StrConv with VbStrConv.Wide and VbStrConv.Hiragana is here (src/Form1.cs calls them),
+// Only Strings.StrConv with VbStrConv.Wide and VbStrConv.Hiragana is here (src/MainForm.Commands.cs calls them),
 // and it does the real conversion: half-width to full-width, and katakana to hiragana.
 using System.Text;
 
