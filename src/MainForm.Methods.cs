@@ -197,11 +197,11 @@ namespace Kakeibo
 				System.DateTime dayNext = this.BaseDate.AddDays(1);
 				System.DateTime dayEnd = dayNext.AddSeconds(-1);
 				System.DateTime monthStart = Calculator.PeriodCalculator.GetMonthStart(
-							period.Left, period.Top);
+							period.Year, period.Month);
 				System.DateTime monthNext = monthStart.AddMonths(1);
 				System.DateTime monthEnd = monthNext.AddSeconds(-1);
 
-				System.DateTime yearStart = Calculator.PeriodCalculator.GetYearStart(period.Left);
+				System.DateTime yearStart = Calculator.PeriodCalculator.GetYearStart(period.Year);
 				System.DateTime yearNext = yearStart.AddYears(1);
 				System.DateTime yearEnd = yearNext.AddSeconds(-1);
 

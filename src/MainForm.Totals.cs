@@ -379,8 +379,8 @@ namespace Kakeibo
             DateTime labeldate;
 
             #region 月単位で集計
-            RangeStarts[2] = PeriodCalculator.GetMonthStart(firstposition.Left, firstposition.Top);
-            EndDates[2] = PeriodCalculator.GetMonthStart(lastposition.Left, lastposition.Top).AddMonths(1).AddDays(-1);
+            RangeStarts[2] = PeriodCalculator.GetMonthStart(firstposition.Year, firstposition.Month);
+            EndDates[2] = PeriodCalculator.GetMonthStart(lastposition.Year, lastposition.Month).AddMonths(1).AddDays(-1);
             nextday = EndDates[2].AddDays(1);
             dtcnt = nextday.Year * 12 + nextday.Month - RangeStarts[2].Year * 12 - RangeStarts[2].Month;
             PeriodStarts[2] = new DateTime[dtcnt + 1];
@@ -389,7 +389,7 @@ namespace Kakeibo
             {
                 PeriodStarts[2][i1] = RangeStarts[2].AddMonths(i1);
                 position = PeriodCalculator.GetFiscalPosition(PeriodStarts[2][i1]);
-                labeldate = new DateTime(position.Left, position.Top + 1, 1);
+                labeldate = new DateTime(position.Year, position.Month + 1, 1);
                 PeriodLabels[2][i1] = labeldate.ToString(yearformat + "M月", Culture);
             }
             PeriodStarts[2][dtcnt] = PeriodStarts[2][dtcnt - 1].AddMonths(1);
@@ -455,8 +455,8 @@ namespace Kakeibo
             #endregion
 
             #region 四半期単位で集計
-            RangeStarts[3] = PeriodCalculator.GetQuarterStart(firstposition.Left, firstposition.Bottom);
-            EndDates[3] = PeriodCalculator.GetQuarterStart(lastposition.Left, lastposition.Bottom).AddMonths(3).AddDays(-1);
+            RangeStarts[3] = PeriodCalculator.GetQuarterStart(firstposition.Year, firstposition.Quarter);
+            EndDates[3] = PeriodCalculator.GetQuarterStart(lastposition.Year, lastposition.Quarter).AddMonths(3).AddDays(-1);
             nextday = EndDates[3].AddDays(1);
             dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[3].Year * 12 - RangeStarts[3].Month) / 3;
             PeriodStarts[3] = new DateTime[dtcnt + 1];
@@ -468,8 +468,8 @@ namespace Kakeibo
             for (i1 = 0; i1 < dtcnt; i1++)
             {
                 position = PeriodCalculator.GetFiscalPosition(PeriodStarts[3][i1]);
-                labeldate = new DateTime(position.Left, position.Top + 1, 1);
-                switch (position.Bottom)
+                labeldate = new DateTime(position.Year, position.Month + 1, 1);
+                switch (position.Quarter)
                 {
                     case 0:
                         PeriodLabels[3][i1] = labeldate.ToString(yearformat, Culture) + "第１四半期";
@@ -547,8 +547,8 @@ namespace Kakeibo
             #endregion
 
             #region 半期単位で集計
-            RangeStarts[4] = PeriodCalculator.GetHalfStart(firstposition.Left, firstposition.Right);
-            EndDates[4] = PeriodCalculator.GetHalfStart(lastposition.Left, lastposition.Right).AddMonths(6).AddDays(-1);
+            RangeStarts[4] = PeriodCalculator.GetHalfStart(firstposition.Year, firstposition.Half);
+            EndDates[4] = PeriodCalculator.GetHalfStart(lastposition.Year, lastposition.Half).AddMonths(6).AddDays(-1);
             nextday = EndDates[4].AddDays(1);
             dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[4].Year * 12 - RangeStarts[4].Month) / 6;
             PeriodStarts[4] = new DateTime[dtcnt + 1];
@@ -560,8 +560,8 @@ namespace Kakeibo
             for (i1 = 0; i1 < dtcnt; i1++)
             {
                 position = PeriodCalculator.GetFiscalPosition(PeriodStarts[4][i1]);
-                labeldate = new DateTime(position.Left, position.Top + 1, 1);
-                if (position.Right == 0)
+                labeldate = new DateTime(position.Year, position.Month + 1, 1);
+                if (position.Half == 0)
                 {
                     PeriodLabels[4][i1] = labeldate.ToString(yearformat, Culture) + "上半期";
                 }
@@ -632,8 +632,8 @@ namespace Kakeibo
             #endregion
 
             #region 年度単位で集計
-            RangeStarts[5] = PeriodCalculator.GetYearStart(firstposition.Left);
-            EndDates[5] = PeriodCalculator.GetYearStart(lastposition.Left).AddYears(1).AddDays(-1);
+            RangeStarts[5] = PeriodCalculator.GetYearStart(firstposition.Year);
+            EndDates[5] = PeriodCalculator.GetYearStart(lastposition.Year).AddYears(1).AddDays(-1);
             nextday = EndDates[5].AddDays(1);
             dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[5].Year * 12 - RangeStarts[5].Month) / 12;
             PeriodStarts[5] = new DateTime[dtcnt + 1];
@@ -645,7 +645,7 @@ namespace Kakeibo
             for (i1 = 0; i1 < dtcnt; i1++)
             {
                 position = PeriodCalculator.GetFiscalPosition(PeriodStarts[5][i1]);
-                labeldate = new DateTime(position.Left, position.Top + 1, 1);
+                labeldate = new DateTime(position.Year, position.Month + 1, 1);
                 PeriodLabels[5][i1] = labeldate.ToString(yearformat, Culture);
             }
             CategoryTotals[5] = new long[dtcnt, Ledger.CategoryData.Count];

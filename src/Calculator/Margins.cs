@@ -2,9 +2,9 @@ namespace Calculator
 {
     public struct Margins
     {
-        public int Left;
-        public int Top;
-        public int Right;
-        public int Bottom;
+        public int Year;
+        public int Month;
+        public int Half;
+        public int Quarter;
     }
 }

@@ -39,7 +39,7 @@ namespace Calculator
             return GetYearStart(year).AddMonths(half * 6);
         }
 
-        // 日付の属する期間 Left:年度 Top:月(0～11) Right:半期 Bottom:四半期
+        // 日付の属する期間 Year:年度 Month:月(0～11) Half:半期 Quarter:四半期
         public static Margins GetFiscalPosition(DateTime date)
         {
             int month = date.Year * 12 + date.Month - 1;
@@ -53,10 +53,10 @@ namespace Calculator
             }
             int inYear = (month % 12 - YearStartMonth + 12) % 12;
             Margins position;
-            position.Left = (month - inYear) / 12;
-            position.Top = month % 12;
-            position.Right = inYear / 6;
-            position.Bottom = inYear / 3;
+            position.Year = (month - inYear) / 12;
+            position.Month = month % 12;
+            position.Half = inYear / 6;
+            position.Quarter = inYear / 3;
             return position;
         }
     }

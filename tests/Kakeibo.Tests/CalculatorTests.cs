@@ -35,23 +35,23 @@ namespace Kakeibo.Tests
                 PeriodCalculator.MonthStartDay = 28; // 当月1日
                 PeriodCalculator.YearStartMonth = 3;    // 4月始まり
                 Margins p = PeriodCalculator.GetFiscalPosition(new DateTime(2027, 2, 10));
-                Assert.Equal(2026, p.Left);
-                Assert.Equal(1, p.Top);
-                Assert.Equal(3, p.Bottom);
-                Assert.Equal(1, p.Right);
-                Assert.Equal(new DateTime(2026, 4, 1), PeriodCalculator.GetYearStart(p.Left));
-                Assert.Equal(new DateTime(2027, 1, 1), PeriodCalculator.GetQuarterStart(p.Left, p.Bottom));
-                Assert.Equal(new DateTime(2026, 10, 1), PeriodCalculator.GetHalfStart(p.Left, p.Right));
+                Assert.Equal(2026, p.Year);
+                Assert.Equal(1, p.Month);
+                Assert.Equal(3, p.Quarter);
+                Assert.Equal(1, p.Half);
+                Assert.Equal(new DateTime(2026, 4, 1), PeriodCalculator.GetYearStart(p.Year));
+                Assert.Equal(new DateTime(2027, 1, 1), PeriodCalculator.GetQuarterStart(p.Year, p.Quarter));
+                Assert.Equal(new DateTime(2026, 10, 1), PeriodCalculator.GetHalfStart(p.Year, p.Half));
 
                 PeriodCalculator.MonthStartDay = 24; // 前月25日
                 PeriodCalculator.YearStartMonth = 0;
                 Assert.Equal(new DateTime(2026, 12, 25), PeriodCalculator.GetMonthStart(2027, 0));
                 p = PeriodCalculator.GetFiscalPosition(new DateTime(2026, 12, 26));
-                Assert.Equal(2027, p.Left);
-                Assert.Equal(0, p.Top);
+                Assert.Equal(2027, p.Year);
+                Assert.Equal(0, p.Month);
                 p = PeriodCalculator.GetFiscalPosition(new DateTime(2026, 12, 24));
-                Assert.Equal(2026, p.Left);
-                Assert.Equal(11, p.Top);
+                Assert.Equal(2026, p.Year);
+                Assert.Equal(11, p.Month);
             }
             finally
             {
