@@ -293,9 +293,9 @@ namespace Kakeibo
 
 		Color[] OwnerColors()
 		{
-			return new Color[] { Owner.ColorTransfer, Owner.ColorSaving, Owner.BackgroundColor, Owner.ColorLoan, Owner.ColorIncome,
-				Owner.ColorGridBorder, Owner.ColorOther, Owner.ColorHeader, Owner.ColorSelected, Owner.ColorBackground,
-				Owner.ColorAlternate, Owner.ColorWarning };
+			return new Color[] { Owner.ColorText, Owner.ColorBack, Owner.ColorSelectedBack, Owner.ColorGridLine, Owner.ColorSunday,
+				Owner.ColorSaturday, Owner.ColorRepeatedDate, Owner.ColorExpenseCategory, Owner.ColorIncomeCategory, Owner.ColorTransferCategory,
+				Owner.ColorDiaryMark, Owner.ColorNegative };
 		}
 
 		void ShowBackupPath(string path)
@@ -313,36 +313,36 @@ namespace Kakeibo
 			DateFormatCombo.Items.AddRange(Owner.DateFormats.ToArray());
 			DateFormatCombo.Text = Owner.DateFormat;
 			EraCheck.Checked = Owner.UseEraYear;
-			WeekdayJapaneseCheck.Checked = Owner.IsFiltered;
+			WeekdayJapaneseCheck.Checked = Owner.JapaneseWeekdays;
 			WeekStartCombo.Items.Clear();
-			WeekStartCombo.Items.AddRange(Owner.MonthNames);
-			WeekStartCombo.SelectedIndex = Owner.FontSize;
-			MonthStartCombo.SelectedIndex = Owner.FiscalStartMonth;
-			YearStartCombo.SelectedIndex = Owner.FiscalStartDay;
-			OpacityBox.Value = Math.Max(40, Math.Min(100, Owner.RowOffset));
+			WeekStartCombo.Items.AddRange(Owner.JapaneseDayNames);
+			WeekStartCombo.SelectedIndex = Owner.WeekStartDay;
+			MonthStartCombo.SelectedIndex = Owner.MonthStartDay;
+			YearStartCombo.SelectedIndex = Owner.YearStartMonth;
+			OpacityBox.Value = Math.Max(40, Math.Min(100, Owner.OpacityPercent));
 			AlignLeftCheck.Checked = Owner.AlignLeft;
-			CompactCheck.Checked = Owner.UseCompactView;
-			DividerCheck.Checked = Owner.HasBackup;
-			AutoWidthCheck.Checked = Owner.IsDirty;
-			MemoWidthCheck.Checked = Owner.IsLoaded;
-			ThemeColorCheck.Checked = Owner.IsRefreshing;
-			ThemeFontCheck.Checked = Owner.IsBusy;
-			ImeCheck.Checked = MainForm.DebugMode;
+			CompactCheck.Checked = Owner.FadeRepeatedDates;
+			DividerCheck.Checked = Owner.DrawDateDividers;
+			AutoWidthCheck.Checked = Owner.AutoFitColumns;
+			MemoWidthCheck.Checked = Owner.AutoFitMemoColumn;
+			ThemeColorCheck.Checked = Owner.ColorAllForms;
+			ThemeFontCheck.Checked = Owner.FontAllForms;
+			ImeCheck.Checked = MainForm.ImeOn;
 			AutoCompleteCheck.Checked = Owner.AutoCompleteEnabled;
-			FuzzyCheck.Checked = Owner.HasPatterns;
-			ShortcutCheck.Checked = Owner.IsResizing;
-			TrimDiaryCheck.Checked = Owner.IsReadOnly;
+			FuzzyCheck.Checked = Owner.FuzzyShortcut;
+			ShortcutCheck.Checked = Owner.ShortcutFromName;
+			TrimDiaryCheck.Checked = Owner.TrimDiary;
 			FirstEmptyCheck.Checked = Owner.FocusFirstEmptyCell;
-			AddInfoCheck.Checked = Owner.HasAddInfoFlags;
-			RemoveEmptyCheck.Checked = Owner.ConfirmDelete;
+			AddInfoCheck.Checked = Owner.CountEmptyAddInfo;
+			RemoveEmptyCheck.Checked = Owner.RemoveEmptyRowsOnSave;
 			SubcategoryCheck.Checked = Owner.IncludeSubcategories;
 			HideEmptyCheck.Checked = Owner.HideEmptyRows;
-			FutureCheck.Checked = Owner.AllowImport;
-			AutoFillCheck.Checked = Owner.IsAutoFilling;
-			DayOffsetBox.Value = Owner.MaxDayOffset;
-			bool[] status = { Owner.IsValid, Owner.ShowCurrentExpense, Owner.IsLocked, Owner.ReadMode, Owner.ShowDailyIncome,
-				Owner.ShowMonthlyExpense, Owner.ShowMonthlyIncome, Owner.ShowTooltips, Owner.AllowEdit, Owner.AllowDelete,
-				Owner.AllowSort, Owner.AllowFilter, Owner.AllowExport };
+			FutureCheck.Checked = Owner.ExcludeFuture;
+			AutoFillCheck.Checked = Owner.NotifyAutoEntries;
+			DayOffsetBox.Value = Owner.DiaryNoticeDays;
+			bool[] status = { Owner.ShowToday, Owner.ShowCurrentExpense, Owner.ShowCurrentIncome, Owner.ShowTodayExpense, Owner.ShowTodayIncome,
+				Owner.ShowMonthlyExpense, Owner.ShowMonthlyIncome, Owner.ShowYearExpense, Owner.ShowYearIncome, Owner.ShowMonthChange,
+				Owner.ShowYearChange, Owner.ShowCashBalance, Owner.ShowTotalBalance };
 			for (int i = 0; i < status.Length; i++)
 			{
 				StatusChecks[i].Checked = status[i];
@@ -357,9 +357,9 @@ namespace Kakeibo
 			EditCtrl = (bool[])Owner.CtrlFlags.Clone();
 			KeyNameCombo.SelectedIndex = -1;
 			KeyNameCombo.SelectedIndex = 0;
-			ShowBackupPath(Owner.CurrentFile);
-			BackupCountBox.Value = Owner.SelectedRow;
-			LogCheck.Checked = Owner.DebugMode2;
+			ShowBackupPath(Owner.BackupFolder);
+			BackupCountBox.Value = Owner.BackupGenerations;
+			LogCheck.Checked = Owner.LogEnabled;
 		}
 
 		void FontButtonClick(object sender, EventArgs e)
@@ -423,56 +423,56 @@ namespace Kakeibo
 			Owner.BaseFont = FontSample.Font;
 			Owner.DateFormat = DateFormatCombo.Text;
 			Owner.UseEraYear = EraCheck.Checked;
-			Owner.IsFiltered = WeekdayJapaneseCheck.Checked;
-			Owner.FontSize = WeekStartCombo.SelectedIndex;
-			Owner.FiscalStartMonth = MonthStartCombo.SelectedIndex;
-			Owner.FiscalStartDay = YearStartCombo.SelectedIndex;
-			Owner.RowOffset = (int)OpacityBox.Value;
+			Owner.JapaneseWeekdays = WeekdayJapaneseCheck.Checked;
+			Owner.WeekStartDay = WeekStartCombo.SelectedIndex;
+			Owner.MonthStartDay = MonthStartCombo.SelectedIndex;
+			Owner.YearStartMonth = YearStartCombo.SelectedIndex;
+			Owner.OpacityPercent = (int)OpacityBox.Value;
 			Owner.AlignLeft = AlignLeftCheck.Checked;
-			Owner.UseCompactView = CompactCheck.Checked;
-			Owner.HasBackup = DividerCheck.Checked;
-			Owner.IsDirty = AutoWidthCheck.Checked;
-			Owner.IsLoaded = MemoWidthCheck.Checked;
-			Owner.IsRefreshing = ThemeColorCheck.Checked;
-			Owner.IsBusy = ThemeFontCheck.Checked;
-			MainForm.DebugMode = ImeCheck.Checked;
+			Owner.FadeRepeatedDates = CompactCheck.Checked;
+			Owner.DrawDateDividers = DividerCheck.Checked;
+			Owner.AutoFitColumns = AutoWidthCheck.Checked;
+			Owner.AutoFitMemoColumn = MemoWidthCheck.Checked;
+			Owner.ColorAllForms = ThemeColorCheck.Checked;
+			Owner.FontAllForms = ThemeFontCheck.Checked;
+			MainForm.ImeOn = ImeCheck.Checked;
 			Owner.AutoCompleteEnabled = AutoCompleteCheck.Checked;
-			Owner.HasPatterns = FuzzyCheck.Checked;
-			Owner.IsResizing = ShortcutCheck.Checked;
-			Owner.IsReadOnly = TrimDiaryCheck.Checked;
+			Owner.FuzzyShortcut = FuzzyCheck.Checked;
+			Owner.ShortcutFromName = ShortcutCheck.Checked;
+			Owner.TrimDiary = TrimDiaryCheck.Checked;
 			Owner.FocusFirstEmptyCell = FirstEmptyCheck.Checked;
-			Owner.HasAddInfoFlags = AddInfoCheck.Checked;
-			Owner.ConfirmDelete = RemoveEmptyCheck.Checked;
+			Owner.CountEmptyAddInfo = AddInfoCheck.Checked;
+			Owner.RemoveEmptyRowsOnSave = RemoveEmptyCheck.Checked;
 			Owner.IncludeSubcategories = SubcategoryCheck.Checked;
 			Owner.HideEmptyRows = HideEmptyCheck.Checked;
-			Owner.AllowImport = FutureCheck.Checked;
-			Owner.IsAutoFilling = AutoFillCheck.Checked;
-			Owner.MaxDayOffset = (int)DayOffsetBox.Value;
-			Owner.IsValid = StatusChecks[0].Checked;
+			Owner.ExcludeFuture = FutureCheck.Checked;
+			Owner.NotifyAutoEntries = AutoFillCheck.Checked;
+			Owner.DiaryNoticeDays = (int)DayOffsetBox.Value;
+			Owner.ShowToday = StatusChecks[0].Checked;
 			Owner.ShowCurrentExpense = StatusChecks[1].Checked;
-			Owner.IsLocked = StatusChecks[2].Checked;
-			Owner.ReadMode = StatusChecks[3].Checked;
-			Owner.ShowDailyIncome = StatusChecks[4].Checked;
+			Owner.ShowCurrentIncome = StatusChecks[2].Checked;
+			Owner.ShowTodayExpense = StatusChecks[3].Checked;
+			Owner.ShowTodayIncome = StatusChecks[4].Checked;
 			Owner.ShowMonthlyExpense = StatusChecks[5].Checked;
 			Owner.ShowMonthlyIncome = StatusChecks[6].Checked;
-			Owner.ShowTooltips = StatusChecks[7].Checked;
-			Owner.AllowEdit = StatusChecks[8].Checked;
-			Owner.AllowDelete = StatusChecks[9].Checked;
-			Owner.AllowSort = StatusChecks[10].Checked;
-			Owner.AllowFilter = StatusChecks[11].Checked;
-			Owner.AllowExport = StatusChecks[12].Checked;
-			Owner.ColorTransfer = ColorButtons[0].BackColor;
-			Owner.ColorSaving = ColorButtons[1].BackColor;
-			Owner.BackgroundColor = ColorButtons[2].BackColor;
-			Owner.ColorLoan = ColorButtons[3].BackColor;
-			Owner.ColorIncome = ColorButtons[4].BackColor;
-			Owner.ColorGridBorder = ColorButtons[5].BackColor;
-			Owner.ColorOther = ColorButtons[6].BackColor;
-			Owner.ColorHeader = ColorButtons[7].BackColor;
-			Owner.ColorSelected = ColorButtons[8].BackColor;
-			Owner.ColorBackground = ColorButtons[9].BackColor;
-			Owner.ColorAlternate = ColorButtons[10].BackColor;
-			Owner.ColorWarning = ColorButtons[11].BackColor;
+			Owner.ShowYearExpense = StatusChecks[7].Checked;
+			Owner.ShowYearIncome = StatusChecks[8].Checked;
+			Owner.ShowMonthChange = StatusChecks[9].Checked;
+			Owner.ShowYearChange = StatusChecks[10].Checked;
+			Owner.ShowCashBalance = StatusChecks[11].Checked;
+			Owner.ShowTotalBalance = StatusChecks[12].Checked;
+			Owner.ColorText = ColorButtons[0].BackColor;
+			Owner.ColorBack = ColorButtons[1].BackColor;
+			Owner.ColorSelectedBack = ColorButtons[2].BackColor;
+			Owner.ColorGridLine = ColorButtons[3].BackColor;
+			Owner.ColorSunday = ColorButtons[4].BackColor;
+			Owner.ColorSaturday = ColorButtons[5].BackColor;
+			Owner.ColorRepeatedDate = ColorButtons[6].BackColor;
+			Owner.ColorExpenseCategory = ColorButtons[7].BackColor;
+			Owner.ColorIncomeCategory = ColorButtons[8].BackColor;
+			Owner.ColorTransferCategory = ColorButtons[9].BackColor;
+			Owner.ColorDiaryMark = ColorButtons[10].BackColor;
+			Owner.ColorNegative = ColorButtons[11].BackColor;
 			for (int i = 0; i < Owner.ColorPalette.Length; i++)
 			{
 				Owner.ColorPalette[i] = ColorButtons[i + 12].BackColor;
@@ -480,9 +480,9 @@ namespace Kakeibo
 			Owner.KeyCodes = EditKeys;
 			Owner.AltFlags = EditAlt;
 			Owner.CtrlFlags = EditCtrl;
-			Owner.CurrentFile = BackupPath;
-			Owner.SelectedRow = (int)BackupCountBox.Value;
-			Owner.DebugMode2 = LogCheck.Checked;
+			Owner.BackupFolder = BackupPath;
+			Owner.BackupGenerations = (int)BackupCountBox.Value;
+			Owner.LogEnabled = LogCheck.Checked;
 
 			// 変更ありとして記録
 			Owner.MarkChangedAndLog("", true, false);

@@ -850,7 +850,7 @@ namespace Kakeibo
 			AutoSizeRow(ActiveColumn2);
 
 			// 必要なら IME をオンにする
-			if (DebugMode && CalendarWeekRow > 1)
+			if (ImeOn && CalendarWeekRow > 1)
 			{
 				CalendarGrid.ImeMode = ImeMode.On;
 			}
@@ -951,7 +951,7 @@ namespace Kakeibo
 			string text = (string)e.Value;
 
 			// 先頭・末尾改行の処理
-			if (text != null && IsReadOnly)
+			if (text != null && TrimDiary)
 			{
 				// 行末の空白を取る
 				text = System.Text.RegularExpressions.Regex.Replace(text, "[ 　]+\r\n", "\r\n");

@@ -745,7 +745,7 @@ namespace Kakeibo
             RefreshCategoryGrid();
             CategoryTree.SelectedNode = h;
 
-            if (IsResizing && e.Label != null)
+            if (ShortcutFromName && e.Label != null)
             {
                 int i = GetCategoryIndex(e.Node);
                 EditText = Calculator.KanaConverter.ToShortcut(e.Label, NameIndex);

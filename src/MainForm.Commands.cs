@@ -219,7 +219,7 @@ namespace Kakeibo {
 
 						break;
 					default:
-						if (HasAddInfoFlags == true && data.AddInfo[column - 6] == Int16.MaxValue && data.Category != 2 && data.Category != 3 && data.Category != 4) {
+						if (CountEmptyAddInfo == true && data.AddInfo[column - 6] == Int16.MaxValue && data.Category != 2 && data.Category != 3 && data.Category != 4) {
 							found = true;
 						}
 

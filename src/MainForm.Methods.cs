@@ -112,7 +112,7 @@ namespace Kakeibo
 			string hint = "";
 			System.Collections.Generic.List<short> candidates
 				= new System.Collections.Generic.List<short>();
-			if(HasPatterns)
+			if(FuzzyShortcut)
 			{	for(int i = 0; i < keys.Count; i++)
 				{	if(keys[i] != "" && keys[i] != null)
 					{	if(keys[i] == input || (keys[i] + "0") == input)
@@ -172,10 +172,10 @@ namespace Kakeibo
 			//自動表示情報を取得する
 			string tempText = "";
 
-			if(IsValid)
+			if(ShowToday)
 			{	tempText = tempText + DateTime.Today.ToString(DateFormat, Culture) + "  ";
 			}
-			if(ShowCurrentExpense || AllowFilter || AllowExport)
+			if(ShowCurrentExpense || ShowCashBalance || ShowTotalBalance)
 			{	//今日今月今年の支出収入の集計
 				long currentExpense = 0;
 				long currentIncome = 0;
@@ -189,8 +189,8 @@ namespace Kakeibo
 				long cashBalance = 0;//現金残高
 				long totalBalance = 0;//残高合計
 
-				Calculator.PeriodCalculator.StartMonth = this.FiscalStartMonth;
-				Calculator.PeriodCalculator.StartDay = this.FiscalStartDay;
+				Calculator.PeriodCalculator.StartMonth = this.MonthStartDay;
+				Calculator.PeriodCalculator.StartDay = this.YearStartMonth;
 
 				Calculator.Margins period = Calculator.PeriodCalculator.GetFiscalPosition(this.BaseDate);
 				System.DateTime dayStart = this.BaseDate;
@@ -233,7 +233,7 @@ namespace Kakeibo
 						}
 					}
 					//今月内
-					if(data.Date <= System.DateTime.Today || !AllowImport)
+					if(data.Date <= System.DateTime.Today || !ExcludeFuture)
 					{	if (data.Date >= monthStart && data.Date <= monthEnd)
 						{	if (kind == 0)
 							{	monthExpense = monthExpense + data.Money;
@@ -274,7 +274,7 @@ namespace Kakeibo
 				for (int i = 0; i < this.PendingMoneyData.Count; i ++)
 				{	ClassMoneyData pending
 						= this.PendingMoneyData[i];
-					if(pending.Date <= System.DateTime.Today || !AllowImport)
+					if(pending.Date <= System.DateTime.Today || !ExcludeFuture)
 					{	if (pending.Money == long.MaxValue
 										|| pending.Category == short.MaxValue)
 						{	continue;
@@ -338,13 +338,13 @@ namespace Kakeibo
 				if (ShowCurrentExpense)
 				{	tempText = tempText
 							+ "今回支出 " + currentExpense.ToString("N0") + "  ";}
-				if (IsLocked)
+				if (ShowCurrentIncome)
 				{	tempText = tempText
 							+ "今回収入 " + currentIncome.ToString("N0") + "  ";}
-				if (ReadMode)
+				if (ShowTodayExpense)
 				{	tempText = tempText
 							+ "今日支出 " + todayExpense.ToString("N0") + "  ";}
-				if (ShowDailyIncome)
+				if (ShowTodayIncome)
 				{	tempText = tempText
 							+ "今日収入 " + todayIncome.ToString("N0") + "  ";}
 				if (ShowMonthlyExpense)
@@ -353,22 +353,22 @@ namespace Kakeibo
 				if (ShowMonthlyIncome)
 				{	tempText = tempText
 							+ "今月収入 " + monthIncome.ToString("N0") + "  ";}
-				if (ShowTooltips)
+				if (ShowYearExpense)
 				{	tempText = tempText
 							+ "今年支出 " + yearExpense.ToString("N0") + "  ";}
-				if (AllowEdit)
+				if (ShowYearIncome)
 				{	tempText = tempText
 							+ "今年収入 " + yearIncome.ToString("N0") + "  ";}
-				if (AllowDelete)
+				if (ShowMonthChange)
 				{	tempText = tempText
 							+ "今月増減 " + (monthIncome - monthExpense).ToString("N0") + "  ";}
-				if (AllowSort)
+				if (ShowYearChange)
 				{	tempText = tempText
 							+ "今年増減 " + (yearIncome - yearExpense).ToString("N0") + "  ";}
-				if (AllowFilter)
+				if (ShowCashBalance)
 				{	tempText = tempText
 							+ "現金残高 " + cashBalance.ToString("N0") + "  ";}
-				if (AllowExport)
+				if (ShowTotalBalance)
 				{	tempText = tempText
 							+ "残高合計 " + totalBalance.ToString("N0") + "  ";}
 			}
@@ -536,7 +536,7 @@ namespace Kakeibo
 			{	this.Text = Program.WindowTitle + " (日記更新)";}
 			else
 			{	this.Text = Program.WindowTitle;}
-			if (DebugMode2)
+			if (LogEnabled)
 			{	this.Text = this.Text + " (Debug Mode)";}
 		}
 

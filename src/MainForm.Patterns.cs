@@ -473,13 +473,13 @@ namespace Kakeibo
             CategoryNameCurrent = "1.19";
             DateFormat = "yy/MM/dd(ddd)";
             CheckedCategory = Int16.MaxValue;
-            IsDirty = false;
-            IsLoaded = false;
-            CurrentFile = "";
-            SelectedRow = 10;
+            AutoFitColumns = false;
+            AutoFitMemoColumn = false;
+            BackupFolder = "";
+            BackupGenerations = 10;
             ShowTotals = false;
             AutoCompleteEnabled = true;
-            DebugMode = true;
+            ImeOn = true;
             StartDate = BaseDate;
             IsExporting = false;
 
@@ -500,34 +500,34 @@ namespace Kakeibo
             CategoryColumns.Add(new ClassColumnData("日付", 100, 0, false));
             CategoryColumns.Add(new ClassColumnData("日記", 300, 1, false));
 
-            IsReadOnly = true;
+            TrimDiary = true;
             ConvertToUpper = false;
             ConvertToWide = false;
             ConvertToHiragana = false;
             RecentFiles = new List<string>();
-            ConfirmDelete = true;
-            MaxDayOffset = 0;
-            FontSize = 0;
-            FiscalStartMonth = 28;
-            FiscalStartDay = 0;
+            RemoveEmptyRowsOnSave = true;
+            DiaryNoticeDays = 0;
+            WeekStartDay = 0;
+            MonthStartDay = 28;
+            YearStartMonth = 0;
             CursorRow = 0;
             CursorColumn = 0;
             MousePosition = Location;
             IsDragging = true;
-            IsResizing = true;
+            ShortcutFromName = true;
 
             //入力テンプレート//
             InputPatterns = new List<ClassInputPattern>();
             NameIndex = 0;
-            HasPatterns = true;
+            FuzzyShortcut = true;
             AutoEntries = new List<ClassAutoEntried>();
             AutoEntryIds = new List<long>();
-            IsAutoFilling = false;
+            NotifyAutoEntries = false;
             IncludeSubcategories = true;
             HideEmptyRows = true;
-            IsRefreshing = false;
-            IsBusy = false;
-            RowOffset = 100;
+            ColorAllForms = false;
+            FontAllForms = false;
+            OpacityPercent = 100;
             ColumnOffset = 0;
             PageIndex = 0;
             FocusFirstEmptyCell = true;
@@ -537,20 +537,20 @@ namespace Kakeibo
                 ColorPalette[i] = ColorPairs[i];
             }
 
-            IsValid = false;
+            ShowToday = false;
             ShowCurrentExpense = true;
-            IsLocked = false;
-            ReadMode = false;
-            ShowDailyIncome = false;
+            ShowCurrentIncome = false;
+            ShowTodayExpense = false;
+            ShowTodayIncome = false;
             ShowMonthlyExpense = false;
             ShowMonthlyIncome = false;
-            ShowTooltips = false;
-            AllowEdit = false;
-            AllowDelete = false;
-            AllowSort = false;
-            AllowFilter = false;
-            AllowExport = true;
-            AllowImport = true;
+            ShowYearExpense = false;
+            ShowYearIncome = false;
+            ShowMonthChange = false;
+            ShowYearChange = false;
+            ShowCashBalance = false;
+            ShowTotalBalance = true;
+            ExcludeFuture = true;
             ExportFormat = 0;
             IsFirstRun = false;
             IsSaving = false;
@@ -606,16 +606,16 @@ namespace Kakeibo
         {
             BaseFont = Shortcuts.FontSample.Font;
             GridSize = new Size(1024, 768);
-            ColorIncome = Color.Red;
-            BackgroundColor = Color.LightCyan;
-            ColorTransfer = Color.Black;
-            ColorSaving = Color.White;
-            ColorLoan = Color.Gray;
-            ColorOther = Color.LightGray;
+            ColorSunday = Color.Red;
+            ColorSelectedBack = Color.LightCyan;
+            ColorText = Color.Black;
+            ColorBack = Color.White;
+            ColorGridLine = Color.Gray;
+            ColorRepeatedDate = Color.LightGray;
             AlignLeft = false;
-            ColorHeader = Color.Yellow;
-            ColorSelected = Color.SpringGreen;
-            ColorBackground = Color.Orange;
+            ColorExpenseCategory = Color.Yellow;
+            ColorIncomeCategory = Color.SpringGreen;
+            ColorTransferCategory = Color.Orange;
 
             ColumnWidths = new int[4];
             ColumnWidths[0] = 150;
@@ -665,20 +665,20 @@ namespace Kakeibo
             }
 
             UseEraYear = false;
-            IsFiltered = true;
-            ColorAlternate = Color.GreenYellow;
+            JapaneseWeekdays = true;
+            ColorDiaryMark = Color.GreenYellow;
             WindowSize = new Size(120, 100);
             YearFrom = 130;
             YearTo = 130;
-            HasBackup = false;
-            UseCompactView = true;
-            ColorWarning = Color.Red;
+            DrawDateDividers = false;
+            FadeRepeatedDates = true;
+            ColorNegative = Color.Red;
             ColorError = Color.NavajoWhite;
             RetentionDays = 3;
             MaxHistory = 0;
             AutoCompleteDelay = 0;
             SortColumn = 0;
-            ColorGridBorder = Color.Blue;
+            ColorSaturday = Color.Blue;
 
             ColumnWidths2 = new List<int>();
             ColumnWidths2.Add(100);
@@ -757,20 +757,20 @@ namespace Kakeibo
             }
 
             //曜日の文言
-            if (IsFiltered == true)
+            if (JapaneseWeekdays == true)
             {
-                Culture.DateTimeFormat.AbbreviatedDayNames = MonthNames;
+                Culture.DateTimeFormat.AbbreviatedDayNames = JapaneseDayNames;
             }
             else
             {
-                Culture.DateTimeFormat.AbbreviatedDayNames = WeekdayNames;
+                Culture.DateTimeFormat.AbbreviatedDayNames = EnglishDayNames;
             }
 
-            if (RowOffset < 40)
+            if (OpacityPercent < 40)
             {
-                RowOffset = 40; //読めないので
+                OpacityPercent = 40; //読めないので
             }
-            double Opa = RowOffset / 100.0;
+            double Opa = OpacityPercent / 100.0;
             Entries.Opacity = Opa;
             AddEntryDialog.Opacity = Opa;
             HeaderPanelView.Opacity = Opa;
@@ -793,17 +793,17 @@ namespace Kakeibo
             int size = 10;
             IconNormal = new Bitmap(16, 16);
             Graphics G1 = Graphics.FromImage(IconNormal);
-            using (SolidBrush brush = new SolidBrush(ColorHeader)) G1.FillRectangle(brush, sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorExpenseCategory)) G1.FillRectangle(brush, sp, sp, size, size);
             G1.Dispose();
 
             IconHover = new Bitmap(16, 16);
             Graphics G2 = Graphics.FromImage(IconHover);
-            using (SolidBrush brush = new SolidBrush(ColorSelected)) G2.FillRectangle(brush, sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorIncomeCategory)) G2.FillRectangle(brush, sp, sp, size, size);
             G2.Dispose();
 
             IconDisabled = new Bitmap(16, 16);
             Graphics G3 = Graphics.FromImage(IconDisabled);
-            using (SolidBrush brush = new SolidBrush(ColorBackground)) G3.FillRectangle(brush, sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorTransferCategory)) G3.FillRectangle(brush, sp, sp, size, size);
             G3.Dispose();
 
             CategoryTree.ImageList = new ImageList();
@@ -817,15 +817,15 @@ namespace Kakeibo
 
             FilledIcon = new Bitmap(cell, cell);
             Graphics G4 = Graphics.FromImage(FilledIcon);
-            using (SolidBrush brush = new SolidBrush(ColorAlternate)) G4.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
+            using (SolidBrush brush = new SolidBrush(ColorDiaryMark)) G4.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
             G4.Dispose();
             ImageAdd = FilledIcon;
 
             EmptyIcon = new Bitmap(cell, cell);
             Graphics G5 = Graphics.FromImage(EmptyIcon);
-            using (SolidBrush brush = new SolidBrush(ColorAlternate)) G5.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
+            using (SolidBrush brush = new SolidBrush(ColorDiaryMark)) G5.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
             G5.Dispose();
-            EmptyIcon.MakeTransparent(ColorAlternate);
+            EmptyIcon.MakeTransparent(ColorDiaryMark);
 
             //列幅変更時の処理を行わない
             bool VarLastChanging = IsInitializing;
@@ -848,39 +848,39 @@ namespace Kakeibo
             }
             IsInitializing = VarLastChanging;
 
-            MoneyGrid.GridColor = ColorLoan;
-            MoneyGrid.BackgroundColor = ColorLoan;
-            MoneyGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
-            MoneyGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
-            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
-            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
+            MoneyGrid.GridColor = ColorGridLine;
+            MoneyGrid.BackgroundColor = ColorGridLine;
+            MoneyGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorText;
+            MoneyGrid.RowTemplate.DefaultCellStyle.BackColor = ColorBack;
+            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
+            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
 
-            CellStyleHeader.ForeColor = ColorOther;
-            CellStyleHeader.SelectionForeColor = ColorOther;
+            CellStyleHeader.ForeColor = ColorRepeatedDate;
+            CellStyleHeader.SelectionForeColor = ColorRepeatedDate;
 
-            CellStyleDefault.ForeColor = ColorTransfer;
-            CellStyleDefault.SelectionForeColor = ColorTransfer;
+            CellStyleDefault.ForeColor = ColorText;
+            CellStyleDefault.SelectionForeColor = ColorText;
 
-            CellStyleSelected.ForeColor = ColorTransfer;
-            CellStyleSelected.SelectionForeColor = ColorTransfer;
+            CellStyleSelected.ForeColor = ColorText;
+            CellStyleSelected.SelectionForeColor = ColorText;
 
             CellStyleAlternate = CellStyleSelected.Clone();
             CellStyleAlternate.WrapMode = DataGridViewTriState.True;
 
-            CellStyleIncome.ForeColor = ColorIncome;
-            CellStyleIncome.SelectionForeColor = ColorIncome;
+            CellStyleIncome.ForeColor = ColorSunday;
+            CellStyleIncome.SelectionForeColor = ColorSunday;
 
             CellStyleExpense = CellStyleIncome.Clone();
             CellStyleExpense.WrapMode = DataGridViewTriState.True;
 
-            CellStyleTransfer.ForeColor = ColorGridBorder;
-            CellStyleTransfer.SelectionForeColor = ColorGridBorder;
+            CellStyleTransfer.ForeColor = ColorSaturday;
+            CellStyleTransfer.SelectionForeColor = ColorSaturday;
 
             CellStyleSaving = CellStyleTransfer.Clone();
             CellStyleSaving.WrapMode = DataGridViewTriState.True;
 
-            CellStyleWarning.ForeColor = ColorTransfer;
-            CellStyleWarning.BackColor = BackgroundColor;
+            CellStyleWarning.ForeColor = ColorText;
+            CellStyleWarning.BackColor = ColorSelectedBack;
 
             DataGridViewContentAlignment alignCenterLeft;
             if (AlignLeft)
@@ -914,11 +914,11 @@ namespace Kakeibo
             {
                 if (i == 4)
                 {
-                    MoneyGrid.Columns[i].AutoSizeMode = IsLoaded ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
+                    MoneyGrid.Columns[i].AutoSizeMode = AutoFitMemoColumn ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
                 }
                 else
                 {
-                    MoneyGrid.Columns[i].AutoSizeMode = IsDirty ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
+                    MoneyGrid.Columns[i].AutoSizeMode = AutoFitColumns ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
                 }
                 MoneyGrid.Columns[i].Visible = ColumnDefinitions[i].Visible;
             }
@@ -944,26 +944,26 @@ namespace Kakeibo
                 }
             }
 
-            CalendarGrid.GridColor = ColorLoan;
-            CalendarGrid.BackgroundColor = ColorLoan;
-            CalendarGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
-            CalendarGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
-            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
-            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
+            CalendarGrid.GridColor = ColorGridLine;
+            CalendarGrid.BackgroundColor = ColorGridLine;
+            CalendarGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorText;
+            CalendarGrid.RowTemplate.DefaultCellStyle.BackColor = ColorBack;
+            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
+            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
 
-            CellStyleWarning.ForeColor = ColorTransfer;
-            CellStyleWarning.BackColor = BackgroundColor;
+            CellStyleWarning.ForeColor = ColorText;
+            CellStyleWarning.BackColor = ColorSelectedBack;
             CalendarGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
             CalendarGrid.RowTemplate.Height = BaseFont.Height + 7;
             CalendarGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CalendarGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            MainGrid.GridColor = ColorLoan;
-            MainGrid.BackgroundColor = ColorLoan;
-            MainGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
-            MainGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
-            MainGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
-            MainGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
+            MainGrid.GridColor = ColorGridLine;
+            MainGrid.BackgroundColor = ColorGridLine;
+            MainGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorText;
+            MainGrid.RowTemplate.DefaultCellStyle.BackColor = ColorBack;
+            MainGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
+            MainGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
             MainGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
             MainGrid.RowTemplate.Height = BaseFont.Height + 7;
             MainGrid.RowTemplate.DefaultCellStyle.Format = "N0";
@@ -971,14 +971,14 @@ namespace Kakeibo
             MainGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
             MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            MainGrid.ColumnHeadersDefaultCellStyle.ForeColor = ColorTransfer;
-            MainGrid.ColumnHeadersDefaultCellStyle.BackColor = ColorSaving;
+            MainGrid.ColumnHeadersDefaultCellStyle.ForeColor = ColorText;
+            MainGrid.ColumnHeadersDefaultCellStyle.BackColor = ColorBack;
 
             MainGrid.RowHeadersDefaultCellStyle.Font = BaseFont;
-            MainGrid.RowHeadersDefaultCellStyle.ForeColor = ColorTransfer;
-            MainGrid.RowHeadersDefaultCellStyle.BackColor = ColorSaving;
-            MainGrid.RowHeadersDefaultCellStyle.SelectionForeColor = ColorTransfer;
-            MainGrid.RowHeadersDefaultCellStyle.SelectionBackColor = ColorSaving;
+            MainGrid.RowHeadersDefaultCellStyle.ForeColor = ColorText;
+            MainGrid.RowHeadersDefaultCellStyle.BackColor = ColorBack;
+            MainGrid.RowHeadersDefaultCellStyle.SelectionForeColor = ColorText;
+            MainGrid.RowHeadersDefaultCellStyle.SelectionBackColor = ColorBack;
             MainGrid.RowHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False;
 
             MainGrid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;

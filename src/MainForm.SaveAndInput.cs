@@ -109,23 +109,23 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(DateFormat);
         Ledger.Config.Add(CheckedCategory);
         Ledger.Config.Add(GridSize);
-        Ledger.Config.Add(ColorIncome);
-        Ledger.Config.Add(BackgroundColor);
-        Ledger.Config.Add(ColorTransfer);
-        Ledger.Config.Add(ColorSaving);
-        Ledger.Config.Add(ColorLoan);
-        Ledger.Config.Add(ColorOther);
-        Ledger.Config.Add(IsDirty);
-        Ledger.Config.Add(IsLoaded);
-        Ledger.Config.Add(CurrentFile);
-        Ledger.Config.Add(SelectedRow);
+        Ledger.Config.Add(ColorSunday);
+        Ledger.Config.Add(ColorSelectedBack);
+        Ledger.Config.Add(ColorText);
+        Ledger.Config.Add(ColorBack);
+        Ledger.Config.Add(ColorGridLine);
+        Ledger.Config.Add(ColorRepeatedDate);
+        Ledger.Config.Add(AutoFitColumns);
+        Ledger.Config.Add(AutoFitMemoColumn);
+        Ledger.Config.Add(BackupFolder);
+        Ledger.Config.Add(BackupGenerations);
         Ledger.Config.Add(ShowTotals);
         Ledger.Config.Add(AutoCompleteEnabled);
-        Ledger.Config.Add(DebugMode);
+        Ledger.Config.Add(ImeOn);
         Ledger.Config.Add(AlignLeft);
-        Ledger.Config.Add(ColorHeader);
-        Ledger.Config.Add(ColorSelected);
-        Ledger.Config.Add(ColorBackground);
+        Ledger.Config.Add(ColorExpenseCategory);
+        Ledger.Config.Add(ColorIncomeCategory);
+        Ledger.Config.Add(ColorTransferCategory);
         Ledger.Config.Add(ColumnWidths);
         Ledger.Config.Add(CurrentMonth);
         Ledger.Config.Add(StartDate);
@@ -141,67 +141,67 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(ActiveTab);
         Ledger.Config.Add(CategoryColumns);
         Ledger.Config.Add(UseEraYear);
-        Ledger.Config.Add(IsFiltered);
-        Ledger.Config.Add(ColorAlternate);
-        Ledger.Config.Add(IsReadOnly);
+        Ledger.Config.Add(JapaneseWeekdays);
+        Ledger.Config.Add(ColorDiaryMark);
+        Ledger.Config.Add(TrimDiary);
         Ledger.Config.Add(ConvertToUpper);
         Ledger.Config.Add(ConvertToWide);
         Ledger.Config.Add(ConvertToHiragana);
         Ledger.Config.Add(RecentFiles);
-        Ledger.Config.Add(ConfirmDelete);
-        Ledger.Config.Add(HasAddInfoFlags);
+        Ledger.Config.Add(RemoveEmptyRowsOnSave);
+        Ledger.Config.Add(CountEmptyAddInfo);
         Ledger.Config.Add(ShowWeekends);
         Ledger.Config.Add(WindowSize);
         Ledger.Config.Add(YearFrom);
         Ledger.Config.Add(YearTo);
-        Ledger.Config.Add(HasBackup);
-        Ledger.Config.Add(UseCompactView);
-        Ledger.Config.Add(MaxDayOffset);
-        Ledger.Config.Add(FontSize);
-        Ledger.Config.Add(FiscalStartMonth);
-        Ledger.Config.Add(FiscalStartDay);
-        Ledger.Config.Add(ColorWarning);
+        Ledger.Config.Add(DrawDateDividers);
+        Ledger.Config.Add(FadeRepeatedDates);
+        Ledger.Config.Add(DiaryNoticeDays);
+        Ledger.Config.Add(WeekStartDay);
+        Ledger.Config.Add(MonthStartDay);
+        Ledger.Config.Add(YearStartMonth);
+        Ledger.Config.Add(ColorNegative);
         Ledger.Config.Add(ColorError);
         Ledger.Config.Add(RetentionDays);
         Ledger.Config.Add(MaxHistory);
         Ledger.Config.Add(AutoCompleteDelay);
         Ledger.Config.Add(SortColumn);
-        Ledger.Config.Add(ColorGridBorder);
+        Ledger.Config.Add(ColorSaturday);
         Ledger.Config.Add(CursorRow);
         Ledger.Config.Add(CursorColumn);
         Ledger.Config.Add(MousePosition);
         Ledger.Config.Add(IsDragging);
-        Ledger.Config.Add(IsResizing);
+        Ledger.Config.Add(ShortcutFromName);
         Ledger.Config.Add(InputPatterns);
         Ledger.Config.Add(ColumnWidths2);
         Ledger.Config.Add(NameIndex);
-        Ledger.Config.Add(HasPatterns);
+        Ledger.Config.Add(FuzzyShortcut);
         Ledger.Config.Add(AutoEntries);
         Ledger.Config.Add(AutoEntryIds);
-        Ledger.Config.Add(IsAutoFilling);
+        Ledger.Config.Add(NotifyAutoEntries);
         Ledger.Config.Add(IncludeSubcategories);
         Ledger.Config.Add(HideEmptyRows);
-        Ledger.Config.Add(IsRefreshing);
-        Ledger.Config.Add(IsBusy);
-        Ledger.Config.Add(RowOffset);
+        Ledger.Config.Add(ColorAllForms);
+        Ledger.Config.Add(FontAllForms);
+        Ledger.Config.Add(OpacityPercent);
         Ledger.Config.Add(ColumnOffset);
         Ledger.Config.Add(PageIndex);
         Ledger.Config.Add(FocusFirstEmptyCell);
         Ledger.Config.Add(ColorPalette);
-        Ledger.Config.Add(IsValid);
+        Ledger.Config.Add(ShowToday);
         Ledger.Config.Add(ShowCurrentExpense);
-        Ledger.Config.Add(IsLocked);
-        Ledger.Config.Add(ReadMode);
-        Ledger.Config.Add(ShowDailyIncome);
+        Ledger.Config.Add(ShowCurrentIncome);
+        Ledger.Config.Add(ShowTodayExpense);
+        Ledger.Config.Add(ShowTodayIncome);
         Ledger.Config.Add(ShowMonthlyExpense);
         Ledger.Config.Add(ShowMonthlyIncome);
-        Ledger.Config.Add(ShowTooltips);
-        Ledger.Config.Add(AllowEdit);
-        Ledger.Config.Add(AllowDelete);
-        Ledger.Config.Add(AllowSort);
-        Ledger.Config.Add(AllowFilter);
-        Ledger.Config.Add(AllowExport);
-        Ledger.Config.Add(AllowImport);
+        Ledger.Config.Add(ShowYearExpense);
+        Ledger.Config.Add(ShowYearIncome);
+        Ledger.Config.Add(ShowMonthChange);
+        Ledger.Config.Add(ShowYearChange);
+        Ledger.Config.Add(ShowCashBalance);
+        Ledger.Config.Add(ShowTotalBalance);
+        Ledger.Config.Add(ExcludeFuture);
         Ledger.Config.Add(ExportFormat);
         Ledger.Config.Add(IsFirstRun);
         Ledger.Config.Add(IsSaving);
@@ -250,7 +250,7 @@ public partial class MainForm : System.Windows.Forms.Form
             Program.FilePath = SaveDialog.FileName;
         }
 
-        if(ConfirmDelete == true)
+        if(RemoveEmptyRowsOnSave == true)
         {
             i = 0;
             while(i < Ledger.MoneyData.Count && Ledger.MoneyData.Count > 1)
@@ -287,9 +287,9 @@ public partial class MainForm : System.Windows.Forms.Form
         UpdateWindowTitle();
 
         //バックアップ世代数が1以上なら
-        if(SelectedRow > 0)
+        if(BackupGenerations > 0)
         {
-            s_dir = CurrentFile;
+            s_dir = BackupFolder;
             if(s_dir == "")
             {
                 //データファイルが保存されたフォルダを使う
@@ -345,7 +345,7 @@ public partial class MainForm : System.Windows.Forms.Form
             }
 
             //バックアップ世代数を超過しているなら
-            while(list_File.Count > SelectedRow)
+            while(list_File.Count > BackupGenerations)
             {
                 long lg, lg_Cur;
                 int n;

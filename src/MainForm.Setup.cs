@@ -45,7 +45,7 @@ namespace Kakeibo
 
             CellStyleTotal.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
 
-            CellStyleTotal.BackColor = BackgroundColor;
+            CellStyleTotal.BackColor = ColorSelectedBack;
 
             var loopTo1 = CategoryColumns.Count - 1;
             for (var col = 0; col <= loopTo1; col++)
@@ -164,7 +164,7 @@ namespace Kakeibo
                     {
                         cell = 6;
                     }
-                    else if (HasAddInfoFlags)
+                    else if (CountEmptyAddInfo)
                     {
                         // Cell of additional information columns.
                         var loopTo6 = rd.AddInfo.Count - 1;
@@ -271,9 +271,9 @@ namespace Kakeibo
         /// <param name="ctr">Head of controls to adjust.</param>
         public void ApplyThemeToControl(System.Windows.Forms.Control ctr)
         {
-            if (ctr.GetType() == typeof(System.Windows.Forms.Label) && IsRefreshing)
+            if (ctr.GetType() == typeof(System.Windows.Forms.Label) && ColorAllForms)
             {
-                ctr.BackColor = ColorSaving;
+                ctr.BackColor = ColorBack;
                 return;
             }
 
@@ -288,29 +288,29 @@ namespace Kakeibo
                     || ct == typeof(CalendarGrid)
                     || ct == typeof(CategoryGridView))
                 {
-                    if (IsRefreshing)
+                    if (ColorAllForms)
                     {
-                        ((System.Windows.Forms.DataGridView)cl[cn]).RowsDefaultCellStyle.ForeColor = ColorTransfer;
-                        ((System.Windows.Forms.DataGridView)cl[cn]).RowsDefaultCellStyle.BackColor = ColorSaving;
-                        ((System.Windows.Forms.DataGridView)cl[cn]).GridColor = ColorLoan;
-                        ((System.Windows.Forms.DataGridView)cl[cn]).BackgroundColor = ColorLoan;
+                        ((System.Windows.Forms.DataGridView)cl[cn]).RowsDefaultCellStyle.ForeColor = ColorText;
+                        ((System.Windows.Forms.DataGridView)cl[cn]).RowsDefaultCellStyle.BackColor = ColorBack;
+                        ((System.Windows.Forms.DataGridView)cl[cn]).GridColor = ColorGridLine;
+                        ((System.Windows.Forms.DataGridView)cl[cn]).BackgroundColor = ColorGridLine;
                     }
-                    if (IsBusy)
+                    if (FontAllForms)
                     {
                         var dt = new System.Drawing.Font(BaseFont.FontFamily, cl[cn].Font.Size, BaseFont.Style);
                         ((System.Windows.Forms.DataGridView)cl[cn]).RowsDefaultCellStyle.Font = dt;
                     }
                 }
-                if (IsBusy)
+                if (FontAllForms)
                 {
                     var fn = new System.Drawing.Font(BaseFont.FontFamily, cl[cn].Font.Size, BaseFont.Style);
                     cl[cn].Font = fn;
                 }
-                if (IsRefreshing)
+                if (ColorAllForms)
                 {
                     if (ct != typeof(System.Windows.Forms.ContextMenuStrip))
                     {
-                        cl[cn].ForeColor = ColorTransfer;
+                        cl[cn].ForeColor = ColorText;
                     }
                     if (ct == typeof(System.Windows.Forms.ComboBox)
                         || ct == typeof(System.Windows.Forms.TextBox)
@@ -319,7 +319,7 @@ namespace Kakeibo
                         || ct == typeof(System.Windows.Forms.ListBox)
                         || ct == typeof(System.Windows.Forms.TreeView))
                     {
-                        cl[cn].BackColor = ColorSaving;
+                        cl[cn].BackColor = ColorBack;
                     }
                 }
             }
@@ -634,7 +634,7 @@ namespace Kakeibo
         /// <remarks>This is a event-handler method.</remarks>
         private void ShowNotices(object sender, System.EventArgs e)
         {
-            KeyMap.akq.ForeColor = ColorTransfer;
+            KeyMap.akq.ForeColor = ColorText;
             KeyMap.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             KeyMap.akq.Font = BaseFont;
             KeyMap.Text = "お知らせ";
@@ -657,7 +657,7 @@ namespace Kakeibo
                 {
                     cnt += 1;
                 }
-                if (HasAddInfoFlags)
+                if (CountEmptyAddInfo)
                 {
                     var loopTo1 = rmd.AddInfo.Count - 1;
                     for (int c = 1; c <= loopTo1; c++)
@@ -681,7 +681,7 @@ namespace Kakeibo
             // Show date alerm.
 
             // Loops rows (Today, Tomorrow or Day after tomorrow)
-            var loopTo2 = MaxDayOffset;
+            var loopTo2 = DiaryNoticeDays;
             for (int x = 0; x <= loopTo2; x++)
             {
                 int row = LastClickY + x;
@@ -726,12 +726,12 @@ namespace Kakeibo
                             AppendNotice("\n\n");
                         }
                         AppendColoredNotice(ttl + CategoryColumns[ctr + 2].Name + "\n", System.Drawing.Color.Blue);
-                        AppendColoredNotice(CalendarRows[row].Terms[ctr], ColorTransfer);
+                        AppendColoredNotice(CalendarRows[row].Terms[ctr], ColorText);
                     }
                 }
             }
 
-            if (AutoEntryCount > 0 && IsAutoFilling)
+            if (AutoEntryCount > 0 && NotifyAutoEntries)
             {
                 if (KeyMap.akq.Text != null && KeyMap.akq.Text != "")
                 {
@@ -739,7 +739,7 @@ namespace Kakeibo
                 }
                 AppendColoredNotice("パターンが" + AutoEntryCount.ToString() + "行自動記入されました。", System.Drawing.Color.Green);
             }
-            if (CreditEntryCount > 0 && IsAutoFilling)
+            if (CreditEntryCount > 0 && NotifyAutoEntries)
             {
                 if (KeyMap.akq.Text != null && KeyMap.akq.Text != "")
                 {

@@ -15,7 +15,7 @@ namespace Kakeibo
             MainGrid[column, row].Value = amount.ToString("N0");
             if (amount < 0L)
             {
-                MainGrid[column, row].Style.ForeColor = ColorWarning;
+                MainGrid[column, row].Style.ForeColor = ColorNegative;
             }
         }
 
@@ -188,7 +188,7 @@ namespace Kakeibo
                         MainGrid[k + 2, row].Value = amount.ToString("N0");
                         if (amount > budget && budget != 0L)
                         {
-                            MainGrid[k + 2, row].Style.ForeColor = ColorWarning;
+                            MainGrid[k + 2, row].Style.ForeColor = ColorNegative;
                         }
                     }
                     AddRowPosition(3, category);
@@ -255,7 +255,7 @@ namespace Kakeibo
                         MainGrid[k + 2, row].Value = AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
                         if (AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item] > budget && budget != 0L)
                         {
-                            MainGrid[k + 2, row].Style.ForeColor = ColorWarning;
+                            MainGrid[k + 2, row].Style.ForeColor = ColorNegative;
                         }
                     }
                     AddRowPosition(4 + infoIndex * 2, item);

@@ -899,7 +899,7 @@ namespace Kakeibo
 				}
 				Ledger.CategoryNode[nodeIndex].Text = EditText;
 				MarkChangedAndLog("", true, true);
-				if (IsResizing == true)
+				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
 					NoteText = (string)CategoryGrid[2, event0.RowIndex].Value;
@@ -1032,15 +1032,15 @@ namespace Kakeibo
 				}
 				if (CategoryKinds[nodeIndex] == 0)
 				{
-					CategoryGrid[0, rowIndex].Style.BackColor = ColorHeader;
+					CategoryGrid[0, rowIndex].Style.BackColor = ColorExpenseCategory;
 				}
 				if (CategoryKinds[nodeIndex] == 1)
 				{
-					CategoryGrid[0, rowIndex].Style.BackColor = ColorSelected;
+					CategoryGrid[0, rowIndex].Style.BackColor = ColorIncomeCategory;
 				}
 				if (CategoryKinds[nodeIndex] >= 2 && CategoryKinds[nodeIndex] <= 4)
 				{
-					CategoryGrid[0, rowIndex].Style.BackColor = ColorBackground;
+					CategoryGrid[0, rowIndex].Style.BackColor = ColorTransferCategory;
 				}
 				CategoryGrid[1, rowIndex].Value = Ledger.CategoryNode[nodeIndex].Text;
 				if (nodeIndex < 5)
@@ -1385,7 +1385,7 @@ namespace Kakeibo
 				Ledger.AddInfoList[list][itemIndex] = EditText;
 				RebuildAddInfoTables();
 				MarkChangedAndLog("", true, true);
-				if (IsResizing == true)
+				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
 					FolderPath = (string)PrimaryPicker[2, event0.RowIndex].Value;

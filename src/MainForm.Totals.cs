@@ -279,11 +279,11 @@ namespace Kakeibo
             #region 週単位で集計
             RangeStarts[1] = BaseDate3;
             EndDates[1] = LatestDate;
-            while ((int)RangeStarts[1].DayOfWeek != FontSize)
+            while ((int)RangeStarts[1].DayOfWeek != WeekStartDay)
             {
                 RangeStarts[1] = RangeStarts[1].AddDays(-1);
             }
-            while ((int)EndDates[1].DayOfWeek != FontSize)
+            while ((int)EndDates[1].DayOfWeek != WeekStartDay)
             {
                 EndDates[1] = EndDates[1].AddDays(1);
             }
@@ -361,8 +361,8 @@ namespace Kakeibo
             }
             #endregion
 
-            PeriodCalculator.StartMonth = FiscalStartMonth;
-            PeriodCalculator.StartDay = FiscalStartDay;
+            PeriodCalculator.StartMonth = MonthStartDay;
+            PeriodCalculator.StartDay = YearStartMonth;
             Margins firstposition = PeriodCalculator.GetFiscalPosition(BaseDate3);
             Margins lastposition = PeriodCalculator.GetFiscalPosition(LatestDate);
             string yearformat;

@@ -234,7 +234,7 @@ namespace Kakeibo
 
 		public void ApplyImeMode(Control control)
 		{
-			if (DebugMode) {
+			if (ImeOn) {
 				control.ImeMode = ImeMode.On;
 			} else {
 				control.ImeMode = ImeMode.Off;
@@ -243,7 +243,7 @@ namespace Kakeibo
 
 		public void AppendLog(string strLog)
 		{
-			if (DebugMode2) {
+			if (LogEnabled) {
 				Shortcuts.aso.Text += strLog + "\r\n";
 			}
 		}
@@ -261,10 +261,10 @@ namespace Kakeibo
 							MoneyGrid[0, i].Style = CellStyleIncome;
 						} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
 							MoneyGrid[0, i].Style = CellStyleTransfer;
-						} else if (UseCompactView) {
+						} else if (FadeRepeatedDates) {
 							MoneyGrid[0, i].Style = CellStyleDefault;
 						}
-					} else if (UseCompactView) {
+					} else if (FadeRepeatedDates) {
 						MoneyGrid[0, i].Style = CellStyleHeader;
 					} else if (ColumnHidden[num2]) {
 						MoneyGrid[0, i].Style = CellStyleIncome;
@@ -273,7 +273,7 @@ namespace Kakeibo
 					} else {
 						MoneyGrid[0, i].Style = CellStyleSelected;
 					}
-					if (HasBackup) {
+					if (DrawDateDividers) {
 						if (i < num - 1 && Ledger.MoneyData[i].Date != Ledger.MoneyData[i + 1].Date) {
 							MoneyGrid.Rows[i].DividerHeight = 1;
 						} else {

@@ -117,39 +117,39 @@ namespace Kakeibo
 
         public Size GridSize;
 
-        public Color ColorIncome;
+        public Color ColorSunday;
 
-        public Color BackgroundColor;
+        public Color ColorSelectedBack;
 
-        public Color ColorTransfer;
+        public Color ColorText;
 
-        public Color ColorSaving;
+        public Color ColorBack;
 
-        public Color ColorLoan;
+        public Color ColorGridLine;
 
-        public Color ColorOther;
+        public Color ColorRepeatedDate;
 
-        public bool IsDirty;
+        public bool AutoFitColumns;
 
-        public bool IsLoaded;
+        public bool AutoFitMemoColumn;
 
-        public string CurrentFile;
+        public string BackupFolder;
 
-        public int SelectedRow;
+        public int BackupGenerations;
 
         public bool ShowTotals;
 
         public bool AutoCompleteEnabled;
 
-        public static bool DebugMode;
+        public static bool ImeOn;
 
         public bool AlignLeft;
 
-        public Color ColorHeader;
+        public Color ColorExpenseCategory;
 
-        public Color ColorSelected;
+        public Color ColorIncomeCategory;
 
-        public Color ColorBackground;
+        public Color ColorTransferCategory;
 
         public int[] ColumnWidths;
 
@@ -181,11 +181,11 @@ namespace Kakeibo
 
         public bool UseEraYear;
 
-        public bool IsFiltered;
+        public bool JapaneseWeekdays;
 
-        public Color ColorAlternate;
+        public Color ColorDiaryMark;
 
-        public bool IsReadOnly;
+        public bool TrimDiary;
 
         public bool ConvertToUpper;
 
@@ -195,9 +195,9 @@ namespace Kakeibo
 
         public List<string> RecentFiles;
 
-        public bool ConfirmDelete;
+        public bool RemoveEmptyRowsOnSave;
 
-        public bool HasAddInfoFlags;
+        public bool CountEmptyAddInfo;
 
         public bool ShowWeekends;
 
@@ -207,19 +207,19 @@ namespace Kakeibo
 
         public int YearTo;
 
-        public bool HasBackup;
+        public bool DrawDateDividers;
 
-        public bool UseCompactView;
+        public bool FadeRepeatedDates;
 
-        public int MaxDayOffset;
+        public int DiaryNoticeDays;
 
-        public int FontSize;
+        public int WeekStartDay;
 
-        public int FiscalStartMonth;
+        public int MonthStartDay;
 
-        public int FiscalStartDay;
+        public int YearStartMonth;
 
-        public Color ColorWarning;
+        public Color ColorNegative;
 
         public Color ColorError;
 
@@ -231,7 +231,7 @@ namespace Kakeibo
 
         public int SortColumn;
 
-        public Color ColorGridBorder;
+        public Color ColorSaturday;
 
         public int CursorRow;
 
@@ -241,7 +241,7 @@ namespace Kakeibo
 
         public bool IsDragging;
 
-        public bool IsResizing;
+        public bool ShortcutFromName;
 
         public List<ClassInputPattern> InputPatterns;
 
@@ -249,23 +249,23 @@ namespace Kakeibo
 
         public int NameIndex;
 
-        public bool HasPatterns;
+        public bool FuzzyShortcut;
 
         public List<ClassAutoEntried> AutoEntries;
 
         public List<long> AutoEntryIds;
 
-        public bool IsAutoFilling;
+        public bool NotifyAutoEntries;
 
         public bool IncludeSubcategories;
 
         public bool HideEmptyRows;
 
-        public bool IsRefreshing;
+        public bool ColorAllForms;
 
-        public bool IsBusy;
+        public bool FontAllForms;
 
-        public int RowOffset;
+        public int OpacityPercent;
 
         public int ColumnOffset;
 
@@ -275,33 +275,33 @@ namespace Kakeibo
 
         public Color[] ColorPalette;
 
-        public bool IsValid;
+        public bool ShowToday;
 
         public bool ShowCurrentExpense;
 
-        public bool IsLocked;
+        public bool ShowCurrentIncome;
 
-        public bool ReadMode;
+        public bool ShowTodayExpense;
 
-        public bool ShowDailyIncome;
+        public bool ShowTodayIncome;
 
         public bool ShowMonthlyExpense;
 
         public bool ShowMonthlyIncome;
 
-        public bool ShowTooltips;
+        public bool ShowYearExpense;
 
-        public bool AllowEdit;
+        public bool ShowYearIncome;
 
-        public bool AllowDelete;
+        public bool ShowMonthChange;
 
-        public bool AllowSort;
+        public bool ShowYearChange;
 
-        public bool AllowFilter;
+        public bool ShowCashBalance;
 
-        public bool AllowExport;
+        public bool ShowTotalBalance;
 
-        public bool AllowImport;
+        public bool ExcludeFuture;
 
         public int ExportFormat;
 
@@ -347,7 +347,7 @@ namespace Kakeibo
 
         public int[] GroupSubSelections;
 
-        public bool DebugMode2;
+        public bool LogEnabled;
 
         public int ActiveColumn;
 
@@ -441,9 +441,9 @@ namespace Kakeibo
 
         public DateTime ReferenceDate;
 
-        public string[] MonthNames;
+        public string[] JapaneseDayNames;
 
-        public string[] WeekdayNames;
+        public string[] EnglishDayNames;
 
         public Bitmap FilledIcon;
 

@@ -38,7 +38,7 @@ namespace Kakeibo.Tests
         {
             string path = Ui.MakeLedger();
             MainForm form = Ui.Open(path);
-            form.SelectedRow = 0;
+            form.BackupGenerations = 0;
             form.DateFormat = "yyyy/MM/dd";
             form.Size = new System.Drawing.Size(800, 600);
             form.Ledger.MoneyData[1].Memo = "夕食";
@@ -49,7 +49,7 @@ namespace Kakeibo.Tests
             form = Ui.Open(path);
             try
             {
-                Assert.Equal(0, form.SelectedRow);
+                Assert.Equal(0, form.BackupGenerations);
                 Assert.Equal(800, form.Width);
                 Assert.Equal("2026/11/20", form.MoneyGrid[0, 0].FormattedValue);
                 Assert.Equal("夕食", form.MoneyGrid[4, 1].FormattedValue);
@@ -70,7 +70,7 @@ namespace Kakeibo.Tests
             MainForm form = Ui.Open(path);
             try
             {
-                form.SelectedRow = 0;
+                form.BackupGenerations = 0;
                 form.Activate(); Ui.Pump();
                 AnswerFileDialog(newPath);
                 form.HandleSaveAsClick(null, EventArgs.Empty);
@@ -124,8 +124,8 @@ namespace Kakeibo.Tests
             MainForm form = Ui.Open(path);
             try
             {
-                form.SelectedRow = 2;
-                form.CurrentFile = dir;
+                form.BackupGenerations = 2;
+                form.BackupFolder = dir;
                 form.Activate(); Ui.Pump();
                 form.HandleSaveMenuClick(null, EventArgs.Empty);
 

@@ -178,7 +178,7 @@ namespace Kakeibo.Tests
         {
             Pattern("月末", 1, 28, 0, 25, 10, 26, 1);
             form.MarkChangedAndLog("", true, false);
-            form.SelectedRow = 0;
+            form.BackupGenerations = 0;
             form.SaveFile(false);
             Ui.Close(form);
 

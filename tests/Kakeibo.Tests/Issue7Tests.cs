@@ -61,7 +61,7 @@ namespace Kakeibo.Tests
                 form.CalendarGrid.EndEdit();
                 Ui.Pump();
                 Assert.True(form.CalendarRows[row].IsEnabled);
-                form.SelectedRow = 0; // バックアップは作らない（バックアップは別の仕事）
+                form.BackupGenerations = 0; // バックアップは作らない（バックアップは別の仕事）
                 form.HandleSaveMenuClick(null, EventArgs.Empty);
             }
             finally
@@ -113,7 +113,7 @@ namespace Kakeibo.Tests
             MainForm form = Ui.Open(path);
             try
             {
-                form.FiscalStartMonth = 24;
+                form.MonthStartDay = 24;
                 MainForm.GridLoaded = true;
                 MainForm.SummaryLoaded = true;
                 MainForm.DailyLoaded = true;

@@ -61,7 +61,7 @@ namespace Kakeibo.Tests
 
                 form = Ui.Open(path);
                 Assert.True(form.AlignLeft);
-                Assert.Equal(0, form.SelectedRow);
+                Assert.Equal(0, form.BackupGenerations);
                 Assert.Equal(DataGridViewContentAlignment.MiddleLeft, form.MoneyGrid.Columns[1].DefaultCellStyle.Alignment);
             }
             finally
@@ -92,8 +92,8 @@ namespace Kakeibo.Tests
                 pattern.RepeatDay.EndYear = -1;
                 pattern.RepeatDay.EndMonth = 11;
                 form.InputPatterns.Add(pattern);
-                form.IsAutoFilling = true;
-                form.SelectedRow = 0;
+                form.NotifyAutoEntries = true;
+                form.BackupGenerations = 0;
                 form.MarkChangedAndLog("", true, false);
                 Save(form);
                 Ui.Close(form);
