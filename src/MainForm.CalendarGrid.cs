@@ -815,16 +815,16 @@ namespace Kakeibo
 		{
 			// 編集中カレントセルの位置を記憶
 			CalendarWeekRow = e.ColumnIndex;
-			ActiveColumn2 = e.RowIndex;
+			DiaryRow = e.RowIndex;
 
 			/// 編集中カレントセルの色を変える
 			if (CalendarWeekRow == 1)
 			{
-				if (ColumnHidden[ActiveColumn2+25567])
+				if (ColumnHidden[DiaryRow+25567])
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleExpense;
 				}
-				else if (ActiveColumn2 % 7 == 0)
+				else if (DiaryRow % 7 == 0)
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleSaving;
 				}
@@ -847,7 +847,7 @@ namespace Kakeibo
 			}
 
 			// 行高さを調整する
-			AutoSizeRow(ActiveColumn2);
+			AutoSizeRow(DiaryRow);
 
 			// 必要なら IME をオンにする
 			if (ImeOn && CalendarWeekRow > 1)
@@ -862,11 +862,11 @@ namespace Kakeibo
 			/// 編集終了後カレントセルの色を戻す
 			if (CalendarWeekRow == 1)
 			{
-				if (ColumnHidden[ActiveColumn2+25567])
+				if (ColumnHidden[DiaryRow+25567])
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleIncome;
 				}
-				else if (ActiveColumn2 % 7 == 0)
+				else if (DiaryRow % 7 == 0)
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleTransfer;
 				}
@@ -918,7 +918,7 @@ namespace Kakeibo
 			// 通常は行データの値を、行高計算中は編集中の値を返す
 			if (IsHeaderEditing)
 			{
-				if (e.RowIndex == ActiveColumn2)
+				if (e.RowIndex == DiaryRow)
 				{
 					e.Value = CalendarRows[e.RowIndex].Terms[e.ColumnIndex-2];
 				}
@@ -1040,8 +1040,8 @@ namespace Kakeibo
 			if (e.KeyCode == Keys.Return && CalendarWeekRow == 0)
 			{
 				// ↑コードとほとんど同じだが、単発なのでメソッドにまとめてない
-				DateTime date = CalendarStartDate.AddDays(ActiveColumn2);
-				if (CalendarRows[ActiveColumn2].IsEnabled)
+				DateTime date = CalendarStartDate.AddDays(DiaryRow);
+				if (CalendarRows[DiaryRow].IsEnabled)
 				{
 					for (int i=0;i<Ledger.MoneyData.Count;i++)
 					{
@@ -1084,7 +1084,7 @@ namespace Kakeibo
 			// 行高計算中は編集中の値を使う
 			IsHeaderEditing = false;
 			PendingNames[CalendarWeekRow-2] = CategoryCellEditor.Text;
-			AutoSizeRow(ActiveColumn2);
+			AutoSizeRow(DiaryRow);
 			IsHeaderEditing = true;
 		}
 
@@ -1235,7 +1235,7 @@ namespace Kakeibo
 
 			AccountCombo.SelectedIndex = 2;
 			CategoryCombo.Items.Clear();
-			for (int i=BaseDate3.Year;i<=LatestDate.Year;i++)
+			for (int i=EarliestDate.Year;i<=LatestDate.Year;i++)
 			{
 				DateTime yearStart = new DateTime(i, 1, 1);
 				CategoryCombo.Items.Add(yearStart.ToString(this.PendingTitle, Culture));
@@ -1256,7 +1256,7 @@ namespace Kakeibo
 			int scope = AccountCombo.SelectedIndex;
 			if (scope == 0)
 			{
-				DateTime periodStart = Calculator.PeriodCalculator.GetMonthStart(BaseDate3.Year + CategoryCombo.SelectedIndex, PeriodCombo.SelectedIndex);
+				DateTime periodStart = Calculator.PeriodCalculator.GetMonthStart(EarliestDate.Year + CategoryCombo.SelectedIndex, PeriodCombo.SelectedIndex);
 				PendingIndex = FindDateBand(0, periodStart);
 				PendingCount = FindDateBand(0, periodStart.AddMonths(1).AddDays(-1));
 				if (PendingIndex == -1 && PendingCount == -1)
@@ -1293,7 +1293,7 @@ namespace Kakeibo
 			}
 			else if (scope == 1)
 			{
-				DateTime periodStart = Calculator.PeriodCalculator.GetYearStart(BaseDate3.Year + CategoryCombo.SelectedIndex);
+				DateTime periodStart = Calculator.PeriodCalculator.GetYearStart(EarliestDate.Year + CategoryCombo.SelectedIndex);
 				PendingIndex = FindDateBand(1, periodStart);
 				PendingCount = FindDateBand(1, periodStart.AddYears(1).AddDays(-1));
 				if (PendingIndex == -1 && PendingCount == -1)

@@ -44,7 +44,7 @@ namespace Kakeibo {
 					return;
 				}
 
-				DateTime current = CalendarStartDate.AddDays(ActiveColumn2);
+				DateTime current = CalendarStartDate.AddDays(DiaryRow);
 				current = current.AddMonths(1);
 				DateTime firstDay = new DateTime(current.Year, current.Month, 1);
 				int dayIndex = ToBaseDayIndex(firstDay);
@@ -99,7 +99,7 @@ namespace Kakeibo {
 					return;
 				}
 
-				DateTime current = CalendarStartDate.AddDays(ActiveColumn2);
+				DateTime current = CalendarStartDate.AddDays(DiaryRow);
 				if (current.Day == 1) {
 					current = current.AddMonths(-1);
 				}

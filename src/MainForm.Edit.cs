@@ -202,7 +202,7 @@ namespace Kakeibo
 
 				MarkChangedAndLog("", false, false);
 				CalendarGrid.Refresh();
-				AutoSizeRow(ActiveColumn2);
+				AutoSizeRow(DiaryRow);
 			}
 		}
 		#endregion 未入力
@@ -449,7 +449,7 @@ namespace Kakeibo
 
 					MarkChangedAndLog("", false, false);
 					CalendarGrid.Refresh();
-					AutoSizeRow(ActiveColumn2);
+					AutoSizeRow(DiaryRow);
 				}
 			}
 		}
@@ -1392,12 +1392,12 @@ namespace Kakeibo
 					return;
 				}
 
-				if (ActiveColumn2 == 10957)
+				if (DiaryRow == 10957)
 				{
 					return;
 				}
 
-				for (int i = ActiveColumn2 + 1; i < 10958; i++)
+				for (int i = DiaryRow + 1; i < 10958; i++)
 				{
 					bool yoco = false;
 					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)
@@ -1476,12 +1476,12 @@ namespace Kakeibo
 					return;
 				}
 
-				if (ActiveColumn2 == 0)
+				if (DiaryRow == 0)
 				{
 					return;
 				}
 
-				for (int i = ActiveColumn2 - 1; i >= 0; i--)
+				for (int i = DiaryRow - 1; i >= 0; i--)
 				{
 					bool yoco = false;
 					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)

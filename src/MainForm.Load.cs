@@ -45,7 +45,7 @@ namespace Kakeibo
 
             //作業用の値（祝日表は1930年から、日記は2000年から2029年まで）
             Ledger = new ClassRecord();
-            BaseDate2 = new DateTime(1930, 1, 1);
+            DayNumberEpoch = new DateTime(1930, 1, 1);
             CalendarStartDate = new DateTime(2000, 1, 1);
             ColorPairs = new Color[] { Color.Red, Color.Blue, Color.Green, Color.Orange, Color.Purple, Color.Brown,
                 Color.DeepPink, Color.Teal, Color.Olive, Color.Navy, Color.Gray, Color.Maroon };
@@ -95,9 +95,9 @@ namespace Kakeibo
                 else
                 {
                     Ledger = record;
-                    AccountNameCurrent = (string)GetConfigValue(0, AccountNameCurrent);
-                    AccountNamePrevious = (string)GetConfigValue(1, AccountNamePrevious);
-                    CategoryNameCurrent = (string)GetConfigValue(2, CategoryNameCurrent);
+                    AppName = (string)GetConfigValue(0, AppName);
+                    CreatedVersion = (string)GetConfigValue(1, CreatedVersion);
+                    SavedVersion = (string)GetConfigValue(2, SavedVersion);
                     BaseFont = (Font)GetConfigValue(3, BaseFont);
                     DateFormat = (string)GetConfigValue(4, DateFormat);
                     CheckedCategory = (short)GetConfigValue(5, CheckedCategory);
@@ -119,11 +119,11 @@ namespace Kakeibo
                     ColorExpenseCategory = (Color)GetConfigValue(21, ColorExpenseCategory);
                     ColorIncomeCategory = (Color)GetConfigValue(22, ColorIncomeCategory);
                     ColorTransferCategory = (Color)GetConfigValue(23, ColorTransferCategory);
-                    ColumnWidths = (int[])GetConfigValue(24, ColumnWidths);
+                    CategoryColumnWidths = (int[])GetConfigValue(24, CategoryColumnWidths);
                     CurrentMonth = (int)GetConfigValue(25, CurrentMonth);
                     StartDate = (DateTime)GetConfigValue(26, StartDate);
                     IsExporting = (bool)GetConfigValue(27, IsExporting);
-                    ColumnOrder = (int[])GetConfigValue(28, ColumnOrder);
+                    AccountColumnWidths = (int[])GetConfigValue(28, AccountColumnWidths);
                     ColumnDefinitions = (List<ClassColumnData>)GetConfigValue(29, ColumnDefinitions);
                     ColumnIndexes = (List<short>)GetConfigValue(30, ColumnIndexes);
                     RowHeights = (int[])GetConfigValue(31, RowHeights);
@@ -166,7 +166,7 @@ namespace Kakeibo
                     IsDragging = (bool)GetConfigValue(68, IsDragging);
                     ShortcutFromName = (bool)GetConfigValue(69, ShortcutFromName);
                     InputPatterns = (List<ClassInputPattern>)GetConfigValue(70, InputPatterns);
-                    ColumnWidths2 = (List<int>)GetConfigValue(71, ColumnWidths2);
+                    PatternColumnWidths = (List<int>)GetConfigValue(71, PatternColumnWidths);
                     NameIndex = (int)GetConfigValue(72, NameIndex);
                     FuzzyShortcut = (bool)GetConfigValue(73, FuzzyShortcut);
                     AutoEntries = (List<ClassAutoEntried>)GetConfigValue(74, AutoEntries);
@@ -212,11 +212,11 @@ namespace Kakeibo
                     MinWidth = (int)GetConfigValue(114, MinWidth);
                     EndMonthIndex = (int)GetConfigValue(115, EndMonthIndex);
                     DefaultHeight = (int)GetConfigValue(116, DefaultHeight);
-                    RowWeights = (int[])GetConfigValue(117, RowWeights);
+                    BarItemSelections = (int[])GetConfigValue(117, BarItemSelections);
                     GroupTypeIndex = (int)GetConfigValue(118, GroupTypeIndex);
                     GroupIndex = (int)GetConfigValue(119, GroupIndex);
-                    ColumnIndexes2 = (int[])GetConfigValue(120, ColumnIndexes2);
-                    GroupSubSelections = (int[])GetConfigValue(121, GroupSubSelections);
+                    PiePeriodSelections = (int[])GetConfigValue(120, PiePeriodSelections);
+                    PieItemSelections = (int[])GetConfigValue(121, PieItemSelections);
                 }
             }
             UpdateWindowTitle();

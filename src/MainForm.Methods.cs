@@ -561,10 +561,10 @@ namespace Kakeibo
 		private void RegisterFileAssociation()
 		{	string extension = ".khb";
 			string command = "\"" + Application.ExecutablePath + "\" \"%1\"";
-			string progId = AccountNameCurrent;
-			string description = AccountNameCurrent + " こむぎの家計簿ファイル";
+			string progId = AppName;
+			string description = AppName + " こむぎの家計簿ファイル";
 			string verb = "open";
-			string verbText = AccountNameCurrent + " で開く(&O)";
+			string verbText = AppName + " で開く(&O)";
 			string iconPath = Application.ExecutablePath;
 			int iconIndex = 0;
 

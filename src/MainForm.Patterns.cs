@@ -127,13 +127,13 @@ namespace Kakeibo
             }
             for (int i = 0; i < TransferPicker.Columns.Count; i++)
             {
-                if (ColumnWidths2.Count <= i)
+                if (PatternColumnWidths.Count <= i)
                 {
-                    ColumnWidths2.Add(100);
+                    PatternColumnWidths.Add(100);
                 }
                 if (IsInitializing)
                 {
-                    TransferPicker.Columns[i].Width = ColumnWidths2[i];
+                    TransferPicker.Columns[i].Width = PatternColumnWidths[i];
                 }
             }
 
@@ -468,9 +468,9 @@ namespace Kakeibo
             Ledger.MoneyData.Clear();
 
             //オプション設定//
-            AccountNameCurrent = "こむぎの家計簿";
-            AccountNamePrevious = "1.00";
-            CategoryNameCurrent = "1.19";
+            AppName = "こむぎの家計簿";
+            CreatedVersion = "1.00";
+            SavedVersion = "1.19";
             DateFormat = "yy/MM/dd(ddd)";
             CheckedCategory = Int16.MaxValue;
             AutoFitColumns = false;
@@ -568,11 +568,11 @@ namespace Kakeibo
             MinWidth = -1;
             EndMonthIndex = -1;
             DefaultHeight = -1;
-            RowWeights = null;
+            BarItemSelections = null;
             GroupTypeIndex = -1;
             GroupIndex = -1;
-            ColumnIndexes2 = null;
-            GroupSubSelections = null;
+            PiePeriodSelections = null;
+            PieItemSelections = null;
 
             //初期化関数呼び出し//
             ResetModes();
@@ -617,17 +617,17 @@ namespace Kakeibo
             ColorIncomeCategory = Color.SpringGreen;
             ColorTransferCategory = Color.Orange;
 
-            ColumnWidths = new int[4];
-            ColumnWidths[0] = 150;
-            ColumnWidths[1] = 100;
-            ColumnWidths[2] = 120;
-            ColumnWidths[3] = 100;
+            CategoryColumnWidths = new int[4];
+            CategoryColumnWidths[0] = 150;
+            CategoryColumnWidths[1] = 100;
+            CategoryColumnWidths[2] = 120;
+            CategoryColumnWidths[3] = 100;
             CurrentMonth = 200;
-            ColumnOrder = new int[4];
-            ColumnOrder[0] = 150;
-            ColumnOrder[1] = 100;
-            ColumnOrder[2] = 120;
-            ColumnOrder[3] = 270;
+            AccountColumnWidths = new int[4];
+            AccountColumnWidths[0] = 150;
+            AccountColumnWidths[1] = 100;
+            AccountColumnWidths[2] = 120;
+            AccountColumnWidths[3] = 270;
 
             RowHeights = new int[16];
             for (int i = 0; i < ColumnDefinitions.Count; i++)
@@ -680,13 +680,13 @@ namespace Kakeibo
             SortColumn = 0;
             ColorSaturday = Color.Blue;
 
-            ColumnWidths2 = new List<int>();
-            ColumnWidths2.Add(100);
-            ColumnWidths2.Add(395);
-            ColumnWidths2.Add(100);
-            ColumnWidths2.Add(100);
-            ColumnWidths2.Add(100);
-            ColumnWidths2.Add(100);
+            PatternColumnWidths = new List<int>();
+            PatternColumnWidths.Add(100);
+            PatternColumnWidths.Add(395);
+            PatternColumnWidths.Add(100);
+            PatternColumnWidths.Add(100);
+            PatternColumnWidths.Add(100);
+            PatternColumnWidths.Add(100);
         }
 
         //ショートカットキーの初期値
@@ -983,20 +983,20 @@ namespace Kakeibo
 
             MainGrid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
-            CategoryGrid.Columns[1].Width = ColumnWidths[0];
-            CategoryGrid.Columns[2].Width = ColumnWidths[1];
-            CategoryGrid.Columns[3].Width = ColumnWidths[2];
-            CategoryGrid.Columns[4].Width = ColumnWidths[3];
+            CategoryGrid.Columns[1].Width = CategoryColumnWidths[0];
+            CategoryGrid.Columns[2].Width = CategoryColumnWidths[1];
+            CategoryGrid.Columns[3].Width = CategoryColumnWidths[2];
+            CategoryGrid.Columns[4].Width = CategoryColumnWidths[3];
 
             CategoryGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
             CategoryGrid.RowTemplate.Height = BaseFont.Height + 7;
             CategoryGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CategoryGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            PrimaryPicker.Columns[1].Width = ColumnOrder[0];
-            PrimaryPicker.Columns[2].Width = ColumnOrder[1];
-            PrimaryPicker.Columns[3].Width = ColumnOrder[2];
-            PrimaryPicker.Columns[5].Width = ColumnOrder[3];
+            PrimaryPicker.Columns[1].Width = AccountColumnWidths[0];
+            PrimaryPicker.Columns[2].Width = AccountColumnWidths[1];
+            PrimaryPicker.Columns[3].Width = AccountColumnWidths[2];
+            PrimaryPicker.Columns[5].Width = AccountColumnWidths[3];
 
             PrimaryPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
             PrimaryPicker.RowTemplate.Height = BaseFont.Height + 7;

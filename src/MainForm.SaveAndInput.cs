@@ -51,21 +51,21 @@ public partial class MainForm : System.Windows.Forms.Form
         }
         for(i = 0; i < 4; i ++)
         {
-            ColumnWidths[i] = CategoryGrid.Columns[i + 1].Width;
+            CategoryColumnWidths[i] = CategoryGrid.Columns[i + 1].Width;
         }
-        ColumnOrder[0] = PrimaryPicker.Columns[1].Width;
-        ColumnOrder[1] = PrimaryPicker.Columns[2].Width;
-        ColumnOrder[2] = PrimaryPicker.Columns[3].Width;
-        ColumnOrder[3] = PrimaryPicker.Columns[5].Width;
-        for(i = 0; i < ColumnWidths2.Count; i ++)
+        AccountColumnWidths[0] = PrimaryPicker.Columns[1].Width;
+        AccountColumnWidths[1] = PrimaryPicker.Columns[2].Width;
+        AccountColumnWidths[2] = PrimaryPicker.Columns[3].Width;
+        AccountColumnWidths[3] = PrimaryPicker.Columns[5].Width;
+        for(i = 0; i < PatternColumnWidths.Count; i ++)
         {
             if(i > TransferPicker.Columns.Count - 1)
             {
-                ColumnWidths2[i] = 100;
+                PatternColumnWidths[i] = 100;
             }
             else
             {
-                ColumnWidths2[i] = TransferPicker.Columns[i].Width;
+                PatternColumnWidths[i] = TransferPicker.Columns[i].Width;
             }
         }
         YearFrom = MainSplitter.SplitterDistance;
@@ -102,9 +102,9 @@ public partial class MainForm : System.Windows.Forms.Form
         }
 
         Ledger.Config.Clear();
-        Ledger.Config.Add(AccountNameCurrent);
-        Ledger.Config.Add(AccountNamePrevious);
-        Ledger.Config.Add(CategoryNameCurrent);
+        Ledger.Config.Add(AppName);
+        Ledger.Config.Add(CreatedVersion);
+        Ledger.Config.Add(SavedVersion);
         Ledger.Config.Add(BaseFont);
         Ledger.Config.Add(DateFormat);
         Ledger.Config.Add(CheckedCategory);
@@ -126,11 +126,11 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(ColorExpenseCategory);
         Ledger.Config.Add(ColorIncomeCategory);
         Ledger.Config.Add(ColorTransferCategory);
-        Ledger.Config.Add(ColumnWidths);
+        Ledger.Config.Add(CategoryColumnWidths);
         Ledger.Config.Add(CurrentMonth);
         Ledger.Config.Add(StartDate);
         Ledger.Config.Add(IsExporting);
-        Ledger.Config.Add(ColumnOrder);
+        Ledger.Config.Add(AccountColumnWidths);
         Ledger.Config.Add(ColumnDefinitions);
         Ledger.Config.Add(ColumnIndexes);
         Ledger.Config.Add(RowHeights);
@@ -173,7 +173,7 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(IsDragging);
         Ledger.Config.Add(ShortcutFromName);
         Ledger.Config.Add(InputPatterns);
-        Ledger.Config.Add(ColumnWidths2);
+        Ledger.Config.Add(PatternColumnWidths);
         Ledger.Config.Add(NameIndex);
         Ledger.Config.Add(FuzzyShortcut);
         Ledger.Config.Add(AutoEntries);
@@ -219,11 +219,11 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(MinWidth);
         Ledger.Config.Add(EndMonthIndex);
         Ledger.Config.Add(DefaultHeight);
-        Ledger.Config.Add(RowWeights);
+        Ledger.Config.Add(BarItemSelections);
         Ledger.Config.Add(GroupTypeIndex);
         Ledger.Config.Add(GroupIndex);
-        Ledger.Config.Add(ColumnIndexes2);
-        Ledger.Config.Add(GroupSubSelections);
+        Ledger.Config.Add(PiePeriodSelections);
+        Ledger.Config.Add(PieItemSelections);
 
         Ledger.AutoCompleteString.Clear();
         for(i = 0; i < AutoCompleteItems.Count; i ++)

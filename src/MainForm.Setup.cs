@@ -474,7 +474,7 @@ namespace Kakeibo
             int zx;
             if (u == 1) // Before
             {
-                zx = (int)((a5.Ticks - BaseDate2.Ticks) / 864000000000L);
+                zx = (int)((a5.Ticks - DayNumberEpoch.Ticks) / 864000000000L);
                 while (zx >= 0 && (ColumnHidden[zx] || a5.DayOfWeek == System.DayOfWeek.Saturday))
                 {
                     a5 = a5.AddDays(-1d);
@@ -485,7 +485,7 @@ namespace Kakeibo
             }
             if (u == 2) // After
             {
-                zx = (int)((a5.Ticks - BaseDate2.Ticks) / 864000000000L);
+                zx = (int)((a5.Ticks - DayNumberEpoch.Ticks) / 864000000000L);
                 while (zx < ColumnHidden.Length && (ColumnHidden[zx] || a5.DayOfWeek == System.DayOfWeek.Saturday))
                 {
                     a5 = a5.AddDays(1d);

@@ -647,7 +647,7 @@ namespace Kakeibo
             {
                 YearFormat = "yyyy年";
             }
-            DateFormat2 = YearFormat + "M月d日";
+            YearMonthDayFormat = YearFormat + "M月d日";
             ReadComboIndex(FocusedIndex, ref FirstVisibleRow, IntervalCombo);
             RestoreComboIndex(FocusedIndex, ref FirstVisibleRow, IntervalCombo, 2);
             ReadComboIndex(FocusedIndex, ref LastVisibleRow, FromMonthCombo);
@@ -772,8 +772,8 @@ namespace Kakeibo
         {
             DateTime fromDate, toDate;
             int interval = IntervalCombo.SelectedIndex;
-            DateTime fromMonth = BaseDate3.AddMonths(FromMonthCombo.SelectedIndex);
-            DateTime toMonth = BaseDate3.AddMonths(CompareDayCombo.SelectedIndex);
+            DateTime fromMonth = EarliestDate.AddMonths(FromMonthCombo.SelectedIndex);
+            DateTime toMonth = EarliestDate.AddMonths(CompareDayCombo.SelectedIndex);
             int fromYear = fromMonth.Year;
             int toYear = toMonth.Year;
             int fromMonthIndex = fromMonth.Month - 1;

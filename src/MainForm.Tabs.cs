@@ -17,7 +17,7 @@ namespace Kakeibo
 			{
 				YearFormat = "yyyy年";
 			}
-			DateFormat2 = YearFormat + "M月d日";
+			YearMonthDayFormat = YearFormat + "M月d日";
 			ReadComboIndex(HoverIndex, ref IdCounter, PeriodCombo2);
 			RestoreComboIndex(HoverIndex, ref IdCounter, PeriodCombo2, 2);
 			ReadComboIndex(HoverIndex, ref MinWidth, StartMonthCombo);
@@ -52,7 +52,7 @@ namespace Kakeibo
 				ComboItems = new string[Ledger.AddInfoData.Count + 2][];
 				if (HoverIndex == 1)
 				{
-					RowWeights = new int[Ledger.AddInfoData.Count + 2];
+					BarItemSelections = new int[Ledger.AddInfoData.Count + 2];
 				}
 				int itemCount = Ledger.AddInfoList[0].Count;
 				ComboItems[0] = new string[itemCount + 2];
@@ -64,13 +64,13 @@ namespace Kakeibo
 				ComboItems[0][itemCount + 1] = "全口座";
 				if (HoverIndex == 1)
 				{
-					RowWeights[0] = itemCount + 1;
+					BarItemSelections[0] = itemCount + 1;
 				}
 				itemCount = Ledger.CategoryNode.Count;
 				ComboItems[1] = new string[itemCount];
 				if (HoverIndex == 1)
 				{
-					RowWeights[1] = 0;
+					BarItemSelections[1] = 0;
 				}
 				for (int j = 0; j < Ledger.CategoryNode.Count; j++)
 				{
@@ -112,7 +112,7 @@ namespace Kakeibo
 					}
 					if (HoverIndex == 1)
 					{
-						RowWeights[k + 2] = itemCount * 2 + 2;
+						BarItemSelections[k + 2] = itemCount * 2 + 2;
 					}
 				}
 			}
@@ -126,7 +126,7 @@ namespace Kakeibo
 			EndYearCombo.Items.Clear();
 			int selected = MainCategoryCombo.SelectedIndex;
 			EndYearCombo.Items.AddRange(ComboItems[selected]);
-			EndYearCombo.SelectedIndex = RowWeights[selected];
+			EndYearCombo.SelectedIndex = BarItemSelections[selected];
 			CumulativeCheck2.Enabled = !(MainCategoryCombo.SelectedIndex == 0);
 		}
 
@@ -134,8 +134,8 @@ namespace Kakeibo
 		public void PaintChart(object token, System.Windows.Forms.PaintEventArgs event0)
 		{
 			int gXSt = PeriodCombo2.SelectedIndex;
-			DateTime Date1 = BaseDate3.AddMonths(StartMonthCombo.SelectedIndex);
-			DateTime Date3 = BaseDate3.AddMonths(EndMonthCombo2.SelectedIndex);
+			DateTime Date1 = EarliestDate.AddMonths(StartMonthCombo.SelectedIndex);
+			DateTime Date3 = EarliestDate.AddMonths(EndMonthCombo2.SelectedIndex);
 			int Year0 = Date1.Year;
 			int Year2 = Date3.Year;
 			int Month0 = Date1.Month - 1;
@@ -468,7 +468,7 @@ namespace Kakeibo
 				}
 				if (token == EndYearCombo)
 				{
-					RowWeights[MainCategoryCombo.SelectedIndex] = EndYearCombo.SelectedIndex;
+					BarItemSelections[MainCategoryCombo.SelectedIndex] = EndYearCombo.SelectedIndex;
 				}
 				BalanceLoaded = true;
 				CategoryTabPanel.Invalidate();
@@ -524,34 +524,34 @@ namespace Kakeibo
 			{
 				YearFormat = "yyyy年";
 			}
-			DateFormat2 = YearFormat + "M月d日";
+			YearMonthDayFormat = YearFormat + "M月d日";
 			ReadComboIndex(GroupViewMode, ref GroupTypeIndex, CompareMonthCombo);
 			RestoreComboIndex(GroupViewMode, ref GroupTypeIndex, CompareMonthCombo, 0);
 			if (GroupViewMode == 1)
 			{
-				ColumnIndexes2 = new int[4];
-				ColumnIndexes2[0] = PeriodLabels[2].Length - 1;
-				ColumnIndexes2[1] = PeriodLabels[3].Length - 1;
-				ColumnIndexes2[2] = PeriodLabels[4].Length - 1;
-				ColumnIndexes2[3] = PeriodLabels[5].Length - 1;
+				PiePeriodSelections = new int[4];
+				PiePeriodSelections[0] = PeriodLabels[2].Length - 1;
+				PiePeriodSelections[1] = PeriodLabels[3].Length - 1;
+				PiePeriodSelections[2] = PeriodLabels[4].Length - 1;
+				PiePeriodSelections[3] = PeriodLabels[5].Length - 1;
 			}
 			else
 			{
-				if (ColumnIndexes2[0] > PeriodLabels[2].Length - 1)
+				if (PiePeriodSelections[0] > PeriodLabels[2].Length - 1)
 				{
-					ColumnIndexes2[0] = PeriodLabels[2].Length - 1;
+					PiePeriodSelections[0] = PeriodLabels[2].Length - 1;
 				}
-				if (ColumnIndexes2[1] > PeriodLabels[3].Length - 1)
+				if (PiePeriodSelections[1] > PeriodLabels[3].Length - 1)
 				{
-					ColumnIndexes2[1] = PeriodLabels[3].Length - 1;
+					PiePeriodSelections[1] = PeriodLabels[3].Length - 1;
 				}
-				if (ColumnIndexes2[2] > PeriodLabels[4].Length - 1)
+				if (PiePeriodSelections[2] > PeriodLabels[4].Length - 1)
 				{
-					ColumnIndexes2[2] = PeriodLabels[4].Length - 1;
+					PiePeriodSelections[2] = PeriodLabels[4].Length - 1;
 				}
-				if (ColumnIndexes2[3] > PeriodLabels[5].Length - 1)
+				if (PiePeriodSelections[3] > PeriodLabels[5].Length - 1)
 				{
-					ColumnIndexes2[3] = PeriodLabels[5].Length - 1;
+					PiePeriodSelections[3] = PeriodLabels[5].Length - 1;
 				}
 			}
 			if (GroupViewMode == 0 || GroupViewMode == 1)
@@ -595,23 +595,23 @@ namespace Kakeibo
 			}
 			if (GroupViewMode == 1)
 			{
-				GroupSubSelections = new int[Ledger.AddInfoData.Count + 2];
-				for (int k = 0; k < GroupSubSelections.Length; k++)
+				PieItemSelections = new int[Ledger.AddInfoData.Count + 2];
+				for (int k = 0; k < PieItemSelections.Length; k++)
 				{
-					GroupSubSelections[k] = 0;
+					PieItemSelections[k] = 0;
 				}
 			}
 			else if (CategoryNames != null)
 			{
-				if (GroupSubSelections[1] > CategoryNames.Length - 1)
+				if (PieItemSelections[1] > CategoryNames.Length - 1)
 				{
-					GroupSubSelections[1] = CategoryNames.Length - 1;
+					PieItemSelections[1] = CategoryNames.Length - 1;
 				}
-				for (int k = 2; k < GroupSubSelections.Length; k++)
+				for (int k = 2; k < PieItemSelections.Length; k++)
 				{
-					if (GroupSubSelections[k] > 1)
+					if (PieItemSelections[k] > 1)
 					{
-						GroupSubSelections[k] = 1;
+						PieItemSelections[k] = 1;
 					}
 				}
 			}
@@ -628,7 +628,7 @@ namespace Kakeibo
 			if (CompareMonthCombo.SelectedIndex != 4)
 			{
 				CompareYearCombo.Items.AddRange(PeriodLabels[CompareMonthCombo.SelectedIndex + 2]);
-				CompareYearCombo.SelectedIndex = ColumnIndexes2[CompareMonthCombo.SelectedIndex];
+				CompareYearCombo.SelectedIndex = PiePeriodSelections[CompareMonthCombo.SelectedIndex];
 			}
 			EndMonthCombo.Items.Clear();
 			if (EndDayCombo.SelectedIndex == 1)
@@ -636,14 +636,14 @@ namespace Kakeibo
 				if (CategoryNames != null)
 				{
 					EndMonthCombo.Items.AddRange(CategoryNames);
-					EndMonthCombo.SelectedIndex = GroupSubSelections[EndDayCombo.SelectedIndex];
+					EndMonthCombo.SelectedIndex = PieItemSelections[EndDayCombo.SelectedIndex];
 				}
 			}
 			else if (EndDayCombo.SelectedIndex != 0)
 			{
 				EndMonthCombo.Items.Add("支出");
 				EndMonthCombo.Items.Add("収入");
-				EndMonthCombo.SelectedIndex = GroupSubSelections[EndDayCombo.SelectedIndex];
+				EndMonthCombo.SelectedIndex = PieItemSelections[EndDayCombo.SelectedIndex];
 			}
 		}
 
@@ -762,11 +762,11 @@ namespace Kakeibo
 				}
 				if (token == CompareYearCombo)
 				{
-					ColumnIndexes2[CompareMonthCombo.SelectedIndex] = CompareYearCombo.SelectedIndex;
+					PiePeriodSelections[CompareMonthCombo.SelectedIndex] = CompareYearCombo.SelectedIndex;
 				}
 				if (token == EndMonthCombo)
 				{
-					GroupSubSelections[EndDayCombo.SelectedIndex] = EndMonthCombo.SelectedIndex;
+					PieItemSelections[EndDayCombo.SelectedIndex] = EndMonthCombo.SelectedIndex;
 				}
 				ItemsLoaded = true;
 				ReportTabPanel.Invalidate();

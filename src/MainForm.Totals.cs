@@ -11,7 +11,7 @@ namespace Kakeibo
         {
             string autok = this.Text;
             this.Text = "計算中・・・";
-            BaseDate3 = DateTime.MaxValue;
+            EarliestDate = DateTime.MaxValue;
             LatestDate = DateTime.MinValue;
             int i;
             DateTime tl;
@@ -19,10 +19,10 @@ namespace Kakeibo
             for (i = 0; i < Ledger.MoneyData.Count; i++)
             {
                 tl = Ledger.MoneyData[i].Date;
-                if (tl < BaseDate3)
+                if (tl < EarliestDate)
                 {
                     //最小値を見つけたら
-                    BaseDate3 = tl;
+                    EarliestDate = tl;
                 }
                 if (tl > LatestDate)
                 {
@@ -33,10 +33,10 @@ namespace Kakeibo
             for (i = 0; i < PendingMoneyData.Count; i++)
             {
                 tl = PendingMoneyData[i].Date;
-                if (tl < BaseDate3)
+                if (tl < EarliestDate)
                 {
                     //最小値を見つけたら
-                    BaseDate3 = tl;
+                    EarliestDate = tl;
                 }
                 if (tl > LatestDate)
                 {
@@ -59,7 +59,7 @@ namespace Kakeibo
             AddInfoExpenseTotals = new long[7][][,];
 
             #region 1日単位で集計
-            RangeStarts[0] = BaseDate3;
+            RangeStarts[0] = EarliestDate;
             EndDates[0] = LatestDate;
             int dtcnt, i1, i2, i3, i4;
             dtcnt = (EndDates[0] - RangeStarts[0]).Days + 1;
@@ -277,7 +277,7 @@ namespace Kakeibo
             #endregion
 
             #region 週単位で集計
-            RangeStarts[1] = BaseDate3;
+            RangeStarts[1] = EarliestDate;
             EndDates[1] = LatestDate;
             while ((int)RangeStarts[1].DayOfWeek != WeekStartDay)
             {
@@ -363,7 +363,7 @@ namespace Kakeibo
 
             PeriodCalculator.StartMonth = MonthStartDay;
             PeriodCalculator.StartDay = YearStartMonth;
-            Margins firstposition = PeriodCalculator.GetFiscalPosition(BaseDate3);
+            Margins firstposition = PeriodCalculator.GetFiscalPosition(EarliestDate);
             Margins lastposition = PeriodCalculator.GetFiscalPosition(LatestDate);
             string yearformat;
             if (UseEraYear)
@@ -710,7 +710,7 @@ namespace Kakeibo
             #endregion
 
             #region 全期間で集計
-            RangeStarts[6] = BaseDate3;
+            RangeStarts[6] = EarliestDate;
             EndDates[6] = LatestDate;
             dtcnt = 1;
             PeriodStarts[6] = new DateTime[dtcnt + 1];

@@ -226,7 +226,7 @@ namespace Kakeibo
 		public void RecordPatternChange(int befFlag, int rc)
 		{
 			if (befFlag >= 2) {
-				DiaryEntries.Add(new TextMatch(CalendarRows[rc].Terms[befFlag - 2], befFlag - 2, rc, CalendarWeekRow, ActiveColumn2, DiaryDirty));
+				DiaryEntries.Add(new TextMatch(CalendarRows[rc].Terms[befFlag - 2], befFlag - 2, rc, CalendarWeekRow, DiaryRow, DiaryDirty));
 				DiaryDirty = false;
 				UpdateWindowTitle();
 			}
@@ -254,7 +254,7 @@ namespace Kakeibo
 			int firstDisplayedRowIndex = MoneyGrid.FirstDisplayedCell.RowIndex;
 			int num = MoneyGrid.DisplayedRowCount(includePartialRow: true) + firstDisplayedRowIndex;
 			for (int i = firstDisplayedRowIndex; i < num; i++) {
-				int num2 = (int)((Ledger.MoneyData[i].Date.Ticks - BaseDate2.Ticks) / 864000000000L);
+				int num2 = (int)((Ledger.MoneyData[i].Date.Ticks - DayNumberEpoch.Ticks) / 864000000000L);
 				if (num2 >= 0 && num2 < ColumnHidden.Length) {
 					if (i == 0 || Ledger.MoneyData[i].Date != Ledger.MoneyData[i - 1].Date) {
 						if (ColumnHidden[num2]) {
@@ -439,7 +439,7 @@ namespace Kakeibo
 
 		public int ToDayIndex(DateTime dt)
 		{
-			return (int)((dt.Ticks - BaseDate2.Ticks) / 864000000000L);
+			return (int)((dt.Ticks - DayNumberEpoch.Ticks) / 864000000000L);
 		}
 
 		public int ToBaseDayIndex(DateTime dt)

@@ -103,11 +103,11 @@ namespace Kakeibo
 
         public ExceptionDialog ErrorDialog;
 
-        public string AccountNameCurrent;
+        public string AppName;
 
-        public string AccountNamePrevious;
+        public string CreatedVersion;
 
-        public string CategoryNameCurrent;
+        public string SavedVersion;
 
         public Font BaseFont;
 
@@ -151,7 +151,7 @@ namespace Kakeibo
 
         public Color ColorTransferCategory;
 
-        public int[] ColumnWidths;
+        public int[] CategoryColumnWidths;
 
         public int CurrentMonth;
 
@@ -159,7 +159,7 @@ namespace Kakeibo
 
         public bool IsExporting;
 
-        public int[] ColumnOrder;
+        public int[] AccountColumnWidths;
 
         public static List<ClassColumnData> ColumnDefinitions;
 
@@ -245,7 +245,7 @@ namespace Kakeibo
 
         public List<ClassInputPattern> InputPatterns;
 
-        public List<int> ColumnWidths2;
+        public List<int> PatternColumnWidths;
 
         public int NameIndex;
 
@@ -337,15 +337,15 @@ namespace Kakeibo
 
         public int DefaultHeight;
 
-        public int[] RowWeights;
+        public int[] BarItemSelections;
 
         public int GroupTypeIndex;
 
         public int GroupIndex;
 
-        public int[] ColumnIndexes2;
+        public int[] PiePeriodSelections;
 
-        public int[] GroupSubSelections;
+        public int[] PieItemSelections;
 
         public bool LogEnabled;
 
@@ -453,7 +453,7 @@ namespace Kakeibo
 
         public DateTime CalendarStartDate;
 
-        public DateTime BaseDate2;
+        public DateTime DayNumberEpoch;
 
         public SearchCriteria[] CalendarRows;
 
@@ -567,7 +567,7 @@ namespace Kakeibo
 
         private int CalendarWeekRow;
 
-        private int ActiveColumn2;
+        private int DiaryRow;
 
         public DataGridViewTextBoxEditingControl CategoryCellEditor;
 
@@ -589,7 +589,7 @@ namespace Kakeibo
 
         public string YearFormat;
 
-        public string DateFormat2;
+        public string YearMonthDayFormat;
 
         public string[][] GridValues;
 
@@ -637,7 +637,7 @@ namespace Kakeibo
 
         private DateTime[] EndDates;
 
-        public DateTime BaseDate3;
+        public DateTime EarliestDate;
 
         public DateTime LatestDate;
 
