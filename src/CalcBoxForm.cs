@@ -83,7 +83,7 @@ namespace Kakeibo
 
         private void ClassFormCalcBox_Shown(object sender, EventArgs e)
         {
-            InputBox.ContextMenuStrip = Owner.GridContextMenu;
+            InputBox.ContextMenuStrip = Owner.EmptyMenu;
             InputBox.Focus();
         }
 

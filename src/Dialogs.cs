@@ -346,7 +346,7 @@ namespace Kakeibo
 			ItemMenu = new ContextMenuStrip();
 			ItemMenu.Items.Add("新しい口座を作る", null, (sender, e) => OnAccountTab(Owner.AddAccountClick));
 			ItemMenu.Items.Add("選択している口座を削除する", null, (sender, e) => OnAccountTab(Owner.DeleteAccountClick));
-			ItemMenu.Items.Add("口座名を変更する", null, (sender, e) => OnAccountTab((s, a) => Owner.PrimaryPicker.BeginEdit(true)));
+			ItemMenu.Items.Add("口座名を変更する", null, (sender, e) => OnAccountTab((s, a) => Owner.AddInfoSheet.BeginEdit(true)));
 			ItemListBox.ContextMenuStrip = ItemMenu;
 			Controls.Add(ItemListBox);
 			ControlBox = false;
@@ -371,11 +371,11 @@ namespace Kakeibo
 		{
 			int order = ItemListBox.SelectedIndex;
 			Close();
-			Owner.ViewSelector.SelectedIndex = 5;
+			Owner.MainTabs.SelectedIndex = 5;
 			Owner.AddInfoList.SelectedIndex = Owner.DayIndex;
-			if (order >= 0 && order < Owner.PrimaryPicker.Rows.Count)
+			if (order >= 0 && order < Owner.AddInfoSheet.Rows.Count)
 			{
-				Owner.PrimaryPicker.CurrentCell = Owner.PrimaryPicker[1, order];
+				Owner.AddInfoSheet.CurrentCell = Owner.AddInfoSheet[1, order];
 			}
 			action(this, EventArgs.Empty);
 		}

@@ -97,13 +97,13 @@ namespace Kakeibo
             }
 
             System.Drawing.Rectangle rect = AddInfoList.GetItemRectangle(AddInfoList.SelectedIndex);
-            SearchTextBox.Top = SearchTextBox.Parent.PointToClient(AddInfoList.PointToScreen(rect.Location)).Y;
-            SearchTextBox.Text = ColumnDefinitions[AddInfoList.SelectedIndex + 6].Name;
-            SearchTextBox.Visible = true;
-            SearchTextBox.BringToFront();
-            ApplyImeMode(SearchTextBox);
-            SearchTextBox.Focus();
-            SearchTextBox.SelectAll();
+            AddInfoTextBox.Top = AddInfoTextBox.Parent.PointToClient(AddInfoList.PointToScreen(rect.Location)).Y;
+            AddInfoTextBox.Text = ColumnDefinitions[AddInfoList.SelectedIndex + 6].Name;
+            AddInfoTextBox.Visible = true;
+            AddInfoTextBox.BringToFront();
+            ApplyImeMode(AddInfoTextBox);
+            AddInfoTextBox.Focus();
+            AddInfoTextBox.SelectAll();
         }
 
         //新しい口座を作る（選択している列の項目）
@@ -122,10 +122,10 @@ namespace Kakeibo
             AddAccountInfo((short)list, s, "");
             RebuildAddInfoTables();
             ApplyAddInfoToListDgv();
-            if (PrimaryPicker.Rows.Count == Ledger.AddInfoList[list].Count)
+            if (AddInfoSheet.Rows.Count == Ledger.AddInfoList[list].Count)
             {
-                PrimaryPicker.CurrentCell = PrimaryPicker[1, PrimaryPicker.Rows.Count - 1];
-                PrimaryPicker.BeginEdit(true);
+                AddInfoSheet.CurrentCell = AddInfoSheet[1, AddInfoSheet.Rows.Count - 1];
+                AddInfoSheet.BeginEdit(true);
             }
             MarkChangedAndLog("", true, true);
         }
@@ -134,11 +134,11 @@ namespace Kakeibo
         public void DeleteAccountClick(object sender, EventArgs e)
         {
             int list = AddInfoList.SelectedIndex;
-            if (PrimaryPicker.CurrentCell == null || PrimaryPicker.CurrentCell.RowIndex >= Ledger.AddInfoList[list].Count)
+            if (AddInfoSheet.CurrentCell == null || AddInfoSheet.CurrentCell.RowIndex >= Ledger.AddInfoList[list].Count)
             {
                 return;
             }
-            int h = AccountOrder[list][PrimaryPicker.CurrentCell.RowIndex];
+            int h = AccountOrder[list][AddInfoSheet.CurrentCell.RowIndex];
 
             if (Calculator.MessageDialogs.ShowConfirm("口座を削除すると元に戻せません。\n削除する口座が収支シートに記入されている場合は削除できません。\n削除しますか？") == DialogResult.No)
             {

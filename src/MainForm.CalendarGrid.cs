@@ -15,7 +15,7 @@ namespace Kakeibo
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
 
-			bool wasEnabled = CategoryRenameMenuItem.Enabled;
+			bool wasEnabled = RegisterPatternMenuItem.Enabled;
 			EnableAllControls();
 			if (wasEnabled == false) return;
 
@@ -90,18 +90,18 @@ namespace Kakeibo
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
 
-			bool wasEnabled = DeleteMenuItem.Enabled;
+			bool wasEnabled = SettingsMenuItem.Enabled;
 			EnableAllControls();
 			if (wasEnabled == false) return;
 
 			ClearAllShortcuts();
 			Shortcuts.ShowDialog();
 
-			if (ViewSelector.SelectedIndex == 3)
+			if (MainTabs.SelectedIndex == 3)
 			{
-				if (MainTabControl.SelectedIndex == 0) AccountTabPanel.Invalidate();
-				if (MainTabControl.SelectedIndex == 1) CategoryTabPanel.Invalidate();
-				if (MainTabControl.SelectedIndex == 2) ReportTabPanel.Invalidate();
+				if (GraphTabs.SelectedIndex == 0) LineGraphTab.Invalidate();
+				if (GraphTabs.SelectedIndex == 1) BarGraphTab.Invalidate();
+				if (GraphTabs.SelectedIndex == 2) PieGraphTab.Invalidate();
 			}
 			RefreshShortcuts();
 			ApplyDayStyles();
@@ -113,7 +113,7 @@ namespace Kakeibo
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
 
-			bool wasEnabled = RedoMenuItem2.Enabled;
+			bool wasEnabled = HelpMenuItem.Enabled;
 			EnableAllControls();
 			if (wasEnabled == false) return;
 
@@ -126,7 +126,7 @@ namespace Kakeibo
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
 
-			bool wasEnabled = CategoryDeleteMenuItem.Enabled;
+			bool wasEnabled = AboutMenuItem.Enabled;
 			EnableAllControls();
 			if (wasEnabled == false) return;
 
@@ -1014,7 +1014,7 @@ namespace Kakeibo
 							int firstRow = i - MoneyGrid.DisplayedRowCount(true) / 2;
 							if (firstRow < 0) firstRow = 0;
 							MoneyGrid.FirstDisplayedCell = MoneyGrid[0, firstRow];
-							ViewSelector.SelectedIndex = 0;
+							MainTabs.SelectedIndex = 0;
 							break;
 						}
 					}
@@ -1051,7 +1051,7 @@ namespace Kakeibo
 							int firstRow = i - MoneyGrid.DisplayedRowCount(true) / 2;
 							if (firstRow < 0) firstRow = 0;
 							MoneyGrid.FirstDisplayedCell = MoneyGrid[0, firstRow];
-							ViewSelector.SelectedIndex = 0;
+							MainTabs.SelectedIndex = 0;
 							break;
 						}
 					}
@@ -1099,7 +1099,7 @@ namespace Kakeibo
 		{
 			CategoryCellEditor = (DataGridViewTextBoxEditingControl)e.Control;
 			CategoryCellEditor.ShortcutsEnabled = true;
-			CategoryCellEditor.ContextMenuStrip = DayContextMenu;
+			CategoryCellEditor.ContextMenuStrip = EditMenu;
 
 			// イベントハンドラ登録
 			CategoryCellEditor.PreviewKeyDown += new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
@@ -1233,15 +1233,15 @@ namespace Kakeibo
 			}
 			this.PendingNote = this.PendingTitle + "M月d日(ddd)";
 
-			AccountCombo.SelectedIndex = 2;
-			CategoryCombo.Items.Clear();
+			TotalPeriodCombo.SelectedIndex = 2;
+			TotalYearCombo.Items.Clear();
 			for (int i=EarliestDate.Year;i<=LatestDate.Year;i++)
 			{
 				DateTime yearStart = new DateTime(i, 1, 1);
-				CategoryCombo.Items.Add(yearStart.ToString(this.PendingTitle, Culture));
+				TotalYearCombo.Items.Add(yearStart.ToString(this.PendingTitle, Culture));
 			}
-			CategoryCombo.SelectedIndex = CategoryCombo.Items.Count - 1;
-			PeriodCombo.SelectedIndex = LatestDate.Month - 1;
+			TotalYearCombo.SelectedIndex = TotalYearCombo.Items.Count - 1;
+			TotalMonthCombo.SelectedIndex = LatestDate.Month - 1;
 
 			// 有効状態を更新
 			UpdateScopeEnabled();
@@ -1253,10 +1253,10 @@ namespace Kakeibo
 		/// 集計表を作り直す
 		public void RebuildCalendarGrid()
 		{
-			int scope = AccountCombo.SelectedIndex;
+			int scope = TotalPeriodCombo.SelectedIndex;
 			if (scope == 0)
 			{
-				DateTime periodStart = Calculator.PeriodCalculator.GetMonthStart(EarliestDate.Year + CategoryCombo.SelectedIndex, PeriodCombo.SelectedIndex);
+				DateTime periodStart = Calculator.PeriodCalculator.GetMonthStart(EarliestDate.Year + TotalYearCombo.SelectedIndex, TotalMonthCombo.SelectedIndex);
 				PendingIndex = FindDateBand(0, periodStart);
 				PendingCount = FindDateBand(0, periodStart.AddMonths(1).AddDays(-1));
 				if (PendingIndex == -1 && PendingCount == -1)
@@ -1293,7 +1293,7 @@ namespace Kakeibo
 			}
 			else if (scope == 1)
 			{
-				DateTime periodStart = Calculator.PeriodCalculator.GetYearStart(EarliestDate.Year + CategoryCombo.SelectedIndex);
+				DateTime periodStart = Calculator.PeriodCalculator.GetYearStart(EarliestDate.Year + TotalYearCombo.SelectedIndex);
 				PendingIndex = FindDateBand(1, periodStart);
 				PendingCount = FindDateBand(1, periodStart.AddYears(1).AddDays(-1));
 				if (PendingIndex == -1 && PendingCount == -1)
@@ -1341,20 +1341,20 @@ namespace Kakeibo
 			}
 
 			// 表を作り直す
-			MainGrid.Columns.Clear();
-			MainGrid.Rows.Clear();
+			TotalSheet.Columns.Clear();
+			TotalSheet.Rows.Clear();
 			PendingIds.Clear();
 			PendingOrder.Clear();
 			BuildHeaderRows(scope);
 			BuildTotalRows(scope);
-			BuildBalanceRows(AccountCombo.SelectedIndex);
+			BuildBalanceRows(TotalPeriodCombo.SelectedIndex);
 			BuildCategoryRows(scope);
 			for (int i=0;i<Ledger.AddInfoData.Count;i++)
 			{
 				BuildAccountRows(i, scope);
 			}
-			MainGrid.Columns[1].DividerWidth = 1;
-			MainGrid.Rows[0].Frozen = true;
+			TotalSheet.Columns[1].DividerWidth = 1;
+			TotalSheet.Rows[0].Frozen = true;
 			AutoSizeColumns();
 		}
 

@@ -54,7 +54,7 @@ namespace Kakeibo
                     r = 0;
                 }
                 CalendarGrid.FirstDisplayedCell = CalendarGrid[0, r];
-                ViewSelector.SelectedIndex = 1;
+                MainTabs.SelectedIndex = 1;
             }
 
             if (ActiveColumn >= 6)
@@ -94,7 +94,7 @@ namespace Kakeibo
             // AutoCompleteCustomSource に入力補完リストの候補を設定する
             ActiveEditor.AutoCompleteCustomSource = AutoCompleteItems;
 
-            ActiveEditor.ContextMenuStrip = DayContextMenu;
+            ActiveEditor.ContextMenuStrip = EditMenu;
         }
 
         private void HandleEditorKeyDown(object sender, KeyEventArgs e)
@@ -410,11 +410,11 @@ namespace Kakeibo
                 return;
             }
 
-            if (ViewSelector.SelectedIndex == 0)
+            if (MainTabs.SelectedIndex == 0)
             {
                 MoneyGrid[ActiveColumn, ActiveRow].Value = Ledger.CategoryNode[n].Text;
             }
-            if (ViewSelector.SelectedIndex == 4)
+            if (MainTabs.SelectedIndex == 4)
             {
                 CategoryGrid.CurrentCell = CategoryGrid[CategoryGrid.CurrentCell.ColumnIndex, CategoryRowIndices[n]];
             }
@@ -759,7 +759,7 @@ namespace Kakeibo
 
         private void HandleCategoryTreeKeyUp(object sender, KeyEventArgs e)
         {
-            if (ViewSelector.SelectedIndex == 0)
+            if (MainTabs.SelectedIndex == 0)
             {
                 LastKey = e.KeyCode;
                 if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return)
@@ -790,7 +790,7 @@ namespace Kakeibo
 
         private void HandleCategoryTreeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            if (ViewSelector.SelectedIndex == 0)
+            if (MainTabs.SelectedIndex == 0)
             {
                 if (IsSorting)
                 {
@@ -812,7 +812,7 @@ namespace Kakeibo
                     return;
                 }
             }
-            else if (ViewSelector.SelectedIndex == 4 && e.Button == MouseButtons.Right)
+            else if (MainTabs.SelectedIndex == 4 && e.Button == MouseButtons.Right)
             {
                 CategoryTree.SelectedNode = e.Node;
             }
@@ -1055,12 +1055,12 @@ namespace Kakeibo
 
             e.Effect = DragDropEffects.Move;
 
-            ColumnContextMenu2.Items[0].Enabled = true;
-            ColumnContextMenu2.Items[1].Enabled = true;
+            DragMenu.Items[0].Enabled = true;
+            DragMenu.Items[1].Enabled = true;
 
             if (DropTargetCategory < 5)
             {
-                ColumnContextMenu2.Items[0].Enabled = false;
+                DragMenu.Items[0].Enabled = false;
             }
             else
             {
@@ -1068,7 +1068,7 @@ namespace Kakeibo
                 {
                     if (DropTargetNode.Parent.Nodes[i].Text == DraggedNode.Text && DropTargetNode.Parent.Nodes[i] != DraggedNode)
                     {
-                        ColumnContextMenu2.Items[0].Enabled = false;
+                        DragMenu.Items[0].Enabled = false;
                     }
                 }
             }
@@ -1077,12 +1077,12 @@ namespace Kakeibo
             {
                 if (DropTargetNode.Nodes[i].Text == DraggedNode.Text && DropTargetNode.Nodes[i] != DraggedNode)
                 {
-                    ColumnContextMenu2.Items[1].Enabled = false;
+                    DragMenu.Items[1].Enabled = false;
                 }
             }
 
-            ColumnContextMenu2.Show(new Point(e.X, e.Y));
-            ColumnContextMenu2.Show();
+            DragMenu.Show(new Point(e.X, e.Y));
+            DragMenu.Show();
         }
         private static bool IsDescendantNode(TreeNode nd, TreeNode tg)
         {
@@ -1144,7 +1144,7 @@ namespace Kakeibo
             }
             UpdateControlStates();
 
-            bool before = NewEntryMenuItem.Enabled;
+            bool before = SaveMenuItem.Enabled;
             EnableAllControls();
 
             if (!before)
@@ -1165,7 +1165,7 @@ namespace Kakeibo
                 return;
             }
             UpdateControlStates();
-            bool before = AboutMenuItem.Enabled;
+            bool before = SaveAsMenuItem.Enabled;
             EnableAllControls();
             if (!before)
             {
@@ -1212,7 +1212,7 @@ namespace Kakeibo
             }
             UpdateControlStates();
 
-            bool before = ExitMenuItem2.Enabled;
+            bool before = ExitWithoutSavingMenuItem.Enabled;
             EnableAllControls();
             if (!before)
             {
@@ -1255,7 +1255,7 @@ namespace Kakeibo
                 return;
             }
             UpdateControlStates();
-            bool before = BudgetMenuItem.Enabled;
+            bool before = ExportCsvMenuItem.Enabled;
             EnableAllControls();
             if (!before)
             {
@@ -1321,7 +1321,7 @@ namespace Kakeibo
                 return;
             }
             UpdateControlStates();
-            bool before = ExportMenuItem2.Enabled;
+            bool before = ImportCsvMenuItem.Enabled;
             EnableAllControls();
             if (!before)
             {

@@ -15,13 +15,13 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = AccountMenuItem.Enabled;
+			bool enabled = NextMonthMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				if (MoneyGrid.Focused == false) {
 					return;
 				}
@@ -39,7 +39,7 @@ namespace Kakeibo {
 				}
 				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, row];
 			}
-			if (ViewSelector.SelectedIndex == 1) {
+			if (MainTabs.SelectedIndex == 1) {
 				if ((CalendarGrid.Focused || CalendarGrid.IsCurrentCellInEditMode) == false) {
 					return;
 				}
@@ -66,12 +66,12 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = AccountRenameMenuItem.Enabled;
+			bool enabled = PreviousMonthMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
 			}
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				if (MoneyGrid.Focused == false) {
 					return;
 				}
@@ -94,7 +94,7 @@ namespace Kakeibo {
 				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, Math.Max(row, 0)];
 			}
 			// 月間ビュー
-			if (ViewSelector.SelectedIndex == 1) {
+			if (MainTabs.SelectedIndex == 1) {
 				if ((CalendarGrid.Focused || CalendarGrid.IsCurrentCellInEditMode) == false) {
 					return;
 				}
@@ -123,13 +123,13 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = ImportMenuItem.Enabled;
+			bool enabled = TodayMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				if (MoneyGrid.Focused == false) {
 					return;
 				}
@@ -153,7 +153,7 @@ namespace Kakeibo {
 				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, nearestRow];
 			}
 
-			if (ViewSelector.SelectedIndex == 1) {
+			if (MainTabs.SelectedIndex == 1) {
 				if ((CalendarGrid.Focused || CalendarGrid.IsCurrentCellInEditMode) == false) {
 					return;
 				}
@@ -247,7 +247,7 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = ChartMenuItem.Enabled;
+			bool enabled = PreviousEmptyCellMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
@@ -279,7 +279,7 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = ExportMenuItem.Enabled;
+			bool enabled = FindMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
@@ -312,7 +312,7 @@ namespace Kakeibo {
 		}
 
 		void FindNext() {
-			if (ViewSelector.SelectedIndex == 0) {  // 記入
+			if (MainTabs.SelectedIndex == 0) {  // 記入
 				if (SearchPanel.SearchComboBox.Text == "" || SearchPanel.SearchComboBox.Text == null) {
 					return;
 				}
@@ -378,7 +378,7 @@ namespace Kakeibo {
 				}
 			}
 
-			if (ViewSelector.SelectedIndex == 1) {  // 月間ビュー
+			if (MainTabs.SelectedIndex == 1) {  // 月間ビュー
 				if (SearchPanel.SearchComboBox.Text == "" || SearchPanel.SearchComboBox.Text == null) {
 					return;
 				}
@@ -424,11 +424,11 @@ namespace Kakeibo {
 		public void StartSearch() {
 			ScrollStep = 1;
 			if (SearchPanel.IsDirty == true) {
-				if (ViewSelector.SelectedIndex == 0) {
+				if (MainTabs.SelectedIndex == 0) {
 					MoneyGrid.CurrentCell = MoneyGrid[0, 0];
 				}
 
-				if (ViewSelector.SelectedIndex == 1) {
+				if (MainTabs.SelectedIndex == 1) {
 					CalendarGrid.CurrentCell = CalendarGrid[2, 0];
 				}
 
@@ -443,7 +443,7 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = CopyMenuItem3.Enabled;
+			bool enabled = FindPreviousMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
@@ -527,7 +527,7 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = AddEntryItem.Enabled;
+			bool enabled = AdjustBalanceMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
@@ -574,13 +574,13 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = AboutMenuItem2.Enabled;
+			bool enabled = SumMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0) {  // 収支データ一覧
+			if (MainTabs.SelectedIndex == 0) {  // 収支データ一覧
 				DataGridViewCell[] cells = new DataGridViewCell[MoneyGrid.SelectedCells.Count];  // 配列を初期化
 				MoneyGrid.SelectedCells.CopyTo(cells, 0);  // 配列に１つずつ代入
 
@@ -604,9 +604,9 @@ namespace Kakeibo {
 				MessageBox.Show("合計 " + total.ToString("N0"));
 			}
 
-			if (ViewSelector.SelectedIndex == 2) {  // 集計グラフ・科目切り換え
-				DataGridViewCell[] cells = new DataGridViewCell[MainGrid.SelectedCells.Count];  // 配列を初期化
-				MainGrid.SelectedCells.CopyTo(cells, 0);  // 配列に１つずつ代入
+			if (MainTabs.SelectedIndex == 2) {  // 集計グラフ・科目切り換え
+				DataGridViewCell[] cells = new DataGridViewCell[TotalSheet.SelectedCells.Count];  // 配列を初期化
+				TotalSheet.SelectedCells.CopyTo(cells, 0);  // 配列に１つずつ代入
 
 				long total = 0;
 				for (int i = 0; i < cells.Length; i++) {
@@ -653,7 +653,7 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = ItemCopyMenuItem.Enabled;
+			bool enabled = ConsumptionTaxMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
@@ -727,7 +727,7 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = ItemEditMenuItem.Enabled;
+			bool enabled = ResetCurrentMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
@@ -762,7 +762,7 @@ namespace Kakeibo {
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0 || ViewSelector.SelectedIndex == 2 || ViewSelector.SelectedIndex == 3) {  // 収支データ一覧・集計グラフ・推移グラフ
+			if (MainTabs.SelectedIndex == 0 || MainTabs.SelectedIndex == 2 || MainTabs.SelectedIndex == 3) {  // 収支データ一覧・集計グラフ・推移グラフ
 				ClearAllShortcuts();
 				CategoryPanelView.ShowDialog();
 				RefreshShortcuts();
@@ -779,13 +779,13 @@ namespace Kakeibo {
 						SortRecords();  // 未記入行なしで該当なしの場合
 						MessageDialogs.ShowInformation("条件に適合する記入行はありませんでした。フィルタを解除しました。");
 					} else if (PendingMoneyData.Count == 0) {
-						ReportTab.Text = "収支";
+						MoneyTab.Text = "収支";
 						MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
 						MoneyGrid.Refresh();
 						ApplyDayStyles();
 						MessageDialogs.ShowInformation("フィルタされた行はありませんでした。");
 					} else {
-						ReportTab.Text = "収支(フィルタ適用)";
+						MoneyTab.Text = "収支(フィルタ適用)";
 						MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
 						MoneyGrid.Refresh();
 						ApplyDayStyles();
@@ -806,7 +806,7 @@ namespace Kakeibo {
 				}
 			}
 
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				ShowStatusText(BuildSummaryText(), true);
 			}
 		}
@@ -920,7 +920,7 @@ namespace Kakeibo {
 			}
 
 			SortRecords();
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				ShowStatusText(BuildSummaryText(), true);
 			}
 		}
@@ -944,8 +944,8 @@ namespace Kakeibo {
 				column = 0;
 			}
 
-			ReportTab.Text = "収支";
-			SettingsTab.Text = "集計";
+			MoneyTab.Text = "収支";
+			TotalTab.Text = "集計";
 			GraphTab.Text = "グラフ";
 
 			if (PendingMoneyData.Count > 0) {
@@ -1031,7 +1031,7 @@ namespace Kakeibo {
 			}
 
 			UpdateControlStates();
-			bool enabled = CategoryMoveMenuItem.Enabled;
+			bool enabled = InputPatternMenuItem.Enabled;
 			EnableAllControls();
 			if (enabled == false) {
 				return;
@@ -1051,32 +1051,32 @@ namespace Kakeibo {
 			}
 
 			int j;
-			for (j = 0; j < MonthContextMenu.Items.Count; j++) {
-				MonthContextMenu.Items[j].Click -= InsertPatternEntry;
+			for (j = 0; j < PatternInputMenu.Items.Count; j++) {
+				PatternInputMenu.Items[j].Click -= InsertPatternEntry;
 			}
 
-			MonthContextMenu.Items.Clear();
+			PatternInputMenu.Items.Clear();
 			int k;
 			for (k = 0; k < names.Count; k++) {
-				MonthContextMenu.Items.Add(names[k]);
+				PatternInputMenu.Items.Add(names[k]);
 			}
 			int l;
-			for (l = 0; l < MonthContextMenu.Items.Count; l++) {
-				MonthContextMenu.Items[l].Click += InsertPatternEntry;
+			for (l = 0; l < PatternInputMenu.Items.Count; l++) {
+				PatternInputMenu.Items[l].Click += InsertPatternEntry;
 			}
 
-			ApplyThemeToControl(MonthContextMenu);
+			ApplyThemeToControl(PatternInputMenu);
 			Rectangle rect = MoneyGrid.GetCellDisplayRectangle(ActiveColumn, ActiveRow, false);
-			MonthContextMenu.Show(MoneyGrid, rect.X, rect.Y + rect.Height);
+			PatternInputMenu.Show(MoneyGrid, rect.X, rect.Y + rect.Height);
 		}
 
 		void InsertPatternEntry(object sender, EventArgs e) {
 			InputPatterns.Sort(CompareInputPatterns);
 			string name = "";
 			int i;
-			for (i = 0; i < MonthContextMenu.Items.Count; i++) {
-				if (sender == MonthContextMenu.Items[i]) {
-					name = MonthContextMenu.Items[i].Text;
+			for (i = 0; i < PatternInputMenu.Items.Count; i++) {
+				if (sender == PatternInputMenu.Items[i]) {
+					name = PatternInputMenu.Items[i].Text;
 				}
 			}
 

@@ -51,268 +51,268 @@ namespace Kakeibo
             DataGridViewCellStyle dataGridViewCellStyle38 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle39 = new DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
-            DayContextMenu = new ContextMenuStrip(Components);
-            DeleteMenuItem2 = new ToolStripMenuItem();
-            ClearMenuItem = new ToolStripMenuItem();
-            ViewSeparatorOne = new ToolStripSeparator();
-            EditMenuItem2 = new ToolStripMenuItem();
-            CopyMenuItem = new ToolStripMenuItem();
-            SaveMenuItem = new ToolStripMenuItem();
-            DeleteRowsMenuItem = new ToolStripMenuItem();
-            SelectAllMenuItem = new ToolStripMenuItem();
-            ViewSeparatorTwo = new ToolStripSeparator();
-            CompactMenuItem = new ToolStripMenuItem();
-            FullScreenMenuItem = new ToolStripMenuItem();
-            HelpMenuItem = new ToolStripMenuItem();
-            ColumnContextMenu = new ContextMenuStrip(Components);
-            ExitMenuItem = new ToolStripMenuItem();
+            EditMenu = new ContextMenuStrip(Components);
             UndoMenuItem = new ToolStripMenuItem();
-            ReportMenuItem = new ToolStripMenuItem();
-            RowContextMenu = new ContextMenuStrip(Components);
-            SaveAsMenuItem = new ToolStripMenuItem();
-            EditMenuItem = new ToolStripMenuItem();
+            ClearMenuItem = new ToolStripMenuItem();
+            EditSeparatorOne = new ToolStripSeparator();
             CutMenuItem = new ToolStripMenuItem();
-            CategoryMenu = new ContextMenuStrip(Components);
-            NewEntryMenuItem = new ToolStripMenuItem();
-            AboutMenuItem = new ToolStripMenuItem();
+            CopyMenuItem = new ToolStripMenuItem();
+            PasteMenuItem = new ToolStripMenuItem();
+            DeleteRowsMenuItem = new ToolStripMenuItem();
+            InsertRowMenuItem = new ToolStripMenuItem();
+            EditSeparatorTwo = new ToolStripSeparator();
+            SortEarlierMenuItem = new ToolStripMenuItem();
+            SortLaterMenuItem = new ToolStripMenuItem();
+            EditMenuItem = new ToolStripMenuItem();
+            AddInfoListMenu = new ContextMenuStrip(Components);
+            NewColumnMenuItem = new ToolStripMenuItem();
+            DeleteColumnMenuItem = new ToolStripMenuItem();
+            RenameColumnMenuItem = new ToolStripMenuItem();
+            AccountSheetMenu = new ContextMenuStrip(Components);
+            NewAccountMenuItem = new ToolStripMenuItem();
+            DeleteAccountMenuItem = new ToolStripMenuItem();
+            FileMenuItem = new ToolStripMenuItem();
+            FileMenu = new ContextMenuStrip(Components);
+            SaveMenuItem = new ToolStripMenuItem();
+            SaveAsMenuItem = new ToolStripMenuItem();
             CloseMenuItem = new ToolStripMenuItem();
-            ExitMenuItem2 = new ToolStripMenuItem();
-            ToolsSeparator = new ToolStripSeparator();
-            BudgetMenuItem = new ToolStripMenuItem();
-            ExportMenuItem2 = new ToolStripMenuItem();
+            ExitWithoutSavingMenuItem = new ToolStripMenuItem();
+            FileSeparator = new ToolStripSeparator();
+            ExportCsvMenuItem = new ToolStripMenuItem();
+            ImportCsvMenuItem = new ToolStripMenuItem();
             MainMenu = new MenuStrip();
-            CopyMenuItem2 = new ToolStripMenuItem();
+            MoveMenuItem = new ToolStripMenuItem();
             AccountContextMenu = new ContextMenuStrip(Components);
-            AccountNewMenuItem = new ToolStripMenuItem();
-            AccountDeleteMenuItem = new ToolStripMenuItem();
-            AccountRenameMenuItem = new ToolStripMenuItem();
-            AccountMenuItem = new ToolStripMenuItem();
-            ImportMenuItem = new ToolStripMenuItem();
-            ViewSeparatorThree = new ToolStripSeparator();
-            ChartMenuItem = new ToolStripMenuItem();
+            PreviousDayMenuItem = new ToolStripMenuItem();
+            NextDayMenuItem = new ToolStripMenuItem();
+            PreviousMonthMenuItem = new ToolStripMenuItem();
+            NextMonthMenuItem = new ToolStripMenuItem();
+            TodayMenuItem = new ToolStripMenuItem();
+            MoveSeparatorOne = new ToolStripSeparator();
+            PreviousEmptyCellMenuItem = new ToolStripMenuItem();
             NextCellItem = new ToolStripMenuItem();
-            ViewSeparatorFour = new ToolStripSeparator();
-            ExportMenuItem = new ToolStripMenuItem();
-            CopyMenuItem3 = new ToolStripMenuItem();
+            MoveSeparatorTwo = new ToolStripSeparator();
+            FindMenuItem = new ToolStripMenuItem();
+            FindPreviousMenuItem = new ToolStripMenuItem();
             FindNextItem = new ToolStripMenuItem();
-            PrintMenuItem = new ToolStripMenuItem();
-            ChartContextMenu = new ContextMenuStrip(Components);
+            ToolsMenuItem = new ToolStripMenuItem();
+            ToolsMenu = new ContextMenuStrip(Components);
             AddTransferItem = new ToolStripMenuItem();
-            AddEntryItem = new ToolStripMenuItem();
-            HelpSeparatorOne = new ToolStripSeparator();
-            AboutMenuItem2 = new ToolStripMenuItem();
-            ItemCopyMenuItem = new ToolStripMenuItem();
-            ItemEditMenuItem = new ToolStripMenuItem();
-            HelpSeparatorTwo = new ToolStripSeparator();
+            AdjustBalanceMenuItem = new ToolStripMenuItem();
+            ToolsSeparatorOne = new ToolStripSeparator();
+            SumMenuItem = new ToolStripMenuItem();
+            ConsumptionTaxMenuItem = new ToolStripMenuItem();
+            ResetCurrentMenuItem = new ToolStripMenuItem();
+            ToolsSeparatorTwo = new ToolStripSeparator();
             FilterItem = new ToolStripMenuItem();
             ClearFilterItem = new ToolStripMenuItem();
-            CategorySeparator = new ToolStripSeparator();
-            CategoryMoveMenuItem = new ToolStripMenuItem();
-            CategoryRenameMenuItem = new ToolStripMenuItem();
-            RedoMenuItem = new ToolStripMenuItem();
-            AccountMenu = new ContextMenuStrip(Components);
-            DeleteMenuItem = new ToolStripMenuItem();
-            RedoMenuItem2 = new ToolStripMenuItem();
-            CategoryDeleteMenuItem = new ToolStripMenuItem();
+            ToolsSeparatorThree = new ToolStripSeparator();
+            InputPatternMenuItem = new ToolStripMenuItem();
+            RegisterPatternMenuItem = new ToolStripMenuItem();
+            OtherMenuItem = new ToolStripMenuItem();
+            OtherMenu = new ContextMenuStrip(Components);
+            SettingsMenuItem = new ToolStripMenuItem();
+            HelpMenuItem = new ToolStripMenuItem();
+            AboutMenuItem = new ToolStripMenuItem();
             StatusBar = new StatusStrip();
             StatusLabel = new ToolStripStatusLabel();
-            GridContextMenu = new ContextMenuStrip(Components);
+            EmptyMenu = new ContextMenuStrip(Components);
             SidePanel = new Panel();
-            ViewSelector = new ConfigTabControl();
-            ReportTab = new TabPage();
+            MainTabs = new ConfigTabControl();
+            MoneyTab = new TabPage();
             MoneyGrid = new BufferedGridView();
-            EntryContextMenu = new ContextMenuStrip(Components);
-            EntryNewMenuItem = new ToolStripMenuItem();
-            EntryDeleteMenuItem = new ToolStripMenuItem();
-            EntrySeparator = new ToolStripSeparator();
-            EntryEditMenuItem = new ToolStripMenuItem();
-            EntryCopyMenuItem = new ToolStripMenuItem();
-            EntryPasteMenuItem = new ToolStripMenuItem();
-            EntryMoveMenuItem = new ToolStripMenuItem();
-            ItemRenameMenuItem = new ToolStripMenuItem();
-            LedgerTab = new TabPage();
+            MoneyMenu = new ContextMenuStrip(Components);
+            MoneyUndoMenuItem = new ToolStripMenuItem();
+            MoneyClearMenuItem = new ToolStripMenuItem();
+            MoneySeparator = new ToolStripSeparator();
+            MoneyCutMenuItem = new ToolStripMenuItem();
+            MoneyCopyMenuItem = new ToolStripMenuItem();
+            MoneyPasteMenuItem = new ToolStripMenuItem();
+            MoneyDeleteRowsMenuItem = new ToolStripMenuItem();
+            MoneyInsertRowMenuItem = new ToolStripMenuItem();
+            DiaryTab = new TabPage();
             CalendarGrid = new CalendarGrid();
-            PatternContextMenu = new ContextMenuStrip(Components);
-            PatternNewMenuItem = new ToolStripMenuItem();
-            PatternDeleteMenuItem = new ToolStripMenuItem();
-            PatternSeparator = new ToolStripSeparator();
-            PatternEditMenuItem = new ToolStripMenuItem();
-            PatternCopyMenuItem = new ToolStripMenuItem();
-            ItemSortMenuItem = new ToolStripMenuItem();
-            SettingsTab = new TabPage();
+            DiaryMenu = new ContextMenuStrip(Components);
+            DiaryUndoMenuItem = new ToolStripMenuItem();
+            DiaryClearMenuItem = new ToolStripMenuItem();
+            DiarySeparator = new ToolStripSeparator();
+            DiaryCutMenuItem = new ToolStripMenuItem();
+            DiaryCopyMenuItem = new ToolStripMenuItem();
+            DiaryPasteMenuItem = new ToolStripMenuItem();
+            TotalTab = new TabPage();
             MeasureLabel = new Label();
-            MainGrid = new CategoryGridView();
-            ItemContextMenu = new ContextMenuStrip(Components);
-            ItemNewMenuItem = new ToolStripMenuItem();
-            FilterPanelBox = new Panel();
-            MonthLabel = new Label();
-            YearLabel = new Label();
-            PeriodCombo = new ComboBox();
-            CategoryCombo = new ComboBox();
-            AccountCombo = new ComboBox();
+            TotalSheet = new CategoryGridView();
+            TotalMenu = new ContextMenuStrip(Components);
+            TotalCopyMenuItem = new ToolStripMenuItem();
+            TotalOptionsPanel = new Panel();
+            TotalPeriodLabel = new Label();
+            TotalUnitLabel = new Label();
+            TotalMonthCombo = new ComboBox();
+            TotalYearCombo = new ComboBox();
+            TotalPeriodCombo = new ComboBox();
             GraphTab = new TabPage();
-            MainTabControl = new System.Windows.Forms.TabControl();
-            AccountTabPanel = new ChartCanvas();
-            ItemListContextMenu = new ContextMenuStrip(Components);
-            ItemDeleteMenuItem = new ToolStripMenuItem();
-            FilterMonthLabel = new Label();
-            FilterDayLabel = new Label();
-            CompareDayCombo = new ComboBox();
-            FromMonthCombo = new ComboBox();
-            ShowArchivedCheck = new CheckBox();
-            ShowMarkersCheck = new CheckBox();
-            ShowBaselineCheck = new CheckBox();
-            DayLabel = new Label();
-            ItemCheckList = new CheckedListBox();
-            BudgetCheck = new CheckBox();
-            CumulativeCheck = new CheckBox();
-            DayCombo = new ComboBox();
-            IntervalCombo = new ComboBox();
-            CategoryTabPanel = new ChartCanvas();
-            EndMonthCombo2 = new ComboBox();
-            StartMonthCombo = new ComboBox();
-            FilterTypeLabel = new Label();
-            FilterNameLabel = new Label();
-            EndYearCombo = new ComboBox();
-            ShowDetailCheck = new CheckBox();
-            RoundingLabel = new Label();
-            CumulativeCheck2 = new CheckBox();
-            MainCategoryCombo = new ComboBox();
-            PeriodCombo2 = new ComboBox();
-            ReportTabPanel = new ChartCanvas();
-            CompareLabel = new Label();
-            EndMonthCombo = new ComboBox();
-            EndDayCombo = new ComboBox();
-            CompareYearCombo = new ComboBox();
-            CompareMonthCombo = new ComboBox();
-            MonthTab = new TabPage();
-            MainSplitter = new System.Windows.Forms.SplitContainer();
+            GraphTabs = new System.Windows.Forms.TabControl();
+            LineGraphTab = new ChartCanvas();
+            GraphMenu = new ContextMenuStrip(Components);
+            GraphCopyMenuItem = new ToolStripMenuItem();
+            LineEndLabel = new Label();
+            LineStartLabel = new Label();
+            LineEndCombo = new ComboBox();
+            LineStartCombo = new ComboBox();
+            LineYScaleCheck = new CheckBox();
+            LineXScaleCheck = new CheckBox();
+            LineMarkerCheck = new CheckBox();
+            LineUnitLabel = new Label();
+            LineItemList = new CheckedListBox();
+            LineBudgetCheck = new CheckBox();
+            LineTotalCheck = new CheckBox();
+            LineKindCombo = new ComboBox();
+            LinePeriodCombo = new ComboBox();
+            BarGraphTab = new ChartCanvas();
+            BarEndCombo = new ComboBox();
+            BarStartCombo = new ComboBox();
+            BarEndLabel = new Label();
+            BarStartLabel = new Label();
+            BarItemCombo = new ComboBox();
+            BarYScaleCheck = new CheckBox();
+            BarUnitLabel = new Label();
+            BarTotalCheck = new CheckBox();
+            BarKindCombo = new ComboBox();
+            BarPeriodCombo = new ComboBox();
+            PieGraphTab = new ChartCanvas();
+            PieUnitLabel = new Label();
+            PieItemCombo = new ComboBox();
+            PieKindCombo = new ComboBox();
+            PieMonthCombo = new ComboBox();
+            PiePeriodCombo = new ComboBox();
+            CategoryTab = new TabPage();
+            CategorySplitter = new System.Windows.Forms.SplitContainer();
             CategoryTree = new TreeView();
             CategoryContextMenu = new ContextMenuStrip(Components);
-            TransferNewMenuItem = new ToolStripMenuItem();
-            TransferDeleteMenuItem = new ToolStripMenuItem();
-            TransferEditMenuItem = new ToolStripMenuItem();
-            TransferCopyMenuItem = new ToolStripMenuItem();
+            NewSiblingCategoryMenuItem = new ToolStripMenuItem();
+            NewChildCategoryMenuItem = new ToolStripMenuItem();
+            DeleteCategoryMenuItem = new ToolStripMenuItem();
+            RenameCategoryMenuItem = new ToolStripMenuItem();
             CategoryGrid = new CategoryGridView();
-            TransferSelectColumn = new DataGridViewCheckBoxColumn();
-            TransferDateColumn = new DataGridViewTextBoxColumn();
-            TransferFromColumn = new DataGridViewTextBoxColumn();
-            TransferToColumn = new DataGridViewTextBoxColumn();
-            TransferKindColumn = new DataGridViewComboBoxColumn();
-            TransferAmountColumn = new DataGridViewTextBoxColumn();
-            SummaryTab = new TabPage();
-            SearchTextBox = new TextBox();
-            SideSplitter = new System.Windows.Forms.SplitContainer();
+            CategoryCheckColumn = new DataGridViewCheckBoxColumn();
+            CategoryNameColumn = new DataGridViewTextBoxColumn();
+            CategoryShortCutColumn = new DataGridViewTextBoxColumn();
+            CategoryBudgetColumn = new DataGridViewTextBoxColumn();
+            CategoryAccountColumn = new DataGridViewComboBoxColumn();
+            CategoryCommentColumn = new DataGridViewTextBoxColumn();
+            AccountTab = new TabPage();
+            AddInfoTextBox = new TextBox();
+            AccountSplitter = new System.Windows.Forms.SplitContainer();
             AddInfoList = new ListBox();
-            PrimaryPicker = new CategoryGridView();
-            MonthSelectColumn = new DataGridViewCheckBoxColumn();
-            MonthDateColumn = new DataGridViewTextBoxColumn();
-            MonthIncomeColumn = new DataGridViewTextBoxColumn();
-            MonthExpenseColumn = new DataGridViewTextBoxColumn();
-            MonthBalanceColumn = new DataGridViewTextBoxColumn();
-            ItemNameColumn = new DataGridViewTextBoxColumn();
-            TransferTab = new TabPage();
-            TransferPicker = new CategoryGridView();
-            ItemCodeColumn = new DataGridViewTextBoxColumn();
-            ItemKindColumn = new DataGridViewTextBoxColumn();
-            AccountKindColumn = new DataGridViewComboBoxColumn();
-            ItemOrderColumn = new DataGridViewTextBoxColumn();
-            ItemNoteColumn = new DataGridViewTextBoxColumn();
-            AccountTypeColumn = new DataGridViewComboBoxColumn();
-            CategoryContextMenu2 = new ContextMenuStrip(Components);
-            CategoryEditMenuItem = new ToolStripMenuItem();
-            CategoryCopyMenuItem = new ToolStripMenuItem();
-            SaveDialog = new SaveFileDialog();
-            ShowStatusMenuItem = new ToolStripMenuItem();
-            ViewSeparatorFive = new ToolStripSeparator();
-            ColumnContextMenu2 = new ContextMenuStrip(Components);
-            FilterMenuItem = new ToolStripMenuItem();
-            SortMenuItem = new ToolStripMenuItem();
-            OpenDialog = new OpenFileDialog();
-            TransferSeparator = new ToolStripSeparator();
-            MonthContextMenu = new ContextMenuStrip(Components);
+            AddInfoSheet = new CategoryGridView();
+            AccountCheckColumn = new DataGridViewCheckBoxColumn();
             AccountNameColumn = new DataGridViewTextBoxColumn();
-            AccountCodeColumn = new DataGridViewTextBoxColumn();
-            AccountOrderColumn = new DataGridViewTextBoxColumn();
-            AccountNoteColumn = new DataGridViewTextBoxColumn();
-            MonthNoteColumn = new DataGridViewTextBoxColumn();
-            FilterAmountColumn = new DataGridViewTextBoxColumn();
-            FilterNoteColumn = new DataGridViewTextBoxColumn();
-            FilterTypeColumn = new DataGridViewTextBoxColumn();
-            FilterTagColumn = new DataGridViewTextBoxColumn();
-            ReportDateColumn = new DataGridViewTextBoxColumn();
-            ReportAmountColumn = new DataGridViewTextBoxColumn();
-            ReportNoteColumn = new DataGridViewTextBoxColumn();
-            ReportTotalColumn = new DataGridViewTextBoxColumn();
-            FilterDateColumn = new DataGridViewTextBoxColumn();
-            ColumnDate = new DataGridViewTextBoxColumn();
-            ColumnAmount = new DataGridViewTextBoxColumn();
-            ColumnNote = new DataGridViewTextBoxColumn();
-            ColumnBalance = new DataGridViewTextBoxColumn();
-            DateColumn = new DataGridViewTextBoxColumn();
-            AmountColumn = new DataGridViewTextBoxColumn();
-            NoteColumn = new DataGridViewTextBoxColumn();
-            DayContextMenu.SuspendLayout();
-            ColumnContextMenu.SuspendLayout();
-            RowContextMenu.SuspendLayout();
-            CategoryMenu.SuspendLayout();
+            AccountShortCutColumn = new DataGridViewTextBoxColumn();
+            AccountBudgetColumn = new DataGridViewTextBoxColumn();
+            AccountCommentColumn = new DataGridViewTextBoxColumn();
+            AccountCreditColumn = new DataGridViewTextBoxColumn();
+            PatternTab = new TabPage();
+            TransferPicker = new CategoryGridView();
+            PatternNameColumn = new DataGridViewTextBoxColumn();
+            PatternDateColumn = new DataGridViewTextBoxColumn();
+            PatternCategoryColumn = new DataGridViewComboBoxColumn();
+            PatternMoneyColumn = new DataGridViewTextBoxColumn();
+            PatternMemoColumn = new DataGridViewTextBoxColumn();
+            PatternAccountColumn = new DataGridViewComboBoxColumn();
+            PatternMenu = new ContextMenuStrip(Components);
+            AddPatternMenuItem = new ToolStripMenuItem();
+            DeletePatternMenuItem = new ToolStripMenuItem();
+            SaveDialog = new SaveFileDialog();
+            UnusedMenuItem = new ToolStripMenuItem();
+            UnusedSeparatorOne = new ToolStripSeparator();
+            DragMenu = new ContextMenuStrip(Components);
+            MoveHereMenuItem = new ToolStripMenuItem();
+            MoveIntoMenuItem = new ToolStripMenuItem();
+            OpenDialog = new OpenFileDialog();
+            UnusedSeparatorTwo = new ToolStripSeparator();
+            PatternInputMenu = new ContextMenuStrip(Components);
+            UnusedPatternNameColumn = new DataGridViewTextBoxColumn();
+            UnusedPatternDateColumn = new DataGridViewTextBoxColumn();
+            UnusedPatternMoneyColumn = new DataGridViewTextBoxColumn();
+            UnusedPatternMemoColumn = new DataGridViewTextBoxColumn();
+            UnusedCreditColumn = new DataGridViewTextBoxColumn();
+            UnusedCategoryColumn3 = new DataGridViewTextBoxColumn();
+            UnusedShortCutColumn3 = new DataGridViewTextBoxColumn();
+            UnusedBudgetColumn3 = new DataGridViewTextBoxColumn();
+            UnusedCommentColumn3 = new DataGridViewTextBoxColumn();
+            UnusedAccountColumn4 = new DataGridViewTextBoxColumn();
+            UnusedShortCutColumn4 = new DataGridViewTextBoxColumn();
+            UnusedBudgetColumn4 = new DataGridViewTextBoxColumn();
+            UnusedCommentColumn4 = new DataGridViewTextBoxColumn();
+            UnusedBudgetColumn = new DataGridViewTextBoxColumn();
+            UnusedCategoryColumn2 = new DataGridViewTextBoxColumn();
+            UnusedShortCutColumn2 = new DataGridViewTextBoxColumn();
+            UnusedBudgetColumn2 = new DataGridViewTextBoxColumn();
+            UnusedCommentColumn2 = new DataGridViewTextBoxColumn();
+            UnusedAccountColumn = new DataGridViewTextBoxColumn();
+            UnusedShortCutColumn = new DataGridViewTextBoxColumn();
+            UnusedCommentColumn = new DataGridViewTextBoxColumn();
+            EditMenu.SuspendLayout();
+            AddInfoListMenu.SuspendLayout();
+            AccountSheetMenu.SuspendLayout();
+            FileMenu.SuspendLayout();
             MainMenu.SuspendLayout();
             AccountContextMenu.SuspendLayout();
-            ChartContextMenu.SuspendLayout();
-            AccountMenu.SuspendLayout();
+            ToolsMenu.SuspendLayout();
+            OtherMenu.SuspendLayout();
             StatusBar.SuspendLayout();
             SidePanel.SuspendLayout();
-            ViewSelector.SuspendLayout();
-            ReportTab.SuspendLayout();
+            MainTabs.SuspendLayout();
+            MoneyTab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)MoneyGrid).BeginInit();
-            EntryContextMenu.SuspendLayout();
-            LedgerTab.SuspendLayout();
+            MoneyMenu.SuspendLayout();
+            DiaryTab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)CalendarGrid).BeginInit();
-            PatternContextMenu.SuspendLayout();
-            SettingsTab.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)MainGrid).BeginInit();
-            ItemContextMenu.SuspendLayout();
-            FilterPanelBox.SuspendLayout();
+            DiaryMenu.SuspendLayout();
+            TotalTab.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)TotalSheet).BeginInit();
+            TotalMenu.SuspendLayout();
+            TotalOptionsPanel.SuspendLayout();
             GraphTab.SuspendLayout();
-            MainTabControl.SuspendLayout();
-            AccountTabPanel.SuspendLayout();
-            ItemListContextMenu.SuspendLayout();
-            CategoryTabPanel.SuspendLayout();
-            ReportTabPanel.SuspendLayout();
-            MonthTab.SuspendLayout();
-            MainSplitter.Panel1.SuspendLayout();
-            MainSplitter.Panel2.SuspendLayout();
-            MainSplitter.SuspendLayout();
+            GraphTabs.SuspendLayout();
+            LineGraphTab.SuspendLayout();
+            GraphMenu.SuspendLayout();
+            BarGraphTab.SuspendLayout();
+            PieGraphTab.SuspendLayout();
+            CategoryTab.SuspendLayout();
+            CategorySplitter.Panel1.SuspendLayout();
+            CategorySplitter.Panel2.SuspendLayout();
+            CategorySplitter.SuspendLayout();
             CategoryContextMenu.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)CategoryGrid).BeginInit();
-            SummaryTab.SuspendLayout();
-            SideSplitter.Panel1.SuspendLayout();
-            SideSplitter.Panel2.SuspendLayout();
-            SideSplitter.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)PrimaryPicker).BeginInit();
-            TransferTab.SuspendLayout();
+            AccountTab.SuspendLayout();
+            AccountSplitter.Panel1.SuspendLayout();
+            AccountSplitter.Panel2.SuspendLayout();
+            AccountSplitter.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)AddInfoSheet).BeginInit();
+            PatternTab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)TransferPicker).BeginInit();
-            CategoryContextMenu2.SuspendLayout();
-            ColumnContextMenu2.SuspendLayout();
+            PatternMenu.SuspendLayout();
+            DragMenu.SuspendLayout();
             SuspendLayout();
             // 
-            // DayContextMenu
+            // EditMenu
             // 
-            DayContextMenu.Items.AddRange(new ToolStripItem[] { DeleteMenuItem2, ClearMenuItem, ViewSeparatorOne, EditMenuItem2, CopyMenuItem, SaveMenuItem, DeleteRowsMenuItem, SelectAllMenuItem, ViewSeparatorTwo, CompactMenuItem, FullScreenMenuItem });
-            DayContextMenu.Name = "contextMenuStrip1";
-            DayContextMenu.OwnerItem = HelpMenuItem;
-            DayContextMenu.RenderMode = ToolStripRenderMode.System;
-            DayContextMenu.ShowImageMargin = false;
-            DayContextMenu.Size = new Size(146, 214);
-            DayContextMenu.Opening += new System.ComponentModel.CancelEventHandler(OnSecondMenuOpening);
-            DayContextMenu.Closing += new ToolStripDropDownClosingEventHandler(OnSecondDropDownClosing);
+            EditMenu.Items.AddRange(new ToolStripItem[] { UndoMenuItem, ClearMenuItem, EditSeparatorOne, CutMenuItem, CopyMenuItem, PasteMenuItem, DeleteRowsMenuItem, InsertRowMenuItem, EditSeparatorTwo, SortEarlierMenuItem, SortLaterMenuItem });
+            EditMenu.Name = "contextMenuStrip1";
+            EditMenu.OwnerItem = EditMenuItem;
+            EditMenu.RenderMode = ToolStripRenderMode.System;
+            EditMenu.ShowImageMargin = false;
+            EditMenu.Size = new Size(146, 214);
+            EditMenu.Opening += new System.ComponentModel.CancelEventHandler(OnSecondMenuOpening);
+            EditMenu.Closing += new ToolStripDropDownClosingEventHandler(OnSecondDropDownClosing);
             // 
-            // DeleteMenuItem2
+            // UndoMenuItem
             // 
-            DeleteMenuItem2.Name = "MainMenuItem元に戻す";
-            DeleteMenuItem2.Size = new Size(145, 22);
-            DeleteMenuItem2.Text = "元に戻す(&Z)";
-            DeleteMenuItem2.Click += new EventHandler(OnUndoClick);
+            UndoMenuItem.Name = "MainMenuItem元に戻す";
+            UndoMenuItem.Size = new Size(145, 22);
+            UndoMenuItem.Text = "元に戻す(&Z)";
+            UndoMenuItem.Click += new EventHandler(OnUndoClick);
             // 
             // ClearMenuItem
             // 
@@ -321,17 +321,17 @@ namespace Kakeibo
             ClearMenuItem.Text = "未入力にする(&U)";
             ClearMenuItem.Click += new EventHandler(OnClearClick);
             // 
-            // ViewSeparatorOne
+            // EditSeparatorOne
             // 
-            ViewSeparatorOne.Name = "toolStripSeparator1";
-            ViewSeparatorOne.Size = new Size(142, 6);
+            EditSeparatorOne.Name = "toolStripSeparator1";
+            EditSeparatorOne.Size = new Size(142, 6);
             // 
-            // EditMenuItem2
+            // CutMenuItem
             // 
-            EditMenuItem2.Name = "MainMenuItem切り取り";
-            EditMenuItem2.Size = new Size(145, 22);
-            EditMenuItem2.Text = "切り取り(&X)";
-            EditMenuItem2.Click += new EventHandler(CutClick);
+            CutMenuItem.Name = "MainMenuItem切り取り";
+            CutMenuItem.Size = new Size(145, 22);
+            CutMenuItem.Text = "切り取り(&X)";
+            CutMenuItem.Click += new EventHandler(CutClick);
             // 
             // CopyMenuItem
             // 
@@ -341,12 +341,12 @@ namespace Kakeibo
             CopyMenuItem.Text = "コピー(&C)";
             CopyMenuItem.Click += new EventHandler(CopyClick);
             // 
-            // SaveMenuItem
+            // PasteMenuItem
             // 
-            SaveMenuItem.Name = "MainMenuItem貼り付け";
-            SaveMenuItem.Size = new Size(145, 22);
-            SaveMenuItem.Text = "貼り付け(&P)";
-            SaveMenuItem.Click += new EventHandler(PasteClick);
+            PasteMenuItem.Name = "MainMenuItem貼り付け";
+            PasteMenuItem.Size = new Size(145, 22);
+            PasteMenuItem.Text = "貼り付け(&P)";
+            PasteMenuItem.Click += new EventHandler(PasteClick);
             // 
             // DeleteRowsMenuItem
             // 
@@ -355,128 +355,128 @@ namespace Kakeibo
             DeleteRowsMenuItem.Text = "行削除(&D)";
             DeleteRowsMenuItem.Click += new EventHandler(DeleteRowsClick);
             // 
-            // SelectAllMenuItem
+            // InsertRowMenuItem
             // 
-            SelectAllMenuItem.Name = "MainMenuItem行挿入";
-            SelectAllMenuItem.Size = new Size(145, 22);
-            SelectAllMenuItem.Text = "行挿入(&I)";
-            SelectAllMenuItem.Click += new EventHandler(InsertRowClick);
+            InsertRowMenuItem.Name = "MainMenuItem行挿入";
+            InsertRowMenuItem.Size = new Size(145, 22);
+            InsertRowMenuItem.Text = "行挿入(&I)";
+            InsertRowMenuItem.Click += new EventHandler(InsertRowClick);
             // 
-            // ViewSeparatorTwo
+            // EditSeparatorTwo
             // 
-            ViewSeparatorTwo.Name = "toolStripSeparator2";
-            ViewSeparatorTwo.Size = new Size(142, 6);
+            EditSeparatorTwo.Name = "toolStripSeparator2";
+            EditSeparatorTwo.Size = new Size(142, 6);
             // 
-            // CompactMenuItem
+            // SortEarlierMenuItem
             // 
-            CompactMenuItem.Name = "MainMenuItem入力昇順にソート";
-            CompactMenuItem.Size = new Size(145, 22);
-            CompactMenuItem.Text = "入力昇順にソート(&A)";
-            CompactMenuItem.Click += new EventHandler(SortEarlierClick);
+            SortEarlierMenuItem.Name = "MainMenuItem入力昇順にソート";
+            SortEarlierMenuItem.Size = new Size(145, 22);
+            SortEarlierMenuItem.Text = "入力昇順にソート(&A)";
+            SortEarlierMenuItem.Click += new EventHandler(SortEarlierClick);
             // 
-            // FullScreenMenuItem
+            // SortLaterMenuItem
             // 
-            FullScreenMenuItem.Name = "MainMenuItem入力降順にソート";
-            FullScreenMenuItem.Size = new Size(145, 22);
-            FullScreenMenuItem.Text = "入力降順にソート(&B)";
-            FullScreenMenuItem.Click += new EventHandler(SortLaterClick);
-            // 
-            // HelpMenuItem
-            // 
-            HelpMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
-            HelpMenuItem.DropDown = DayContextMenu;
-            HelpMenuItem.Name = "MainMenu編集";
-            HelpMenuItem.Size = new Size(56, 20);
-            HelpMenuItem.Text = "編集(&E)";
-            // 
-            // ColumnContextMenu
-            // 
-            ColumnContextMenu.Items.AddRange(new ToolStripItem[] { ExitMenuItem, UndoMenuItem, ReportMenuItem });
-            ColumnContextMenu.Name = "cmsAddInfoList";
-            ColumnContextMenu.RenderMode = ToolStripRenderMode.System;
-            ColumnContextMenu.ShowImageMargin = false;
-            ColumnContextMenu.ShowItemToolTips = false;
-            ColumnContextMenu.Size = new Size(171, 70);
-            // 
-            // ExitMenuItem
-            // 
-            ExitMenuItem.Name = "ToolStripMenuItem新規列作成";
-            ExitMenuItem.Size = new Size(170, 22);
-            ExitMenuItem.Text = "新しい列を作る";
-            ExitMenuItem.Click += new EventHandler(AddColumnClick);
-            // 
-            // UndoMenuItem
-            // 
-            UndoMenuItem.Enabled = false;
-            UndoMenuItem.Name = "ToolStripMenuItem列削除";
-            UndoMenuItem.Size = new Size(170, 22);
-            UndoMenuItem.Text = "選択している列を削除する";
-            UndoMenuItem.Click += new EventHandler(DeleteColumnClick);
-            // 
-            // ReportMenuItem
-            // 
-            ReportMenuItem.Enabled = false;
-            ReportMenuItem.Name = "ToolStripMenuItem列名変更";
-            ReportMenuItem.Size = new Size(170, 22);
-            ReportMenuItem.Text = "列の名前を変更する";
-            ReportMenuItem.Click += new EventHandler(RenameColumnClick);
-            // 
-            // RowContextMenu
-            // 
-            RowContextMenu.Items.AddRange(new ToolStripItem[] { SaveAsMenuItem, EditMenuItem });
-            RowContextMenu.Name = "cmsAccountConfigSheet";
-            RowContextMenu.RenderMode = ToolStripRenderMode.System;
-            RowContextMenu.ShowImageMargin = false;
-            RowContextMenu.ShowItemToolTips = false;
-            RowContextMenu.Size = new Size(183, 48);
-            // 
-            // SaveAsMenuItem
-            // 
-            SaveAsMenuItem.Name = "ToolStripMenuItem新規口座作成";
-            SaveAsMenuItem.Size = new Size(182, 22);
-            SaveAsMenuItem.Text = "新しい口座を作る";
-            SaveAsMenuItem.Click += new EventHandler(AddAccountClick);
+            SortLaterMenuItem.Name = "MainMenuItem入力降順にソート";
+            SortLaterMenuItem.Size = new Size(145, 22);
+            SortLaterMenuItem.Text = "入力降順にソート(&B)";
+            SortLaterMenuItem.Click += new EventHandler(SortLaterClick);
             // 
             // EditMenuItem
             // 
-            EditMenuItem.Name = "ToolStripMenuItem口座削除";
-            EditMenuItem.Size = new Size(182, 22);
-            EditMenuItem.Text = "選択している口座を削除する";
-            EditMenuItem.Click += new EventHandler(DeleteAccountClick);
+            EditMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
+            EditMenuItem.DropDown = EditMenu;
+            EditMenuItem.Name = "MainMenu編集";
+            EditMenuItem.Size = new Size(56, 20);
+            EditMenuItem.Text = "編集(&E)";
             // 
-            // CutMenuItem
+            // AddInfoListMenu
             // 
-            CutMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
-            CutMenuItem.DropDown = CategoryMenu;
-            CutMenuItem.Name = "MainMenuファイル";
-            CutMenuItem.Size = new Size(66, 20);
-            CutMenuItem.Text = "ファイル(&F)";
+            AddInfoListMenu.Items.AddRange(new ToolStripItem[] { NewColumnMenuItem, DeleteColumnMenuItem, RenameColumnMenuItem });
+            AddInfoListMenu.Name = "cmsAddInfoList";
+            AddInfoListMenu.RenderMode = ToolStripRenderMode.System;
+            AddInfoListMenu.ShowImageMargin = false;
+            AddInfoListMenu.ShowItemToolTips = false;
+            AddInfoListMenu.Size = new Size(171, 70);
             // 
-            // CategoryMenu
+            // NewColumnMenuItem
             // 
-            CategoryMenu.Items.AddRange(new ToolStripItem[] { NewEntryMenuItem, AboutMenuItem, CloseMenuItem, ExitMenuItem2, ToolsSeparator, BudgetMenuItem, ExportMenuItem2 });
-            CategoryMenu.Name = "cmsFile";
-            CategoryMenu.OwnerItem = CutMenuItem;
-            CategoryMenu.RenderMode = ToolStripRenderMode.System;
-            CategoryMenu.ShowImageMargin = false;
-            CategoryMenu.ShowItemToolTips = false;
-            CategoryMenu.Size = new Size(153, 142);
-            CategoryMenu.Opening += new System.ComponentModel.CancelEventHandler(OnFirstMenuOpening);
-            CategoryMenu.Closing += new ToolStripDropDownClosingEventHandler(OnFirstDropDownClosing);
+            NewColumnMenuItem.Name = "ToolStripMenuItem新規列作成";
+            NewColumnMenuItem.Size = new Size(170, 22);
+            NewColumnMenuItem.Text = "新しい列を作る";
+            NewColumnMenuItem.Click += new EventHandler(AddColumnClick);
             // 
-            // NewEntryMenuItem
+            // DeleteColumnMenuItem
             // 
-            NewEntryMenuItem.Name = "MainMenuItem上書き保存";
-            NewEntryMenuItem.Size = new Size(152, 22);
-            NewEntryMenuItem.Text = "上書き保存(&S)";
-            NewEntryMenuItem.Click += new EventHandler(HandleSaveMenuClick);
+            DeleteColumnMenuItem.Enabled = false;
+            DeleteColumnMenuItem.Name = "ToolStripMenuItem列削除";
+            DeleteColumnMenuItem.Size = new Size(170, 22);
+            DeleteColumnMenuItem.Text = "選択している列を削除する";
+            DeleteColumnMenuItem.Click += new EventHandler(DeleteColumnClick);
             // 
-            // AboutMenuItem
+            // RenameColumnMenuItem
             // 
-            AboutMenuItem.Name = "MainMenuItem名前を付けて保存";
-            AboutMenuItem.Size = new Size(152, 22);
-            AboutMenuItem.Text = "名前を付けて保存(&A)";
-            AboutMenuItem.Click += new EventHandler(HandleSaveAsClick);
+            RenameColumnMenuItem.Enabled = false;
+            RenameColumnMenuItem.Name = "ToolStripMenuItem列名変更";
+            RenameColumnMenuItem.Size = new Size(170, 22);
+            RenameColumnMenuItem.Text = "列の名前を変更する";
+            RenameColumnMenuItem.Click += new EventHandler(RenameColumnClick);
+            // 
+            // AccountSheetMenu
+            // 
+            AccountSheetMenu.Items.AddRange(new ToolStripItem[] { NewAccountMenuItem, DeleteAccountMenuItem });
+            AccountSheetMenu.Name = "cmsAccountConfigSheet";
+            AccountSheetMenu.RenderMode = ToolStripRenderMode.System;
+            AccountSheetMenu.ShowImageMargin = false;
+            AccountSheetMenu.ShowItemToolTips = false;
+            AccountSheetMenu.Size = new Size(183, 48);
+            // 
+            // NewAccountMenuItem
+            // 
+            NewAccountMenuItem.Name = "ToolStripMenuItem新規口座作成";
+            NewAccountMenuItem.Size = new Size(182, 22);
+            NewAccountMenuItem.Text = "新しい口座を作る";
+            NewAccountMenuItem.Click += new EventHandler(AddAccountClick);
+            // 
+            // DeleteAccountMenuItem
+            // 
+            DeleteAccountMenuItem.Name = "ToolStripMenuItem口座削除";
+            DeleteAccountMenuItem.Size = new Size(182, 22);
+            DeleteAccountMenuItem.Text = "選択している口座を削除する";
+            DeleteAccountMenuItem.Click += new EventHandler(DeleteAccountClick);
+            // 
+            // FileMenuItem
+            // 
+            FileMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
+            FileMenuItem.DropDown = FileMenu;
+            FileMenuItem.Name = "MainMenuファイル";
+            FileMenuItem.Size = new Size(66, 20);
+            FileMenuItem.Text = "ファイル(&F)";
+            // 
+            // FileMenu
+            // 
+            FileMenu.Items.AddRange(new ToolStripItem[] { SaveMenuItem, SaveAsMenuItem, CloseMenuItem, ExitWithoutSavingMenuItem, FileSeparator, ExportCsvMenuItem, ImportCsvMenuItem });
+            FileMenu.Name = "cmsFile";
+            FileMenu.OwnerItem = FileMenuItem;
+            FileMenu.RenderMode = ToolStripRenderMode.System;
+            FileMenu.ShowImageMargin = false;
+            FileMenu.ShowItemToolTips = false;
+            FileMenu.Size = new Size(153, 142);
+            FileMenu.Opening += new System.ComponentModel.CancelEventHandler(OnFirstMenuOpening);
+            FileMenu.Closing += new ToolStripDropDownClosingEventHandler(OnFirstDropDownClosing);
+            // 
+            // SaveMenuItem
+            // 
+            SaveMenuItem.Name = "MainMenuItem上書き保存";
+            SaveMenuItem.Size = new Size(152, 22);
+            SaveMenuItem.Text = "上書き保存(&S)";
+            SaveMenuItem.Click += new EventHandler(HandleSaveMenuClick);
+            // 
+            // SaveAsMenuItem
+            // 
+            SaveAsMenuItem.Name = "MainMenuItem名前を付けて保存";
+            SaveAsMenuItem.Size = new Size(152, 22);
+            SaveAsMenuItem.Text = "名前を付けて保存(&A)";
+            SaveAsMenuItem.Click += new EventHandler(HandleSaveAsClick);
             // 
             // CloseMenuItem
             // 
@@ -485,37 +485,37 @@ namespace Kakeibo
             CloseMenuItem.Text = "保存して終了(&E)";
             CloseMenuItem.Click += new EventHandler(HandleCloseClick);
             // 
-            // ExitMenuItem2
+            // ExitWithoutSavingMenuItem
             // 
-            ExitMenuItem2.Name = "MainMenuItem保存せず終了";
-            ExitMenuItem2.Size = new Size(152, 22);
-            ExitMenuItem2.Text = "保存せず終了(&B)";
-            ExitMenuItem2.Click += new EventHandler(HandleExitClick);
+            ExitWithoutSavingMenuItem.Name = "MainMenuItem保存せず終了";
+            ExitWithoutSavingMenuItem.Size = new Size(152, 22);
+            ExitWithoutSavingMenuItem.Text = "保存せず終了(&B)";
+            ExitWithoutSavingMenuItem.Click += new EventHandler(HandleExitClick);
             // 
-            // ToolsSeparator
+            // FileSeparator
             // 
-            ToolsSeparator.Name = "toolStripSeparator7";
-            ToolsSeparator.Size = new Size(149, 6);
+            FileSeparator.Name = "toolStripSeparator7";
+            FileSeparator.Size = new Size(149, 6);
             // 
-            // BudgetMenuItem
+            // ExportCsvMenuItem
             // 
-            BudgetMenuItem.Name = "MainMenuItemCSV形式で保存";
-            BudgetMenuItem.Size = new Size(152, 22);
-            BudgetMenuItem.Text = "CSV形式で保存(&C)";
-            BudgetMenuItem.Click += new EventHandler(OnExportClick);
+            ExportCsvMenuItem.Name = "MainMenuItemCSV形式で保存";
+            ExportCsvMenuItem.Size = new Size(152, 22);
+            ExportCsvMenuItem.Text = "CSV形式で保存(&C)";
+            ExportCsvMenuItem.Click += new EventHandler(OnExportClick);
             // 
-            // ExportMenuItem2
+            // ImportCsvMenuItem
             // 
-            ExportMenuItem2.Name = "MainMenuItemCSV形式を読込み";
-            ExportMenuItem2.Size = new Size(152, 22);
-            ExportMenuItem2.Text = "CSV形式を読込み(&R)";
-            ExportMenuItem2.Click += new EventHandler(OnImportClick);
+            ImportCsvMenuItem.Name = "MainMenuItemCSV形式を読込み";
+            ImportCsvMenuItem.Size = new Size(152, 22);
+            ImportCsvMenuItem.Text = "CSV形式を読込み(&R)";
+            ImportCsvMenuItem.Click += new EventHandler(OnImportClick);
             // 
             // MainMenu
             // 
             MainMenu.BackColor = SystemColors.Control;
             MainMenu.BackgroundImageLayout = ImageLayout.None;
-            MainMenu.Items.AddRange(new ToolStripItem[] { CutMenuItem, HelpMenuItem, CopyMenuItem2, PrintMenuItem, RedoMenuItem });
+            MainMenu.Items.AddRange(new ToolStripItem[] { FileMenuItem, EditMenuItem, MoveMenuItem, ToolsMenuItem, OtherMenuItem });
             MainMenu.Location = new Point(0, 0);
             MainMenu.Name = "MainMenu";
             MainMenu.Padding = new Padding(7, 2, 0, 2);
@@ -524,18 +524,18 @@ namespace Kakeibo
             MainMenu.TabIndex = 3;
             MainMenu.Text = "menuStrip1";
             // 
-            // CopyMenuItem2
+            // MoveMenuItem
             // 
-            CopyMenuItem2.DropDown = AccountContextMenu;
-            CopyMenuItem2.Name = "MainMenu移動";
-            CopyMenuItem2.Size = new Size(56, 20);
-            CopyMenuItem2.Text = "移動(&J)";
+            MoveMenuItem.DropDown = AccountContextMenu;
+            MoveMenuItem.Name = "MainMenu移動";
+            MoveMenuItem.Size = new Size(56, 20);
+            MoveMenuItem.Text = "移動(&J)";
             // 
             // AccountContextMenu
             // 
-            AccountContextMenu.Items.AddRange(new ToolStripItem[] { AccountNewMenuItem, AccountDeleteMenuItem, AccountRenameMenuItem, AccountMenuItem, ImportMenuItem, ViewSeparatorThree, ChartMenuItem, NextCellItem, ViewSeparatorFour, ExportMenuItem, CopyMenuItem3, FindNextItem });
+            AccountContextMenu.Items.AddRange(new ToolStripItem[] { PreviousDayMenuItem, NextDayMenuItem, PreviousMonthMenuItem, NextMonthMenuItem, TodayMenuItem, MoveSeparatorOne, PreviousEmptyCellMenuItem, NextCellItem, MoveSeparatorTwo, FindMenuItem, FindPreviousMenuItem, FindNextItem });
             AccountContextMenu.Name = "cmsSearch";
-            AccountContextMenu.OwnerItem = CopyMenuItem2;
+            AccountContextMenu.OwnerItem = MoveMenuItem;
             AccountContextMenu.RenderMode = ToolStripRenderMode.System;
             AccountContextMenu.ShowImageMargin = false;
             AccountContextMenu.ShowItemToolTips = false;
@@ -543,52 +543,52 @@ namespace Kakeibo
             AccountContextMenu.Opening += new System.ComponentModel.CancelEventHandler(OnThirdMenuOpening);
             AccountContextMenu.Closing += new ToolStripDropDownClosingEventHandler(OnThirdDropDownClosing);
             // 
-            // AccountNewMenuItem
+            // PreviousDayMenuItem
             // 
-            AccountNewMenuItem.Name = "MainMenuItem前の日に移動";
-            AccountNewMenuItem.Size = new Size(172, 22);
-            AccountNewMenuItem.Text = "前の日に移動(&B)";
-            AccountNewMenuItem.Click += new EventHandler(PrevDayClick);
+            PreviousDayMenuItem.Name = "MainMenuItem前の日に移動";
+            PreviousDayMenuItem.Size = new Size(172, 22);
+            PreviousDayMenuItem.Text = "前の日に移動(&B)";
+            PreviousDayMenuItem.Click += new EventHandler(PrevDayClick);
             // 
-            // AccountDeleteMenuItem
+            // NextDayMenuItem
             // 
-            AccountDeleteMenuItem.Name = "MainMenuItem次の日に移動";
-            AccountDeleteMenuItem.Size = new Size(172, 22);
-            AccountDeleteMenuItem.Text = "次の日に移動(&N)";
-            AccountDeleteMenuItem.Click += new EventHandler(NextDayClick);
+            NextDayMenuItem.Name = "MainMenuItem次の日に移動";
+            NextDayMenuItem.Size = new Size(172, 22);
+            NextDayMenuItem.Text = "次の日に移動(&N)";
+            NextDayMenuItem.Click += new EventHandler(NextDayClick);
             // 
-            // AccountRenameMenuItem
+            // PreviousMonthMenuItem
             // 
-            AccountRenameMenuItem.Name = "MainMenuItem前の月初めに移動";
-            AccountRenameMenuItem.Size = new Size(172, 22);
-            AccountRenameMenuItem.Text = "前の月初めに移動(&V)";
-            AccountRenameMenuItem.Click += new EventHandler(GoPreviousMonth);
+            PreviousMonthMenuItem.Name = "MainMenuItem前の月初めに移動";
+            PreviousMonthMenuItem.Size = new Size(172, 22);
+            PreviousMonthMenuItem.Text = "前の月初めに移動(&V)";
+            PreviousMonthMenuItem.Click += new EventHandler(GoPreviousMonth);
             // 
-            // AccountMenuItem
+            // NextMonthMenuItem
             // 
-            AccountMenuItem.Name = "MainMenuItem次の月初めに移動";
-            AccountMenuItem.Size = new Size(172, 22);
-            AccountMenuItem.Text = "次の月初めに移動(&M)";
-            AccountMenuItem.Click += new EventHandler(GoNextMonth);
+            NextMonthMenuItem.Name = "MainMenuItem次の月初めに移動";
+            NextMonthMenuItem.Size = new Size(172, 22);
+            NextMonthMenuItem.Text = "次の月初めに移動(&M)";
+            NextMonthMenuItem.Click += new EventHandler(GoNextMonth);
             // 
-            // ImportMenuItem
+            // TodayMenuItem
             // 
-            ImportMenuItem.Name = "MainMenuItem今日に移動";
-            ImportMenuItem.Size = new Size(172, 22);
-            ImportMenuItem.Text = "今日に移動(&T)";
-            ImportMenuItem.Click += new EventHandler(GoToToday);
+            TodayMenuItem.Name = "MainMenuItem今日に移動";
+            TodayMenuItem.Size = new Size(172, 22);
+            TodayMenuItem.Text = "今日に移動(&T)";
+            TodayMenuItem.Click += new EventHandler(GoToToday);
             // 
-            // ViewSeparatorThree
+            // MoveSeparatorOne
             // 
-            ViewSeparatorThree.Name = "toolStripSeparator3";
-            ViewSeparatorThree.Size = new Size(169, 6);
+            MoveSeparatorOne.Name = "toolStripSeparator3";
+            MoveSeparatorOne.Size = new Size(169, 6);
             // 
-            // ChartMenuItem
+            // PreviousEmptyCellMenuItem
             // 
-            ChartMenuItem.Name = "MainMenuItem前の未入力セルに移動";
-            ChartMenuItem.Size = new Size(172, 22);
-            ChartMenuItem.Text = "前の未入力セルに移動(&A)";
-            ChartMenuItem.Click += new EventHandler(SelectPreviousCell);
+            PreviousEmptyCellMenuItem.Name = "MainMenuItem前の未入力セルに移動";
+            PreviousEmptyCellMenuItem.Size = new Size(172, 22);
+            PreviousEmptyCellMenuItem.Text = "前の未入力セルに移動(&A)";
+            PreviousEmptyCellMenuItem.Click += new EventHandler(SelectPreviousCell);
             // 
             // NextCellItem
             // 
@@ -597,24 +597,24 @@ namespace Kakeibo
             NextCellItem.Text = "次の未入力セルに移動(&B)";
             NextCellItem.Click += new EventHandler(SelectNextCell);
             // 
-            // ViewSeparatorFour
+            // MoveSeparatorTwo
             // 
-            ViewSeparatorFour.Name = "toolStripSeparator4";
-            ViewSeparatorFour.Size = new Size(169, 6);
+            MoveSeparatorTwo.Name = "toolStripSeparator4";
+            MoveSeparatorTwo.Size = new Size(169, 6);
             // 
-            // ExportMenuItem
+            // FindMenuItem
             // 
-            ExportMenuItem.Name = "MainMenuItem検索";
-            ExportMenuItem.Size = new Size(172, 22);
-            ExportMenuItem.Text = "検索(&F)";
-            ExportMenuItem.Click += new EventHandler(ShowSearchPanel);
+            FindMenuItem.Name = "MainMenuItem検索";
+            FindMenuItem.Size = new Size(172, 22);
+            FindMenuItem.Text = "検索(&F)";
+            FindMenuItem.Click += new EventHandler(ShowSearchPanel);
             // 
-            // CopyMenuItem3
+            // FindPreviousMenuItem
             // 
-            CopyMenuItem3.Name = "MainMenuItem上検索";
-            CopyMenuItem3.Size = new Size(172, 22);
-            CopyMenuItem3.Text = "上検索(&G)";
-            CopyMenuItem3.Click += new EventHandler(FindPrevious);
+            FindPreviousMenuItem.Name = "MainMenuItem上検索";
+            FindPreviousMenuItem.Size = new Size(172, 22);
+            FindPreviousMenuItem.Text = "上検索(&G)";
+            FindPreviousMenuItem.Click += new EventHandler(FindPrevious);
             // 
             // FindNextItem
             // 
@@ -623,24 +623,24 @@ namespace Kakeibo
             FindNextItem.Text = "下検索(H)";
             FindNextItem.Click += new EventHandler(FindNextHandler);
             // 
-            // PrintMenuItem
+            // ToolsMenuItem
             // 
-            PrintMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
-            PrintMenuItem.DropDown = ChartContextMenu;
-            PrintMenuItem.Name = "MainMenuツール";
-            PrintMenuItem.Size = new Size(61, 20);
-            PrintMenuItem.Text = "ツール(&T)";
+            ToolsMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
+            ToolsMenuItem.DropDown = ToolsMenu;
+            ToolsMenuItem.Name = "MainMenuツール";
+            ToolsMenuItem.Size = new Size(61, 20);
+            ToolsMenuItem.Text = "ツール(&T)";
             // 
-            // ChartContextMenu
+            // ToolsMenu
             // 
-            ChartContextMenu.Items.AddRange(new ToolStripItem[] { AddTransferItem, AddEntryItem, HelpSeparatorOne, AboutMenuItem2, ItemCopyMenuItem, ItemEditMenuItem, HelpSeparatorTwo, FilterItem, ClearFilterItem, CategorySeparator, CategoryMoveMenuItem, CategoryRenameMenuItem });
-            ChartContextMenu.Name = "cmsTool";
-            ChartContextMenu.OwnerItem = PrintMenuItem;
-            ChartContextMenu.RenderMode = ToolStripRenderMode.System;
-            ChartContextMenu.ShowImageMargin = false;
-            ChartContextMenu.Size = new Size(142, 220);
-            ChartContextMenu.Opening += new System.ComponentModel.CancelEventHandler(OnFourthMenuOpening);
-            ChartContextMenu.Closing += new ToolStripDropDownClosingEventHandler(OnFourthDropDownClosing);
+            ToolsMenu.Items.AddRange(new ToolStripItem[] { AddTransferItem, AdjustBalanceMenuItem, ToolsSeparatorOne, SumMenuItem, ConsumptionTaxMenuItem, ResetCurrentMenuItem, ToolsSeparatorTwo, FilterItem, ClearFilterItem, ToolsSeparatorThree, InputPatternMenuItem, RegisterPatternMenuItem });
+            ToolsMenu.Name = "cmsTool";
+            ToolsMenu.OwnerItem = ToolsMenuItem;
+            ToolsMenu.RenderMode = ToolStripRenderMode.System;
+            ToolsMenu.ShowImageMargin = false;
+            ToolsMenu.Size = new Size(142, 220);
+            ToolsMenu.Opening += new System.ComponentModel.CancelEventHandler(OnFourthMenuOpening);
+            ToolsMenu.Closing += new ToolStripDropDownClosingEventHandler(OnFourthDropDownClosing);
             // 
             // AddTransferItem
             // 
@@ -649,43 +649,43 @@ namespace Kakeibo
             AddTransferItem.Text = "口座間移動(&M)";
             AddTransferItem.Click += new EventHandler(AddTransferEntries);
             // 
-            // AddEntryItem
+            // AdjustBalanceMenuItem
             // 
-            AddEntryItem.Name = "MainMenuItem残高調整";
-            AddEntryItem.Size = new Size(141, 22);
-            AddEntryItem.Text = "残高調整(&A)";
-            AddEntryItem.Click += new EventHandler(AddEntry);
+            AdjustBalanceMenuItem.Name = "MainMenuItem残高調整";
+            AdjustBalanceMenuItem.Size = new Size(141, 22);
+            AdjustBalanceMenuItem.Text = "残高調整(&A)";
+            AdjustBalanceMenuItem.Click += new EventHandler(AddEntry);
             // 
-            // HelpSeparatorOne
+            // ToolsSeparatorOne
             // 
-            HelpSeparatorOne.Name = "toolStripSeparator8";
-            HelpSeparatorOne.Size = new Size(138, 6);
+            ToolsSeparatorOne.Name = "toolStripSeparator8";
+            ToolsSeparatorOne.Size = new Size(138, 6);
             // 
-            // AboutMenuItem2
+            // SumMenuItem
             // 
-            AboutMenuItem2.Name = "MainMenuItem合計計算";
-            AboutMenuItem2.Size = new Size(141, 22);
-            AboutMenuItem2.Text = "合計計算(&S)";
-            AboutMenuItem2.Click += new EventHandler(ShowSelectionTotal);
+            SumMenuItem.Name = "MainMenuItem合計計算";
+            SumMenuItem.Size = new Size(141, 22);
+            SumMenuItem.Text = "合計計算(&S)";
+            SumMenuItem.Click += new EventHandler(ShowSelectionTotal);
             // 
-            // ItemCopyMenuItem
+            // ConsumptionTaxMenuItem
             // 
-            ItemCopyMenuItem.Name = "MainMenuItem消費税計算";
-            ItemCopyMenuItem.Size = new Size(141, 22);
-            ItemCopyMenuItem.Text = "消費税計算(&Z)";
-            ItemCopyMenuItem.Click += new EventHandler(ApplyConsumptionTax);
+            ConsumptionTaxMenuItem.Name = "MainMenuItem消費税計算";
+            ConsumptionTaxMenuItem.Size = new Size(141, 22);
+            ConsumptionTaxMenuItem.Text = "消費税計算(&Z)";
+            ConsumptionTaxMenuItem.Click += new EventHandler(ApplyConsumptionTax);
             // 
-            // ItemEditMenuItem
+            // ResetCurrentMenuItem
             // 
-            ItemEditMenuItem.Name = "MainMenuItem今回収支リセット";
-            ItemEditMenuItem.Size = new Size(141, 22);
-            ItemEditMenuItem.Text = "今回収支リセット(&R)";
-            ItemEditMenuItem.Click += new EventHandler(AssignNewestTick);
+            ResetCurrentMenuItem.Name = "MainMenuItem今回収支リセット";
+            ResetCurrentMenuItem.Size = new Size(141, 22);
+            ResetCurrentMenuItem.Text = "今回収支リセット(&R)";
+            ResetCurrentMenuItem.Click += new EventHandler(AssignNewestTick);
             // 
-            // HelpSeparatorTwo
+            // ToolsSeparatorTwo
             // 
-            HelpSeparatorTwo.Name = "toolStripSeparator9";
-            HelpSeparatorTwo.Size = new Size(138, 6);
+            ToolsSeparatorTwo.Name = "toolStripSeparator9";
+            ToolsSeparatorTwo.Size = new Size(138, 6);
             // 
             // FilterItem
             // 
@@ -701,65 +701,65 @@ namespace Kakeibo
             ClearFilterItem.Text = "フィルタ解除(&C)";
             ClearFilterItem.Click += new EventHandler(ClearFilter);
             // 
-            // CategorySeparator
+            // ToolsSeparatorThree
             // 
-            CategorySeparator.Name = "toolStripSeparator10";
-            CategorySeparator.Size = new Size(138, 6);
+            ToolsSeparatorThree.Name = "toolStripSeparator10";
+            ToolsSeparatorThree.Size = new Size(138, 6);
             // 
-            // CategoryMoveMenuItem
+            // InputPatternMenuItem
             // 
-            CategoryMoveMenuItem.Name = "MainMenuItemパターン入力";
-            CategoryMoveMenuItem.Size = new Size(141, 22);
-            CategoryMoveMenuItem.Text = "パターン入力(&P)";
-            CategoryMoveMenuItem.Click += new EventHandler(ShowInputPatternMenu);
+            InputPatternMenuItem.Name = "MainMenuItemパターン入力";
+            InputPatternMenuItem.Size = new Size(141, 22);
+            InputPatternMenuItem.Text = "パターン入力(&P)";
+            InputPatternMenuItem.Click += new EventHandler(ShowInputPatternMenu);
             // 
-            // CategoryRenameMenuItem
+            // RegisterPatternMenuItem
             // 
-            CategoryRenameMenuItem.Name = "MainMenuItemパターン登録";
-            CategoryRenameMenuItem.Size = new Size(141, 22);
-            CategoryRenameMenuItem.Text = "パターン登録(&T)";
-            CategoryRenameMenuItem.Click += new EventHandler(AddSelectedRowsToPatternClick);
+            RegisterPatternMenuItem.Name = "MainMenuItemパターン登録";
+            RegisterPatternMenuItem.Size = new Size(141, 22);
+            RegisterPatternMenuItem.Text = "パターン登録(&T)";
+            RegisterPatternMenuItem.Click += new EventHandler(AddSelectedRowsToPatternClick);
             // 
-            // RedoMenuItem
+            // OtherMenuItem
             // 
-            RedoMenuItem.DropDown = AccountMenu;
-            RedoMenuItem.Name = "MainMenuその他";
-            RedoMenuItem.Size = new Size(64, 20);
-            RedoMenuItem.Text = "その他(&O)";
+            OtherMenuItem.DropDown = OtherMenu;
+            OtherMenuItem.Name = "MainMenuその他";
+            OtherMenuItem.Size = new Size(64, 20);
+            OtherMenuItem.Text = "その他(&O)";
             // 
-            // AccountMenu
+            // OtherMenu
             // 
-            AccountMenu.AutoSize = false;
-            AccountMenu.Items.AddRange(new ToolStripItem[] { DeleteMenuItem, RedoMenuItem2, CategoryDeleteMenuItem });
-            AccountMenu.Name = "cmsEtc";
-            AccountMenu.OwnerItem = RedoMenuItem;
-            AccountMenu.RenderMode = ToolStripRenderMode.System;
-            AccountMenu.ShowImageMargin = false;
-            AccountMenu.ShowItemToolTips = false;
-            AccountMenu.Size = new Size(131, 92);
-            AccountMenu.Opening += new System.ComponentModel.CancelEventHandler(OnFifthMenuOpening);
-            AccountMenu.Closing += new ToolStripDropDownClosingEventHandler(OnFifthDropDownClosing);
+            OtherMenu.AutoSize = false;
+            OtherMenu.Items.AddRange(new ToolStripItem[] { SettingsMenuItem, HelpMenuItem, AboutMenuItem });
+            OtherMenu.Name = "cmsEtc";
+            OtherMenu.OwnerItem = OtherMenuItem;
+            OtherMenu.RenderMode = ToolStripRenderMode.System;
+            OtherMenu.ShowImageMargin = false;
+            OtherMenu.ShowItemToolTips = false;
+            OtherMenu.Size = new Size(131, 92);
+            OtherMenu.Opening += new System.ComponentModel.CancelEventHandler(OnFifthMenuOpening);
+            OtherMenu.Closing += new ToolStripDropDownClosingEventHandler(OnFifthDropDownClosing);
             // 
-            // DeleteMenuItem
+            // SettingsMenuItem
             // 
-            DeleteMenuItem.Name = "MainMenuItem設定";
-            DeleteMenuItem.Size = new Size(130, 22);
-            DeleteMenuItem.Text = "設定(&E)";
-            DeleteMenuItem.Click += new EventHandler(ShowChartDialogClick);
+            SettingsMenuItem.Name = "MainMenuItem設定";
+            SettingsMenuItem.Size = new Size(130, 22);
+            SettingsMenuItem.Text = "設定(&E)";
+            SettingsMenuItem.Click += new EventHandler(ShowChartDialogClick);
             // 
-            // RedoMenuItem2
+            // HelpMenuItem
             // 
-            RedoMenuItem2.Name = "MainMenuItemヘルプ";
-            RedoMenuItem2.Size = new Size(130, 22);
-            RedoMenuItem2.Text = "ヘルプ(&H)";
-            RedoMenuItem2.Click += new EventHandler(ShowHelpClick);
+            HelpMenuItem.Name = "MainMenuItemヘルプ";
+            HelpMenuItem.Size = new Size(130, 22);
+            HelpMenuItem.Text = "ヘルプ(&H)";
+            HelpMenuItem.Click += new EventHandler(ShowHelpClick);
             // 
-            // CategoryDeleteMenuItem
+            // AboutMenuItem
             // 
-            CategoryDeleteMenuItem.Name = "MainMenuItemバージョン情報";
-            CategoryDeleteMenuItem.Size = new Size(130, 22);
-            CategoryDeleteMenuItem.Text = "バージョン情報(&V)";
-            CategoryDeleteMenuItem.Click += new EventHandler(OpenSettingsDialogClick);
+            AboutMenuItem.Name = "MainMenuItemバージョン情報";
+            AboutMenuItem.Size = new Size(130, 22);
+            AboutMenuItem.Text = "バージョン情報(&V)";
+            AboutMenuItem.Click += new EventHandler(OpenSettingsDialogClick);
             // 
             // StatusBar
             // 
@@ -777,51 +777,51 @@ namespace Kakeibo
             StatusLabel.Spring = true;
             StatusLabel.TextAlign = ContentAlignment.MiddleLeft;
             // 
-            // GridContextMenu
+            // EmptyMenu
             // 
-            GridContextMenu.Name = "contextMenuStrip1";
-            GridContextMenu.Size = new Size(61, 4);
+            EmptyMenu.Name = "contextMenuStrip1";
+            EmptyMenu.Size = new Size(61, 4);
             // 
             // SidePanel
             // 
-            SidePanel.Controls.Add(ViewSelector);
+            SidePanel.Controls.Add(MainTabs);
             SidePanel.Dock = DockStyle.Fill;
             SidePanel.Location = new Point(0, 24);
             SidePanel.Name = "panel1";
             SidePanel.Size = new Size(632, 344);
             SidePanel.TabIndex = 7;
             // 
-            // ViewSelector
+            // MainTabs
             // 
-            ViewSelector.Controls.Add(ReportTab);
-            ViewSelector.Controls.Add(LedgerTab);
-            ViewSelector.Controls.Add(SettingsTab);
-            ViewSelector.Controls.Add(GraphTab);
-            ViewSelector.Controls.Add(MonthTab);
-            ViewSelector.Controls.Add(SummaryTab);
-            ViewSelector.Controls.Add(TransferTab);
-            ViewSelector.Dock = DockStyle.Fill;
-            ViewSelector.Location = new Point(0, 0);
-            ViewSelector.Multiline = true;
-            ViewSelector.Name = "MainTab";
-            ViewSelector.Padding = new Point(0, 0);
-            ViewSelector.SelectedIndex = 0;
-            ViewSelector.Size = new Size(632, 344);
-            ViewSelector.TabIndex = 0;
-            ViewSelector.TabStop = false;
-            ViewSelector.SelectedIndexChanged += new EventHandler(OnViewModeChanged);
+            MainTabs.Controls.Add(MoneyTab);
+            MainTabs.Controls.Add(DiaryTab);
+            MainTabs.Controls.Add(TotalTab);
+            MainTabs.Controls.Add(GraphTab);
+            MainTabs.Controls.Add(CategoryTab);
+            MainTabs.Controls.Add(AccountTab);
+            MainTabs.Controls.Add(PatternTab);
+            MainTabs.Dock = DockStyle.Fill;
+            MainTabs.Location = new Point(0, 0);
+            MainTabs.Multiline = true;
+            MainTabs.Name = "MainTab";
+            MainTabs.Padding = new Point(0, 0);
+            MainTabs.SelectedIndex = 0;
+            MainTabs.Size = new Size(632, 344);
+            MainTabs.TabIndex = 0;
+            MainTabs.TabStop = false;
+            MainTabs.SelectedIndexChanged += new EventHandler(OnViewModeChanged);
             // 
-            // ReportTab
+            // MoneyTab
             // 
-            ReportTab.Controls.Add(MoneyGrid);
-            ReportTab.ForeColor = SystemColors.ControlText;
-            ReportTab.Location = new Point(4, 22);
-            ReportTab.Name = "tabMoney";
-            ReportTab.Padding = new Padding(1);
-            ReportTab.Size = new Size(624, 318);
-            ReportTab.TabIndex = 0;
-            ReportTab.Text = "収支";
-            ReportTab.UseVisualStyleBackColor = true;
+            MoneyTab.Controls.Add(MoneyGrid);
+            MoneyTab.ForeColor = SystemColors.ControlText;
+            MoneyTab.Location = new Point(4, 22);
+            MoneyTab.Name = "tabMoney";
+            MoneyTab.Padding = new Padding(1);
+            MoneyTab.Size = new Size(624, 318);
+            MoneyTab.TabIndex = 0;
+            MoneyTab.Text = "収支";
+            MoneyTab.UseVisualStyleBackColor = true;
             // 
             // MoneyGrid
             // 
@@ -840,7 +840,7 @@ namespace Kakeibo
             dataGridViewCellStyle1.WrapMode = DataGridViewTriState.False;
             MoneyGrid.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
             MoneyGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            MoneyGrid.ContextMenuStrip = EntryContextMenu;
+            MoneyGrid.ContextMenuStrip = MoneyMenu;
             MoneyGrid.Dock = DockStyle.Fill;
             MoneyGrid.EditMode = DataGridViewEditMode.EditProgrammatically;
             MoneyGrid.ImeMode = ImeMode.Disable;
@@ -874,79 +874,79 @@ namespace Kakeibo
             MoneyGrid.KeyPress += new KeyPressEventHandler(OnCellKeyPress);
             MoneyGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(HandleColumnWidthChanged);
             // 
-            // EntryContextMenu
+            // MoneyMenu
             // 
-            EntryContextMenu.Items.AddRange(new ToolStripItem[] { EntryNewMenuItem, EntryDeleteMenuItem, EntrySeparator, EntryEditMenuItem, EntryCopyMenuItem, EntryPasteMenuItem, EntryMoveMenuItem, ItemRenameMenuItem });
-            EntryContextMenu.Name = "cmsMoney";
-            EntryContextMenu.RenderMode = ToolStripRenderMode.System;
-            EntryContextMenu.ShowImageMargin = false;
-            EntryContextMenu.ShowItemToolTips = false;
-            EntryContextMenu.Size = new Size(144, 164);
+            MoneyMenu.Items.AddRange(new ToolStripItem[] { MoneyUndoMenuItem, MoneyClearMenuItem, MoneySeparator, MoneyCutMenuItem, MoneyCopyMenuItem, MoneyPasteMenuItem, MoneyDeleteRowsMenuItem, MoneyInsertRowMenuItem });
+            MoneyMenu.Name = "cmsMoney";
+            MoneyMenu.RenderMode = ToolStripRenderMode.System;
+            MoneyMenu.ShowImageMargin = false;
+            MoneyMenu.ShowItemToolTips = false;
+            MoneyMenu.Size = new Size(144, 164);
             // 
-            // EntryNewMenuItem
+            // MoneyUndoMenuItem
             // 
-            EntryNewMenuItem.Name = "toolStripMoney0";
-            EntryNewMenuItem.Size = new Size(143, 22);
-            EntryNewMenuItem.Text = "toolStripMenuItem0";
-            EntryNewMenuItem.Click += new EventHandler(OnUndoClick);
+            MoneyUndoMenuItem.Name = "toolStripMoney0";
+            MoneyUndoMenuItem.Size = new Size(143, 22);
+            MoneyUndoMenuItem.Text = "toolStripMenuItem0";
+            MoneyUndoMenuItem.Click += new EventHandler(OnUndoClick);
             // 
-            // EntryDeleteMenuItem
+            // MoneyClearMenuItem
             // 
-            EntryDeleteMenuItem.Name = "toolStripMoney1";
-            EntryDeleteMenuItem.Size = new Size(143, 22);
-            EntryDeleteMenuItem.Text = "toolStripMenuItem1";
-            EntryDeleteMenuItem.Click += new EventHandler(OnClearClick);
+            MoneyClearMenuItem.Name = "toolStripMoney1";
+            MoneyClearMenuItem.Size = new Size(143, 22);
+            MoneyClearMenuItem.Text = "toolStripMenuItem1";
+            MoneyClearMenuItem.Click += new EventHandler(OnClearClick);
             // 
-            // EntrySeparator
+            // MoneySeparator
             // 
-            EntrySeparator.Name = "toolStripSeparator11";
-            EntrySeparator.Size = new Size(140, 6);
+            MoneySeparator.Name = "toolStripSeparator11";
+            MoneySeparator.Size = new Size(140, 6);
             // 
-            // EntryEditMenuItem
+            // MoneyCutMenuItem
             // 
-            EntryEditMenuItem.Name = "toolStripMoney2";
-            EntryEditMenuItem.Size = new Size(143, 22);
-            EntryEditMenuItem.Text = "toolStripMenuItem2";
-            EntryEditMenuItem.Click += new EventHandler(CutClick);
+            MoneyCutMenuItem.Name = "toolStripMoney2";
+            MoneyCutMenuItem.Size = new Size(143, 22);
+            MoneyCutMenuItem.Text = "toolStripMenuItem2";
+            MoneyCutMenuItem.Click += new EventHandler(CutClick);
             // 
-            // EntryCopyMenuItem
+            // MoneyCopyMenuItem
             // 
-            EntryCopyMenuItem.Name = "toolStripMoney3";
-            EntryCopyMenuItem.Size = new Size(143, 22);
-            EntryCopyMenuItem.Text = "toolStripMenuItem3";
-            EntryCopyMenuItem.Click += new EventHandler(CopyClick);
+            MoneyCopyMenuItem.Name = "toolStripMoney3";
+            MoneyCopyMenuItem.Size = new Size(143, 22);
+            MoneyCopyMenuItem.Text = "toolStripMenuItem3";
+            MoneyCopyMenuItem.Click += new EventHandler(CopyClick);
             // 
-            // EntryPasteMenuItem
+            // MoneyPasteMenuItem
             // 
-            EntryPasteMenuItem.Name = "toolStripMoney4";
-            EntryPasteMenuItem.Size = new Size(143, 22);
-            EntryPasteMenuItem.Text = "toolStripMenuItem4";
-            EntryPasteMenuItem.Click += new EventHandler(PasteClick);
+            MoneyPasteMenuItem.Name = "toolStripMoney4";
+            MoneyPasteMenuItem.Size = new Size(143, 22);
+            MoneyPasteMenuItem.Text = "toolStripMenuItem4";
+            MoneyPasteMenuItem.Click += new EventHandler(PasteClick);
             // 
-            // EntryMoveMenuItem
+            // MoneyDeleteRowsMenuItem
             // 
-            EntryMoveMenuItem.Name = "toolStripMoney5";
-            EntryMoveMenuItem.Size = new Size(143, 22);
-            EntryMoveMenuItem.Text = "toolStripMenuItem5";
-            EntryMoveMenuItem.Click += new EventHandler(DeleteRowsClick);
+            MoneyDeleteRowsMenuItem.Name = "toolStripMoney5";
+            MoneyDeleteRowsMenuItem.Size = new Size(143, 22);
+            MoneyDeleteRowsMenuItem.Text = "toolStripMenuItem5";
+            MoneyDeleteRowsMenuItem.Click += new EventHandler(DeleteRowsClick);
             // 
-            // ItemRenameMenuItem
+            // MoneyInsertRowMenuItem
             // 
-            ItemRenameMenuItem.Name = "toolStripMoney6";
-            ItemRenameMenuItem.Size = new Size(143, 22);
-            ItemRenameMenuItem.Text = "toolStripMenuItem6";
-            ItemRenameMenuItem.Click += new EventHandler(InsertRowClick);
+            MoneyInsertRowMenuItem.Name = "toolStripMoney6";
+            MoneyInsertRowMenuItem.Size = new Size(143, 22);
+            MoneyInsertRowMenuItem.Text = "toolStripMenuItem6";
+            MoneyInsertRowMenuItem.Click += new EventHandler(InsertRowClick);
             // 
-            // LedgerTab
+            // DiaryTab
             // 
-            LedgerTab.Controls.Add(CalendarGrid);
-            LedgerTab.Location = new Point(4, 22);
-            LedgerTab.Name = "tabDiary";
-            LedgerTab.Padding = new Padding(1);
-            LedgerTab.Size = new Size(624, 318);
-            LedgerTab.TabIndex = 4;
-            LedgerTab.Text = "日記";
-            LedgerTab.UseVisualStyleBackColor = true;
+            DiaryTab.Controls.Add(CalendarGrid);
+            DiaryTab.Location = new Point(4, 22);
+            DiaryTab.Name = "tabDiary";
+            DiaryTab.Padding = new Padding(1);
+            DiaryTab.Size = new Size(624, 318);
+            DiaryTab.TabIndex = 4;
+            DiaryTab.Text = "日記";
+            DiaryTab.UseVisualStyleBackColor = true;
             // 
             // CalendarGrid
             // 
@@ -965,7 +965,7 @@ namespace Kakeibo
             dataGridViewCellStyle2.WrapMode = DataGridViewTriState.False;
             CalendarGrid.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle2;
             CalendarGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            CalendarGrid.ContextMenuStrip = PatternContextMenu;
+            CalendarGrid.ContextMenuStrip = DiaryMenu;
             CalendarGrid.Dock = DockStyle.Fill;
             CalendarGrid.EditMode = DataGridViewEditMode.EditProgrammatically;
             CalendarGrid.ImeMode = ImeMode.Disable;
@@ -992,66 +992,66 @@ namespace Kakeibo
             CalendarGrid.CellEnter += new DataGridViewCellEventHandler(OnEditCellEnterStyle);
             CalendarGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnColumnWidthChanged);
             // 
-            // PatternContextMenu
+            // DiaryMenu
             // 
-            PatternContextMenu.Items.AddRange(new ToolStripItem[] { PatternNewMenuItem, PatternDeleteMenuItem, PatternSeparator, PatternEditMenuItem, PatternCopyMenuItem, ItemSortMenuItem });
-            PatternContextMenu.Name = "cmsDiary";
-            PatternContextMenu.RenderMode = ToolStripRenderMode.System;
-            PatternContextMenu.ShowImageMargin = false;
-            PatternContextMenu.ShowItemToolTips = false;
-            PatternContextMenu.Size = new Size(144, 120);
+            DiaryMenu.Items.AddRange(new ToolStripItem[] { DiaryUndoMenuItem, DiaryClearMenuItem, DiarySeparator, DiaryCutMenuItem, DiaryCopyMenuItem, DiaryPasteMenuItem });
+            DiaryMenu.Name = "cmsDiary";
+            DiaryMenu.RenderMode = ToolStripRenderMode.System;
+            DiaryMenu.ShowImageMargin = false;
+            DiaryMenu.ShowItemToolTips = false;
+            DiaryMenu.Size = new Size(144, 120);
             // 
-            // PatternNewMenuItem
+            // DiaryUndoMenuItem
             // 
-            PatternNewMenuItem.Name = "toolStripDiary0";
-            PatternNewMenuItem.Size = new Size(143, 22);
-            PatternNewMenuItem.Text = "toolStripMenuItem0";
-            PatternNewMenuItem.Click += new EventHandler(OnUndoClick);
+            DiaryUndoMenuItem.Name = "toolStripDiary0";
+            DiaryUndoMenuItem.Size = new Size(143, 22);
+            DiaryUndoMenuItem.Text = "toolStripMenuItem0";
+            DiaryUndoMenuItem.Click += new EventHandler(OnUndoClick);
             // 
-            // PatternDeleteMenuItem
+            // DiaryClearMenuItem
             // 
-            PatternDeleteMenuItem.Name = "toolStripDiary1";
-            PatternDeleteMenuItem.Size = new Size(143, 22);
-            PatternDeleteMenuItem.Text = "toolStripMenuItem1";
-            PatternDeleteMenuItem.Click += new EventHandler(OnClearClick);
+            DiaryClearMenuItem.Name = "toolStripDiary1";
+            DiaryClearMenuItem.Size = new Size(143, 22);
+            DiaryClearMenuItem.Text = "toolStripMenuItem1";
+            DiaryClearMenuItem.Click += new EventHandler(OnClearClick);
             // 
-            // PatternSeparator
+            // DiarySeparator
             // 
-            PatternSeparator.Name = "toolStripSeparator12";
-            PatternSeparator.Size = new Size(140, 6);
+            DiarySeparator.Name = "toolStripSeparator12";
+            DiarySeparator.Size = new Size(140, 6);
             // 
-            // PatternEditMenuItem
+            // DiaryCutMenuItem
             // 
-            PatternEditMenuItem.Name = "toolStripDiary2";
-            PatternEditMenuItem.Size = new Size(143, 22);
-            PatternEditMenuItem.Text = "toolStripMenuItem2";
-            PatternEditMenuItem.Click += new EventHandler(CutClick);
+            DiaryCutMenuItem.Name = "toolStripDiary2";
+            DiaryCutMenuItem.Size = new Size(143, 22);
+            DiaryCutMenuItem.Text = "toolStripMenuItem2";
+            DiaryCutMenuItem.Click += new EventHandler(CutClick);
             // 
-            // PatternCopyMenuItem
+            // DiaryCopyMenuItem
             // 
-            PatternCopyMenuItem.Name = "toolStripDiary3";
-            PatternCopyMenuItem.Size = new Size(143, 22);
-            PatternCopyMenuItem.Text = "toolStripMenuItem3";
-            PatternCopyMenuItem.Click += new EventHandler(CopyClick);
+            DiaryCopyMenuItem.Name = "toolStripDiary3";
+            DiaryCopyMenuItem.Size = new Size(143, 22);
+            DiaryCopyMenuItem.Text = "toolStripMenuItem3";
+            DiaryCopyMenuItem.Click += new EventHandler(CopyClick);
             // 
-            // ItemSortMenuItem
+            // DiaryPasteMenuItem
             // 
-            ItemSortMenuItem.Name = "toolStripDiary4";
-            ItemSortMenuItem.Size = new Size(143, 22);
-            ItemSortMenuItem.Text = "toolStripMenuItem4";
-            ItemSortMenuItem.Click += new EventHandler(PasteClick);
+            DiaryPasteMenuItem.Name = "toolStripDiary4";
+            DiaryPasteMenuItem.Size = new Size(143, 22);
+            DiaryPasteMenuItem.Text = "toolStripMenuItem4";
+            DiaryPasteMenuItem.Click += new EventHandler(PasteClick);
             // 
-            // SettingsTab
+            // TotalTab
             // 
-            SettingsTab.Controls.Add(MeasureLabel);
-            SettingsTab.Controls.Add(MainGrid);
-            SettingsTab.Controls.Add(FilterPanelBox);
-            SettingsTab.Location = new Point(4, 22);
-            SettingsTab.Name = "tabTotal";
-            SettingsTab.Size = new Size(624, 318);
-            SettingsTab.TabIndex = 3;
-            SettingsTab.Text = "集計";
-            SettingsTab.UseVisualStyleBackColor = true;
+            TotalTab.Controls.Add(MeasureLabel);
+            TotalTab.Controls.Add(TotalSheet);
+            TotalTab.Controls.Add(TotalOptionsPanel);
+            TotalTab.Location = new Point(4, 22);
+            TotalTab.Name = "tabTotal";
+            TotalTab.Size = new Size(624, 318);
+            TotalTab.TabIndex = 3;
+            TotalTab.Text = "集計";
+            TotalTab.UseVisualStyleBackColor = true;
             // 
             // MeasureLabel
             // 
@@ -1063,14 +1063,14 @@ namespace Kakeibo
             MeasureLabel.Text = "AdjustLabel";
             MeasureLabel.Visible = false;
             // 
-            // MainGrid
+            // TotalSheet
             // 
-            MainGrid.AllowUserToAddRows = false;
-            MainGrid.AllowUserToDeleteRows = false;
-            MainGrid.AllowUserToResizeColumns = false;
-            MainGrid.AllowUserToResizeRows = false;
-            MainGrid.BorderStyle = BorderStyle.None;
-            MainGrid.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
+            TotalSheet.AllowUserToAddRows = false;
+            TotalSheet.AllowUserToDeleteRows = false;
+            TotalSheet.AllowUserToResizeColumns = false;
+            TotalSheet.AllowUserToResizeRows = false;
+            TotalSheet.BorderStyle = BorderStyle.None;
+            TotalSheet.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             dataGridViewCellStyle3.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle3.BackColor = SystemColors.Control;
             dataGridViewCellStyle3.Font = new Font("MS UI Gothic", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
@@ -1078,10 +1078,10 @@ namespace Kakeibo
             dataGridViewCellStyle3.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle3.SelectionForeColor = SystemColors.HighlightText;
             dataGridViewCellStyle3.WrapMode = DataGridViewTriState.False;
-            MainGrid.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle3;
-            MainGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            MainGrid.ColumnHeadersVisible = false;
-            MainGrid.ContextMenuStrip = ItemContextMenu;
+            TotalSheet.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle3;
+            TotalSheet.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            TotalSheet.ColumnHeadersVisible = false;
+            TotalSheet.ContextMenuStrip = TotalMenu;
             dataGridViewCellStyle4.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle4.BackColor = SystemColors.Window;
             dataGridViewCellStyle4.Font = new Font("MS UI Gothic", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
@@ -1091,13 +1091,13 @@ namespace Kakeibo
             dataGridViewCellStyle4.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle4.SelectionForeColor = SystemColors.HighlightText;
             dataGridViewCellStyle4.WrapMode = DataGridViewTriState.False;
-            MainGrid.DefaultCellStyle = dataGridViewCellStyle4;
-            MainGrid.Dock = DockStyle.Fill;
-            MainGrid.EditMode = DataGridViewEditMode.EditProgrammatically;
-            MainGrid.Location = new Point(0, 28);
-            MainGrid.Name = "TotalSheet";
-            MainGrid.ReadOnly = true;
-            MainGrid.RowHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
+            TotalSheet.DefaultCellStyle = dataGridViewCellStyle4;
+            TotalSheet.Dock = DockStyle.Fill;
+            TotalSheet.EditMode = DataGridViewEditMode.EditProgrammatically;
+            TotalSheet.Location = new Point(0, 28);
+            TotalSheet.Name = "TotalSheet";
+            TotalSheet.ReadOnly = true;
+            TotalSheet.RowHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             dataGridViewCellStyle5.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle5.BackColor = SystemColors.Control;
             dataGridViewCellStyle5.Font = new Font("MS UI Gothic", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
@@ -1105,111 +1105,111 @@ namespace Kakeibo
             dataGridViewCellStyle5.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle5.SelectionForeColor = SystemColors.HighlightText;
             dataGridViewCellStyle5.WrapMode = DataGridViewTriState.False;
-            MainGrid.RowHeadersDefaultCellStyle = dataGridViewCellStyle5;
-            MainGrid.RowHeadersVisible = false;
+            TotalSheet.RowHeadersDefaultCellStyle = dataGridViewCellStyle5;
+            TotalSheet.RowHeadersVisible = false;
             dataGridViewCellStyle6.Alignment = DataGridViewContentAlignment.MiddleRight;
             dataGridViewCellStyle6.WrapMode = DataGridViewTriState.False;
-            MainGrid.RowsDefaultCellStyle = dataGridViewCellStyle6;
-            MainGrid.RowTemplate.Height = 21;
-            MainGrid.RowTemplate.ReadOnly = true;
-            MainGrid.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            MainGrid.ShowCellErrors = false;
-            MainGrid.ShowCellToolTips = false;
-            MainGrid.ShowEditingIcon = false;
-            MainGrid.ShowRowErrors = false;
-            MainGrid.Size = new Size(624, 290);
-            MainGrid.TabIndex = 1;
-            MainGrid.CellDoubleClick += new DataGridViewCellEventHandler(ApplyCellFilter);
-            MainGrid.Paint += new PaintEventHandler(OnPaintDeferredUpdates);
-            MainGrid.KeyDown += new KeyEventHandler(OnKeyDownFilter);
-            MainGrid.CellEnter += new DataGridViewCellEventHandler(OnCellHoverText);
+            TotalSheet.RowsDefaultCellStyle = dataGridViewCellStyle6;
+            TotalSheet.RowTemplate.Height = 21;
+            TotalSheet.RowTemplate.ReadOnly = true;
+            TotalSheet.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            TotalSheet.ShowCellErrors = false;
+            TotalSheet.ShowCellToolTips = false;
+            TotalSheet.ShowEditingIcon = false;
+            TotalSheet.ShowRowErrors = false;
+            TotalSheet.Size = new Size(624, 290);
+            TotalSheet.TabIndex = 1;
+            TotalSheet.CellDoubleClick += new DataGridViewCellEventHandler(ApplyCellFilter);
+            TotalSheet.Paint += new PaintEventHandler(OnPaintDeferredUpdates);
+            TotalSheet.KeyDown += new KeyEventHandler(OnKeyDownFilter);
+            TotalSheet.CellEnter += new DataGridViewCellEventHandler(OnCellHoverText);
             // 
-            // ItemContextMenu
+            // TotalMenu
             // 
-            ItemContextMenu.Items.AddRange(new ToolStripItem[] { ItemNewMenuItem });
-            ItemContextMenu.Name = "cmsTotal";
-            ItemContextMenu.RenderMode = ToolStripRenderMode.System;
-            ItemContextMenu.ShowImageMargin = false;
-            ItemContextMenu.ShowItemToolTips = false;
-            ItemContextMenu.Size = new Size(144, 26);
+            TotalMenu.Items.AddRange(new ToolStripItem[] { TotalCopyMenuItem });
+            TotalMenu.Name = "cmsTotal";
+            TotalMenu.RenderMode = ToolStripRenderMode.System;
+            TotalMenu.ShowImageMargin = false;
+            TotalMenu.ShowItemToolTips = false;
+            TotalMenu.Size = new Size(144, 26);
             // 
-            // ItemNewMenuItem
+            // TotalCopyMenuItem
             // 
-            ItemNewMenuItem.Name = "toolStripTotal0";
-            ItemNewMenuItem.Size = new Size(143, 22);
-            ItemNewMenuItem.Text = "toolStripMenuItem2";
-            ItemNewMenuItem.Click += new EventHandler(CopyClick);
+            TotalCopyMenuItem.Name = "toolStripTotal0";
+            TotalCopyMenuItem.Size = new Size(143, 22);
+            TotalCopyMenuItem.Text = "toolStripMenuItem2";
+            TotalCopyMenuItem.Click += new EventHandler(CopyClick);
             // 
-            // FilterPanelBox
+            // TotalOptionsPanel
             // 
-            FilterPanelBox.Controls.Add(MonthLabel);
-            FilterPanelBox.Controls.Add(YearLabel);
-            FilterPanelBox.Controls.Add(PeriodCombo);
-            FilterPanelBox.Controls.Add(CategoryCombo);
-            FilterPanelBox.Controls.Add(AccountCombo);
-            FilterPanelBox.Dock = DockStyle.Top;
-            FilterPanelBox.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            FilterPanelBox.Location = new Point(0, 0);
-            FilterPanelBox.Name = "panel2";
-            FilterPanelBox.Size = new Size(624, 28);
-            FilterPanelBox.TabIndex = 0;
+            TotalOptionsPanel.Controls.Add(TotalPeriodLabel);
+            TotalOptionsPanel.Controls.Add(TotalUnitLabel);
+            TotalOptionsPanel.Controls.Add(TotalMonthCombo);
+            TotalOptionsPanel.Controls.Add(TotalYearCombo);
+            TotalOptionsPanel.Controls.Add(TotalPeriodCombo);
+            TotalOptionsPanel.Dock = DockStyle.Top;
+            TotalOptionsPanel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            TotalOptionsPanel.Location = new Point(0, 0);
+            TotalOptionsPanel.Name = "panel2";
+            TotalOptionsPanel.Size = new Size(624, 28);
+            TotalOptionsPanel.TabIndex = 0;
             // 
-            // MonthLabel
+            // TotalPeriodLabel
             // 
-            MonthLabel.AutoSize = true;
-            MonthLabel.Location = new Point(171, 6);
-            MonthLabel.Name = "label2";
-            MonthLabel.Size = new Size(37, 15);
-            MonthLabel.TabIndex = 5;
-            MonthLabel.Text = "期間";
+            TotalPeriodLabel.AutoSize = true;
+            TotalPeriodLabel.Location = new Point(171, 6);
+            TotalPeriodLabel.Name = "label2";
+            TotalPeriodLabel.Size = new Size(37, 15);
+            TotalPeriodLabel.TabIndex = 5;
+            TotalPeriodLabel.Text = "期間";
             // 
-            // YearLabel
+            // TotalUnitLabel
             // 
-            YearLabel.AutoSize = true;
-            YearLabel.Location = new Point(4, 6);
-            YearLabel.Name = "label1";
-            YearLabel.Size = new Size(67, 15);
-            YearLabel.TabIndex = 4;
-            YearLabel.Text = "集計単位";
+            TotalUnitLabel.AutoSize = true;
+            TotalUnitLabel.Location = new Point(4, 6);
+            TotalUnitLabel.Name = "label1";
+            TotalUnitLabel.Size = new Size(67, 15);
+            TotalUnitLabel.TabIndex = 4;
+            TotalUnitLabel.Text = "集計単位";
             // 
-            // PeriodCombo
+            // TotalMonthCombo
             // 
-            PeriodCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            PeriodCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            PeriodCombo.FormattingEnabled = true;
-            PeriodCombo.Items.AddRange(new object[] { "１月", "２月", "３月", "４月", "５月", "６月", "７月", "８月", "９月", "10月", "11月", "12月" });
-            PeriodCombo.Location = new Point(305, 2);
-            PeriodCombo.Name = "T_ComboBoxMonth";
-            PeriodCombo.Size = new Size(60, 23);
-            PeriodCombo.TabIndex = 3;
-            PeriodCombo.SelectedIndexChanged += new EventHandler(OnFromMonthChanged);
+            TotalMonthCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            TotalMonthCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            TotalMonthCombo.FormattingEnabled = true;
+            TotalMonthCombo.Items.AddRange(new object[] { "１月", "２月", "３月", "４月", "５月", "６月", "７月", "８月", "９月", "10月", "11月", "12月" });
+            TotalMonthCombo.Location = new Point(305, 2);
+            TotalMonthCombo.Name = "T_ComboBoxMonth";
+            TotalMonthCombo.Size = new Size(60, 23);
+            TotalMonthCombo.TabIndex = 3;
+            TotalMonthCombo.SelectedIndexChanged += new EventHandler(OnFromMonthChanged);
             // 
-            // CategoryCombo
+            // TotalYearCombo
             // 
-            CategoryCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            CategoryCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            CategoryCombo.FormattingEnabled = true;
-            CategoryCombo.Location = new Point(213, 2);
-            CategoryCombo.Name = "T_ComboBoxYear";
-            CategoryCombo.Size = new Size(90, 23);
-            CategoryCombo.TabIndex = 2;
-            CategoryCombo.SelectedIndexChanged += new EventHandler(OnIntervalChanged);
+            TotalYearCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            TotalYearCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            TotalYearCombo.FormattingEnabled = true;
+            TotalYearCombo.Location = new Point(213, 2);
+            TotalYearCombo.Name = "T_ComboBoxYear";
+            TotalYearCombo.Size = new Size(90, 23);
+            TotalYearCombo.TabIndex = 2;
+            TotalYearCombo.SelectedIndexChanged += new EventHandler(OnIntervalChanged);
             // 
-            // AccountCombo
+            // TotalPeriodCombo
             // 
-            AccountCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            AccountCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            AccountCombo.FormattingEnabled = true;
-            AccountCombo.Items.AddRange(new object[] { "１日", "１週間", "１ヶ月", "３ヶ月", "６ヶ月", "１年", "全期間" });
-            AccountCombo.Location = new Point(74, 2);
-            AccountCombo.Name = "T_ComboBoxPeriod";
-            AccountCombo.Size = new Size(85, 23);
-            AccountCombo.TabIndex = 0;
-            AccountCombo.SelectedIndexChanged += new EventHandler(OnPeriodChanged);
+            TotalPeriodCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            TotalPeriodCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            TotalPeriodCombo.FormattingEnabled = true;
+            TotalPeriodCombo.Items.AddRange(new object[] { "１日", "１週間", "１ヶ月", "３ヶ月", "６ヶ月", "１年", "全期間" });
+            TotalPeriodCombo.Location = new Point(74, 2);
+            TotalPeriodCombo.Name = "T_ComboBoxPeriod";
+            TotalPeriodCombo.Size = new Size(85, 23);
+            TotalPeriodCombo.TabIndex = 0;
+            TotalPeriodCombo.SelectedIndexChanged += new EventHandler(OnPeriodChanged);
             // 
             // GraphTab
             // 
-            GraphTab.Controls.Add(MainTabControl);
+            GraphTab.Controls.Add(GraphTabs);
             GraphTab.Location = new Point(4, 22);
             GraphTab.Name = "tabGraph";
             GraphTab.Size = new Size(624, 318);
@@ -1217,471 +1217,471 @@ namespace Kakeibo
             GraphTab.Text = "グラフ";
             GraphTab.UseVisualStyleBackColor = true;
             // 
-            // MainTabControl
-            // 
-            MainTabControl.Controls.Add(AccountTabPanel);
-            MainTabControl.Controls.Add(CategoryTabPanel);
-            MainTabControl.Controls.Add(ReportTabPanel);
-            MainTabControl.Dock = DockStyle.Fill;
-            MainTabControl.Location = new Point(0, 0);
-            MainTabControl.Multiline = true;
-            MainTabControl.Name = "GraphTab";
-            MainTabControl.SelectedIndex = 0;
-            MainTabControl.Size = new Size(624, 318);
-            MainTabControl.TabIndex = 0;
-            // 
-            // AccountTabPanel
-            // 
-            AccountTabPanel.ContextMenuStrip = ItemListContextMenu;
-            AccountTabPanel.Controls.Add(FilterMonthLabel);
-            AccountTabPanel.Controls.Add(FilterDayLabel);
-            AccountTabPanel.Controls.Add(CompareDayCombo);
-            AccountTabPanel.Controls.Add(FromMonthCombo);
-            AccountTabPanel.Controls.Add(ShowArchivedCheck);
-            AccountTabPanel.Controls.Add(ShowMarkersCheck);
-            AccountTabPanel.Controls.Add(ShowBaselineCheck);
-            AccountTabPanel.Controls.Add(DayLabel);
-            AccountTabPanel.Controls.Add(ItemCheckList);
-            AccountTabPanel.Controls.Add(BudgetCheck);
-            AccountTabPanel.Controls.Add(CumulativeCheck);
-            AccountTabPanel.Controls.Add(DayCombo);
-            AccountTabPanel.Controls.Add(IntervalCombo);
-            AccountTabPanel.Location = new Point(4, 22);
-            AccountTabPanel.Name = "tabGraphLine";
-            AccountTabPanel.Padding = new Padding(3);
-            AccountTabPanel.Size = new Size(616, 292);
-            AccountTabPanel.TabIndex = 0;
-            AccountTabPanel.Text = "折線グラフ";
-            AccountTabPanel.UseVisualStyleBackColor = true;
-            AccountTabPanel.Paint += new PaintEventHandler(OnSummaryPaint);
-            AccountTabPanel.Resize += new EventHandler(OnOptionChanged);
-            // 
-            // ItemListContextMenu
-            // 
-            ItemListContextMenu.Items.AddRange(new ToolStripItem[] { ItemDeleteMenuItem });
-            ItemListContextMenu.Name = "cmsGraph";
-            ItemListContextMenu.RenderMode = ToolStripRenderMode.System;
-            ItemListContextMenu.ShowImageMargin = false;
-            ItemListContextMenu.ShowItemToolTips = false;
-            ItemListContextMenu.Size = new Size(144, 26);
-            ItemListContextMenu.Click += new EventHandler(CopyClick);
-            // 
-            // ItemDeleteMenuItem
-            // 
-            ItemDeleteMenuItem.Name = "toolStripGraph0";
-            ItemDeleteMenuItem.Size = new Size(143, 22);
-            ItemDeleteMenuItem.Text = "toolStripMenuItem2";
-            // 
-            // FilterMonthLabel
-            // 
-            FilterMonthLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            FilterMonthLabel.AutoSize = true;
-            FilterMonthLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            FilterMonthLabel.Location = new Point(462, 59);
-            FilterMonthLabel.Name = "label7";
-            FilterMonthLabel.Size = new Size(37, 15);
-            FilterMonthLabel.TabIndex = 15;
-            FilterMonthLabel.Text = "終了";
-            // 
-            // FilterDayLabel
-            // 
-            FilterDayLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            FilterDayLabel.AutoSize = true;
-            FilterDayLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            FilterDayLabel.Location = new Point(462, 33);
-            FilterDayLabel.Name = "label6";
-            FilterDayLabel.Size = new Size(37, 15);
-            FilterDayLabel.TabIndex = 14;
-            FilterDayLabel.Text = "開始";
-            // 
-            // CompareDayCombo
-            // 
-            CompareDayCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            CompareDayCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            CompareDayCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            CompareDayCombo.FormattingEnabled = true;
-            CompareDayCombo.Location = new Point(500, 54);
-            CompareDayCombo.Name = "G_ComboBoxYearMonthLineEd";
-            CompareDayCombo.Size = new Size(115, 23);
-            CompareDayCombo.TabIndex = 12;
-            CompareDayCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
-            // 
-            // FromMonthCombo
-            // 
-            FromMonthCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            FromMonthCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            FromMonthCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            FromMonthCombo.FormattingEnabled = true;
-            FromMonthCombo.Location = new Point(500, 28);
-            FromMonthCombo.Name = "G_ComboBoxYearMonthLineSt";
-            FromMonthCombo.Size = new Size(115, 23);
-            FromMonthCombo.TabIndex = 1;
-            FromMonthCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
-            // 
-            // ShowArchivedCheck
-            // 
-            ShowArchivedCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            ShowArchivedCheck.AutoSize = true;
-            ShowArchivedCheck.Checked = true;
-            ShowArchivedCheck.CheckState = CheckState.Checked;
-            ShowArchivedCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            ShowArchivedCheck.Location = new Point(538, 126);
-            ShowArchivedCheck.Name = "G_CheckBoxYScaleLine";
-            ShowArchivedCheck.Size = new Size(65, 19);
-            ShowArchivedCheck.TabIndex = 9;
-            ShowArchivedCheck.Text = "Y目盛";
-            ShowArchivedCheck.UseVisualStyleBackColor = true;
-            ShowArchivedCheck.CheckedChanged += new EventHandler(OnOptionChanged);
-            // 
-            // ShowMarkersCheck
-            // 
-            ShowMarkersCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            ShowMarkersCheck.AutoSize = true;
-            ShowMarkersCheck.Checked = true;
-            ShowMarkersCheck.CheckState = CheckState.Checked;
-            ShowMarkersCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            ShowMarkersCheck.Location = new Point(467, 126);
-            ShowMarkersCheck.Name = "G_CheckBoxXScaleLine";
-            ShowMarkersCheck.Size = new Size(65, 19);
-            ShowMarkersCheck.TabIndex = 8;
-            ShowMarkersCheck.Text = "X目盛";
-            ShowMarkersCheck.UseVisualStyleBackColor = true;
-            ShowMarkersCheck.CheckedChanged += new EventHandler(OnOptionChanged);
-            // 
-            // ShowBaselineCheck
-            // 
-            ShowBaselineCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            ShowBaselineCheck.AutoSize = true;
-            ShowBaselineCheck.Checked = true;
-            ShowBaselineCheck.CheckState = CheckState.Checked;
-            ShowBaselineCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            ShowBaselineCheck.Location = new Point(467, 104);
-            ShowBaselineCheck.Name = "G_CheckBoxLineMarker";
-            ShowBaselineCheck.Size = new Size(72, 19);
-            ShowBaselineCheck.TabIndex = 7;
-            ShowBaselineCheck.Text = "マーカー";
-            ShowBaselineCheck.UseVisualStyleBackColor = true;
-            ShowBaselineCheck.CheckedChanged += new EventHandler(OnOptionChanged);
-            // 
-            // DayLabel
-            // 
-            DayLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            DayLabel.AutoSize = true;
-            DayLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            DayLabel.Location = new Point(462, 7);
-            DayLabel.Name = "label3";
-            DayLabel.Size = new Size(37, 15);
-            DayLabel.TabIndex = 10;
-            DayLabel.Text = "単位";
-            // 
-            // ItemCheckList
-            // 
-            ItemCheckList.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right;
-            ItemCheckList.CheckOnClick = true;
-            ItemCheckList.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            ItemCheckList.FormattingEnabled = true;
-            ItemCheckList.IntegralHeight = false;
-            ItemCheckList.Location = new Point(463, 174);
-            ItemCheckList.Name = "G_CheckedListBoxLine";
-            ItemCheckList.Size = new Size(152, 121);
-            ItemCheckList.TabIndex = 11;
-            ItemCheckList.ItemCheck += new ItemCheckEventHandler(OnItemChecked);
-            // 
-            // BudgetCheck
-            // 
-            BudgetCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            BudgetCheck.AutoSize = true;
-            BudgetCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            BudgetCheck.Location = new Point(538, 82);
-            BudgetCheck.Name = "G_CheckBoxBudgetLine";
-            BudgetCheck.Size = new Size(56, 19);
-            BudgetCheck.TabIndex = 6;
-            BudgetCheck.Text = "予算";
-            BudgetCheck.UseVisualStyleBackColor = true;
-            BudgetCheck.CheckedChanged += new EventHandler(OnOptionChanged);
-            // 
-            // CumulativeCheck
-            // 
-            CumulativeCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            CumulativeCheck.AutoSize = true;
-            CumulativeCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            CumulativeCheck.Location = new Point(467, 82);
-            CumulativeCheck.Name = "G_CheckBoxTotalLine";
-            CumulativeCheck.Size = new Size(56, 19);
-            CumulativeCheck.TabIndex = 5;
-            CumulativeCheck.Text = "累計";
-            CumulativeCheck.UseVisualStyleBackColor = true;
-            CumulativeCheck.CheckedChanged += new EventHandler(OnOptionChanged);
-            // 
-            // DayCombo
-            // 
-            DayCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            DayCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            DayCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            DayCombo.FormattingEnabled = true;
-            DayCombo.Location = new Point(463, 149);
-            DayCombo.Name = "G_ComboBoxKindLine";
-            DayCombo.Size = new Size(152, 23);
-            DayCombo.TabIndex = 10;
-            DayCombo.SelectedIndexChanged += new EventHandler(OnViewSelectionChanged);
-            // 
-            // IntervalCombo
-            // 
-            IntervalCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            IntervalCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            IntervalCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            IntervalCombo.FormattingEnabled = true;
-            IntervalCombo.Items.AddRange(new object[] { "１日", "１週間", "１ヶ月", "３ヶ月", "６ヶ月", "１年" });
-            IntervalCombo.Location = new Point(500, 2);
-            IntervalCombo.Name = "G_ComboBoxPeriodLine";
-            IntervalCombo.Size = new Size(115, 23);
-            IntervalCombo.TabIndex = 0;
-            IntervalCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
-            // 
-            // CategoryTabPanel
-            // 
-            CategoryTabPanel.ContextMenuStrip = ItemListContextMenu;
-            CategoryTabPanel.Controls.Add(EndMonthCombo2);
-            CategoryTabPanel.Controls.Add(StartMonthCombo);
-            CategoryTabPanel.Controls.Add(FilterTypeLabel);
-            CategoryTabPanel.Controls.Add(FilterNameLabel);
-            CategoryTabPanel.Controls.Add(EndYearCombo);
-            CategoryTabPanel.Controls.Add(ShowDetailCheck);
-            CategoryTabPanel.Controls.Add(RoundingLabel);
-            CategoryTabPanel.Controls.Add(CumulativeCheck2);
-            CategoryTabPanel.Controls.Add(MainCategoryCombo);
-            CategoryTabPanel.Controls.Add(PeriodCombo2);
-            CategoryTabPanel.Location = new Point(4, 22);
-            CategoryTabPanel.Name = "tabGraphBar";
-            CategoryTabPanel.Padding = new Padding(3);
-            CategoryTabPanel.Size = new Size(616, 292);
-            CategoryTabPanel.TabIndex = 1;
-            CategoryTabPanel.Text = "棒グラフ";
-            CategoryTabPanel.UseVisualStyleBackColor = true;
-            CategoryTabPanel.Paint += new PaintEventHandler(OnListPaint);
-            CategoryTabPanel.Resize += new EventHandler(OnSubItemChanged);
-            // 
-            // EndMonthCombo2
-            // 
-            EndMonthCombo2.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            EndMonthCombo2.DropDownStyle = ComboBoxStyle.DropDownList;
-            EndMonthCombo2.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            EndMonthCombo2.FormattingEnabled = true;
-            EndMonthCombo2.Location = new Point(515, 54);
-            EndMonthCombo2.Name = "G_ComboBoxYearMonthBarEd";
-            EndMonthCombo2.Size = new Size(100, 23);
-            EndMonthCombo2.TabIndex = 24;
-            EndMonthCombo2.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
-            // 
-            // StartMonthCombo
-            // 
-            StartMonthCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            StartMonthCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            StartMonthCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            StartMonthCombo.FormattingEnabled = true;
-            StartMonthCombo.Location = new Point(515, 28);
-            StartMonthCombo.Name = "G_ComboBoxYearMonthBarSt";
-            StartMonthCombo.Size = new Size(100, 23);
-            StartMonthCombo.TabIndex = 1;
-            StartMonthCombo.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
-            // 
-            // FilterTypeLabel
-            // 
-            FilterTypeLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            FilterTypeLabel.AutoSize = true;
-            FilterTypeLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            FilterTypeLabel.Location = new Point(462, 59);
-            FilterTypeLabel.Name = "label8";
-            FilterTypeLabel.Size = new Size(52, 15);
-            FilterTypeLabel.TabIndex = 27;
-            FilterTypeLabel.Text = "集計終";
-            // 
-            // FilterNameLabel
-            // 
-            FilterNameLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            FilterNameLabel.AutoSize = true;
-            FilterNameLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            FilterNameLabel.Location = new Point(462, 33);
-            FilterNameLabel.Name = "label9";
-            FilterNameLabel.Size = new Size(52, 15);
-            FilterNameLabel.TabIndex = 26;
-            FilterNameLabel.Text = "集計始";
-            // 
-            // EndYearCombo
-            // 
-            EndYearCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            EndYearCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            EndYearCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            EndYearCombo.FormattingEnabled = true;
-            EndYearCombo.Location = new Point(463, 132);
-            EndYearCombo.Name = "G_ComboBoxItemBar";
-            EndYearCombo.Size = new Size(152, 23);
-            EndYearCombo.TabIndex = 8;
-            EndYearCombo.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
-            // 
-            // ShowDetailCheck
-            // 
-            ShowDetailCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            ShowDetailCheck.AutoSize = true;
-            ShowDetailCheck.Checked = true;
-            ShowDetailCheck.CheckState = CheckState.Checked;
-            ShowDetailCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            ShowDetailCheck.Location = new Point(529, 82);
-            ShowDetailCheck.Name = "G_CheckBoxYScaleBar";
-            ShowDetailCheck.Size = new Size(65, 19);
-            ShowDetailCheck.TabIndex = 6;
-            ShowDetailCheck.Text = "Y目盛";
-            ShowDetailCheck.UseVisualStyleBackColor = true;
-            ShowDetailCheck.CheckedChanged += new EventHandler(OnSubItemChanged);
-            // 
-            // RoundingLabel
-            // 
-            RoundingLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            RoundingLabel.AutoSize = true;
-            RoundingLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            RoundingLabel.Location = new Point(462, 7);
-            RoundingLabel.Name = "label4";
-            RoundingLabel.Size = new Size(37, 15);
-            RoundingLabel.TabIndex = 23;
-            RoundingLabel.Text = "単位";
-            // 
-            // CumulativeCheck2
-            // 
-            CumulativeCheck2.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            CumulativeCheck2.AutoSize = true;
-            CumulativeCheck2.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            CumulativeCheck2.Location = new Point(467, 82);
-            CumulativeCheck2.Name = "G_CheckBoxTotalBar";
-            CumulativeCheck2.Size = new Size(56, 19);
-            CumulativeCheck2.TabIndex = 5;
-            CumulativeCheck2.Text = "累計";
-            CumulativeCheck2.UseVisualStyleBackColor = true;
-            CumulativeCheck2.CheckedChanged += new EventHandler(OnSubItemChanged);
-            // 
-            // MainCategoryCombo
-            // 
-            MainCategoryCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            MainCategoryCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            MainCategoryCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            MainCategoryCombo.FormattingEnabled = true;
-            MainCategoryCombo.Location = new Point(463, 106);
-            MainCategoryCombo.Name = "G_ComboBoxKindBar";
-            MainCategoryCombo.Size = new Size(152, 23);
-            MainCategoryCombo.TabIndex = 7;
-            MainCategoryCombo.SelectedIndexChanged += new EventHandler(OnMainCategoryChanged);
-            // 
-            // PeriodCombo2
-            // 
-            PeriodCombo2.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            PeriodCombo2.DropDownStyle = ComboBoxStyle.DropDownList;
-            PeriodCombo2.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            PeriodCombo2.FormattingEnabled = true;
-            PeriodCombo2.Items.AddRange(new object[] { "１日", "１週間", "１ヶ月", "３ヶ月", "６ヶ月", "１年" });
-            PeriodCombo2.Location = new Point(515, 2);
-            PeriodCombo2.Name = "G_ComboBoxPeriodBar";
-            PeriodCombo2.Size = new Size(100, 23);
-            PeriodCombo2.TabIndex = 0;
-            PeriodCombo2.SelectedValueChanged += new EventHandler(OnSubItemChanged);
-            // 
-            // ReportTabPanel
-            // 
-            ReportTabPanel.ContextMenuStrip = ItemListContextMenu;
-            ReportTabPanel.Controls.Add(CompareLabel);
-            ReportTabPanel.Controls.Add(EndMonthCombo);
-            ReportTabPanel.Controls.Add(EndDayCombo);
-            ReportTabPanel.Controls.Add(CompareYearCombo);
-            ReportTabPanel.Controls.Add(CompareMonthCombo);
-            ReportTabPanel.Location = new Point(4, 22);
-            ReportTabPanel.Name = "tabGraphCircle";
-            ReportTabPanel.Size = new Size(616, 292);
-            ReportTabPanel.TabIndex = 2;
-            ReportTabPanel.Text = "円グラフ";
-            ReportTabPanel.UseVisualStyleBackColor = true;
-            ReportTabPanel.Paint += new PaintEventHandler(OnPaintChartArea);
-            ReportTabPanel.Resize += new EventHandler(OnGroupSubChanged);
-            // 
-            // CompareLabel
-            // 
-            CompareLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            CompareLabel.AutoSize = true;
-            CompareLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            CompareLabel.Location = new Point(462, 6);
-            CompareLabel.Name = "label5";
-            CompareLabel.Size = new Size(37, 15);
-            CompareLabel.TabIndex = 24;
-            CompareLabel.Text = "単位";
-            // 
-            // EndMonthCombo
-            // 
-            EndMonthCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            EndMonthCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            EndMonthCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            EndMonthCombo.FormattingEnabled = true;
-            EndMonthCombo.Location = new Point(462, 80);
-            EndMonthCombo.Name = "G_ComboBoxItemCircle";
-            EndMonthCombo.Size = new Size(152, 23);
-            EndMonthCombo.TabIndex = 3;
-            EndMonthCombo.SelectedIndexChanged += new EventHandler(OnGroupSubChanged);
-            // 
-            // EndDayCombo
-            // 
-            EndDayCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            EndDayCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            EndDayCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            EndDayCombo.FormattingEnabled = true;
-            EndDayCombo.Location = new Point(462, 54);
-            EndDayCombo.Name = "G_ComboBoxKindCircle";
-            EndDayCombo.Size = new Size(152, 23);
-            EndDayCombo.TabIndex = 2;
-            EndDayCombo.SelectedIndexChanged += new EventHandler(OnGroupChanged);
-            // 
-            // CompareYearCombo
-            // 
-            CompareYearCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            CompareYearCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            CompareYearCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            CompareYearCombo.FormattingEnabled = true;
-            CompareYearCombo.Location = new Point(462, 28);
-            CompareYearCombo.Name = "G_ComboBoxYearMonthCircle";
-            CompareYearCombo.Size = new Size(152, 23);
-            CompareYearCombo.TabIndex = 1;
-            CompareYearCombo.SelectedIndexChanged += new EventHandler(OnGroupSubChanged);
-            // 
-            // CompareMonthCombo
-            // 
-            CompareMonthCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            CompareMonthCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            CompareMonthCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            CompareMonthCombo.FormattingEnabled = true;
-            CompareMonthCombo.Items.AddRange(new object[] { "１ヶ月", "３ヶ月", "６ヶ月", "１年", "全期間" });
-            CompareMonthCombo.Location = new Point(514, 2);
-            CompareMonthCombo.Name = "G_ComboBoxPeriodCircle";
-            CompareMonthCombo.Size = new Size(100, 23);
-            CompareMonthCombo.TabIndex = 0;
-            CompareMonthCombo.SelectedIndexChanged += new EventHandler(OnGroupChanged);
-            // 
-            // MonthTab
-            // 
-            MonthTab.Controls.Add(MainSplitter);
-            MonthTab.Location = new Point(4, 22);
-            MonthTab.Name = "tabCategory";
-            MonthTab.Size = new Size(624, 318);
-            MonthTab.TabIndex = 1;
-            MonthTab.Text = "分類";
-            MonthTab.UseVisualStyleBackColor = true;
-            // 
-            // MainSplitter
-            // 
-            MainSplitter.Dock = DockStyle.Fill;
-            MainSplitter.FixedPanel = FixedPanel.Panel1;
-            MainSplitter.Location = new Point(0, 0);
-            MainSplitter.Name = "splitContainer1";
-            MainSplitter.Panel1.Controls.Add(CategoryTree);
-            MainSplitter.Panel2.Controls.Add(CategoryGrid);
-            MainSplitter.Size = new Size(624, 318);
-            MainSplitter.SplitterDistance = 130;
-            MainSplitter.TabIndex = 9;
-            MainSplitter.SplitterMoved += new SplitterEventHandler(OnSplitterMoved);
+            // GraphTabs
+            // 
+            GraphTabs.Controls.Add(LineGraphTab);
+            GraphTabs.Controls.Add(BarGraphTab);
+            GraphTabs.Controls.Add(PieGraphTab);
+            GraphTabs.Dock = DockStyle.Fill;
+            GraphTabs.Location = new Point(0, 0);
+            GraphTabs.Multiline = true;
+            GraphTabs.Name = "GraphTab";
+            GraphTabs.SelectedIndex = 0;
+            GraphTabs.Size = new Size(624, 318);
+            GraphTabs.TabIndex = 0;
+            // 
+            // LineGraphTab
+            // 
+            LineGraphTab.ContextMenuStrip = GraphMenu;
+            LineGraphTab.Controls.Add(LineEndLabel);
+            LineGraphTab.Controls.Add(LineStartLabel);
+            LineGraphTab.Controls.Add(LineEndCombo);
+            LineGraphTab.Controls.Add(LineStartCombo);
+            LineGraphTab.Controls.Add(LineYScaleCheck);
+            LineGraphTab.Controls.Add(LineXScaleCheck);
+            LineGraphTab.Controls.Add(LineMarkerCheck);
+            LineGraphTab.Controls.Add(LineUnitLabel);
+            LineGraphTab.Controls.Add(LineItemList);
+            LineGraphTab.Controls.Add(LineBudgetCheck);
+            LineGraphTab.Controls.Add(LineTotalCheck);
+            LineGraphTab.Controls.Add(LineKindCombo);
+            LineGraphTab.Controls.Add(LinePeriodCombo);
+            LineGraphTab.Location = new Point(4, 22);
+            LineGraphTab.Name = "tabGraphLine";
+            LineGraphTab.Padding = new Padding(3);
+            LineGraphTab.Size = new Size(616, 292);
+            LineGraphTab.TabIndex = 0;
+            LineGraphTab.Text = "折線グラフ";
+            LineGraphTab.UseVisualStyleBackColor = true;
+            LineGraphTab.Paint += new PaintEventHandler(OnSummaryPaint);
+            LineGraphTab.Resize += new EventHandler(OnOptionChanged);
+            // 
+            // GraphMenu
+            // 
+            GraphMenu.Items.AddRange(new ToolStripItem[] { GraphCopyMenuItem });
+            GraphMenu.Name = "cmsGraph";
+            GraphMenu.RenderMode = ToolStripRenderMode.System;
+            GraphMenu.ShowImageMargin = false;
+            GraphMenu.ShowItemToolTips = false;
+            GraphMenu.Size = new Size(144, 26);
+            GraphMenu.Click += new EventHandler(CopyClick);
+            // 
+            // GraphCopyMenuItem
+            // 
+            GraphCopyMenuItem.Name = "toolStripGraph0";
+            GraphCopyMenuItem.Size = new Size(143, 22);
+            GraphCopyMenuItem.Text = "toolStripMenuItem2";
+            // 
+            // LineEndLabel
+            // 
+            LineEndLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineEndLabel.AutoSize = true;
+            LineEndLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineEndLabel.Location = new Point(462, 59);
+            LineEndLabel.Name = "label7";
+            LineEndLabel.Size = new Size(37, 15);
+            LineEndLabel.TabIndex = 15;
+            LineEndLabel.Text = "終了";
+            // 
+            // LineStartLabel
+            // 
+            LineStartLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineStartLabel.AutoSize = true;
+            LineStartLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineStartLabel.Location = new Point(462, 33);
+            LineStartLabel.Name = "label6";
+            LineStartLabel.Size = new Size(37, 15);
+            LineStartLabel.TabIndex = 14;
+            LineStartLabel.Text = "開始";
+            // 
+            // LineEndCombo
+            // 
+            LineEndCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineEndCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            LineEndCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineEndCombo.FormattingEnabled = true;
+            LineEndCombo.Location = new Point(500, 54);
+            LineEndCombo.Name = "G_ComboBoxYearMonthLineEd";
+            LineEndCombo.Size = new Size(115, 23);
+            LineEndCombo.TabIndex = 12;
+            LineEndCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
+            // 
+            // LineStartCombo
+            // 
+            LineStartCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineStartCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            LineStartCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineStartCombo.FormattingEnabled = true;
+            LineStartCombo.Location = new Point(500, 28);
+            LineStartCombo.Name = "G_ComboBoxYearMonthLineSt";
+            LineStartCombo.Size = new Size(115, 23);
+            LineStartCombo.TabIndex = 1;
+            LineStartCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
+            // 
+            // LineYScaleCheck
+            // 
+            LineYScaleCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineYScaleCheck.AutoSize = true;
+            LineYScaleCheck.Checked = true;
+            LineYScaleCheck.CheckState = CheckState.Checked;
+            LineYScaleCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineYScaleCheck.Location = new Point(538, 126);
+            LineYScaleCheck.Name = "G_CheckBoxYScaleLine";
+            LineYScaleCheck.Size = new Size(65, 19);
+            LineYScaleCheck.TabIndex = 9;
+            LineYScaleCheck.Text = "Y目盛";
+            LineYScaleCheck.UseVisualStyleBackColor = true;
+            LineYScaleCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            // 
+            // LineXScaleCheck
+            // 
+            LineXScaleCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineXScaleCheck.AutoSize = true;
+            LineXScaleCheck.Checked = true;
+            LineXScaleCheck.CheckState = CheckState.Checked;
+            LineXScaleCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineXScaleCheck.Location = new Point(467, 126);
+            LineXScaleCheck.Name = "G_CheckBoxXScaleLine";
+            LineXScaleCheck.Size = new Size(65, 19);
+            LineXScaleCheck.TabIndex = 8;
+            LineXScaleCheck.Text = "X目盛";
+            LineXScaleCheck.UseVisualStyleBackColor = true;
+            LineXScaleCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            // 
+            // LineMarkerCheck
+            // 
+            LineMarkerCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineMarkerCheck.AutoSize = true;
+            LineMarkerCheck.Checked = true;
+            LineMarkerCheck.CheckState = CheckState.Checked;
+            LineMarkerCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineMarkerCheck.Location = new Point(467, 104);
+            LineMarkerCheck.Name = "G_CheckBoxLineMarker";
+            LineMarkerCheck.Size = new Size(72, 19);
+            LineMarkerCheck.TabIndex = 7;
+            LineMarkerCheck.Text = "マーカー";
+            LineMarkerCheck.UseVisualStyleBackColor = true;
+            LineMarkerCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            // 
+            // LineUnitLabel
+            // 
+            LineUnitLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineUnitLabel.AutoSize = true;
+            LineUnitLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineUnitLabel.Location = new Point(462, 7);
+            LineUnitLabel.Name = "label3";
+            LineUnitLabel.Size = new Size(37, 15);
+            LineUnitLabel.TabIndex = 10;
+            LineUnitLabel.Text = "単位";
+            // 
+            // LineItemList
+            // 
+            LineItemList.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right;
+            LineItemList.CheckOnClick = true;
+            LineItemList.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineItemList.FormattingEnabled = true;
+            LineItemList.IntegralHeight = false;
+            LineItemList.Location = new Point(463, 174);
+            LineItemList.Name = "G_CheckedListBoxLine";
+            LineItemList.Size = new Size(152, 121);
+            LineItemList.TabIndex = 11;
+            LineItemList.ItemCheck += new ItemCheckEventHandler(OnItemChecked);
+            // 
+            // LineBudgetCheck
+            // 
+            LineBudgetCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineBudgetCheck.AutoSize = true;
+            LineBudgetCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineBudgetCheck.Location = new Point(538, 82);
+            LineBudgetCheck.Name = "G_CheckBoxBudgetLine";
+            LineBudgetCheck.Size = new Size(56, 19);
+            LineBudgetCheck.TabIndex = 6;
+            LineBudgetCheck.Text = "予算";
+            LineBudgetCheck.UseVisualStyleBackColor = true;
+            LineBudgetCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            // 
+            // LineTotalCheck
+            // 
+            LineTotalCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineTotalCheck.AutoSize = true;
+            LineTotalCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineTotalCheck.Location = new Point(467, 82);
+            LineTotalCheck.Name = "G_CheckBoxTotalLine";
+            LineTotalCheck.Size = new Size(56, 19);
+            LineTotalCheck.TabIndex = 5;
+            LineTotalCheck.Text = "累計";
+            LineTotalCheck.UseVisualStyleBackColor = true;
+            LineTotalCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            // 
+            // LineKindCombo
+            // 
+            LineKindCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LineKindCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            LineKindCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LineKindCombo.FormattingEnabled = true;
+            LineKindCombo.Location = new Point(463, 149);
+            LineKindCombo.Name = "G_ComboBoxKindLine";
+            LineKindCombo.Size = new Size(152, 23);
+            LineKindCombo.TabIndex = 10;
+            LineKindCombo.SelectedIndexChanged += new EventHandler(OnViewSelectionChanged);
+            // 
+            // LinePeriodCombo
+            // 
+            LinePeriodCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            LinePeriodCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            LinePeriodCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            LinePeriodCombo.FormattingEnabled = true;
+            LinePeriodCombo.Items.AddRange(new object[] { "１日", "１週間", "１ヶ月", "３ヶ月", "６ヶ月", "１年" });
+            LinePeriodCombo.Location = new Point(500, 2);
+            LinePeriodCombo.Name = "G_ComboBoxPeriodLine";
+            LinePeriodCombo.Size = new Size(115, 23);
+            LinePeriodCombo.TabIndex = 0;
+            LinePeriodCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
+            // 
+            // BarGraphTab
+            // 
+            BarGraphTab.ContextMenuStrip = GraphMenu;
+            BarGraphTab.Controls.Add(BarEndCombo);
+            BarGraphTab.Controls.Add(BarStartCombo);
+            BarGraphTab.Controls.Add(BarEndLabel);
+            BarGraphTab.Controls.Add(BarStartLabel);
+            BarGraphTab.Controls.Add(BarItemCombo);
+            BarGraphTab.Controls.Add(BarYScaleCheck);
+            BarGraphTab.Controls.Add(BarUnitLabel);
+            BarGraphTab.Controls.Add(BarTotalCheck);
+            BarGraphTab.Controls.Add(BarKindCombo);
+            BarGraphTab.Controls.Add(BarPeriodCombo);
+            BarGraphTab.Location = new Point(4, 22);
+            BarGraphTab.Name = "tabGraphBar";
+            BarGraphTab.Padding = new Padding(3);
+            BarGraphTab.Size = new Size(616, 292);
+            BarGraphTab.TabIndex = 1;
+            BarGraphTab.Text = "棒グラフ";
+            BarGraphTab.UseVisualStyleBackColor = true;
+            BarGraphTab.Paint += new PaintEventHandler(OnListPaint);
+            BarGraphTab.Resize += new EventHandler(OnSubItemChanged);
+            // 
+            // BarEndCombo
+            // 
+            BarEndCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarEndCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            BarEndCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarEndCombo.FormattingEnabled = true;
+            BarEndCombo.Location = new Point(515, 54);
+            BarEndCombo.Name = "G_ComboBoxYearMonthBarEd";
+            BarEndCombo.Size = new Size(100, 23);
+            BarEndCombo.TabIndex = 24;
+            BarEndCombo.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
+            // 
+            // BarStartCombo
+            // 
+            BarStartCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarStartCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            BarStartCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarStartCombo.FormattingEnabled = true;
+            BarStartCombo.Location = new Point(515, 28);
+            BarStartCombo.Name = "G_ComboBoxYearMonthBarSt";
+            BarStartCombo.Size = new Size(100, 23);
+            BarStartCombo.TabIndex = 1;
+            BarStartCombo.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
+            // 
+            // BarEndLabel
+            // 
+            BarEndLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarEndLabel.AutoSize = true;
+            BarEndLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarEndLabel.Location = new Point(462, 59);
+            BarEndLabel.Name = "label8";
+            BarEndLabel.Size = new Size(52, 15);
+            BarEndLabel.TabIndex = 27;
+            BarEndLabel.Text = "集計終";
+            // 
+            // BarStartLabel
+            // 
+            BarStartLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarStartLabel.AutoSize = true;
+            BarStartLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarStartLabel.Location = new Point(462, 33);
+            BarStartLabel.Name = "label9";
+            BarStartLabel.Size = new Size(52, 15);
+            BarStartLabel.TabIndex = 26;
+            BarStartLabel.Text = "集計始";
+            // 
+            // BarItemCombo
+            // 
+            BarItemCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarItemCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            BarItemCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarItemCombo.FormattingEnabled = true;
+            BarItemCombo.Location = new Point(463, 132);
+            BarItemCombo.Name = "G_ComboBoxItemBar";
+            BarItemCombo.Size = new Size(152, 23);
+            BarItemCombo.TabIndex = 8;
+            BarItemCombo.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
+            // 
+            // BarYScaleCheck
+            // 
+            BarYScaleCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarYScaleCheck.AutoSize = true;
+            BarYScaleCheck.Checked = true;
+            BarYScaleCheck.CheckState = CheckState.Checked;
+            BarYScaleCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarYScaleCheck.Location = new Point(529, 82);
+            BarYScaleCheck.Name = "G_CheckBoxYScaleBar";
+            BarYScaleCheck.Size = new Size(65, 19);
+            BarYScaleCheck.TabIndex = 6;
+            BarYScaleCheck.Text = "Y目盛";
+            BarYScaleCheck.UseVisualStyleBackColor = true;
+            BarYScaleCheck.CheckedChanged += new EventHandler(OnSubItemChanged);
+            // 
+            // BarUnitLabel
+            // 
+            BarUnitLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarUnitLabel.AutoSize = true;
+            BarUnitLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarUnitLabel.Location = new Point(462, 7);
+            BarUnitLabel.Name = "label4";
+            BarUnitLabel.Size = new Size(37, 15);
+            BarUnitLabel.TabIndex = 23;
+            BarUnitLabel.Text = "単位";
+            // 
+            // BarTotalCheck
+            // 
+            BarTotalCheck.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarTotalCheck.AutoSize = true;
+            BarTotalCheck.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarTotalCheck.Location = new Point(467, 82);
+            BarTotalCheck.Name = "G_CheckBoxTotalBar";
+            BarTotalCheck.Size = new Size(56, 19);
+            BarTotalCheck.TabIndex = 5;
+            BarTotalCheck.Text = "累計";
+            BarTotalCheck.UseVisualStyleBackColor = true;
+            BarTotalCheck.CheckedChanged += new EventHandler(OnSubItemChanged);
+            // 
+            // BarKindCombo
+            // 
+            BarKindCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarKindCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            BarKindCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarKindCombo.FormattingEnabled = true;
+            BarKindCombo.Location = new Point(463, 106);
+            BarKindCombo.Name = "G_ComboBoxKindBar";
+            BarKindCombo.Size = new Size(152, 23);
+            BarKindCombo.TabIndex = 7;
+            BarKindCombo.SelectedIndexChanged += new EventHandler(OnMainCategoryChanged);
+            // 
+            // BarPeriodCombo
+            // 
+            BarPeriodCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            BarPeriodCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            BarPeriodCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            BarPeriodCombo.FormattingEnabled = true;
+            BarPeriodCombo.Items.AddRange(new object[] { "１日", "１週間", "１ヶ月", "３ヶ月", "６ヶ月", "１年" });
+            BarPeriodCombo.Location = new Point(515, 2);
+            BarPeriodCombo.Name = "G_ComboBoxPeriodBar";
+            BarPeriodCombo.Size = new Size(100, 23);
+            BarPeriodCombo.TabIndex = 0;
+            BarPeriodCombo.SelectedValueChanged += new EventHandler(OnSubItemChanged);
+            // 
+            // PieGraphTab
+            // 
+            PieGraphTab.ContextMenuStrip = GraphMenu;
+            PieGraphTab.Controls.Add(PieUnitLabel);
+            PieGraphTab.Controls.Add(PieItemCombo);
+            PieGraphTab.Controls.Add(PieKindCombo);
+            PieGraphTab.Controls.Add(PieMonthCombo);
+            PieGraphTab.Controls.Add(PiePeriodCombo);
+            PieGraphTab.Location = new Point(4, 22);
+            PieGraphTab.Name = "tabGraphCircle";
+            PieGraphTab.Size = new Size(616, 292);
+            PieGraphTab.TabIndex = 2;
+            PieGraphTab.Text = "円グラフ";
+            PieGraphTab.UseVisualStyleBackColor = true;
+            PieGraphTab.Paint += new PaintEventHandler(OnPaintChartArea);
+            PieGraphTab.Resize += new EventHandler(OnGroupSubChanged);
+            // 
+            // PieUnitLabel
+            // 
+            PieUnitLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            PieUnitLabel.AutoSize = true;
+            PieUnitLabel.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            PieUnitLabel.Location = new Point(462, 6);
+            PieUnitLabel.Name = "label5";
+            PieUnitLabel.Size = new Size(37, 15);
+            PieUnitLabel.TabIndex = 24;
+            PieUnitLabel.Text = "単位";
+            // 
+            // PieItemCombo
+            // 
+            PieItemCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            PieItemCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            PieItemCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            PieItemCombo.FormattingEnabled = true;
+            PieItemCombo.Location = new Point(462, 80);
+            PieItemCombo.Name = "G_ComboBoxItemCircle";
+            PieItemCombo.Size = new Size(152, 23);
+            PieItemCombo.TabIndex = 3;
+            PieItemCombo.SelectedIndexChanged += new EventHandler(OnGroupSubChanged);
+            // 
+            // PieKindCombo
+            // 
+            PieKindCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            PieKindCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            PieKindCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            PieKindCombo.FormattingEnabled = true;
+            PieKindCombo.Location = new Point(462, 54);
+            PieKindCombo.Name = "G_ComboBoxKindCircle";
+            PieKindCombo.Size = new Size(152, 23);
+            PieKindCombo.TabIndex = 2;
+            PieKindCombo.SelectedIndexChanged += new EventHandler(OnGroupChanged);
+            // 
+            // PieMonthCombo
+            // 
+            PieMonthCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            PieMonthCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            PieMonthCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            PieMonthCombo.FormattingEnabled = true;
+            PieMonthCombo.Location = new Point(462, 28);
+            PieMonthCombo.Name = "G_ComboBoxYearMonthCircle";
+            PieMonthCombo.Size = new Size(152, 23);
+            PieMonthCombo.TabIndex = 1;
+            PieMonthCombo.SelectedIndexChanged += new EventHandler(OnGroupSubChanged);
+            // 
+            // PiePeriodCombo
+            // 
+            PiePeriodCombo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            PiePeriodCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            PiePeriodCombo.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            PiePeriodCombo.FormattingEnabled = true;
+            PiePeriodCombo.Items.AddRange(new object[] { "１ヶ月", "３ヶ月", "６ヶ月", "１年", "全期間" });
+            PiePeriodCombo.Location = new Point(514, 2);
+            PiePeriodCombo.Name = "G_ComboBoxPeriodCircle";
+            PiePeriodCombo.Size = new Size(100, 23);
+            PiePeriodCombo.TabIndex = 0;
+            PiePeriodCombo.SelectedIndexChanged += new EventHandler(OnGroupChanged);
+            // 
+            // CategoryTab
+            // 
+            CategoryTab.Controls.Add(CategorySplitter);
+            CategoryTab.Location = new Point(4, 22);
+            CategoryTab.Name = "tabCategory";
+            CategoryTab.Size = new Size(624, 318);
+            CategoryTab.TabIndex = 1;
+            CategoryTab.Text = "分類";
+            CategoryTab.UseVisualStyleBackColor = true;
+            // 
+            // CategorySplitter
+            // 
+            CategorySplitter.Dock = DockStyle.Fill;
+            CategorySplitter.FixedPanel = FixedPanel.Panel1;
+            CategorySplitter.Location = new Point(0, 0);
+            CategorySplitter.Name = "splitContainer1";
+            CategorySplitter.Panel1.Controls.Add(CategoryTree);
+            CategorySplitter.Panel2.Controls.Add(CategoryGrid);
+            CategorySplitter.Size = new Size(624, 318);
+            CategorySplitter.SplitterDistance = 130;
+            CategorySplitter.TabIndex = 9;
+            CategorySplitter.SplitterMoved += new SplitterEventHandler(OnSplitterMoved);
             // 
             // CategoryTree
             // 
@@ -1711,40 +1711,40 @@ namespace Kakeibo
             // 
             // CategoryContextMenu
             // 
-            CategoryContextMenu.Items.AddRange(new ToolStripItem[] { TransferNewMenuItem, TransferDeleteMenuItem, TransferEditMenuItem, TransferCopyMenuItem });
+            CategoryContextMenu.Items.AddRange(new ToolStripItem[] { NewSiblingCategoryMenuItem, NewChildCategoryMenuItem, DeleteCategoryMenuItem, RenameCategoryMenuItem });
             CategoryContextMenu.Name = "contextMenuStrip1";
             CategoryContextMenu.RenderMode = ToolStripRenderMode.System;
             CategoryContextMenu.ShowImageMargin = false;
             CategoryContextMenu.Size = new Size(186, 92);
             CategoryContextMenu.Opening += new System.ComponentModel.CancelEventHandler(HandleCategoryMenuOpening);
             // 
-            // TransferNewMenuItem
+            // NewSiblingCategoryMenuItem
             // 
-            TransferNewMenuItem.Name = "ToolStripMenuItem同階層新規分類作成";
-            TransferNewMenuItem.Size = new Size(185, 22);
-            TransferNewMenuItem.Text = "この階層に新しい分類を作る";
-            TransferNewMenuItem.Click += new EventHandler(HandleAddChildCategoryClick);
+            NewSiblingCategoryMenuItem.Name = "ToolStripMenuItem同階層新規分類作成";
+            NewSiblingCategoryMenuItem.Size = new Size(185, 22);
+            NewSiblingCategoryMenuItem.Text = "この階層に新しい分類を作る";
+            NewSiblingCategoryMenuItem.Click += new EventHandler(HandleAddChildCategoryClick);
             // 
-            // TransferDeleteMenuItem
+            // NewChildCategoryMenuItem
             // 
-            TransferDeleteMenuItem.Name = "ToolStripMenuItem下階層新規分類作成";
-            TransferDeleteMenuItem.Size = new Size(185, 22);
-            TransferDeleteMenuItem.Text = "下の階層に新しい分類を作る";
-            TransferDeleteMenuItem.Click += new EventHandler(HandleAddCategoryClick);
+            NewChildCategoryMenuItem.Name = "ToolStripMenuItem下階層新規分類作成";
+            NewChildCategoryMenuItem.Size = new Size(185, 22);
+            NewChildCategoryMenuItem.Text = "下の階層に新しい分類を作る";
+            NewChildCategoryMenuItem.Click += new EventHandler(HandleAddCategoryClick);
             // 
-            // TransferEditMenuItem
+            // DeleteCategoryMenuItem
             // 
-            TransferEditMenuItem.Name = "ToolStripMenuItem分類削除";
-            TransferEditMenuItem.Size = new Size(185, 22);
-            TransferEditMenuItem.Text = "選択している分類を削除する";
-            TransferEditMenuItem.Click += new EventHandler(HandleDeleteCategoryClick);
+            DeleteCategoryMenuItem.Name = "ToolStripMenuItem分類削除";
+            DeleteCategoryMenuItem.Size = new Size(185, 22);
+            DeleteCategoryMenuItem.Text = "選択している分類を削除する";
+            DeleteCategoryMenuItem.Click += new EventHandler(HandleDeleteCategoryClick);
             // 
-            // TransferCopyMenuItem
+            // RenameCategoryMenuItem
             // 
-            TransferCopyMenuItem.Name = "ToolStripMenuItem分類名変更";
-            TransferCopyMenuItem.Size = new Size(185, 22);
-            TransferCopyMenuItem.Text = "分類名を変更する";
-            TransferCopyMenuItem.Click += new EventHandler(HandleRenameCategoryClick);
+            RenameCategoryMenuItem.Name = "ToolStripMenuItem分類名変更";
+            RenameCategoryMenuItem.Size = new Size(185, 22);
+            RenameCategoryMenuItem.Text = "分類名を変更する";
+            RenameCategoryMenuItem.Click += new EventHandler(HandleRenameCategoryClick);
             // 
             // CategoryGrid
             // 
@@ -1761,7 +1761,7 @@ namespace Kakeibo
             dataGridViewCellStyle7.WrapMode = DataGridViewTriState.False;
             CategoryGrid.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle7;
             CategoryGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            CategoryGrid.Columns.AddRange(new DataGridViewColumn[] { TransferSelectColumn, TransferDateColumn, TransferFromColumn, TransferToColumn, TransferKindColumn, TransferAmountColumn });
+            CategoryGrid.Columns.AddRange(new DataGridViewColumn[] { CategoryCheckColumn, CategoryNameColumn, CategoryShortCutColumn, CategoryBudgetColumn, CategoryAccountColumn, CategoryCommentColumn });
             CategoryGrid.ContextMenuStrip = CategoryContextMenu;
             CategoryGrid.Dock = DockStyle.Fill;
             CategoryGrid.EditMode = DataGridViewEditMode.EditOnKeystroke;
@@ -1783,103 +1783,103 @@ namespace Kakeibo
             CategoryGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnCategoryColumnClick);
             CategoryGrid.CellContentClick += new DataGridViewCellEventHandler(OnCategoryCellContentClick);
             // 
-            // TransferSelectColumn
+            // CategoryCheckColumn
             // 
             dataGridViewCellStyle8.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle8.Format = "N0";
             dataGridViewCellStyle8.NullValue = "False";
-            TransferSelectColumn.DefaultCellStyle = dataGridViewCellStyle8;
-            TransferSelectColumn.HeaderText = "";
-            TransferSelectColumn.Name = "CategorySheetCheckBox";
-            TransferSelectColumn.ReadOnly = true;
-            TransferSelectColumn.Resizable = DataGridViewTriState.False;
+            CategoryCheckColumn.DefaultCellStyle = dataGridViewCellStyle8;
+            CategoryCheckColumn.HeaderText = "";
+            CategoryCheckColumn.Name = "CategorySheetCheckBox";
+            CategoryCheckColumn.ReadOnly = true;
+            CategoryCheckColumn.Resizable = DataGridViewTriState.False;
             // 
-            // TransferDateColumn
+            // CategoryNameColumn
             // 
             dataGridViewCellStyle9.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            TransferDateColumn.DefaultCellStyle = dataGridViewCellStyle9;
-            TransferDateColumn.HeaderText = "分類";
-            TransferDateColumn.Name = "dataGridViewTextBoxColumn1";
-            TransferDateColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            CategoryNameColumn.DefaultCellStyle = dataGridViewCellStyle9;
+            CategoryNameColumn.HeaderText = "分類";
+            CategoryNameColumn.Name = "dataGridViewTextBoxColumn1";
+            CategoryNameColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // TransferFromColumn
+            // CategoryShortCutColumn
             // 
             dataGridViewCellStyle10.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            TransferFromColumn.DefaultCellStyle = dataGridViewCellStyle10;
-            TransferFromColumn.HeaderText = "ショートカット";
-            TransferFromColumn.Name = "dataGridViewTextBoxColumn2";
-            TransferFromColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            CategoryShortCutColumn.DefaultCellStyle = dataGridViewCellStyle10;
+            CategoryShortCutColumn.HeaderText = "ショートカット";
+            CategoryShortCutColumn.Name = "dataGridViewTextBoxColumn2";
+            CategoryShortCutColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // TransferToColumn
+            // CategoryBudgetColumn
             // 
             dataGridViewCellStyle11.Alignment = DataGridViewContentAlignment.MiddleRight;
             dataGridViewCellStyle11.Format = "N0";
             dataGridViewCellStyle11.NullValue = null;
-            TransferToColumn.DefaultCellStyle = dataGridViewCellStyle11;
-            TransferToColumn.HeaderText = "予算";
-            TransferToColumn.Name = "dataGridViewTextBoxColumn3";
-            TransferToColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            CategoryBudgetColumn.DefaultCellStyle = dataGridViewCellStyle11;
+            CategoryBudgetColumn.HeaderText = "予算";
+            CategoryBudgetColumn.Name = "dataGridViewTextBoxColumn3";
+            CategoryBudgetColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // TransferKindColumn
+            // CategoryAccountColumn
             // 
-            TransferKindColumn.AutoComplete = false;
+            CategoryAccountColumn.AutoComplete = false;
             dataGridViewCellStyle12.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            TransferKindColumn.DefaultCellStyle = dataGridViewCellStyle12;
-            TransferKindColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
-            TransferKindColumn.FlatStyle = FlatStyle.Flat;
-            TransferKindColumn.HeaderText = "口座";
-            TransferKindColumn.Name = "Account";
+            CategoryAccountColumn.DefaultCellStyle = dataGridViewCellStyle12;
+            CategoryAccountColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
+            CategoryAccountColumn.FlatStyle = FlatStyle.Flat;
+            CategoryAccountColumn.HeaderText = "口座";
+            CategoryAccountColumn.Name = "Account";
             // 
-            // TransferAmountColumn
+            // CategoryCommentColumn
             // 
             dataGridViewCellStyle13.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            TransferAmountColumn.DefaultCellStyle = dataGridViewCellStyle13;
-            TransferAmountColumn.HeaderText = "コメント";
-            TransferAmountColumn.Name = "dataGridViewTextBoxColumn4";
-            TransferAmountColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            CategoryCommentColumn.DefaultCellStyle = dataGridViewCellStyle13;
+            CategoryCommentColumn.HeaderText = "コメント";
+            CategoryCommentColumn.Name = "dataGridViewTextBoxColumn4";
+            CategoryCommentColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // SummaryTab
+            // AccountTab
             // 
-            SummaryTab.Controls.Add(SearchTextBox);
-            SummaryTab.Controls.Add(SideSplitter);
-            SummaryTab.Location = new Point(4, 22);
-            SummaryTab.Name = "tabAccount";
-            SummaryTab.Size = new Size(624, 318);
-            SummaryTab.TabIndex = 2;
-            SummaryTab.Text = "口座";
-            SummaryTab.UseVisualStyleBackColor = true;
+            AccountTab.Controls.Add(AddInfoTextBox);
+            AccountTab.Controls.Add(AccountSplitter);
+            AccountTab.Location = new Point(4, 22);
+            AccountTab.Name = "tabAccount";
+            AccountTab.Size = new Size(624, 318);
+            AccountTab.TabIndex = 2;
+            AccountTab.Text = "口座";
+            AccountTab.UseVisualStyleBackColor = true;
             // 
-            // SearchTextBox
+            // AddInfoTextBox
             // 
-            SearchTextBox.BackColor = Color.Gainsboro;
-            SearchTextBox.BorderStyle = BorderStyle.None;
-            SearchTextBox.Location = new Point(36, 201);
-            SearchTextBox.Name = "AddInfoTextBox";
-            SearchTextBox.ShortcutsEnabled = false;
-            SearchTextBox.Size = new Size(100, 13);
-            SearchTextBox.TabIndex = 1;
-            SearchTextBox.Visible = false;
-            SearchTextBox.KeyDown += new KeyEventHandler(OnAddInfoTextKeyDown);
-            SearchTextBox.Leave += new EventHandler(OnAddInfoTextLeave);
-            SearchTextBox.KeyPress += new KeyPressEventHandler(OnAddInfoTextKeyPress);
+            AddInfoTextBox.BackColor = Color.Gainsboro;
+            AddInfoTextBox.BorderStyle = BorderStyle.None;
+            AddInfoTextBox.Location = new Point(36, 201);
+            AddInfoTextBox.Name = "AddInfoTextBox";
+            AddInfoTextBox.ShortcutsEnabled = false;
+            AddInfoTextBox.Size = new Size(100, 13);
+            AddInfoTextBox.TabIndex = 1;
+            AddInfoTextBox.Visible = false;
+            AddInfoTextBox.KeyDown += new KeyEventHandler(OnAddInfoTextKeyDown);
+            AddInfoTextBox.Leave += new EventHandler(OnAddInfoTextLeave);
+            AddInfoTextBox.KeyPress += new KeyPressEventHandler(OnAddInfoTextKeyPress);
             // 
-            // SideSplitter
+            // AccountSplitter
             // 
-            SideSplitter.Dock = DockStyle.Fill;
-            SideSplitter.FixedPanel = FixedPanel.Panel1;
-            SideSplitter.Location = new Point(0, 0);
-            SideSplitter.Name = "splitContainer2";
-            SideSplitter.Panel1.Controls.Add(AddInfoList);
-            SideSplitter.Panel2.Controls.Add(PrimaryPicker);
-            SideSplitter.Size = new Size(624, 318);
-            SideSplitter.SplitterDistance = 130;
-            SideSplitter.TabIndex = 5;
-            SideSplitter.SplitterMoved += new SplitterEventHandler(OnSplitterDragged);
+            AccountSplitter.Dock = DockStyle.Fill;
+            AccountSplitter.FixedPanel = FixedPanel.Panel1;
+            AccountSplitter.Location = new Point(0, 0);
+            AccountSplitter.Name = "splitContainer2";
+            AccountSplitter.Panel1.Controls.Add(AddInfoList);
+            AccountSplitter.Panel2.Controls.Add(AddInfoSheet);
+            AccountSplitter.Size = new Size(624, 318);
+            AccountSplitter.SplitterDistance = 130;
+            AccountSplitter.TabIndex = 5;
+            AccountSplitter.SplitterMoved += new SplitterEventHandler(OnSplitterDragged);
             // 
             // AddInfoList
             // 
             AddInfoList.BorderStyle = BorderStyle.FixedSingle;
-            AddInfoList.ContextMenuStrip = ColumnContextMenu;
+            AddInfoList.ContextMenuStrip = AddInfoListMenu;
             AddInfoList.Dock = DockStyle.Fill;
             AddInfoList.FormattingEnabled = true;
             AddInfoList.IntegralHeight = false;
@@ -1890,13 +1890,13 @@ namespace Kakeibo
             AddInfoList.SelectedIndexChanged += new EventHandler(OnAddInfoListSelectedIndexChanged);
             AddInfoList.MouseDown += new MouseEventHandler(OnAddInfoListMouseDown);
             // 
-            // PrimaryPicker
+            // AddInfoSheet
             // 
-            PrimaryPicker.AllowDrop = true;
-            PrimaryPicker.AllowUserToAddRows = false;
-            PrimaryPicker.AllowUserToDeleteRows = false;
-            PrimaryPicker.AllowUserToResizeRows = false;
-            PrimaryPicker.BorderStyle = BorderStyle.None;
+            AddInfoSheet.AllowDrop = true;
+            AddInfoSheet.AllowUserToAddRows = false;
+            AddInfoSheet.AllowUserToDeleteRows = false;
+            AddInfoSheet.AllowUserToResizeRows = false;
+            AddInfoSheet.BorderStyle = BorderStyle.None;
             dataGridViewCellStyle14.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle14.BackColor = SystemColors.Control;
             dataGridViewCellStyle14.Font = new Font("MS UI Gothic", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
@@ -1904,97 +1904,97 @@ namespace Kakeibo
             dataGridViewCellStyle14.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle14.SelectionForeColor = SystemColors.HighlightText;
             dataGridViewCellStyle14.WrapMode = DataGridViewTriState.False;
-            PrimaryPicker.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle14;
-            PrimaryPicker.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            PrimaryPicker.Columns.AddRange(new DataGridViewColumn[] { MonthSelectColumn, MonthDateColumn, MonthIncomeColumn, MonthExpenseColumn, MonthBalanceColumn, ItemNameColumn });
-            PrimaryPicker.ContextMenuStrip = RowContextMenu;
-            PrimaryPicker.Dock = DockStyle.Fill;
-            PrimaryPicker.EditMode = DataGridViewEditMode.EditOnKeystroke;
-            PrimaryPicker.ImeMode = ImeMode.Disable;
-            PrimaryPicker.Location = new Point(0, 0);
-            PrimaryPicker.MultiSelect = false;
-            PrimaryPicker.Name = "AddInfoSheet";
-            PrimaryPicker.RowHeadersVisible = false;
-            PrimaryPicker.RowTemplate.Height = 21;
-            PrimaryPicker.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            PrimaryPicker.ShowCellErrors = false;
-            PrimaryPicker.ShowCellToolTips = false;
-            PrimaryPicker.ShowEditingIcon = false;
-            PrimaryPicker.ShowRowErrors = false;
-            PrimaryPicker.Size = new Size(490, 318);
-            PrimaryPicker.TabIndex = 3;
-            PrimaryPicker.CellValueChanged += new DataGridViewCellEventHandler(OnAccountCellValueChanged);
-            PrimaryPicker.MouseDown += new MouseEventHandler(OnAccountGridMouseDown);
-            PrimaryPicker.CellDoubleClick += new DataGridViewCellEventHandler(OnAccountCellDoubleClick);
-            PrimaryPicker.MouseMove += new MouseEventHandler(OnAccountGridMouseMove);
-            PrimaryPicker.DragOver += new DragEventHandler(OnAccountGridDragOver);
-            PrimaryPicker.CellEndEdit += new DataGridViewCellEventHandler(OnAccountCellEndEdit);
-            PrimaryPicker.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnAccountEditingControlShowing);
-            PrimaryPicker.CellEnter += new DataGridViewCellEventHandler(OnSummaryCellClick);
-            PrimaryPicker.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnSummaryColumnClick);
-            PrimaryPicker.DragDrop += new DragEventHandler(OnAccountGridDragDrop);
-            PrimaryPicker.CellContentClick += new DataGridViewCellEventHandler(OnAccountCellContentClick);
+            AddInfoSheet.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle14;
+            AddInfoSheet.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            AddInfoSheet.Columns.AddRange(new DataGridViewColumn[] { AccountCheckColumn, AccountNameColumn, AccountShortCutColumn, AccountBudgetColumn, AccountCommentColumn, AccountCreditColumn });
+            AddInfoSheet.ContextMenuStrip = AccountSheetMenu;
+            AddInfoSheet.Dock = DockStyle.Fill;
+            AddInfoSheet.EditMode = DataGridViewEditMode.EditOnKeystroke;
+            AddInfoSheet.ImeMode = ImeMode.Disable;
+            AddInfoSheet.Location = new Point(0, 0);
+            AddInfoSheet.MultiSelect = false;
+            AddInfoSheet.Name = "AddInfoSheet";
+            AddInfoSheet.RowHeadersVisible = false;
+            AddInfoSheet.RowTemplate.Height = 21;
+            AddInfoSheet.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            AddInfoSheet.ShowCellErrors = false;
+            AddInfoSheet.ShowCellToolTips = false;
+            AddInfoSheet.ShowEditingIcon = false;
+            AddInfoSheet.ShowRowErrors = false;
+            AddInfoSheet.Size = new Size(490, 318);
+            AddInfoSheet.TabIndex = 3;
+            AddInfoSheet.CellValueChanged += new DataGridViewCellEventHandler(OnAccountCellValueChanged);
+            AddInfoSheet.MouseDown += new MouseEventHandler(OnAccountGridMouseDown);
+            AddInfoSheet.CellDoubleClick += new DataGridViewCellEventHandler(OnAccountCellDoubleClick);
+            AddInfoSheet.MouseMove += new MouseEventHandler(OnAccountGridMouseMove);
+            AddInfoSheet.DragOver += new DragEventHandler(OnAccountGridDragOver);
+            AddInfoSheet.CellEndEdit += new DataGridViewCellEventHandler(OnAccountCellEndEdit);
+            AddInfoSheet.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnAccountEditingControlShowing);
+            AddInfoSheet.CellEnter += new DataGridViewCellEventHandler(OnSummaryCellClick);
+            AddInfoSheet.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnSummaryColumnClick);
+            AddInfoSheet.DragDrop += new DragEventHandler(OnAccountGridDragDrop);
+            AddInfoSheet.CellContentClick += new DataGridViewCellEventHandler(OnAccountCellContentClick);
             // 
-            // MonthSelectColumn
+            // AccountCheckColumn
             // 
-            MonthSelectColumn.HeaderText = "";
-            MonthSelectColumn.Name = "AccountSheetCheckBox";
-            MonthSelectColumn.ReadOnly = true;
-            MonthSelectColumn.Resizable = DataGridViewTriState.False;
+            AccountCheckColumn.HeaderText = "";
+            AccountCheckColumn.Name = "AccountSheetCheckBox";
+            AccountCheckColumn.ReadOnly = true;
+            AccountCheckColumn.Resizable = DataGridViewTriState.False;
             // 
-            // MonthDateColumn
+            // AccountNameColumn
             // 
             dataGridViewCellStyle15.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            MonthDateColumn.DefaultCellStyle = dataGridViewCellStyle15;
-            MonthDateColumn.HeaderText = "口座";
-            MonthDateColumn.Name = "dataGridViewTextBoxColumn5";
-            MonthDateColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            AccountNameColumn.DefaultCellStyle = dataGridViewCellStyle15;
+            AccountNameColumn.HeaderText = "口座";
+            AccountNameColumn.Name = "dataGridViewTextBoxColumn5";
+            AccountNameColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // MonthIncomeColumn
+            // AccountShortCutColumn
             // 
             dataGridViewCellStyle16.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            MonthIncomeColumn.DefaultCellStyle = dataGridViewCellStyle16;
-            MonthIncomeColumn.HeaderText = "ショートカット";
-            MonthIncomeColumn.Name = "dataGridViewTextBoxColumn6";
-            MonthIncomeColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            AccountShortCutColumn.DefaultCellStyle = dataGridViewCellStyle16;
+            AccountShortCutColumn.HeaderText = "ショートカット";
+            AccountShortCutColumn.Name = "dataGridViewTextBoxColumn6";
+            AccountShortCutColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // MonthExpenseColumn
+            // AccountBudgetColumn
             // 
             dataGridViewCellStyle17.Alignment = DataGridViewContentAlignment.MiddleRight;
             dataGridViewCellStyle17.Format = "N0";
             dataGridViewCellStyle17.NullValue = null;
-            MonthExpenseColumn.DefaultCellStyle = dataGridViewCellStyle17;
-            MonthExpenseColumn.HeaderText = "予算";
-            MonthExpenseColumn.Name = "dataGridViewTextBoxColumn7";
-            MonthExpenseColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            AccountBudgetColumn.DefaultCellStyle = dataGridViewCellStyle17;
+            AccountBudgetColumn.HeaderText = "予算";
+            AccountBudgetColumn.Name = "dataGridViewTextBoxColumn7";
+            AccountBudgetColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // MonthBalanceColumn
+            // AccountCommentColumn
             // 
             dataGridViewCellStyle18.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            MonthBalanceColumn.DefaultCellStyle = dataGridViewCellStyle18;
-            MonthBalanceColumn.HeaderText = "コメント";
-            MonthBalanceColumn.Name = "dataGridViewTextBoxColumn8";
-            MonthBalanceColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            AccountCommentColumn.DefaultCellStyle = dataGridViewCellStyle18;
+            AccountCommentColumn.HeaderText = "コメント";
+            AccountCommentColumn.Name = "dataGridViewTextBoxColumn8";
+            AccountCommentColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // ItemNameColumn
+            // AccountCreditColumn
             // 
             dataGridViewCellStyle19.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            ItemNameColumn.DefaultCellStyle = dataGridViewCellStyle19;
-            ItemNameColumn.HeaderText = "クレジット";
-            ItemNameColumn.Name = "dataGridViewTextBoxColumn9";
-            ItemNameColumn.ReadOnly = true;
-            ItemNameColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            AccountCreditColumn.DefaultCellStyle = dataGridViewCellStyle19;
+            AccountCreditColumn.HeaderText = "クレジット";
+            AccountCreditColumn.Name = "dataGridViewTextBoxColumn9";
+            AccountCreditColumn.ReadOnly = true;
+            AccountCreditColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // TransferTab
+            // PatternTab
             // 
-            TransferTab.Controls.Add(TransferPicker);
-            TransferTab.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            TransferTab.Location = new Point(4, 22);
-            TransferTab.Name = "tabPattern";
-            TransferTab.Size = new Size(624, 318);
-            TransferTab.TabIndex = 5;
-            TransferTab.Text = "パターン";
-            TransferTab.UseVisualStyleBackColor = true;
+            PatternTab.Controls.Add(TransferPicker);
+            PatternTab.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+            PatternTab.Location = new Point(4, 22);
+            PatternTab.Name = "tabPattern";
+            PatternTab.Size = new Size(624, 318);
+            PatternTab.TabIndex = 5;
+            PatternTab.Text = "パターン";
+            PatternTab.UseVisualStyleBackColor = true;
             // 
             // TransferPicker
             // 
@@ -2011,8 +2011,8 @@ namespace Kakeibo
             dataGridViewCellStyle20.WrapMode = DataGridViewTriState.True;
             TransferPicker.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle20;
             TransferPicker.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            TransferPicker.Columns.AddRange(new DataGridViewColumn[] { ItemCodeColumn, ItemKindColumn, AccountKindColumn, ItemOrderColumn, ItemNoteColumn, AccountTypeColumn });
-            TransferPicker.ContextMenuStrip = CategoryContextMenu2;
+            TransferPicker.Columns.AddRange(new DataGridViewColumn[] { PatternNameColumn, PatternDateColumn, PatternCategoryColumn, PatternMoneyColumn, PatternMemoColumn, PatternAccountColumn });
+            TransferPicker.ContextMenuStrip = PatternMenu;
             TransferPicker.Dock = DockStyle.Fill;
             TransferPicker.EditMode = DataGridViewEditMode.EditOnKeystroke;
             TransferPicker.ImeMode = ImeMode.NoControl;
@@ -2035,76 +2035,76 @@ namespace Kakeibo
             TransferPicker.CellEnter += new DataGridViewCellEventHandler(GridCellClick);
             TransferPicker.ColumnWidthChanged += new DataGridViewColumnEventHandler(GridColumnResized);
             // 
-            // ItemCodeColumn
+            // PatternNameColumn
             // 
-            ItemCodeColumn.HeaderText = "パターン名";
-            ItemCodeColumn.MinimumWidth = 20;
-            ItemCodeColumn.Name = "dataGridViewTextBoxColumn10";
-            ItemCodeColumn.Resizable = DataGridViewTriState.True;
-            ItemCodeColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            PatternNameColumn.HeaderText = "パターン名";
+            PatternNameColumn.MinimumWidth = 20;
+            PatternNameColumn.Name = "dataGridViewTextBoxColumn10";
+            PatternNameColumn.Resizable = DataGridViewTriState.True;
+            PatternNameColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // ItemKindColumn
+            // PatternDateColumn
             // 
-            ItemKindColumn.HeaderText = "日付";
-            ItemKindColumn.MinimumWidth = 20;
-            ItemKindColumn.Name = "dataGridViewTextBoxColumn11";
-            ItemKindColumn.ReadOnly = true;
-            ItemKindColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            PatternDateColumn.HeaderText = "日付";
+            PatternDateColumn.MinimumWidth = 20;
+            PatternDateColumn.Name = "dataGridViewTextBoxColumn11";
+            PatternDateColumn.ReadOnly = true;
+            PatternDateColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // AccountKindColumn
+            // PatternCategoryColumn
             // 
-            AccountKindColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
-            AccountKindColumn.FlatStyle = FlatStyle.Flat;
-            AccountKindColumn.HeaderText = "分類";
-            AccountKindColumn.MinimumWidth = 20;
-            AccountKindColumn.Name = "PatCategory";
+            PatternCategoryColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
+            PatternCategoryColumn.FlatStyle = FlatStyle.Flat;
+            PatternCategoryColumn.HeaderText = "分類";
+            PatternCategoryColumn.MinimumWidth = 20;
+            PatternCategoryColumn.Name = "PatCategory";
             // 
-            // ItemOrderColumn
+            // PatternMoneyColumn
             // 
             dataGridViewCellStyle21.Alignment = DataGridViewContentAlignment.MiddleRight;
-            ItemOrderColumn.DefaultCellStyle = dataGridViewCellStyle21;
-            ItemOrderColumn.HeaderText = "金額";
-            ItemOrderColumn.MinimumWidth = 20;
-            ItemOrderColumn.Name = "dataGridViewTextBoxColumn12";
-            ItemOrderColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            PatternMoneyColumn.DefaultCellStyle = dataGridViewCellStyle21;
+            PatternMoneyColumn.HeaderText = "金額";
+            PatternMoneyColumn.MinimumWidth = 20;
+            PatternMoneyColumn.Name = "dataGridViewTextBoxColumn12";
+            PatternMoneyColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // ItemNoteColumn
+            // PatternMemoColumn
             // 
-            ItemNoteColumn.HeaderText = "メモ";
-            ItemNoteColumn.MinimumWidth = 20;
-            ItemNoteColumn.Name = "dataGridViewTextBoxColumn13";
-            ItemNoteColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            PatternMemoColumn.HeaderText = "メモ";
+            PatternMemoColumn.MinimumWidth = 20;
+            PatternMemoColumn.Name = "dataGridViewTextBoxColumn13";
+            PatternMemoColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // AccountTypeColumn
+            // PatternAccountColumn
             // 
-            AccountTypeColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
-            AccountTypeColumn.FlatStyle = FlatStyle.Flat;
-            AccountTypeColumn.HeaderText = "口座";
-            AccountTypeColumn.MinimumWidth = 20;
-            AccountTypeColumn.Name = "PatAccount";
+            PatternAccountColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
+            PatternAccountColumn.FlatStyle = FlatStyle.Flat;
+            PatternAccountColumn.HeaderText = "口座";
+            PatternAccountColumn.MinimumWidth = 20;
+            PatternAccountColumn.Name = "PatAccount";
             // 
-            // CategoryContextMenu2
+            // PatternMenu
             // 
-            CategoryContextMenu2.Items.AddRange(new ToolStripItem[] { CategoryEditMenuItem, CategoryCopyMenuItem });
-            CategoryContextMenu2.Name = "cmsPattern";
-            CategoryContextMenu2.RenderMode = ToolStripRenderMode.System;
-            CategoryContextMenu2.ShowImageMargin = false;
-            CategoryContextMenu2.Size = new Size(116, 48);
-            CategoryContextMenu2.Opening += new System.ComponentModel.CancelEventHandler(ContextMenuOpening);
+            PatternMenu.Items.AddRange(new ToolStripItem[] { AddPatternMenuItem, DeletePatternMenuItem });
+            PatternMenu.Name = "cmsPattern";
+            PatternMenu.RenderMode = ToolStripRenderMode.System;
+            PatternMenu.ShowImageMargin = false;
+            PatternMenu.Size = new Size(116, 48);
+            PatternMenu.Opening += new System.ComponentModel.CancelEventHandler(ContextMenuOpening);
             // 
-            // CategoryEditMenuItem
+            // AddPatternMenuItem
             // 
-            CategoryEditMenuItem.Name = "toolStripMenuItemパターンを追加";
-            CategoryEditMenuItem.Size = new Size(115, 22);
-            CategoryEditMenuItem.Text = "パターンを追加";
-            CategoryEditMenuItem.Click += new EventHandler(AddPatternClick);
+            AddPatternMenuItem.Name = "toolStripMenuItemパターンを追加";
+            AddPatternMenuItem.Size = new Size(115, 22);
+            AddPatternMenuItem.Text = "パターンを追加";
+            AddPatternMenuItem.Click += new EventHandler(AddPatternClick);
             // 
-            // CategoryCopyMenuItem
+            // DeletePatternMenuItem
             // 
-            CategoryCopyMenuItem.Name = "toolStripMenuItemパターンを削除";
-            CategoryCopyMenuItem.Size = new Size(115, 22);
-            CategoryCopyMenuItem.Text = "パターンを削除";
-            CategoryCopyMenuItem.Click += new EventHandler(DeletePatternClick);
+            DeletePatternMenuItem.Name = "toolStripMenuItemパターンを削除";
+            DeletePatternMenuItem.Size = new Size(115, 22);
+            DeletePatternMenuItem.Text = "パターンを削除";
+            DeletePatternMenuItem.Click += new EventHandler(DeletePatternClick);
             // 
             // SaveDialog
             // 
@@ -2112,221 +2112,221 @@ namespace Kakeibo
             SaveDialog.Filter = "*.khb|*.khb";
             SaveDialog.Title = "名前を付けて保存";
             // 
-            // ShowStatusMenuItem
+            // UnusedMenuItem
             // 
-            ShowStatusMenuItem.Name = "toolStripMenuItem1";
-            ShowStatusMenuItem.Size = new Size(127, 22);
+            UnusedMenuItem.Name = "toolStripMenuItem1";
+            UnusedMenuItem.Size = new Size(127, 22);
             // 
-            // ViewSeparatorFive
+            // UnusedSeparatorOne
             // 
-            ViewSeparatorFive.Name = "toolStripSeparator5";
-            ViewSeparatorFive.Size = new Size(148, 6);
+            UnusedSeparatorOne.Name = "toolStripSeparator5";
+            UnusedSeparatorOne.Size = new Size(148, 6);
             // 
-            // ColumnContextMenu2
+            // DragMenu
             // 
-            ColumnContextMenu2.Items.AddRange(new ToolStripItem[] { FilterMenuItem, SortMenuItem });
-            ColumnContextMenu2.Name = "cmsDrag";
-            ColumnContextMenu2.RenderMode = ToolStripRenderMode.System;
-            ColumnContextMenu2.ShowImageMargin = false;
-            ColumnContextMenu2.Size = new Size(125, 48);
+            DragMenu.Items.AddRange(new ToolStripItem[] { MoveHereMenuItem, MoveIntoMenuItem });
+            DragMenu.Name = "cmsDrag";
+            DragMenu.RenderMode = ToolStripRenderMode.System;
+            DragMenu.ShowImageMargin = false;
+            DragMenu.Size = new Size(125, 48);
             // 
-            // FilterMenuItem
+            // MoveHereMenuItem
             // 
-            FilterMenuItem.Name = "ToolStripMenuItemこの位置に移動";
-            FilterMenuItem.Size = new Size(124, 22);
-            FilterMenuItem.Text = "この位置に移動";
-            FilterMenuItem.Click += new EventHandler(HandleMoveUpClick);
+            MoveHereMenuItem.Name = "ToolStripMenuItemこの位置に移動";
+            MoveHereMenuItem.Size = new Size(124, 22);
+            MoveHereMenuItem.Text = "この位置に移動";
+            MoveHereMenuItem.Click += new EventHandler(HandleMoveUpClick);
             // 
-            // SortMenuItem
+            // MoveIntoMenuItem
             // 
-            SortMenuItem.Name = "ToolStripMenuItem下の階層に移動";
-            SortMenuItem.Size = new Size(124, 22);
-            SortMenuItem.Text = "下の階層に移動";
-            SortMenuItem.Click += new EventHandler(HandleMoveIntoClick);
+            MoveIntoMenuItem.Name = "ToolStripMenuItem下の階層に移動";
+            MoveIntoMenuItem.Size = new Size(124, 22);
+            MoveIntoMenuItem.Text = "下の階層に移動";
+            MoveIntoMenuItem.Click += new EventHandler(HandleMoveIntoClick);
             // 
             // OpenDialog
             // 
             OpenDialog.FileName = "openFileDialog1";
             // 
-            // TransferSeparator
+            // UnusedSeparatorTwo
             // 
-            TransferSeparator.Name = "toolStripSeparator6";
-            TransferSeparator.Size = new Size(142, 6);
+            UnusedSeparatorTwo.Name = "toolStripSeparator6";
+            UnusedSeparatorTwo.Size = new Size(142, 6);
             // 
-            // MonthContextMenu
+            // PatternInputMenu
             // 
-            MonthContextMenu.Name = "cmsPatternInput";
-            MonthContextMenu.RenderMode = ToolStripRenderMode.System;
-            MonthContextMenu.ShowImageMargin = false;
-            MonthContextMenu.Size = new Size(36, 4);
+            PatternInputMenu.Name = "cmsPatternInput";
+            PatternInputMenu.RenderMode = ToolStripRenderMode.System;
+            PatternInputMenu.ShowImageMargin = false;
+            PatternInputMenu.Size = new Size(36, 4);
             // 
-            // AccountNameColumn
+            // UnusedPatternNameColumn
             // 
-            AccountNameColumn.HeaderText = "パターン名";
-            AccountNameColumn.MinimumWidth = 20;
-            AccountNameColumn.Name = "PatName";
-            AccountNameColumn.Resizable = DataGridViewTriState.True;
-            AccountNameColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedPatternNameColumn.HeaderText = "パターン名";
+            UnusedPatternNameColumn.MinimumWidth = 20;
+            UnusedPatternNameColumn.Name = "PatName";
+            UnusedPatternNameColumn.Resizable = DataGridViewTriState.True;
+            UnusedPatternNameColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // AccountCodeColumn
+            // UnusedPatternDateColumn
             // 
-            AccountCodeColumn.HeaderText = "日付";
-            AccountCodeColumn.MinimumWidth = 20;
-            AccountCodeColumn.Name = "PatDate";
-            AccountCodeColumn.ReadOnly = true;
-            AccountCodeColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedPatternDateColumn.HeaderText = "日付";
+            UnusedPatternDateColumn.MinimumWidth = 20;
+            UnusedPatternDateColumn.Name = "PatDate";
+            UnusedPatternDateColumn.ReadOnly = true;
+            UnusedPatternDateColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // AccountOrderColumn
+            // UnusedPatternMoneyColumn
             // 
             dataGridViewCellStyle22.Alignment = DataGridViewContentAlignment.MiddleRight;
-            AccountOrderColumn.DefaultCellStyle = dataGridViewCellStyle22;
-            AccountOrderColumn.HeaderText = "金額";
-            AccountOrderColumn.MinimumWidth = 20;
-            AccountOrderColumn.Name = "PatMoney";
-            AccountOrderColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedPatternMoneyColumn.DefaultCellStyle = dataGridViewCellStyle22;
+            UnusedPatternMoneyColumn.HeaderText = "金額";
+            UnusedPatternMoneyColumn.MinimumWidth = 20;
+            UnusedPatternMoneyColumn.Name = "PatMoney";
+            UnusedPatternMoneyColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // AccountNoteColumn
+            // UnusedPatternMemoColumn
             // 
-            AccountNoteColumn.HeaderText = "メモ";
-            AccountNoteColumn.MinimumWidth = 20;
-            AccountNoteColumn.Name = "PatMemo";
-            AccountNoteColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedPatternMemoColumn.HeaderText = "メモ";
+            UnusedPatternMemoColumn.MinimumWidth = 20;
+            UnusedPatternMemoColumn.Name = "PatMemo";
+            UnusedPatternMemoColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // MonthNoteColumn
+            // UnusedCreditColumn
             // 
             dataGridViewCellStyle23.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            MonthNoteColumn.DefaultCellStyle = dataGridViewCellStyle23;
-            MonthNoteColumn.HeaderText = "クレジット";
-            MonthNoteColumn.Name = "Column4";
-            MonthNoteColumn.ReadOnly = true;
-            MonthNoteColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedCreditColumn.DefaultCellStyle = dataGridViewCellStyle23;
+            UnusedCreditColumn.HeaderText = "クレジット";
+            UnusedCreditColumn.Name = "Column4";
+            UnusedCreditColumn.ReadOnly = true;
+            UnusedCreditColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // FilterAmountColumn
+            // UnusedCategoryColumn3
             // 
             dataGridViewCellStyle24.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            FilterAmountColumn.DefaultCellStyle = dataGridViewCellStyle24;
-            FilterAmountColumn.HeaderText = "分類";
-            FilterAmountColumn.Name = "CategorySheetCategory";
-            FilterAmountColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedCategoryColumn3.DefaultCellStyle = dataGridViewCellStyle24;
+            UnusedCategoryColumn3.HeaderText = "分類";
+            UnusedCategoryColumn3.Name = "CategorySheetCategory";
+            UnusedCategoryColumn3.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // FilterNoteColumn
+            // UnusedShortCutColumn3
             // 
             dataGridViewCellStyle25.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            FilterNoteColumn.DefaultCellStyle = dataGridViewCellStyle25;
-            FilterNoteColumn.HeaderText = "ショートカット";
-            FilterNoteColumn.Name = "CategorySheetShortCut";
-            FilterNoteColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedShortCutColumn3.DefaultCellStyle = dataGridViewCellStyle25;
+            UnusedShortCutColumn3.HeaderText = "ショートカット";
+            UnusedShortCutColumn3.Name = "CategorySheetShortCut";
+            UnusedShortCutColumn3.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // FilterTypeColumn
+            // UnusedBudgetColumn3
             // 
             dataGridViewCellStyle26.Alignment = DataGridViewContentAlignment.MiddleRight;
             dataGridViewCellStyle26.Format = "N0";
             dataGridViewCellStyle26.NullValue = null;
-            FilterTypeColumn.DefaultCellStyle = dataGridViewCellStyle26;
-            FilterTypeColumn.HeaderText = "予算";
-            FilterTypeColumn.Name = "CategorySheetBudget";
-            FilterTypeColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedBudgetColumn3.DefaultCellStyle = dataGridViewCellStyle26;
+            UnusedBudgetColumn3.HeaderText = "予算";
+            UnusedBudgetColumn3.Name = "CategorySheetBudget";
+            UnusedBudgetColumn3.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // FilterTagColumn
+            // UnusedCommentColumn3
             // 
             dataGridViewCellStyle27.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            FilterTagColumn.DefaultCellStyle = dataGridViewCellStyle27;
-            FilterTagColumn.HeaderText = "コメント";
-            FilterTagColumn.Name = "CategorySheetComment";
-            FilterTagColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedCommentColumn3.DefaultCellStyle = dataGridViewCellStyle27;
+            UnusedCommentColumn3.HeaderText = "コメント";
+            UnusedCommentColumn3.Name = "CategorySheetComment";
+            UnusedCommentColumn3.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // ReportDateColumn
+            // UnusedAccountColumn4
             // 
             dataGridViewCellStyle28.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            ReportDateColumn.DefaultCellStyle = dataGridViewCellStyle28;
-            ReportDateColumn.HeaderText = "口座";
-            ReportDateColumn.Name = "AccountSheetAccount";
-            ReportDateColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedAccountColumn4.DefaultCellStyle = dataGridViewCellStyle28;
+            UnusedAccountColumn4.HeaderText = "口座";
+            UnusedAccountColumn4.Name = "AccountSheetAccount";
+            UnusedAccountColumn4.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // ReportAmountColumn
+            // UnusedShortCutColumn4
             // 
             dataGridViewCellStyle29.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            ReportAmountColumn.DefaultCellStyle = dataGridViewCellStyle29;
-            ReportAmountColumn.HeaderText = "ショートカット";
-            ReportAmountColumn.Name = "AccountSheetShortCut";
-            ReportAmountColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedShortCutColumn4.DefaultCellStyle = dataGridViewCellStyle29;
+            UnusedShortCutColumn4.HeaderText = "ショートカット";
+            UnusedShortCutColumn4.Name = "AccountSheetShortCut";
+            UnusedShortCutColumn4.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // ReportNoteColumn
+            // UnusedBudgetColumn4
             // 
             dataGridViewCellStyle30.Alignment = DataGridViewContentAlignment.MiddleRight;
             dataGridViewCellStyle30.Format = "N0";
             dataGridViewCellStyle30.NullValue = null;
-            ReportNoteColumn.DefaultCellStyle = dataGridViewCellStyle30;
-            ReportNoteColumn.HeaderText = "予算";
-            ReportNoteColumn.Name = "AccountSheetBudget";
-            ReportNoteColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedBudgetColumn4.DefaultCellStyle = dataGridViewCellStyle30;
+            UnusedBudgetColumn4.HeaderText = "予算";
+            UnusedBudgetColumn4.Name = "AccountSheetBudget";
+            UnusedBudgetColumn4.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // ReportTotalColumn
+            // UnusedCommentColumn4
             // 
             dataGridViewCellStyle31.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            ReportTotalColumn.DefaultCellStyle = dataGridViewCellStyle31;
-            ReportTotalColumn.HeaderText = "コメント";
-            ReportTotalColumn.Name = "AccountSheetComment";
-            ReportTotalColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedCommentColumn4.DefaultCellStyle = dataGridViewCellStyle31;
+            UnusedCommentColumn4.HeaderText = "コメント";
+            UnusedCommentColumn4.Name = "AccountSheetComment";
+            UnusedCommentColumn4.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // FilterDateColumn
+            // UnusedBudgetColumn
             // 
             dataGridViewCellStyle32.Alignment = DataGridViewContentAlignment.MiddleRight;
-            FilterDateColumn.DefaultCellStyle = dataGridViewCellStyle32;
-            FilterDateColumn.HeaderText = "予算";
-            FilterDateColumn.Name = "Column5";
-            FilterDateColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+            UnusedBudgetColumn.DefaultCellStyle = dataGridViewCellStyle32;
+            UnusedBudgetColumn.HeaderText = "予算";
+            UnusedBudgetColumn.Name = "Column5";
+            UnusedBudgetColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             // 
-            // ColumnDate
+            // UnusedCategoryColumn2
             // 
             dataGridViewCellStyle33.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            ColumnDate.DefaultCellStyle = dataGridViewCellStyle33;
-            ColumnDate.HeaderText = "分類";
-            ColumnDate.Name = "Category";
+            UnusedCategoryColumn2.DefaultCellStyle = dataGridViewCellStyle33;
+            UnusedCategoryColumn2.HeaderText = "分類";
+            UnusedCategoryColumn2.Name = "Category";
             // 
-            // ColumnAmount
+            // UnusedShortCutColumn2
             // 
             dataGridViewCellStyle34.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            ColumnAmount.DefaultCellStyle = dataGridViewCellStyle34;
-            ColumnAmount.HeaderText = "ショートカット";
-            ColumnAmount.Name = "ShortCut";
+            UnusedShortCutColumn2.DefaultCellStyle = dataGridViewCellStyle34;
+            UnusedShortCutColumn2.HeaderText = "ショートカット";
+            UnusedShortCutColumn2.Name = "ShortCut";
             // 
-            // ColumnNote
+            // UnusedBudgetColumn2
             // 
             dataGridViewCellStyle35.Alignment = DataGridViewContentAlignment.MiddleRight;
             dataGridViewCellStyle35.Format = "N0";
             dataGridViewCellStyle35.NullValue = null;
-            ColumnNote.DefaultCellStyle = dataGridViewCellStyle35;
-            ColumnNote.HeaderText = "予算";
-            ColumnNote.Name = "Budget";
+            UnusedBudgetColumn2.DefaultCellStyle = dataGridViewCellStyle35;
+            UnusedBudgetColumn2.HeaderText = "予算";
+            UnusedBudgetColumn2.Name = "Budget";
             // 
-            // ColumnBalance
+            // UnusedCommentColumn2
             // 
             dataGridViewCellStyle36.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            ColumnBalance.DefaultCellStyle = dataGridViewCellStyle36;
-            ColumnBalance.HeaderText = "コメント";
-            ColumnBalance.Name = "Comment";
+            UnusedCommentColumn2.DefaultCellStyle = dataGridViewCellStyle36;
+            UnusedCommentColumn2.HeaderText = "コメント";
+            UnusedCommentColumn2.Name = "Comment";
             // 
-            // DateColumn
+            // UnusedAccountColumn
             // 
             dataGridViewCellStyle37.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            DateColumn.DefaultCellStyle = dataGridViewCellStyle37;
-            DateColumn.HeaderText = "口座";
-            DateColumn.Name = "Column1";
+            UnusedAccountColumn.DefaultCellStyle = dataGridViewCellStyle37;
+            UnusedAccountColumn.HeaderText = "口座";
+            UnusedAccountColumn.Name = "Column1";
             // 
-            // AmountColumn
+            // UnusedShortCutColumn
             // 
             dataGridViewCellStyle38.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            AmountColumn.DefaultCellStyle = dataGridViewCellStyle38;
-            AmountColumn.HeaderText = "ショートカット";
-            AmountColumn.Name = "Column2";
+            UnusedShortCutColumn.DefaultCellStyle = dataGridViewCellStyle38;
+            UnusedShortCutColumn.HeaderText = "ショートカット";
+            UnusedShortCutColumn.Name = "Column2";
             // 
-            // NoteColumn
+            // UnusedCommentColumn
             // 
             dataGridViewCellStyle39.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            NoteColumn.DefaultCellStyle = dataGridViewCellStyle39;
-            NoteColumn.HeaderText = "コメント";
-            NoteColumn.Name = "Column3";
+            UnusedCommentColumn.DefaultCellStyle = dataGridViewCellStyle39;
+            UnusedCommentColumn.HeaderText = "コメント";
+            UnusedCommentColumn.Name = "Column3";
             // 
             // MainForm
             // 
@@ -2346,56 +2346,56 @@ namespace Kakeibo
             Shown += new EventHandler(ShowNotices);
             FormClosing += new FormClosingEventHandler(OnFormClosingCheck);
             Resize += new EventHandler(HandleResize);
-            DayContextMenu.ResumeLayout(false);
-            ColumnContextMenu.ResumeLayout(false);
-            RowContextMenu.ResumeLayout(false);
-            CategoryMenu.ResumeLayout(false);
+            EditMenu.ResumeLayout(false);
+            AddInfoListMenu.ResumeLayout(false);
+            AccountSheetMenu.ResumeLayout(false);
+            FileMenu.ResumeLayout(false);
             MainMenu.ResumeLayout(false);
             MainMenu.PerformLayout();
             AccountContextMenu.ResumeLayout(false);
-            ChartContextMenu.ResumeLayout(false);
-            AccountMenu.ResumeLayout(false);
+            ToolsMenu.ResumeLayout(false);
+            OtherMenu.ResumeLayout(false);
             StatusBar.ResumeLayout(false);
             StatusBar.PerformLayout();
             SidePanel.ResumeLayout(false);
-            ViewSelector.ResumeLayout(false);
-            ReportTab.ResumeLayout(false);
+            MainTabs.ResumeLayout(false);
+            MoneyTab.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)MoneyGrid).EndInit();
-            EntryContextMenu.ResumeLayout(false);
-            LedgerTab.ResumeLayout(false);
+            MoneyMenu.ResumeLayout(false);
+            DiaryTab.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)CalendarGrid).EndInit();
-            PatternContextMenu.ResumeLayout(false);
-            SettingsTab.ResumeLayout(false);
-            SettingsTab.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)MainGrid).EndInit();
-            ItemContextMenu.ResumeLayout(false);
-            FilterPanelBox.ResumeLayout(false);
-            FilterPanelBox.PerformLayout();
+            DiaryMenu.ResumeLayout(false);
+            TotalTab.ResumeLayout(false);
+            TotalTab.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)TotalSheet).EndInit();
+            TotalMenu.ResumeLayout(false);
+            TotalOptionsPanel.ResumeLayout(false);
+            TotalOptionsPanel.PerformLayout();
             GraphTab.ResumeLayout(false);
-            MainTabControl.ResumeLayout(false);
-            AccountTabPanel.ResumeLayout(false);
-            AccountTabPanel.PerformLayout();
-            ItemListContextMenu.ResumeLayout(false);
-            CategoryTabPanel.ResumeLayout(false);
-            CategoryTabPanel.PerformLayout();
-            ReportTabPanel.ResumeLayout(false);
-            ReportTabPanel.PerformLayout();
-            MonthTab.ResumeLayout(false);
-            MainSplitter.Panel1.ResumeLayout(false);
-            MainSplitter.Panel2.ResumeLayout(false);
-            MainSplitter.ResumeLayout(false);
+            GraphTabs.ResumeLayout(false);
+            LineGraphTab.ResumeLayout(false);
+            LineGraphTab.PerformLayout();
+            GraphMenu.ResumeLayout(false);
+            BarGraphTab.ResumeLayout(false);
+            BarGraphTab.PerformLayout();
+            PieGraphTab.ResumeLayout(false);
+            PieGraphTab.PerformLayout();
+            CategoryTab.ResumeLayout(false);
+            CategorySplitter.Panel1.ResumeLayout(false);
+            CategorySplitter.Panel2.ResumeLayout(false);
+            CategorySplitter.ResumeLayout(false);
             CategoryContextMenu.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)CategoryGrid).EndInit();
-            SummaryTab.ResumeLayout(false);
-            SummaryTab.PerformLayout();
-            SideSplitter.Panel1.ResumeLayout(false);
-            SideSplitter.Panel2.ResumeLayout(false);
-            SideSplitter.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)PrimaryPicker).EndInit();
-            TransferTab.ResumeLayout(false);
+            AccountTab.ResumeLayout(false);
+            AccountTab.PerformLayout();
+            AccountSplitter.Panel1.ResumeLayout(false);
+            AccountSplitter.Panel2.ResumeLayout(false);
+            AccountSplitter.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)AddInfoSheet).EndInit();
+            PatternTab.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)TransferPicker).EndInit();
-            CategoryContextMenu2.ResumeLayout(false);
-            ColumnContextMenu2.ResumeLayout(false);
+            PatternMenu.ResumeLayout(false);
+            DragMenu.ResumeLayout(false);
             ResumeLayout(false);
             PerformLayout();
 

@@ -20,14 +20,14 @@ namespace Kakeibo
 				return;
 			}
 			UpdateControlStates();
-			bool eh = DeleteMenuItem2.Enabled;
+			bool eh = UndoMenuItem.Enabled;
 			EnableAllControls();
 			if (!eh)
 			{
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (MoneyGrid.IsCurrentCellInEditMode)
 				{
@@ -92,7 +92,7 @@ namespace Kakeibo
 				UpdateWindowTitle();
 			}
 
-			if (ViewSelector.SelectedIndex == 1)
+			if (MainTabs.SelectedIndex == 1)
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
@@ -139,7 +139,7 @@ namespace Kakeibo
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (!MoneyGrid.Focused)
 				{
@@ -183,7 +183,7 @@ namespace Kakeibo
 				MoneyGrid.Refresh();
 			}
 
-			if (ViewSelector.SelectedIndex == 1)
+			if (MainTabs.SelectedIndex == 1)
 			{
 				if (!CalendarGrid.Focused)
 				{
@@ -215,14 +215,14 @@ namespace Kakeibo
 				return;
 			}
 			UpdateControlStates();
-			bool eh = EditMenuItem2.Enabled;
+			bool eh = CutMenuItem.Enabled;
 			EnableAllControls();
 			if (!eh)
 			{
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (MoneyGrid.IsCurrentCellInEditMode)
 				{
@@ -366,7 +366,7 @@ namespace Kakeibo
 				}
 			}
 
-			if (ViewSelector.SelectedIndex == 1)
+			if (MainTabs.SelectedIndex == 1)
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
@@ -468,7 +468,7 @@ namespace Kakeibo
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (MoneyGrid.IsCurrentCellInEditMode)
 				{
@@ -589,7 +589,7 @@ namespace Kakeibo
 				}
 			}
 
-			if (ViewSelector.SelectedIndex == 1)
+			if (MainTabs.SelectedIndex == 1)
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
@@ -668,15 +668,15 @@ namespace Kakeibo
 				}
 			}
 
-			if (ViewSelector.SelectedIndex == 2)
+			if (MainTabs.SelectedIndex == 2)
 			{
-				if (!MainGrid.Focused)
+				if (!TotalSheet.Focused)
 				{
 					return;
 				}
 
-				DataGridViewCell[] currentCells = new DataGridViewCell[MainGrid.SelectedCells.Count];
-				MainGrid.SelectedCells.CopyTo(currentCells, 0);
+				DataGridViewCell[] currentCells = new DataGridViewCell[TotalSheet.SelectedCells.Count];
+				TotalSheet.SelectedCells.CopyTo(currentCells, 0);
 
 				int firstC = int.MaxValue, firstR = int.MaxValue;
 				int lastC = int.MinValue, lastR = int.MinValue;
@@ -715,26 +715,26 @@ namespace Kakeibo
 				{
 					for (int column = firstC; column <= lastC; column++)
 					{
-						rows[row - firstR].Add((String) MainGrid[column, row].Value);
+						rows[row - firstR].Add((String) TotalSheet[column, row].Value);
 					}
 				}
 
 				CopyToClipboard(BuildCsvText(rows, "\t"));
 			}
 
-			if (ViewSelector.SelectedIndex == 3)
+			if (MainTabs.SelectedIndex == 3)
 			{
-				if (MainTabControl.SelectedIndex == 0 && AccountPanelView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountPanelView.Canvas))
+				if (GraphTabs.SelectedIndex == 0 && AccountPanelView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountPanelView.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}
 
-				if (MainTabControl.SelectedIndex == 1 && AccountTreeView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountTreeView.Canvas))
+				if (GraphTabs.SelectedIndex == 1 && AccountTreeView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountTreeView.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}
 
-				if (MainTabControl.SelectedIndex == 2 && AccountListView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountListView.Canvas))
+				if (GraphTabs.SelectedIndex == 2 && AccountListView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountListView.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}
@@ -750,14 +750,14 @@ namespace Kakeibo
 				return;
 			}
 			UpdateControlStates();
-			bool eh = SaveMenuItem.Enabled;
+			bool eh = PasteMenuItem.Enabled;
 			EnableAllControls();
 			if (!eh)
 			{
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (MoneyGrid.IsCurrentCellInEditMode)
 				{
@@ -991,7 +991,7 @@ namespace Kakeibo
 				}
 			}
 
-			if (ViewSelector.SelectedIndex == 1)
+			if (MainTabs.SelectedIndex == 1)
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
@@ -1131,7 +1131,7 @@ namespace Kakeibo
 
 			CommitPendingEdit();
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (!MoneyGrid.Focused)
 				{
@@ -1186,7 +1186,7 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = SelectAllMenuItem.Enabled;
+			bool eh = InsertRowMenuItem.Enabled;
 			EnableAllControls();
 			if (!eh)
 			{
@@ -1195,7 +1195,7 @@ namespace Kakeibo
 
 			CommitPendingEdit();
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (!MoneyGrid.Focused)
 				{
@@ -1253,7 +1253,7 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = CompactMenuItem.Enabled;
+			bool eh = SortEarlierMenuItem.Enabled;
 			EnableAllControls();
 			if (!eh)
 			{
@@ -1305,7 +1305,7 @@ namespace Kakeibo
 				return;
 			}
 			UpdateControlStates();
-			bool eh = FullScreenMenuItem.Enabled;
+			bool eh = SortLaterMenuItem.Enabled;
 			EnableAllControls();
 			if (!eh)
 			{
@@ -1357,14 +1357,14 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = AccountDeleteMenuItem.Enabled;
+			bool eh = NextDayMenuItem.Enabled;
 			EnableAllControls();
 			if (!eh)
 			{
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (!MoneyGrid.Focused)
 				{
@@ -1385,7 +1385,7 @@ namespace Kakeibo
 				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, start];
 			}
 
-			if (ViewSelector.SelectedIndex == 1)
+			if (MainTabs.SelectedIndex == 1)
 			{
 				if (!CalendarGrid.Focused && !CalendarGrid.IsCurrentCellInEditMode)
 				{
@@ -1433,14 +1433,14 @@ namespace Kakeibo
 				return;
 			}
 			UpdateControlStates();
-			bool eh = AccountNewMenuItem.Enabled;
+			bool eh = PreviousDayMenuItem.Enabled;
 			EnableAllControls();
 			if (!eh)
 			{
 				return;
 			}
 
-			if (ViewSelector.SelectedIndex == 0)
+			if (MainTabs.SelectedIndex == 0)
 			{
 				if (!MoneyGrid.Focused)
 				{
@@ -1469,7 +1469,7 @@ namespace Kakeibo
 				MoneyGrid.CurrentCell = MoneyGrid[ActiveColumn, Math.Max(start, 0)];
 			}
 
-			if (ViewSelector.SelectedIndex == 1)
+			if (MainTabs.SelectedIndex == 1)
 			{
 				if (!CalendarGrid.Focused && !CalendarGrid.IsCurrentCellInEditMode)
 				{

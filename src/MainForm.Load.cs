@@ -66,7 +66,7 @@ namespace Kakeibo
             ColumnHidden = new bool[DayCountBase];
             LabelsShort = new string[DayCountBase];
             PendingMoneyData = new List<ClassMoneyData>();
-            CategoryLabels = new string[ViewSelector.TabCount];
+            CategoryLabels = new string[MainTabs.TabCount];
             CategoryRowIndices = new List<int>();
             CategoryNodeIds = new List<int>();
             CategoryKinds = new List<int>();

@@ -376,12 +376,12 @@ namespace Kakeibo
 		}
 		
 		public void ShowStatusText()
-		{	this.StatusLabel.Text = CategoryLabels[this.ViewSelector.SelectedIndex];}
+		{	this.StatusLabel.Text = CategoryLabels[this.MainTabs.SelectedIndex];}
 
 		public void ShowStatusText(string message, bool save)
 		{	this.StatusLabel.Text = message;
 			if(save)
-			{	CategoryLabels[this.ViewSelector.SelectedIndex] = message;}
+			{	CategoryLabels[this.MainTabs.SelectedIndex] = message;}
 		}
 		
 		public string BuildCsvText

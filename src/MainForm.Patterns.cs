@@ -383,10 +383,10 @@ namespace Kakeibo
         {
             if (InputPatterns.Count == 0)
             {
-                CategoryCopyMenuItem.Enabled = false;
+                DeletePatternMenuItem.Enabled = false;
                 return;
             }
-            CategoryCopyMenuItem.Enabled = true;
+            DeletePatternMenuItem.Enabled = true;
         }
 
         //各入力フォームのカラムの幅変更完了時
@@ -420,7 +420,7 @@ namespace Kakeibo
             //TextBox のコンテキストメニューが表示されてほしい時だけ以下 2行を書く。
             //編集セルが 表示されてから ContextMenuStrip を設定できる。
             AmountEditor = (DataGridViewTextBoxEditingControl)e.Control;
-            AmountEditor.ContextMenuStrip = GridContextMenu;
+            AmountEditor.ContextMenuStrip = EmptyMenu;
 
             AmountEditor.KeyPress -= EditingKeyPress;
             AmountEditor.KeyPress += EditingKeyPress;
@@ -740,8 +740,8 @@ namespace Kakeibo
         public void ApplyLayout()
         {
             Size = GridSize;
-            MainSplitter.SplitterDistance = YearFrom;
-            SideSplitter.SplitterDistance = YearTo;
+            CategorySplitter.SplitterDistance = YearFrom;
+            AccountSplitter.SplitterDistance = YearTo;
 
             StatusLabel.Font = new Font(BaseFont.FontFamily, 11F);
 
@@ -958,30 +958,30 @@ namespace Kakeibo
             CalendarGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CalendarGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            MainGrid.GridColor = ColorGridLine;
-            MainGrid.BackgroundColor = ColorGridLine;
-            MainGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorText;
-            MainGrid.RowTemplate.DefaultCellStyle.BackColor = ColorBack;
-            MainGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
-            MainGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
-            MainGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            MainGrid.RowTemplate.Height = BaseFont.Height + 7;
-            MainGrid.RowTemplate.DefaultCellStyle.Format = "N0";
-            MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            MainGrid.ColumnHeadersHeight = BaseFont.Height + 7;
+            TotalSheet.GridColor = ColorGridLine;
+            TotalSheet.BackgroundColor = ColorGridLine;
+            TotalSheet.RowTemplate.DefaultCellStyle.ForeColor = ColorText;
+            TotalSheet.RowTemplate.DefaultCellStyle.BackColor = ColorBack;
+            TotalSheet.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
+            TotalSheet.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
+            TotalSheet.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            TotalSheet.RowTemplate.Height = BaseFont.Height + 7;
+            TotalSheet.RowTemplate.DefaultCellStyle.Format = "N0";
+            TotalSheet.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            TotalSheet.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            MainGrid.ColumnHeadersDefaultCellStyle.ForeColor = ColorText;
-            MainGrid.ColumnHeadersDefaultCellStyle.BackColor = ColorBack;
+            TotalSheet.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            TotalSheet.ColumnHeadersDefaultCellStyle.ForeColor = ColorText;
+            TotalSheet.ColumnHeadersDefaultCellStyle.BackColor = ColorBack;
 
-            MainGrid.RowHeadersDefaultCellStyle.Font = BaseFont;
-            MainGrid.RowHeadersDefaultCellStyle.ForeColor = ColorText;
-            MainGrid.RowHeadersDefaultCellStyle.BackColor = ColorBack;
-            MainGrid.RowHeadersDefaultCellStyle.SelectionForeColor = ColorText;
-            MainGrid.RowHeadersDefaultCellStyle.SelectionBackColor = ColorBack;
-            MainGrid.RowHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False;
+            TotalSheet.RowHeadersDefaultCellStyle.Font = BaseFont;
+            TotalSheet.RowHeadersDefaultCellStyle.ForeColor = ColorText;
+            TotalSheet.RowHeadersDefaultCellStyle.BackColor = ColorBack;
+            TotalSheet.RowHeadersDefaultCellStyle.SelectionForeColor = ColorText;
+            TotalSheet.RowHeadersDefaultCellStyle.SelectionBackColor = ColorBack;
+            TotalSheet.RowHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False;
 
-            MainGrid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            TotalSheet.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             CategoryGrid.Columns[1].Width = CategoryColumnWidths[0];
             CategoryGrid.Columns[2].Width = CategoryColumnWidths[1];
@@ -993,15 +993,15 @@ namespace Kakeibo
             CategoryGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CategoryGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            PrimaryPicker.Columns[1].Width = AccountColumnWidths[0];
-            PrimaryPicker.Columns[2].Width = AccountColumnWidths[1];
-            PrimaryPicker.Columns[3].Width = AccountColumnWidths[2];
-            PrimaryPicker.Columns[5].Width = AccountColumnWidths[3];
+            AddInfoSheet.Columns[1].Width = AccountColumnWidths[0];
+            AddInfoSheet.Columns[2].Width = AccountColumnWidths[1];
+            AddInfoSheet.Columns[3].Width = AccountColumnWidths[2];
+            AddInfoSheet.Columns[5].Width = AccountColumnWidths[3];
 
-            PrimaryPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            PrimaryPicker.RowTemplate.Height = BaseFont.Height + 7;
-            PrimaryPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            PrimaryPicker.ColumnHeadersHeight = BaseFont.Height + 7;
+            AddInfoSheet.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            AddInfoSheet.RowTemplate.Height = BaseFont.Height + 7;
+            AddInfoSheet.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            AddInfoSheet.ColumnHeadersHeight = BaseFont.Height + 7;
 
             AddInfoList.Font = BaseFont;
 
@@ -1025,10 +1025,10 @@ namespace Kakeibo
             Entries.ItemListBox.Font = BaseFont;
 
             //検索欄
-            SearchTextBox.Left = 2;
-            SearchTextBox.Font = BaseFont;
-            SearchTextBox.Width = AddInfoList.ClientSize.Width;
-            SearchTextBox.Height = BaseFont.Height;
+            AddInfoTextBox.Left = 2;
+            AddInfoTextBox.Font = BaseFont;
+            AddInfoTextBox.Width = AddInfoList.ClientSize.Width;
+            AddInfoTextBox.Height = BaseFont.Height;
 
             HeaderPanelView.Width = CurrentMonth;
             HeaderPanelView.MaximumSize = new Size(0, 0);
@@ -1042,91 +1042,91 @@ namespace Kakeibo
         //ショートカットキーとコンテキストメニューのサイズを反映する
         public void ApplyMenuSettings()
         {
-            ApplyShortcut(NewEntryMenuItem, 2);
-            ApplyShortcut(AboutMenuItem, 3);
+            ApplyShortcut(SaveMenuItem, 2);
+            ApplyShortcut(SaveAsMenuItem, 3);
             ApplyShortcut(CloseMenuItem, 4);
-            ApplyShortcut(ExitMenuItem2, 5);
-            ApplyShortcut(BudgetMenuItem, 6);
-            ApplyShortcut(ExportMenuItem2, 7);
-            ApplyShortcut(DeleteMenuItem2, 8);
+            ApplyShortcut(ExitWithoutSavingMenuItem, 5);
+            ApplyShortcut(ExportCsvMenuItem, 6);
+            ApplyShortcut(ImportCsvMenuItem, 7);
+            ApplyShortcut(UndoMenuItem, 8);
             ApplyShortcut(ClearMenuItem, 9);
-            ApplyShortcut(EditMenuItem2, 10);
+            ApplyShortcut(CutMenuItem, 10);
             ApplyShortcut(CopyMenuItem, 11);
-            ApplyShortcut(SaveMenuItem, 12);
+            ApplyShortcut(PasteMenuItem, 12);
             ApplyShortcut(DeleteRowsMenuItem, 13);
-            ApplyShortcut(SelectAllMenuItem, 14);
-            ApplyShortcut(CompactMenuItem, 15);
-            ApplyShortcut(FullScreenMenuItem, 16);
-            ApplyShortcut(AccountNewMenuItem, 17);
-            ApplyShortcut(AccountDeleteMenuItem, 18);
-            ApplyShortcut(AccountRenameMenuItem, 19);
-            ApplyShortcut(AccountMenuItem, 20);
-            ApplyShortcut(ImportMenuItem, 21);
-            ApplyShortcut(ChartMenuItem, 22);
+            ApplyShortcut(InsertRowMenuItem, 14);
+            ApplyShortcut(SortEarlierMenuItem, 15);
+            ApplyShortcut(SortLaterMenuItem, 16);
+            ApplyShortcut(PreviousDayMenuItem, 17);
+            ApplyShortcut(NextDayMenuItem, 18);
+            ApplyShortcut(PreviousMonthMenuItem, 19);
+            ApplyShortcut(NextMonthMenuItem, 20);
+            ApplyShortcut(TodayMenuItem, 21);
+            ApplyShortcut(PreviousEmptyCellMenuItem, 22);
             ApplyShortcut(NextCellItem, 23);
-            ApplyShortcut(ExportMenuItem, 24);
-            ApplyShortcut(CopyMenuItem3, 25);
+            ApplyShortcut(FindMenuItem, 24);
+            ApplyShortcut(FindPreviousMenuItem, 25);
             ApplyShortcut(FindNextItem, 26);
             ApplyShortcut(AddTransferItem, 27);
-            ApplyShortcut(AddEntryItem, 28);
-            ApplyShortcut(AboutMenuItem2, 29);
-            ApplyShortcut(ItemCopyMenuItem, 30);
-            ApplyShortcut(ItemEditMenuItem, 31);
+            ApplyShortcut(AdjustBalanceMenuItem, 28);
+            ApplyShortcut(SumMenuItem, 29);
+            ApplyShortcut(ConsumptionTaxMenuItem, 30);
+            ApplyShortcut(ResetCurrentMenuItem, 31);
             ApplyShortcut(FilterItem, 32);
             ApplyShortcut(ClearFilterItem, 33);
-            ApplyShortcut(CategoryMoveMenuItem, 34);
-            ApplyShortcut(CategoryRenameMenuItem, 35);
-            ApplyShortcut(DeleteMenuItem, 36);
-            ApplyShortcut(RedoMenuItem2, 37);
-            ApplyShortcut(CategoryDeleteMenuItem, 38);
+            ApplyShortcut(InputPatternMenuItem, 34);
+            ApplyShortcut(RegisterPatternMenuItem, 35);
+            ApplyShortcut(SettingsMenuItem, 36);
+            ApplyShortcut(HelpMenuItem, 37);
+            ApplyShortcut(AboutMenuItem, 38);
 
-            CopyShortcutFrom(EntryNewMenuItem, DeleteMenuItem2);
-            CopyShortcutFrom(EntryDeleteMenuItem, ClearMenuItem);
-            CopyShortcutFrom(EntryEditMenuItem, EditMenuItem2);
-            CopyShortcutFrom(EntryCopyMenuItem, CopyMenuItem);
-            CopyShortcutFrom(EntryPasteMenuItem, SaveMenuItem);
-            CopyShortcutFrom(EntryMoveMenuItem, DeleteRowsMenuItem);
-            CopyShortcutFrom(ItemRenameMenuItem, SelectAllMenuItem);
-            CopyShortcutFrom(PatternNewMenuItem, DeleteMenuItem2);
-            CopyShortcutFrom(PatternDeleteMenuItem, ClearMenuItem);
-            CopyShortcutFrom(PatternEditMenuItem, EditMenuItem2);
-            CopyShortcutFrom(PatternCopyMenuItem, CopyMenuItem);
-            CopyShortcutFrom(ItemSortMenuItem, SaveMenuItem);
-            CopyShortcutFrom(ItemNewMenuItem, CopyMenuItem);
-            CopyShortcutFrom(ItemDeleteMenuItem, CopyMenuItem);
+            CopyShortcutFrom(MoneyUndoMenuItem, UndoMenuItem);
+            CopyShortcutFrom(MoneyClearMenuItem, ClearMenuItem);
+            CopyShortcutFrom(MoneyCutMenuItem, CutMenuItem);
+            CopyShortcutFrom(MoneyCopyMenuItem, CopyMenuItem);
+            CopyShortcutFrom(MoneyPasteMenuItem, PasteMenuItem);
+            CopyShortcutFrom(MoneyDeleteRowsMenuItem, DeleteRowsMenuItem);
+            CopyShortcutFrom(MoneyInsertRowMenuItem, InsertRowMenuItem);
+            CopyShortcutFrom(DiaryUndoMenuItem, UndoMenuItem);
+            CopyShortcutFrom(DiaryClearMenuItem, ClearMenuItem);
+            CopyShortcutFrom(DiaryCutMenuItem, CutMenuItem);
+            CopyShortcutFrom(DiaryCopyMenuItem, CopyMenuItem);
+            CopyShortcutFrom(DiaryPasteMenuItem, PasteMenuItem);
+            CopyShortcutFrom(TotalCopyMenuItem, CopyMenuItem);
+            CopyShortcutFrom(GraphCopyMenuItem, CopyMenuItem);
 
             //コンテキストメニューのサイズ変更のバグを回避
-            ResizeContextMenu(CategoryMenu);
-            ResizeContextMenu(DayContextMenu);
+            ResizeContextMenu(FileMenu);
+            ResizeContextMenu(EditMenu);
             ResizeContextMenu(AccountContextMenu);
-            ResizeContextMenu(ChartContextMenu);
-            ResizeContextMenu(AccountMenu);
-            ResizeContextMenu(RowContextMenu);
+            ResizeContextMenu(ToolsMenu);
+            ResizeContextMenu(OtherMenu);
+            ResizeContextMenu(AccountSheetMenu);
             ResizeContextMenu(CategoryContextMenu);
-            ResizeContextMenu(ColumnContextMenu);
-            ResizeContextMenu(ColumnContextMenu2);
-            ResizeContextMenu(CategoryContextMenu2);
+            ResizeContextMenu(AddInfoListMenu);
+            ResizeContextMenu(DragMenu);
+            ResizeContextMenu(PatternMenu);
             ResizeContextMenu(Entries.ItemMenu);
-            ResizeContextMenu(EntryContextMenu);
-            ResizeContextMenu(PatternContextMenu);
-            ResizeContextMenu(ItemContextMenu);
-            ResizeContextMenu(ItemListContextMenu);
+            ResizeContextMenu(MoneyMenu);
+            ResizeContextMenu(DiaryMenu);
+            ResizeContextMenu(TotalMenu);
+            ResizeContextMenu(GraphMenu);
 
-            ResizeContextMenu(CategoryMenu);
-            ResizeContextMenu(DayContextMenu);
+            ResizeContextMenu(FileMenu);
+            ResizeContextMenu(EditMenu);
             ResizeContextMenu(AccountContextMenu);
-            ResizeContextMenu(ChartContextMenu);
-            ResizeContextMenu(AccountMenu);
-            ResizeContextMenu(RowContextMenu);
+            ResizeContextMenu(ToolsMenu);
+            ResizeContextMenu(OtherMenu);
+            ResizeContextMenu(AccountSheetMenu);
             ResizeContextMenu(CategoryContextMenu);
-            ResizeContextMenu(ColumnContextMenu);
-            ResizeContextMenu(ColumnContextMenu2);
-            ResizeContextMenu(CategoryContextMenu2);
+            ResizeContextMenu(AddInfoListMenu);
+            ResizeContextMenu(DragMenu);
+            ResizeContextMenu(PatternMenu);
             ResizeContextMenu(Entries.ItemMenu);
-            ResizeContextMenu(EntryContextMenu);
-            ResizeContextMenu(PatternContextMenu);
-            ResizeContextMenu(ItemContextMenu);
-            ResizeContextMenu(ItemListContextMenu);
+            ResizeContextMenu(MoneyMenu);
+            ResizeContextMenu(DiaryMenu);
+            ResizeContextMenu(TotalMenu);
+            ResizeContextMenu(GraphMenu);
         }
         private void ResizeContextMenu(ContextMenuStrip csm)
         {

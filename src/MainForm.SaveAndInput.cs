@@ -53,10 +53,10 @@ public partial class MainForm : System.Windows.Forms.Form
         {
             CategoryColumnWidths[i] = CategoryGrid.Columns[i + 1].Width;
         }
-        AccountColumnWidths[0] = PrimaryPicker.Columns[1].Width;
-        AccountColumnWidths[1] = PrimaryPicker.Columns[2].Width;
-        AccountColumnWidths[2] = PrimaryPicker.Columns[3].Width;
-        AccountColumnWidths[3] = PrimaryPicker.Columns[5].Width;
+        AccountColumnWidths[0] = AddInfoSheet.Columns[1].Width;
+        AccountColumnWidths[1] = AddInfoSheet.Columns[2].Width;
+        AccountColumnWidths[2] = AddInfoSheet.Columns[3].Width;
+        AccountColumnWidths[3] = AddInfoSheet.Columns[5].Width;
         for(i = 0; i < PatternColumnWidths.Count; i ++)
         {
             if(i > TransferPicker.Columns.Count - 1)
@@ -68,37 +68,37 @@ public partial class MainForm : System.Windows.Forms.Form
                 PatternColumnWidths[i] = TransferPicker.Columns[i].Width;
             }
         }
-        YearFrom = MainSplitter.SplitterDistance;
-        YearTo = SideSplitter.SplitterDistance;
-        ExportFormat = MainTabControl.SelectedIndex;
+        YearFrom = CategorySplitter.SplitterDistance;
+        YearTo = AccountSplitter.SplitterDistance;
+        ExportFormat = GraphTabs.SelectedIndex;
 
-        if(IntervalCombo.SelectedIndex != -1)
+        if(LinePeriodCombo.SelectedIndex != -1)
         {
-            IsFirstRun = CumulativeCheck.Checked;
-            IsSaving = BudgetCheck.Checked;
-            IsLoading = ShowBaselineCheck.Checked;
-            HasChanges = ShowMarkersCheck.Checked;
-            HasErrors = ShowArchivedCheck.Checked;
-            FirstVisibleRow = IntervalCombo.SelectedIndex;
-            LastVisibleRow = FromMonthCombo.SelectedIndex;
-            SavedToMonth = CompareDayCombo.SelectedIndex;
-            SavedViewIndex = DayCombo.SelectedIndex;
+            IsFirstRun = LineTotalCheck.Checked;
+            IsSaving = LineBudgetCheck.Checked;
+            IsLoading = LineMarkerCheck.Checked;
+            HasChanges = LineXScaleCheck.Checked;
+            HasErrors = LineYScaleCheck.Checked;
+            FirstVisibleRow = LinePeriodCombo.SelectedIndex;
+            LastVisibleRow = LineStartCombo.SelectedIndex;
+            SavedToMonth = LineEndCombo.SelectedIndex;
+            SavedViewIndex = LineKindCombo.SelectedIndex;
         }
 
-        if(PeriodCombo2.SelectedIndex != -1)
+        if(BarPeriodCombo.SelectedIndex != -1)
         {
-            IsMultiSelect = CumulativeCheck2.Checked;
-            IsSingleSelect = ShowDetailCheck.Checked;
-            IdCounter = PeriodCombo2.SelectedIndex;
-            MinWidth = StartMonthCombo.SelectedIndex;
-            EndMonthIndex = EndMonthCombo2.SelectedIndex;
-            DefaultHeight = MainCategoryCombo.SelectedIndex;
+            IsMultiSelect = BarTotalCheck.Checked;
+            IsSingleSelect = BarYScaleCheck.Checked;
+            IdCounter = BarPeriodCombo.SelectedIndex;
+            MinWidth = BarStartCombo.SelectedIndex;
+            EndMonthIndex = BarEndCombo.SelectedIndex;
+            DefaultHeight = BarKindCombo.SelectedIndex;
         }
 
-        if(CompareMonthCombo.SelectedIndex != -1)
+        if(PiePeriodCombo.SelectedIndex != -1)
         {
-            GroupTypeIndex = CompareMonthCombo.SelectedIndex;
-            GroupIndex = EndDayCombo.SelectedIndex;
+            GroupTypeIndex = PiePeriodCombo.SelectedIndex;
+            GroupIndex = PieKindCombo.SelectedIndex;
         }
 
         Ledger.Config.Clear();
@@ -1541,7 +1541,7 @@ public partial class MainForm : System.Windows.Forms.Form
             CalendarGrid.FirstDisplayedCell = CalendarGrid[0, n];
 
             //カレンダー表示にする
-            ViewSelector.SelectedIndex = 1;
+            MainTabs.SelectedIndex = 1;
             return;
         }
 

@@ -101,13 +101,13 @@ namespace Kakeibo
             CategoryGrid.Columns[3].MinimumWidth = 20;
             CategoryGrid.Columns[4].MinimumWidth = 20;
             CategoryGrid.Columns[5].MinimumWidth = 20;
-            PrimaryPicker.Columns[0].Width = 20;
-            PrimaryPicker.Columns[1].MinimumWidth = 20;
-            PrimaryPicker.Columns[2].MinimumWidth = 20;
-            PrimaryPicker.Columns[3].MinimumWidth = 20;
-            PrimaryPicker.Columns[4].MinimumWidth = 20;
-            PrimaryPicker.Columns[5].MinimumWidth = 20;
-            PrimaryPicker.Columns[5].DisplayIndex = 4;
+            AddInfoSheet.Columns[0].Width = 20;
+            AddInfoSheet.Columns[1].MinimumWidth = 20;
+            AddInfoSheet.Columns[2].MinimumWidth = 20;
+            AddInfoSheet.Columns[3].MinimumWidth = 20;
+            AddInfoSheet.Columns[4].MinimumWidth = 20;
+            AddInfoSheet.Columns[5].MinimumWidth = 20;
+            AddInfoSheet.Columns[5].DisplayIndex = 4;
 
             AddInfoList.Items.Clear();
             for (int i = 0, loopTo3 = Ledger.AddInfoList.Count - 1; i <= loopTo3; i++)
@@ -208,11 +208,11 @@ namespace Kakeibo
             }
             CalendarGrid.CurrentCell = CalendarGrid[1, LastClickY];
 
-            ViewSelector.SelectedIndex = 1;
-            ViewSelector.SelectedIndex = 4;
-            ViewSelector.SelectedIndex = 5;
-            ViewSelector.SelectedIndex = 6;
-            ViewSelector.SelectedIndex = 0;
+            MainTabs.SelectedIndex = 1;
+            MainTabs.SelectedIndex = 4;
+            MainTabs.SelectedIndex = 5;
+            MainTabs.SelectedIndex = 6;
+            MainTabs.SelectedIndex = 0;
             GridLoaded = true;
             DailyLoaded = true;
             SummaryLoaded = true;
@@ -250,16 +250,16 @@ namespace Kakeibo
             ApplyThemeToControl(FooterPanelView);
             ApplyThemeToControl(CategoryTree);
             ApplyThemeToControl(this);
-            ApplyThemeToControl(ColumnContextMenu);
-            ApplyThemeToControl(RowContextMenu);
+            ApplyThemeToControl(AddInfoListMenu);
+            ApplyThemeToControl(AccountSheetMenu);
             ApplyThemeToControl(CategoryContextMenu);
-            ApplyThemeToControl(ColumnContextMenu2);
-            ApplyThemeToControl(DayContextMenu);
-            ApplyThemeToControl(AccountMenu);
-            ApplyThemeToControl(CategoryMenu);
+            ApplyThemeToControl(DragMenu);
+            ApplyThemeToControl(EditMenu);
+            ApplyThemeToControl(OtherMenu);
+            ApplyThemeToControl(FileMenu);
             ApplyThemeToControl(AccountContextMenu);
-            ApplyThemeToControl(CategoryContextMenu2);
-            ApplyThemeToControl(ChartContextMenu);
+            ApplyThemeToControl(PatternMenu);
+            ApplyThemeToControl(ToolsMenu);
             ApplyThemeToControl(Shortcuts.BackupPathLabel);
             ApplyThemeToControl(AddEntryDialog.ajy);
             ApplyThemeToControl(AddEntryDialog.ajz);

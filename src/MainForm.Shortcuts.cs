@@ -10,43 +10,43 @@ namespace Kakeibo {
 		#region 設定
 		/// <summary>ショートカットキーの設定を全て外す</summary>
 		public void ClearAllShortcuts() {
-			ClearShortcut(NewEntryMenuItem);
-			ClearShortcut(AboutMenuItem);
-			ClearShortcut(CloseMenuItem);
-			ClearShortcut(ExitMenuItem2);
-			ClearShortcut(BudgetMenuItem);
-			ClearShortcut(ExportMenuItem2);
-			ClearShortcut(DeleteMenuItem2);
-			ClearShortcut(ClearMenuItem);
-			ClearShortcut(EditMenuItem2);
-			ClearShortcut(CopyMenuItem);
 			ClearShortcut(SaveMenuItem);
+			ClearShortcut(SaveAsMenuItem);
+			ClearShortcut(CloseMenuItem);
+			ClearShortcut(ExitWithoutSavingMenuItem);
+			ClearShortcut(ExportCsvMenuItem);
+			ClearShortcut(ImportCsvMenuItem);
+			ClearShortcut(UndoMenuItem);
+			ClearShortcut(ClearMenuItem);
+			ClearShortcut(CutMenuItem);
+			ClearShortcut(CopyMenuItem);
+			ClearShortcut(PasteMenuItem);
 			ClearShortcut(DeleteRowsMenuItem);
-			ClearShortcut(SelectAllMenuItem);
-			ClearShortcut(CompactMenuItem);
-			ClearShortcut(FullScreenMenuItem);
-			ClearShortcut(AccountNewMenuItem);
-			ClearShortcut(AccountDeleteMenuItem);
-			ClearShortcut(AccountRenameMenuItem);
-			ClearShortcut(AccountMenuItem);
-			ClearShortcut(ImportMenuItem);
-			ClearShortcut(ChartMenuItem);
+			ClearShortcut(InsertRowMenuItem);
+			ClearShortcut(SortEarlierMenuItem);
+			ClearShortcut(SortLaterMenuItem);
+			ClearShortcut(PreviousDayMenuItem);
+			ClearShortcut(NextDayMenuItem);
+			ClearShortcut(PreviousMonthMenuItem);
+			ClearShortcut(NextMonthMenuItem);
+			ClearShortcut(TodayMenuItem);
+			ClearShortcut(PreviousEmptyCellMenuItem);
 			ClearShortcut(NextCellItem);
-			ClearShortcut(ExportMenuItem);
-			ClearShortcut(CopyMenuItem3);
+			ClearShortcut(FindMenuItem);
+			ClearShortcut(FindPreviousMenuItem);
 			ClearShortcut(FindNextItem);
 			ClearShortcut(AddTransferItem);
-			ClearShortcut(AddEntryItem);
-			ClearShortcut(AboutMenuItem2);
-			ClearShortcut(ItemCopyMenuItem);
-			ClearShortcut(ItemEditMenuItem);
+			ClearShortcut(AdjustBalanceMenuItem);
+			ClearShortcut(SumMenuItem);
+			ClearShortcut(ConsumptionTaxMenuItem);
+			ClearShortcut(ResetCurrentMenuItem);
 			ClearShortcut(FilterItem);
 			ClearShortcut(ClearFilterItem);
-			ClearShortcut(CategoryMoveMenuItem);
-			ClearShortcut(CategoryRenameMenuItem);
-			ClearShortcut(DeleteMenuItem);
-			ClearShortcut(RedoMenuItem2);
-			ClearShortcut(CategoryDeleteMenuItem);
+			ClearShortcut(InputPatternMenuItem);
+			ClearShortcut(RegisterPatternMenuItem);
+			ClearShortcut(SettingsMenuItem);
+			ClearShortcut(HelpMenuItem);
+			ClearShortcut(AboutMenuItem);
 		}
 
 		/// <summary>ショートカットキーの設定外す</summary>

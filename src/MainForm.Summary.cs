@@ -12,56 +12,56 @@ namespace Kakeibo
     {
         private void SetCellAmount(int column, int row, long amount)
         {
-            MainGrid[column, row].Value = amount.ToString("N0");
+            TotalSheet[column, row].Value = amount.ToString("N0");
             if (amount < 0L)
             {
-                MainGrid[column, row].Style.ForeColor = ColorNegative;
+                TotalSheet[column, row].Style.ForeColor = ColorNegative;
             }
         }
 
         public void BuildHeaderRows(int period)
         {
-            int row = MainGrid.Rows.Count;
-            MainGrid.Columns.Add("", "");
-            MainGrid.Columns.Add("", "");
+            int row = TotalSheet.Rows.Count;
+            TotalSheet.Columns.Add("", "");
+            TotalSheet.Columns.Add("", "");
             for (int i = 0; i < PendingCount - PendingIndex + 1; i++)
             {
-                MainGrid.Columns.Add("", "");
+                TotalSheet.Columns.Add("", "");
             }
-            MainGrid.Rows.Add(1);
+            TotalSheet.Rows.Add(1);
             AddRowPosition(0, 0);
             if (PendingCount == -100)
             {
                 return;
             }
-            MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            TotalSheet.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             for (int i = 0; i < PendingCount - PendingIndex + 1; i++)
             {
-                MainGrid[i + 2, row].Value = PeriodLabels[period][PendingIndex + i];
+                TotalSheet[i + 2, row].Value = PeriodLabels[period][PendingIndex + i];
             }
-            MainGrid.Columns[1].Frozen = true;
-            MainGrid.FirstDisplayedScrollingColumnIndex = MainGrid.Columns.Count - 1;
+            TotalSheet.Columns[1].Frozen = true;
+            TotalSheet.FirstDisplayedScrollingColumnIndex = TotalSheet.Columns.Count - 1;
         }
 
         public void BuildTotalRows(int period)
         {
-            int row = MainGrid.Rows.Count;
-            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
-            MainGrid.Rows.Add(3);
+            int row = TotalSheet.Rows.Count;
+            TotalSheet.Rows[TotalSheet.Rows.Count - 1].DividerHeight = 1;
+            TotalSheet.Rows.Add(3);
             AddRowPosition(1, 0);
             AddRowPosition(1, 1);
             AddRowPosition(1, 2);
-            MainGrid[0, row].Value = "合計";
-            MainGrid[1, row].Value = "支出計";
-            MainGrid[1, row + 1].Value = "収入計";
-            MainGrid[1, row + 2].Value = "増減";
-            MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            MainGrid.Rows[row + 1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            MainGrid.Rows[row + 2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            MainGrid[1, row + 1].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            MainGrid[1, row + 2].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            TotalSheet[0, row].Value = "合計";
+            TotalSheet[1, row].Value = "支出計";
+            TotalSheet[1, row + 1].Value = "収入計";
+            TotalSheet[1, row + 2].Value = "増減";
+            TotalSheet.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            TotalSheet.Rows[row + 1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            TotalSheet.Rows[row + 2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            TotalSheet[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            TotalSheet[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            TotalSheet[1, row + 1].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            TotalSheet[1, row + 2].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
             for (int i = 0; i < PendingCount - PendingIndex + 1; i++)
             {
                 SetCellAmount(i + 2, row, IncomeTotals[period][PendingIndex + i]);
@@ -72,7 +72,7 @@ namespace Kakeibo
 
         public void BuildBalanceRows(int period)
         {
-            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            TotalSheet.Rows[TotalSheet.Rows.Count - 1].DividerHeight = 1;
             int firstRow = -1;
             for (int i = 0; i < Ledger.AddInfoData[0].Count + 2; i++)
             {
@@ -98,43 +98,43 @@ namespace Kakeibo
                 }
                 if (account == Ledger.AddInfoData[0].Count + 1 || !HideEmptyRows || hasValue[account])
                 {
-                    MainGrid.Rows.Add(1);
-                    int row = MainGrid.Rows.Count - 1;
+                    TotalSheet.Rows.Add(1);
+                    int row = TotalSheet.Rows.Count - 1;
                     if (firstRow == -1)
                     {
                         firstRow = row;
                     }
                     if (account == Ledger.AddInfoData[0].Count + 1)
                     {
-                        MainGrid[1, row].Value = "残高合計";
+                        TotalSheet[1, row].Value = "残高合計";
                     }
                     else if (account == Ledger.AddInfoData[0].Count)
                     {
-                        MainGrid[1, row].Value = "(未入力)";
+                        TotalSheet[1, row].Value = "(未入力)";
                     }
                     else
                     {
-                        MainGrid[1, row].Value = Ledger.AddInfoList[0][account];
+                        TotalSheet[1, row].Value = Ledger.AddInfoList[0][account];
                     }
                     for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
                     {
                         SetCellAmount(k + 2, row, AccountTotals[period][PendingIndex + k, account]);
                     }
                     AddRowPosition(2, account);
-                    MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                    MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
-                    MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    TotalSheet.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    TotalSheet[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    TotalSheet[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
                 }
             }
             if (firstRow != -1)
             {
-                MainGrid[0, firstRow].Value = "残高";
+                TotalSheet[0, firstRow].Value = "残高";
             }
         }
 
         public void BuildCategoryRows(int period)
         {
-            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            TotalSheet.Rows[TotalSheet.Rows.Count - 1].DividerHeight = 1;
             int firstRow = -1;
             for (int i = 0; i < Ledger.CategoryData.Count; i++)
             {
@@ -162,8 +162,8 @@ namespace Kakeibo
                 if (!HideEmptyRows || hasValue[category])
                 {
                     long budget = ConvertToMonthlyAmount(period, Ledger.CategoryData[category].Budget);
-                    MainGrid.Rows.Add(1);
-                    int row = MainGrid.Rows.Count - 1;
+                    TotalSheet.Rows.Add(1);
+                    int row = TotalSheet.Rows.Count - 1;
                     if (firstRow == -1)
                     {
                         firstRow = row;
@@ -173,7 +173,7 @@ namespace Kakeibo
                     {
                         indent += "  ";
                     }
-                    MainGrid[1, row].Value = indent + Ledger.CategoryNode[category].Text;
+                    TotalSheet[1, row].Value = indent + Ledger.CategoryNode[category].Text;
                     for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
                     {
                         long amount;
@@ -185,27 +185,27 @@ namespace Kakeibo
                         {
                             amount = BalanceMatrix[period][PendingIndex + k, category];
                         }
-                        MainGrid[k + 2, row].Value = amount.ToString("N0");
+                        TotalSheet[k + 2, row].Value = amount.ToString("N0");
                         if (amount > budget && budget != 0L)
                         {
-                            MainGrid[k + 2, row].Style.ForeColor = ColorNegative;
+                            TotalSheet[k + 2, row].Style.ForeColor = ColorNegative;
                         }
                     }
                     AddRowPosition(3, category);
-                    MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                    MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
-                    MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    TotalSheet.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    TotalSheet[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    TotalSheet[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
                 }
             }
             if (firstRow != -1)
             {
-                MainGrid[0, firstRow].Value = "分類";
+                TotalSheet[0, firstRow].Value = "分類";
             }
         }
 
         public void BuildAccountRows(int infoIndex, int period)
         {
-            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            TotalSheet.Rows[TotalSheet.Rows.Count - 1].DividerHeight = 1;
             int firstRow = -1;
             for (int i = 0; i < Ledger.AddInfoData[infoIndex].Count + 1; i++)
             {
@@ -236,46 +236,46 @@ namespace Kakeibo
                     {
                         budget = ConvertToMonthlyAmount(period, Ledger.AddInfoData[infoIndex][item].Budget);
                     }
-                    MainGrid.Rows.Add(1);
-                    int row = MainGrid.Rows.Count - 1;
+                    TotalSheet.Rows.Add(1);
+                    int row = TotalSheet.Rows.Count - 1;
                     if (firstRow == -1)
                     {
                         firstRow = row;
                     }
                     if (item == Ledger.AddInfoData[infoIndex].Count)
                     {
-                        MainGrid[1, row].Value = "(未入力)";
+                        TotalSheet[1, row].Value = "(未入力)";
                     }
                     else
                     {
-                        MainGrid[1, row].Value = Ledger.AddInfoList[infoIndex][item];
+                        TotalSheet[1, row].Value = Ledger.AddInfoList[infoIndex][item];
                     }
                     for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
                     {
-                        MainGrid[k + 2, row].Value = AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
+                        TotalSheet[k + 2, row].Value = AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
                         if (AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item] > budget && budget != 0L)
                         {
-                            MainGrid[k + 2, row].Style.ForeColor = ColorNegative;
+                            TotalSheet[k + 2, row].Style.ForeColor = ColorNegative;
                         }
                     }
                     AddRowPosition(4 + infoIndex * 2, item);
-                    MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                    MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
-                    MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    TotalSheet.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    TotalSheet[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    TotalSheet[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
                 }
             }
             if (firstRow != -1)
             {
                 if (infoIndex == 0)
                 {
-                    MainGrid[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(出金)";
+                    TotalSheet[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(出金)";
                 }
                 else
                 {
-                    MainGrid[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(支出)";
+                    TotalSheet[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(支出)";
                 }
             }
-            MainGrid.Rows[MainGrid.Rows.Count - 1].DividerHeight = 1;
+            TotalSheet.Rows[TotalSheet.Rows.Count - 1].DividerHeight = 1;
             firstRow = -1;
             for (int i = 0; i < Ledger.AddInfoData[infoIndex].Count + 1; i++)
             {
@@ -301,38 +301,38 @@ namespace Kakeibo
                 }
                 if (!HideEmptyRows || hasValue[item])
                 {
-                    MainGrid.Rows.Add(1);
-                    int row = MainGrid.Rows.Count - 1;
+                    TotalSheet.Rows.Add(1);
+                    int row = TotalSheet.Rows.Count - 1;
                     if (firstRow == -1)
                     {
                         firstRow = row;
                     }
                     if (item == Ledger.AddInfoData[infoIndex].Count)
                     {
-                        MainGrid[1, row].Value = "(未入力)";
+                        TotalSheet[1, row].Value = "(未入力)";
                     }
                     else
                     {
-                        MainGrid[1, row].Value = Ledger.AddInfoList[infoIndex][item];
+                        TotalSheet[1, row].Value = Ledger.AddInfoList[infoIndex][item];
                     }
                     for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
                     {
-                        MainGrid[k + 2, row].Value = AddInfoExpenseTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
+                        TotalSheet[k + 2, row].Value = AddInfoExpenseTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
                     }
                     AddRowPosition(5 + infoIndex * 2, item);
-                    MainGrid.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                    MainGrid[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
-                    MainGrid[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    TotalSheet.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    TotalSheet[0, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    TotalSheet[1, row].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
                 }
             }
             if (firstRow != -1)
             {
                 if (infoIndex == 0)
                 {
-                    MainGrid[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(入金)";
+                    TotalSheet[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(入金)";
                     return;
                 }
-                MainGrid[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(収入)";
+                TotalSheet[0, firstRow].Value = ColumnDefinitions[infoIndex + 6].Name + "(収入)";
             }
         }
 
@@ -343,49 +343,49 @@ namespace Kakeibo
             for (int column = 0; column <= 1; column++)
             {
                 maxWidth = 0;
-                for (int row = 0; row < MainGrid.Rows.Count; row++)
+                for (int row = 0; row < TotalSheet.Rows.Count; row++)
                 {
-                    MeasureLabel.Text = (string)MainGrid[column, row].Value;
+                    MeasureLabel.Text = (string)TotalSheet[column, row].Value;
                     if (MeasureLabel.Width > maxWidth)
                     {
                         maxWidth = MeasureLabel.Width;
                     }
                 }
-                MainGrid.Columns[column].Width = maxWidth + 4;
+                TotalSheet.Columns[column].Width = maxWidth + 4;
             }
             maxWidth = 0;
-            for (int column = 2; column < MainGrid.Columns.Count; column++)
+            for (int column = 2; column < TotalSheet.Columns.Count; column++)
             {
-                for (int row = 0; row < MainGrid.Rows.Count; row++)
+                for (int row = 0; row < TotalSheet.Rows.Count; row++)
                 {
-                    MeasureLabel.Text = (string)MainGrid[column, row].Value;
+                    MeasureLabel.Text = (string)TotalSheet[column, row].Value;
                     if (MeasureLabel.Width > maxWidth)
                     {
                         maxWidth = MeasureLabel.Width;
                     }
                 }
             }
-            for (int column = 2; column < MainGrid.Columns.Count; column++)
+            for (int column = 2; column < TotalSheet.Columns.Count; column++)
             {
-                MainGrid.Columns[column].Width = maxWidth + 4;
+                TotalSheet.Columns[column].Width = maxWidth + 4;
             }
         }
 
         private void UpdateScopeEnabled()
         {
-            switch (AccountCombo.SelectedIndex)
+            switch (TotalPeriodCombo.SelectedIndex)
             {
                 case 0:
-                    CategoryCombo.Enabled = true;
-                    PeriodCombo.Enabled = true;
+                    TotalYearCombo.Enabled = true;
+                    TotalMonthCombo.Enabled = true;
                     return;
                 case 1:
-                    CategoryCombo.Enabled = true;
-                    PeriodCombo.Enabled = false;
+                    TotalYearCombo.Enabled = true;
+                    TotalMonthCombo.Enabled = false;
                     return;
                 default:
-                    CategoryCombo.Enabled = false;
-                    PeriodCombo.Enabled = false;
+                    TotalYearCombo.Enabled = false;
+                    TotalMonthCombo.Enabled = false;
                     return;
             }
         }
@@ -437,7 +437,7 @@ namespace Kakeibo
             DateTime startDate;
             if (column >= 2)
             {
-                startDate = PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column - 2];
+                startDate = PeriodStarts[TotalPeriodCombo.SelectedIndex][PendingIndex + column - 2];
             }
             else
             {
@@ -446,7 +446,7 @@ namespace Kakeibo
             DateTime endDate;
             if (column >= 2)
             {
-                endDate = PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column - 1].AddDays(-1d);
+                endDate = PeriodStarts[TotalPeriodCombo.SelectedIndex][PendingIndex + column - 1].AddDays(-1d);
             }
             else
             {
@@ -545,26 +545,26 @@ namespace Kakeibo
             if (Ledger.MoneyData.Count == 0)
             {
                 SortRecords();
-                MainGrid.CurrentCell = MainGrid[column, row];
+                TotalSheet.CurrentCell = TotalSheet[column, row];
                 Calculator.MessageDialogs.ShowInformation("指定セルに適合する記入行はありませんでした。フィルタを適用しません。");
                 return;
             }
             if (PendingMoneyData.Count == 0)
             {
-                ReportTab.Text = "収支";
+                MoneyTab.Text = "収支";
                 MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
                 MoneyGrid.Refresh();
                 ApplyDayStyles();
-                MainGrid.CurrentCell = MainGrid[column, row];
+                TotalSheet.CurrentCell = TotalSheet[column, row];
                 Calculator.MessageDialogs.ShowInformation("フィルタされた行はありませんでした。");
                 return;
             }
-            ReportTab.Text = "収支(フィルタ適用)";
+            MoneyTab.Text = "収支(フィルタ適用)";
             MoneyGrid.Rows.Add(Ledger.MoneyData.Count);
             MoneyGrid.Refresh();
             ApplyDayStyles();
             CaptureCurrentCell();
-            ViewSelector.SelectedIndex = 0;
+            MainTabs.SelectedIndex = 0;
             MoneyGrid.CurrentCell = MoneyGrid[1, MoneyGrid.Rows.Count - 1];
         }
 
@@ -582,15 +582,15 @@ namespace Kakeibo
             {
                 if (column >= 0)
                 {
-                    if (AccountCombo.SelectedIndex == 0)
+                    if (TotalPeriodCombo.SelectedIndex == 0)
                     {
-                        text += PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column].ToString(PendingTitle + "M月d日(ddd)", Culture);
+                        text += PeriodStarts[TotalPeriodCombo.SelectedIndex][PendingIndex + column].ToString(PendingTitle + "M月d日(ddd)", Culture);
                     }
                     else
                     {
-                        text = text + PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column].ToString(PendingTitle + "M月d日(ddd)", Culture) + " - ";
-                        text += PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column + 1].AddDays(-1d).ToString(PendingTitle + "M月d日(ddd)   ", Culture);
-                        TimeSpan span = PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column + 1] - PeriodStarts[AccountCombo.SelectedIndex][PendingIndex + column];
+                        text = text + PeriodStarts[TotalPeriodCombo.SelectedIndex][PendingIndex + column].ToString(PendingTitle + "M月d日(ddd)", Culture) + " - ";
+                        text += PeriodStarts[TotalPeriodCombo.SelectedIndex][PendingIndex + column + 1].AddDays(-1d).ToString(PendingTitle + "M月d日(ddd)   ", Culture);
+                        TimeSpan span = PeriodStarts[TotalPeriodCombo.SelectedIndex][PendingIndex + column + 1] - PeriodStarts[TotalPeriodCombo.SelectedIndex][PendingIndex + column];
                         text = text + span.Days.ToString() + "日間";
                     }
                 }
@@ -601,11 +601,11 @@ namespace Kakeibo
             }
             else if (column >= 0)
             {
-                text = text + ((string)MainGrid[1, row].Value).Replace(" ", "") + " " + (string)MainGrid[e.ColumnIndex, row].Value;
+                text = text + ((string)TotalSheet[1, row].Value).Replace(" ", "") + " " + (string)TotalSheet[e.ColumnIndex, row].Value;
             }
             else if (column == -1)
             {
-                text += ((string)MainGrid[1, row].Value).Replace(" ", "");
+                text += ((string)TotalSheet[1, row].Value).Replace(" ", "");
             }
             else
             {
@@ -648,40 +648,40 @@ namespace Kakeibo
                 YearFormat = "yyyy年";
             }
             YearMonthDayFormat = YearFormat + "M月d日";
-            ReadComboIndex(FocusedIndex, ref FirstVisibleRow, IntervalCombo);
-            RestoreComboIndex(FocusedIndex, ref FirstVisibleRow, IntervalCombo, 2);
-            ReadComboIndex(FocusedIndex, ref LastVisibleRow, FromMonthCombo);
-            ReadComboIndex(FocusedIndex, ref SavedToMonth, CompareDayCombo);
-            FromMonthCombo.Items.Clear();
-            CompareDayCombo.Items.Clear();
-            FromMonthCombo.Items.AddRange(PeriodLabels[2]);
-            CompareDayCombo.Items.AddRange(PeriodLabels[2]);
-            RestoreComboIndex(FocusedIndex, ref LastVisibleRow, FromMonthCombo, 0);
-            RestoreComboIndex(FocusedIndex, ref SavedToMonth, CompareDayCombo, CompareDayCombo.Items.Count - 1);
-            ReadComboIndex(FocusedIndex, ref SavedViewIndex, DayCombo);
-            DayCombo.Items.Clear();
-            DayCombo.Items.Add("口座残高");
-            DayCombo.Items.Add("分類");
+            ReadComboIndex(FocusedIndex, ref FirstVisibleRow, LinePeriodCombo);
+            RestoreComboIndex(FocusedIndex, ref FirstVisibleRow, LinePeriodCombo, 2);
+            ReadComboIndex(FocusedIndex, ref LastVisibleRow, LineStartCombo);
+            ReadComboIndex(FocusedIndex, ref SavedToMonth, LineEndCombo);
+            LineStartCombo.Items.Clear();
+            LineEndCombo.Items.Clear();
+            LineStartCombo.Items.AddRange(PeriodLabels[2]);
+            LineEndCombo.Items.AddRange(PeriodLabels[2]);
+            RestoreComboIndex(FocusedIndex, ref LastVisibleRow, LineStartCombo, 0);
+            RestoreComboIndex(FocusedIndex, ref SavedToMonth, LineEndCombo, LineEndCombo.Items.Count - 1);
+            ReadComboIndex(FocusedIndex, ref SavedViewIndex, LineKindCombo);
+            LineKindCombo.Items.Clear();
+            LineKindCombo.Items.Add("口座残高");
+            LineKindCombo.Items.Add("分類");
             for (int i = 6; i < ColumnDefinitions.Count; i++)
             {
-                DayCombo.Items.Add(ColumnDefinitions[i].Name);
+                LineKindCombo.Items.Add(ColumnDefinitions[i].Name);
             }
-            RestoreComboIndex(FocusedIndex, ref SavedViewIndex, DayCombo, 1);
+            RestoreComboIndex(FocusedIndex, ref SavedViewIndex, LineKindCombo, 1);
             if (FocusedIndex == 0)
             {
-                CumulativeCheck.Checked = IsFirstRun;
-                BudgetCheck.Checked = IsSaving;
-                ShowBaselineCheck.Checked = IsLoading;
-                ShowMarkersCheck.Checked = HasChanges;
-                ShowArchivedCheck.Checked = HasErrors;
+                LineTotalCheck.Checked = IsFirstRun;
+                LineBudgetCheck.Checked = IsSaving;
+                LineMarkerCheck.Checked = IsLoading;
+                LineXScaleCheck.Checked = HasChanges;
+                LineYScaleCheck.Checked = HasErrors;
             }
             else if (FocusedIndex == 1)
             {
-                CumulativeCheck.Checked = false;
-                BudgetCheck.Checked = false;
-                ShowBaselineCheck.Checked = true;
-                ShowMarkersCheck.Checked = true;
-                ShowArchivedCheck.Checked = true;
+                LineTotalCheck.Checked = false;
+                LineBudgetCheck.Checked = false;
+                LineMarkerCheck.Checked = true;
+                LineXScaleCheck.Checked = true;
+                LineYScaleCheck.Checked = true;
             }
             if (FocusedIndex == 0 || FocusedIndex == 1)
             {
@@ -757,23 +757,23 @@ namespace Kakeibo
 
         public void RefreshItemList()
         {
-            ItemCheckList.Items.Clear();
-            int view = DayCombo.SelectedIndex;
-            ItemCheckList.Items.AddRange(GridValues[view]);
+            LineItemList.Items.Clear();
+            int view = LineKindCombo.SelectedIndex;
+            LineItemList.Items.AddRange(GridValues[view]);
             for (int i = 0; i < CellFlags[view].Length; i++)
             {
-                ItemCheckList.SetItemChecked(i, CellFlags[view][i]);
+                LineItemList.SetItemChecked(i, CellFlags[view][i]);
             }
-            CumulativeCheck.Enabled = !(DayCombo.SelectedIndex == 0);
-            BudgetCheck.Enabled = !(DayCombo.SelectedIndex == 0);
+            LineTotalCheck.Enabled = !(LineKindCombo.SelectedIndex == 0);
+            LineBudgetCheck.Enabled = !(LineKindCombo.SelectedIndex == 0);
         }
 
         public void DrawChart(object sender, PaintEventArgs e)
         {
             DateTime fromDate, toDate;
-            int interval = IntervalCombo.SelectedIndex;
-            DateTime fromMonth = EarliestDate.AddMonths(FromMonthCombo.SelectedIndex);
-            DateTime toMonth = EarliestDate.AddMonths(CompareDayCombo.SelectedIndex);
+            int interval = LinePeriodCombo.SelectedIndex;
+            DateTime fromMonth = EarliestDate.AddMonths(LineStartCombo.SelectedIndex);
+            DateTime toMonth = EarliestDate.AddMonths(LineEndCombo.SelectedIndex);
             int fromYear = fromMonth.Year;
             int toYear = toMonth.Year;
             int fromMonthIndex = fromMonth.Month - 1;
@@ -821,7 +821,7 @@ namespace Kakeibo
                 lastBand = PeriodStarts[interval].Length - 2;
             }
             int pointCount = lastBand - firstBand + 1;
-            if (pointCount < 2 || ItemCheckList.CheckedIndices.Count == 0)
+            if (pointCount < 2 || LineItemList.CheckedIndices.Count == 0)
             {
                 AccountPanelView.PaintEmptyMessage(sender, e);
                 return;
@@ -831,15 +831,15 @@ namespace Kakeibo
             {
                 AccountPanelView.XLabels[i] = PeriodLabels[interval][i + firstBand];
             }
-            AccountPanelView.Series = new ChartRenderer.ChartSeries[ItemCheckList.CheckedIndices.Count];
+            AccountPanelView.Series = new ChartRenderer.ChartSeries[LineItemList.CheckedIndices.Count];
             for (int s = 0; s < AccountPanelView.Series.Length; s++)
             {
-                int item = ItemCheckList.CheckedIndices[s];
+                int item = LineItemList.CheckedIndices[s];
                 AccountPanelView.Series[s] = new ChartRenderer.ChartSeries();
-                AccountPanelView.Series[s].Label = (string)ItemCheckList.Items[ItemCheckList.CheckedIndices[s]];
+                AccountPanelView.Series[s].Label = (string)LineItemList.Items[LineItemList.CheckedIndices[s]];
                 AccountPanelView.Series[s].Color = ColorPalette[item % ColorPalette.Length];
                 AccountPanelView.Series[s].Points = new ChartRenderer.ChartPoint[pointCount];
-                if (DayCombo.SelectedIndex == 0)
+                if (LineKindCombo.SelectedIndex == 0)
                 {
                     int account;
                     if (item >= Ledger.AddInfoData[0].Count)
@@ -855,7 +855,7 @@ namespace Kakeibo
                         AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AccountTotals[interval][firstBand + i, account]);
                     }
                 }
-                else if (DayCombo.SelectedIndex == 1)
+                else if (LineKindCombo.SelectedIndex == 1)
                 {
                     int category = CategoryNodeIds[item];
                     if (IncludeSubcategories)
@@ -872,7 +872,7 @@ namespace Kakeibo
                             AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, BalanceMatrix[interval][firstBand + i, category]);
                         }
                     }
-                    if (CumulativeCheck.Checked)
+                    if (LineTotalCheck.Checked)
                     {
                         for (int i = 1; i < AccountPanelView.Series[s].Points.Length; i++)
                         {
@@ -882,7 +882,7 @@ namespace Kakeibo
                 }
                 else
                 {
-                    int infoIndex = DayCombo.SelectedIndex - 2;
+                    int infoIndex = LineKindCombo.SelectedIndex - 2;
                     int infoCount = Ledger.AddInfoData[infoIndex].Count;
                     if (item > infoCount)
                     {
@@ -917,7 +917,7 @@ namespace Kakeibo
                             AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoIncomeTotals[interval][infoIndex][firstBand + i, entry]);
                         }
                     }
-                    if (CumulativeCheck.Checked)
+                    if (LineTotalCheck.Checked)
                     {
                         for (int i = 1; i < AccountPanelView.Series[s].Points.Length; i++)
                         {
@@ -926,20 +926,20 @@ namespace Kakeibo
                     }
                 }
             }
-            if (BudgetCheck.Checked)
+            if (LineBudgetCheck.Checked)
             {
                 int seriesCount = AccountPanelView.Series.Length;
                 int days = (PeriodStarts[interval][lastBand] - PeriodStarts[interval][firstBand]).Days + 1;
                 for (int s = 0; s < seriesCount; s++)
                 {
-                    int item = ItemCheckList.CheckedIndices[s];
-                    if (DayCombo.SelectedIndex == 1)
+                    int item = LineItemList.CheckedIndices[s];
+                    if (LineKindCombo.SelectedIndex == 1)
                     {
                         int category = CategoryNodeIds[item];
                         if (Ledger.CategoryData[category].Budget > 0L)
                         {
                             long budget;
-                            if (CumulativeCheck.Checked)
+                            if (LineTotalCheck.Checked)
                             {
                                 budget = Ledger.CategoryData[category].Budget * days / 30L;
                             }
@@ -958,9 +958,9 @@ namespace Kakeibo
                             AccountPanelView.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
                         }
                     }
-                    else if (DayCombo.SelectedIndex >= 2)
+                    else if (LineKindCombo.SelectedIndex >= 2)
                     {
-                        int infoIndex = DayCombo.SelectedIndex - 2;
+                        int infoIndex = LineKindCombo.SelectedIndex - 2;
                         if (item > Ledger.AddInfoData[infoIndex].Count)
                         {
                             item = item - Ledger.AddInfoData[infoIndex].Count - 1;
@@ -971,7 +971,7 @@ namespace Kakeibo
                             if (Ledger.AddInfoData[infoIndex][entry].Budget > 0L)
                             {
                                 long budget;
-                                if (CumulativeCheck.Checked)
+                                if (LineTotalCheck.Checked)
                                 {
                                     budget = Ledger.AddInfoData[infoIndex][entry].Budget * days / 30L;
                                 }
@@ -983,7 +983,7 @@ namespace Kakeibo
                                 int last = AccountPanelView.Series.Length - 1;
                                 AccountPanelView.Series[last] = new ChartRenderer.ChartSeries();
                                 AccountPanelView.Series[last].Label = "";
-                                AccountPanelView.Series[last].Color = ColorPalette[ItemCheckList.CheckedIndices[s] % ColorPalette.Length];
+                                AccountPanelView.Series[last].Color = ColorPalette[LineItemList.CheckedIndices[s] % ColorPalette.Length];
                                 AccountPanelView.Series[last].DashStyle = DashStyle.Dot;
                                 AccountPanelView.Series[last].Points = new ChartRenderer.ChartPoint[2];
                                 AccountPanelView.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
@@ -993,9 +993,9 @@ namespace Kakeibo
                     }
                 }
             }
-            AccountPanelView.ShowXGrid = ShowMarkersCheck.Checked;
-            AccountPanelView.ShowYGrid = ShowArchivedCheck.Checked;
-            AccountPanelView.ShowMarkers = ShowBaselineCheck.Checked;
+            AccountPanelView.ShowXGrid = LineXScaleCheck.Checked;
+            AccountPanelView.ShowYGrid = LineYScaleCheck.Checked;
+            AccountPanelView.ShowMarkers = LineMarkerCheck.Checked;
             AccountPanelView.PaintChart(sender, e);
         }
 
@@ -1008,7 +1008,7 @@ namespace Kakeibo
                     MarkChangedAndLog("", true, false);
                 }
                 ChartLoaded = true;
-                AccountTabPanel.Invalidate();
+                LineGraphTab.Invalidate();
             }
         }
 
@@ -1022,7 +1022,7 @@ namespace Kakeibo
                 }
                 ChartLoaded = true;
                 RefreshItemList();
-                AccountTabPanel.Invalidate();
+                LineGraphTab.Invalidate();
             }
         }
 
@@ -1030,7 +1030,7 @@ namespace Kakeibo
         {
             if (!IsInitializing)
             {
-                if (ItemCheckList.CheckedIndices.Count == ColorPalette.Length && e.NewValue == CheckState.Checked)
+                if (LineItemList.CheckedIndices.Count == ColorPalette.Length && e.NewValue == CheckState.Checked)
                 {
                     e.NewValue = CheckState.Unchecked;
                     return;
@@ -1039,9 +1039,9 @@ namespace Kakeibo
                 {
                     MarkChangedAndLog("", true, false);
                 }
-                CellFlags[DayCombo.SelectedIndex][e.Index] = e.NewValue == CheckState.Checked;
+                CellFlags[LineKindCombo.SelectedIndex][e.Index] = e.NewValue == CheckState.Checked;
                 ChartLoaded = true;
-                AccountTabPanel.Invalidate();
+                LineGraphTab.Invalidate();
             }
         }
 

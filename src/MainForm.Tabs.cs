@@ -18,34 +18,34 @@ namespace Kakeibo
 				YearFormat = "yyyy年";
 			}
 			YearMonthDayFormat = YearFormat + "M月d日";
-			ReadComboIndex(HoverIndex, ref IdCounter, PeriodCombo2);
-			RestoreComboIndex(HoverIndex, ref IdCounter, PeriodCombo2, 2);
-			ReadComboIndex(HoverIndex, ref MinWidth, StartMonthCombo);
-			ReadComboIndex(HoverIndex, ref EndMonthIndex, EndMonthCombo2);
-			StartMonthCombo.Items.Clear();
-			EndMonthCombo2.Items.Clear();
-			StartMonthCombo.Items.AddRange(PeriodLabels[2]);
-			EndMonthCombo2.Items.AddRange(PeriodLabels[2]);
-			RestoreComboIndex(HoverIndex, ref MinWidth, StartMonthCombo, 0);
-			RestoreComboIndex(HoverIndex, ref EndMonthIndex, EndMonthCombo2, EndMonthCombo2.Items.Count - 1);
-			ReadComboIndex(HoverIndex, ref DefaultHeight, MainCategoryCombo);
-			MainCategoryCombo.Items.Clear();
-			MainCategoryCombo.Items.Add("口座残高");
-			MainCategoryCombo.Items.Add("分類");
+			ReadComboIndex(HoverIndex, ref IdCounter, BarPeriodCombo);
+			RestoreComboIndex(HoverIndex, ref IdCounter, BarPeriodCombo, 2);
+			ReadComboIndex(HoverIndex, ref MinWidth, BarStartCombo);
+			ReadComboIndex(HoverIndex, ref EndMonthIndex, BarEndCombo);
+			BarStartCombo.Items.Clear();
+			BarEndCombo.Items.Clear();
+			BarStartCombo.Items.AddRange(PeriodLabels[2]);
+			BarEndCombo.Items.AddRange(PeriodLabels[2]);
+			RestoreComboIndex(HoverIndex, ref MinWidth, BarStartCombo, 0);
+			RestoreComboIndex(HoverIndex, ref EndMonthIndex, BarEndCombo, BarEndCombo.Items.Count - 1);
+			ReadComboIndex(HoverIndex, ref DefaultHeight, BarKindCombo);
+			BarKindCombo.Items.Clear();
+			BarKindCombo.Items.Add("口座残高");
+			BarKindCombo.Items.Add("分類");
 			for (int i = 6; i < ColumnDefinitions.Count; i++)
 			{
-				MainCategoryCombo.Items.Add(ColumnDefinitions[i].Name);
+				BarKindCombo.Items.Add(ColumnDefinitions[i].Name);
 			}
-			RestoreComboIndex(HoverIndex, ref DefaultHeight, MainCategoryCombo, 1);
+			RestoreComboIndex(HoverIndex, ref DefaultHeight, BarKindCombo, 1);
 			if (HoverIndex == 0)
 			{
-				CumulativeCheck2.Checked = IsMultiSelect;
-				ShowDetailCheck.Checked = IsSingleSelect;
+				BarTotalCheck.Checked = IsMultiSelect;
+				BarYScaleCheck.Checked = IsSingleSelect;
 			}
 			else if (HoverIndex == 1)
 			{
-				CumulativeCheck2.Checked = false;
-				ShowDetailCheck.Checked = true;
+				BarTotalCheck.Checked = false;
+				BarYScaleCheck.Checked = true;
 			}
 			if (HoverIndex == 0 || HoverIndex == 1)
 			{
@@ -123,19 +123,19 @@ namespace Kakeibo
 
 		public void RefreshSubItems()
 		{
-			EndYearCombo.Items.Clear();
-			int selected = MainCategoryCombo.SelectedIndex;
-			EndYearCombo.Items.AddRange(ComboItems[selected]);
-			EndYearCombo.SelectedIndex = BarItemSelections[selected];
-			CumulativeCheck2.Enabled = !(MainCategoryCombo.SelectedIndex == 0);
+			BarItemCombo.Items.Clear();
+			int selected = BarKindCombo.SelectedIndex;
+			BarItemCombo.Items.AddRange(ComboItems[selected]);
+			BarItemCombo.SelectedIndex = BarItemSelections[selected];
+			BarTotalCheck.Enabled = !(BarKindCombo.SelectedIndex == 0);
 		}
 
 
 		public void PaintChart(object token, System.Windows.Forms.PaintEventArgs event0)
 		{
-			int gXSt = PeriodCombo2.SelectedIndex;
-			DateTime Date1 = EarliestDate.AddMonths(StartMonthCombo.SelectedIndex);
-			DateTime Date3 = EarliestDate.AddMonths(EndMonthCombo2.SelectedIndex);
+			int gXSt = BarPeriodCombo.SelectedIndex;
+			DateTime Date1 = EarliestDate.AddMonths(BarStartCombo.SelectedIndex);
+			DateTime Date3 = EarliestDate.AddMonths(BarEndCombo.SelectedIndex);
 			int Year0 = Date1.Year;
 			int Year2 = Date3.Year;
 			int Month0 = Date1.Month - 1;
@@ -197,9 +197,9 @@ namespace Kakeibo
 			{
 				AccountTreeView.XLabels[p] = PeriodLabels[gXSt][p + XSeriesLow];
 			}
-			int i0 = EndYearCombo.SelectedIndex;
+			int i0 = BarItemCombo.SelectedIndex;
 			List<BalancePanel.ChartSeries> dataSeries = new List<BalancePanel.ChartSeries>();
-			if (MainCategoryCombo.SelectedIndex == 0)
+			if (BarKindCombo.SelectedIndex == 0)
 			{
 				if (i0 == Ledger.AddInfoData[0].Count + 1)
 				{
@@ -215,7 +215,7 @@ namespace Kakeibo
 							column = AccountOrder[0][s];
 						}
 						BalancePanel.ChartSeries TreeElement = new BalancePanel.ChartSeries();
-						TreeElement.Name = (string)EndYearCombo.Items[s];
+						TreeElement.Name = (string)BarItemCombo.Items[s];
 						TreeElement.Color = ColorPalette[s % ColorPalette.Length];
 						TreeElement.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
@@ -244,7 +244,7 @@ namespace Kakeibo
 						column = AccountOrder[0][i0];
 					}
 					BalancePanel.ChartSeries accountSeries = new BalancePanel.ChartSeries();
-					accountSeries.Name = (string)EndYearCombo.SelectedItem;
+					accountSeries.Name = (string)BarItemCombo.SelectedItem;
 					accountSeries.Color = ColorPalette[0];
 					accountSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
@@ -261,7 +261,7 @@ namespace Kakeibo
 					}
 				}
 			}
-			else if (MainCategoryCombo.SelectedIndex == 1)
+			else if (BarKindCombo.SelectedIndex == 1)
 			{
 				int parentNode = CategoryNodeIds[i0];
 				int seriesCount = Ledger.CategoryNode[parentNode].Nodes.Count + 1;
@@ -301,7 +301,7 @@ namespace Kakeibo
 						break;
 					}
 				}
-				if (CumulativeCheck2.Checked)
+				if (BarTotalCheck.Checked)
 				{
 					for (int s = 0; s < dataSeries.Count; s++)
 					{
@@ -314,7 +314,7 @@ namespace Kakeibo
 			}
 			else
 			{
-				int infoIndex = MainCategoryCombo.SelectedIndex - 2;
+				int infoIndex = BarKindCombo.SelectedIndex - 2;
 				int itemCount = Ledger.AddInfoData[infoIndex].Count;
 				if (i0 == itemCount * 2 + 2)
 				{
@@ -330,7 +330,7 @@ namespace Kakeibo
 							column = AccountOrder[infoIndex][s];
 						}
 						BalancePanel.ChartSeries outSeries = new BalancePanel.ChartSeries();
-						outSeries.Name = (string)EndYearCombo.Items[s];
+						outSeries.Name = (string)BarItemCombo.Items[s];
 						outSeries.Color = ColorPalette[s % ColorPalette.Length];
 						outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
@@ -361,7 +361,7 @@ namespace Kakeibo
 							column = AccountOrder[infoIndex][s];
 						}
 						BalancePanel.ChartSeries inSeries = new BalancePanel.ChartSeries();
-						inSeries.Name = (string)EndYearCombo.Items[itemCount + 1 + s];
+						inSeries.Name = (string)BarItemCombo.Items[itemCount + 1 + s];
 						inSeries.Color = ColorPalette[s % ColorPalette.Length];
 						inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
@@ -391,7 +391,7 @@ namespace Kakeibo
 						column = AccountOrder[infoIndex][i0];
 					}
 					BalancePanel.ChartSeries inSeries = new BalancePanel.ChartSeries();
-					inSeries.Name = (string)EndYearCombo.SelectedItem;
+					inSeries.Name = (string)BarItemCombo.SelectedItem;
 					inSeries.Color = ColorPalette[0];
 					inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
@@ -419,7 +419,7 @@ namespace Kakeibo
 						column = AccountOrder[infoIndex][i0];
 					}
 					BalancePanel.ChartSeries outSeries = new BalancePanel.ChartSeries();
-					outSeries.Name = (string)EndYearCombo.SelectedItem;
+					outSeries.Name = (string)BarItemCombo.SelectedItem;
 					outSeries.Color = ColorPalette[0];
 					outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
@@ -435,7 +435,7 @@ namespace Kakeibo
 						}
 					}
 				}
-				if (CumulativeCheck2.Checked)
+				if (BarTotalCheck.Checked)
 				{
 					for (int s = 0; s < dataSeries.Count; s++)
 					{
@@ -454,7 +454,7 @@ namespace Kakeibo
 			{
 				AccountTreeView.Series = null;
 			}
-			AccountTreeView.ShowDetail = ShowDetailCheck.Checked;
+			AccountTreeView.ShowDetail = BarYScaleCheck.Checked;
 			AccountTreeView.DrawChart(token, event0);
 		}
 
@@ -466,12 +466,12 @@ namespace Kakeibo
 				{
 					MarkChangedAndLog("", true, false);
 				}
-				if (token == EndYearCombo)
+				if (token == BarItemCombo)
 				{
-					BarItemSelections[MainCategoryCombo.SelectedIndex] = EndYearCombo.SelectedIndex;
+					BarItemSelections[BarKindCombo.SelectedIndex] = BarItemCombo.SelectedIndex;
 				}
 				BalanceLoaded = true;
-				CategoryTabPanel.Invalidate();
+				BarGraphTab.Invalidate();
 			}
 		}
 
@@ -486,7 +486,7 @@ namespace Kakeibo
 				}
 				BalanceLoaded = true;
 				RefreshSubItems();
-				CategoryTabPanel.Invalidate();
+				BarGraphTab.Invalidate();
 			}
 		}
 
@@ -525,8 +525,8 @@ namespace Kakeibo
 				YearFormat = "yyyy年";
 			}
 			YearMonthDayFormat = YearFormat + "M月d日";
-			ReadComboIndex(GroupViewMode, ref GroupTypeIndex, CompareMonthCombo);
-			RestoreComboIndex(GroupViewMode, ref GroupTypeIndex, CompareMonthCombo, 0);
+			ReadComboIndex(GroupViewMode, ref GroupTypeIndex, PiePeriodCombo);
+			RestoreComboIndex(GroupViewMode, ref GroupTypeIndex, PiePeriodCombo, 0);
 			if (GroupViewMode == 1)
 			{
 				PiePeriodSelections = new int[4];
@@ -556,21 +556,21 @@ namespace Kakeibo
 			}
 			if (GroupViewMode == 0 || GroupViewMode == 1)
 			{
-				EndDayCombo.Items.Clear();
-				EndDayCombo.Items.Add("口座残高");
-				EndDayCombo.Items.Add("分類");
+				PieKindCombo.Items.Clear();
+				PieKindCombo.Items.Add("口座残高");
+				PieKindCombo.Items.Add("分類");
 				for (int j = 6; j < ColumnDefinitions.Count; j++)
 				{
-					EndDayCombo.Items.Add(ColumnDefinitions[j].Name);
+					PieKindCombo.Items.Add(ColumnDefinitions[j].Name);
 				}
 			}
 			if (GroupViewMode == 0)
 			{
-				EndDayCombo.SelectedIndex = GroupIndex;
+				PieKindCombo.SelectedIndex = GroupIndex;
 			}
 			else if (GroupViewMode == 1)
 			{
-				EndDayCombo.SelectedIndex = 0;
+				PieKindCombo.SelectedIndex = 0;
 			}
 			List<int> itemindex = new List<int>();
 			for (int i = 0; i < Ledger.CategoryData.Count; i++)
@@ -622,34 +622,34 @@ namespace Kakeibo
 
 		public void RefreshGroupSubItems()               //「表示期間」と「場合」のコンボボックスを作成する
 		{
-			CompareYearCombo.Enabled = !(CompareMonthCombo.SelectedIndex == 4);
-			EndMonthCombo.Enabled = !(EndDayCombo.SelectedIndex == 0);
-			CompareYearCombo.Items.Clear();
-			if (CompareMonthCombo.SelectedIndex != 4)
+			PieMonthCombo.Enabled = !(PiePeriodCombo.SelectedIndex == 4);
+			PieItemCombo.Enabled = !(PieKindCombo.SelectedIndex == 0);
+			PieMonthCombo.Items.Clear();
+			if (PiePeriodCombo.SelectedIndex != 4)
 			{
-				CompareYearCombo.Items.AddRange(PeriodLabels[CompareMonthCombo.SelectedIndex + 2]);
-				CompareYearCombo.SelectedIndex = PiePeriodSelections[CompareMonthCombo.SelectedIndex];
+				PieMonthCombo.Items.AddRange(PeriodLabels[PiePeriodCombo.SelectedIndex + 2]);
+				PieMonthCombo.SelectedIndex = PiePeriodSelections[PiePeriodCombo.SelectedIndex];
 			}
-			EndMonthCombo.Items.Clear();
-			if (EndDayCombo.SelectedIndex == 1)
+			PieItemCombo.Items.Clear();
+			if (PieKindCombo.SelectedIndex == 1)
 			{
 				if (CategoryNames != null)
 				{
-					EndMonthCombo.Items.AddRange(CategoryNames);
-					EndMonthCombo.SelectedIndex = PieItemSelections[EndDayCombo.SelectedIndex];
+					PieItemCombo.Items.AddRange(CategoryNames);
+					PieItemCombo.SelectedIndex = PieItemSelections[PieKindCombo.SelectedIndex];
 				}
 			}
-			else if (EndDayCombo.SelectedIndex != 0)
+			else if (PieKindCombo.SelectedIndex != 0)
 			{
-				EndMonthCombo.Items.Add("支出");
-				EndMonthCombo.Items.Add("収入");
-				EndMonthCombo.SelectedIndex = PieItemSelections[EndDayCombo.SelectedIndex];
+				PieItemCombo.Items.Add("支出");
+				PieItemCombo.Items.Add("収入");
+				PieItemCombo.SelectedIndex = PieItemSelections[PieKindCombo.SelectedIndex];
 			}
 		}
 
 		public void PaintPieChart(object token, System.Windows.Forms.PaintEventArgs event0)
 		{
-			int vUSelectedIndex = CompareMonthCombo.SelectedIndex + 2;
+			int vUSelectedIndex = PiePeriodCombo.SelectedIndex + 2;
 			int gXSt;
 			if (vUSelectedIndex == 6)
 			{
@@ -657,10 +657,10 @@ namespace Kakeibo
 			}
 			else
 			{
-				gXSt = CompareYearCombo.SelectedIndex;
+				gXSt = PieMonthCombo.SelectedIndex;
 			}
 			List<AddInfoTabState.PieSlice> slist = new List<AddInfoTabState.PieSlice>();
-			if (EndDayCombo.SelectedIndex == 0)
+			if (PieKindCombo.SelectedIndex == 0)
 			{
 				for (int startIndex = 0; startIndex < AccountTotals[vUSelectedIndex].GetLength(1) - 1; startIndex++)
 				{
@@ -681,11 +681,11 @@ namespace Kakeibo
 					}
 				}
 			}
-			else if (EndDayCombo.SelectedIndex == 1)
+			else if (PieKindCombo.SelectedIndex == 1)
 			{
 				if (CategoryNames != null)
 				{
-					int parentNode = CategoryIds[EndMonthCombo.SelectedIndex];
+					int parentNode = CategoryIds[PieItemCombo.SelectedIndex];
 					int Count = Ledger.CategoryNode[parentNode].Nodes.Count;
 					for (int i = 0; i < Count; i++)
 					{
@@ -703,8 +703,8 @@ namespace Kakeibo
 			}
 			else
 			{
-				int infoIndex = EndDayCombo.SelectedIndex - 2;
-				if (EndMonthCombo.SelectedIndex == 0)
+				int infoIndex = PieKindCombo.SelectedIndex - 2;
+				if (PieItemCombo.SelectedIndex == 0)
 				{
 					for (int i = 0; i < AddInfoIncomeTotals[vUSelectedIndex][infoIndex].GetLength(1); i++)
 					{
@@ -760,16 +760,16 @@ namespace Kakeibo
 				{
 					MarkChangedAndLog("", true, false);
 				}
-				if (token == CompareYearCombo)
+				if (token == PieMonthCombo)
 				{
-					PiePeriodSelections[CompareMonthCombo.SelectedIndex] = CompareYearCombo.SelectedIndex;
+					PiePeriodSelections[PiePeriodCombo.SelectedIndex] = PieMonthCombo.SelectedIndex;
 				}
-				if (token == EndMonthCombo)
+				if (token == PieItemCombo)
 				{
-					PieItemSelections[EndDayCombo.SelectedIndex] = EndMonthCombo.SelectedIndex;
+					PieItemSelections[PieKindCombo.SelectedIndex] = PieItemCombo.SelectedIndex;
 				}
 				ItemsLoaded = true;
-				ReportTabPanel.Invalidate();
+				PieGraphTab.Invalidate();
 			}
 		}
 
@@ -783,7 +783,7 @@ namespace Kakeibo
 				}
 				ItemsLoaded = true;
 				RefreshGroupSubItems();
-				ReportTabPanel.Invalidate();
+				PieGraphTab.Invalidate();
 			}
 		}
 
@@ -1088,7 +1088,7 @@ namespace Kakeibo
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
 				EditingTextBox = (System.Windows.Forms.DataGridViewTextBoxEditingControl)event0.Control;
-				EditingTextBox.ContextMenuStrip = GridContextMenu;
+				EditingTextBox.ContextMenuStrip = EmptyMenu;
 				EditingTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
 			}
 		}
@@ -1162,16 +1162,16 @@ namespace Kakeibo
 			{
 				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 2 || event0.ColumnIndex == 4)
 				{
-					FolderPath = (string)PrimaryPicker[event0.ColumnIndex, event0.RowIndex].Value;
+					FolderPath = (string)AddInfoSheet[event0.ColumnIndex, event0.RowIndex].Value;
 				}
 
 				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 4)
 				{
-					ApplyImeMode(PrimaryPicker);
+					ApplyImeMode(AddInfoSheet);
 				}
 				else
 				{
-					PrimaryPicker.ImeMode = System.Windows.Forms.ImeMode.Disable;
+					AddInfoSheet.ImeMode = System.Windows.Forms.ImeMode.Disable;
 				}
 			}
 		}
@@ -1205,47 +1205,47 @@ namespace Kakeibo
 				AddInfoList.SelectedIndex = 0;
 			}
 			int list = AddInfoList.SelectedIndex;
-			UndoMenuItem.Enabled = list > 0;
-			ReportMenuItem.Enabled = list > 0;
+			DeleteColumnMenuItem.Enabled = list > 0;
+			RenameColumnMenuItem.Enabled = list > 0;
 			int currentColumn = -1;
 			int currentRow = -1;
-			if (PrimaryPicker.CurrentCell != null)
+			if (AddInfoSheet.CurrentCell != null)
 			{
-				currentColumn = PrimaryPicker.CurrentCell.ColumnIndex;
-				currentRow = PrimaryPicker.CurrentCell.RowIndex;
+				currentColumn = AddInfoSheet.CurrentCell.ColumnIndex;
+				currentRow = AddInfoSheet.CurrentCell.RowIndex;
 			}
-			PrimaryPicker.Rows.Clear();
+			AddInfoSheet.Rows.Clear();
 			for (int i = 0; i < Ledger.AddInfoList[list].Count; i++)
 			{
 				int itemIndex = AccountOrder[list][i];
 				ClassAddInfoData data = Ledger.AddInfoData[list][itemIndex];
-				PrimaryPicker.Rows.Add();
-				PrimaryPicker[0, i].Value = ColumnIndexes[list] == itemIndex;
-				PrimaryPicker[1, i].Value = Ledger.AddInfoList[list][itemIndex];
-				PrimaryPicker[2, i].Value = data.ShortCut;
-				PrimaryPicker[3, i].Value = data.Budget;
-				PrimaryPicker[4, i].Value = data.Comment;
+				AddInfoSheet.Rows.Add();
+				AddInfoSheet[0, i].Value = ColumnIndexes[list] == itemIndex;
+				AddInfoSheet[1, i].Value = Ledger.AddInfoList[list][itemIndex];
+				AddInfoSheet[2, i].Value = data.ShortCut;
+				AddInfoSheet[3, i].Value = data.Budget;
+				AddInfoSheet[4, i].Value = data.Comment;
 				if (list != 0)
 				{
-					PrimaryPicker[5, i].Value = "-";
+					AddInfoSheet[5, i].Value = "-";
 				}
 				else if (data.Credit)
 				{
 					//締め日・支払日・引落口座
-					PrimaryPicker[5, i].Value = FormatCreditDay(data.Day1) + "締め " + ColumnSet.MonthNames[data.Month] + FormatCreditDay(data.Day2) + "払い " + Ledger.AddInfoList[0][data.CreditAccount];
+					AddInfoSheet[5, i].Value = FormatCreditDay(data.Day1) + "締め " + ColumnSet.MonthNames[data.Month] + FormatCreditDay(data.Day2) + "払い " + Ledger.AddInfoList[0][data.CreditAccount];
 				}
 				else
 				{
-					PrimaryPicker[5, i].Value = "なし";
+					AddInfoSheet[5, i].Value = "なし";
 				}
 			}
-			if (currentRow >= PrimaryPicker.Rows.Count)
+			if (currentRow >= AddInfoSheet.Rows.Count)
 			{
-				currentRow = PrimaryPicker.Rows.Count - 1;
+				currentRow = AddInfoSheet.Rows.Count - 1;
 			}
 			if (currentColumn != -1 && currentRow != -1)
 			{
-				PrimaryPicker.CurrentCell = PrimaryPicker[currentColumn, currentRow];
+				AddInfoSheet.CurrentCell = AddInfoSheet[currentColumn, currentRow];
 			}
 			GridUpdating = true;
 		}
@@ -1283,7 +1283,7 @@ namespace Kakeibo
 		{
 			if (event0.KeyCode == System.Windows.Forms.Keys.Escape)
 			{
-				SearchTextBox.Text = ColumnDefinitions[AddInfoList.SelectedIndex + 6].Name;
+				AddInfoTextBox.Text = ColumnDefinitions[AddInfoList.SelectedIndex + 6].Name;
 			}
 			if (event0.KeyCode == System.Windows.Forms.Keys.Enter || event0.KeyCode == System.Windows.Forms.Keys.Escape)
 			{
@@ -1302,13 +1302,13 @@ namespace Kakeibo
 
 		private void OnAddInfoTextLeave(object token, System.EventArgs event0)
 		{
-			if (SearchTextBox.Visible == false)
+			if (AddInfoTextBox.Visible == false)
 			{
 				return;
 			}
-			SearchTextBox.Visible = false;
+			AddInfoTextBox.Visible = false;
 			int column = AddInfoList.SelectedIndex + 6;
-			string name = SearchTextBox.Text.Trim();
+			string name = AddInfoTextBox.Text.Trim();
 			if (name == ColumnDefinitions[column].Name)
 			{
 				return;
@@ -1346,7 +1346,7 @@ namespace Kakeibo
 			EditText = "";
 			if (event0.ColumnIndex >= 1 && event0.ColumnIndex <= 4)
 			{
-				EditText = (string)PrimaryPicker[event0.ColumnIndex, event0.RowIndex].Value;
+				EditText = (string)AddInfoSheet[event0.ColumnIndex, event0.RowIndex].Value;
 				if (EditText == null)
 				{
 					EditText = "";
@@ -1354,7 +1354,7 @@ namespace Kakeibo
 			}
 			if (event0.ColumnIndex == 0)
 			{
-				if ((bool)PrimaryPicker[0, event0.RowIndex].Value == true)
+				if ((bool)AddInfoSheet[0, event0.RowIndex].Value == true)
 				{
 					ColumnIndexes[list] = (short)itemIndex;
 				}
@@ -1378,7 +1378,7 @@ namespace Kakeibo
 						Calculator.MessageDialogs.ShowError("同じ名前の口座は作成できません。");
 					}
 					GridUpdating = false;
-					PrimaryPicker[1, event0.RowIndex].Value = FolderPath;
+					AddInfoSheet[1, event0.RowIndex].Value = FolderPath;
 					GridUpdating = true;
 					return;
 				}
@@ -1388,11 +1388,11 @@ namespace Kakeibo
 				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
-					FolderPath = (string)PrimaryPicker[2, event0.RowIndex].Value;
+					FolderPath = (string)AddInfoSheet[2, event0.RowIndex].Value;
 					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
-					PrimaryPicker.CurrentCell = PrimaryPicker[2, event0.RowIndex];
+					AddInfoSheet.CurrentCell = AddInfoSheet[2, event0.RowIndex];
 					GridUpdating = true;
-					PrimaryPicker[2, event0.RowIndex].Value = EditText;
+					AddInfoSheet[2, event0.RowIndex].Value = EditText;
 				}
 			}
 			if (event0.ColumnIndex == 2)
@@ -1403,7 +1403,7 @@ namespace Kakeibo
 					{
 						Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
 						GridUpdating = false;
-						PrimaryPicker[2, event0.RowIndex].Value = FolderPath;
+						AddInfoSheet[2, event0.RowIndex].Value = FolderPath;
 						GridUpdating = true;
 						return;
 					}
@@ -1419,7 +1419,7 @@ namespace Kakeibo
 				}
 				data.Budget = long.Parse(EditText.Replace(",", ""));
 				GridUpdating = false;
-				PrimaryPicker[3, event0.RowIndex].Value = data.Budget;
+				AddInfoSheet[3, event0.RowIndex].Value = data.Budget;
 				GridUpdating = true;
 				MarkChangedAndLog("", true, true);
 			}
@@ -1438,17 +1438,17 @@ namespace Kakeibo
 			}
 			if (event0.ColumnIndex == 0)
 			{
-				for (int j = 0; j < PrimaryPicker.Rows.Count; j++)
+				for (int j = 0; j < AddInfoSheet.Rows.Count; j++)
 				{
 					if (j != event0.RowIndex)
 					{
 						GridUpdating = false;
-						PrimaryPicker[0, j].Value = false;
+						AddInfoSheet[0, j].Value = false;
 						GridUpdating = true;
 					}
 					else
 					{
-						PrimaryPicker[0, event0.RowIndex].Value = !(bool)PrimaryPicker[0, event0.RowIndex].Value;
+						AddInfoSheet[0, event0.RowIndex].Value = !(bool)AddInfoSheet[0, event0.RowIndex].Value;
 					}
 				}
 			}
@@ -1474,17 +1474,17 @@ namespace Kakeibo
 
 		private void OnAccountEditingControlShowing(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs event0)
 		{
-			if (PrimaryPicker.CurrentCell.ColumnIndex >= 1 && PrimaryPicker.CurrentCell.ColumnIndex <= 3)
+			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
 				NameEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)event0.Control;
-				NameEditor.ContextMenuStrip = GridContextMenu;
+				NameEditor.ContextMenuStrip = EmptyMenu;
 				NameEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
 			}
 		}
 
 		private void OnAccountCellEndEdit(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
 		{
-			if (PrimaryPicker.CurrentCell.ColumnIndex >= 1 && PrimaryPicker.CurrentCell.ColumnIndex <= 3)
+			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
 				NameEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
 			}
@@ -1493,7 +1493,7 @@ namespace Kakeibo
 		private void OnAccountEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs event0)
 		{
 			char value = char.ToUpper(event0.KeyChar);
-			if (PrimaryPicker.CurrentCell.ColumnIndex == 2)
+			if (AddInfoSheet.CurrentCell.ColumnIndex == 2)
 			{
 				if ((value >= 'A' && value <= 'Z') || value == 8)
 				{
@@ -1504,7 +1504,7 @@ namespace Kakeibo
 					event0.Handled = true;
 				}
 			}
-			if (PrimaryPicker.CurrentCell.ColumnIndex == 3)
+			if (AddInfoSheet.CurrentCell.ColumnIndex == 3)
 			{
 				event0.Handled = true;
 				NameEditor.Text = FormatAmountInput(event0.KeyChar, NameEditor.Text);
@@ -1514,13 +1514,13 @@ namespace Kakeibo
 
 		private void OnAccountGridMouseDown(object token, System.Windows.Forms.MouseEventArgs event0)
 		{
-			System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = PrimaryPicker.HitTest(event0.X, event0.Y);
+			System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = AddInfoSheet.HitTest(event0.X, event0.Y);
 			DragBox = System.Drawing.Rectangle.Empty;
 			if (hitTestInfo.RowIndex >= 0 && hitTestInfo.ColumnIndex >= 0)
 			{
 				if (event0.Button == System.Windows.Forms.MouseButtons.Right)
 				{
-					PrimaryPicker.CurrentCell = PrimaryPicker[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
+					AddInfoSheet.CurrentCell = AddInfoSheet[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
 				}
 				if (event0.Button == System.Windows.Forms.MouseButtons.Left)
 				{
@@ -1534,10 +1534,10 @@ namespace Kakeibo
 
 		private void OnAccountGridMouseMove(object token, System.Windows.Forms.MouseEventArgs event0)
 		{
-			if (event0.Button == System.Windows.Forms.MouseButtons.Left && DragBox != System.Drawing.Rectangle.Empty && DragBox.Contains(event0.X, event0.Y) == false && PrimaryPicker.IsCurrentCellInEditMode == false)
+			if (event0.Button == System.Windows.Forms.MouseButtons.Left && DragBox != System.Drawing.Rectangle.Empty && DragBox.Contains(event0.X, event0.Y) == false && AddInfoSheet.IsCurrentCellInEditMode == false)
 			{
 				DragBox = System.Drawing.Rectangle.Empty;
-				PrimaryPicker.DoDragDrop(DragRow, System.Windows.Forms.DragDropEffects.Move);
+				AddInfoSheet.DoDragDrop(DragRow, System.Windows.Forms.DragDropEffects.Move);
 			}
 		}
 
@@ -1561,8 +1561,8 @@ namespace Kakeibo
 				return;
 			}
 			int from = (int)event0.Data.GetData(typeof(int));
-			System.Drawing.Point point = PrimaryPicker.PointToClient(new System.Drawing.Point(event0.X, event0.Y));
-			int to = PrimaryPicker.HitTest(point.X, point.Y).RowIndex;
+			System.Drawing.Point point = AddInfoSheet.PointToClient(new System.Drawing.Point(event0.X, event0.Y));
+			int to = AddInfoSheet.HitTest(point.X, point.Y).RowIndex;
 			if (to == -1 || to == from)
 			{
 				return;
@@ -1577,7 +1577,7 @@ namespace Kakeibo
 				Ledger.AddInfoData[list][order[i]].Order = (short)i;
 			}
 			ApplyAddInfoToListDgv();
-			PrimaryPicker.CurrentCell = PrimaryPicker[1, to];
+			AddInfoSheet.CurrentCell = AddInfoSheet[1, to];
 			MarkChangedAndLog("", true, true);
 		}
 	}

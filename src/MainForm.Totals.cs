@@ -828,7 +828,7 @@ namespace Kakeibo
                 return;
             }
             FitColumnsToView(false);
-            if (MoneyGrid.CurrentCell != null && ViewSelector.SelectedIndex == 0)
+            if (MoneyGrid.CurrentCell != null && MainTabs.SelectedIndex == 0)
             {
                 ApplyDayStyles();
             }

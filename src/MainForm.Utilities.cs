@@ -7,14 +7,14 @@ namespace Kakeibo
 	{
 		private void OnViewModeChanged(object eventSender, EventArgs eventArgs)
 		{
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				foreach (Control item in SearchPanel.Controls) {
 					item.Enabled = true;
 				}
 				SearchPanel.SearchAllFieldsCheckBox.Enabled = true;
 				SearchPanel.Text = "メモ検索";
 				SearchPanel.IsDirty = true;
-			} else if (ViewSelector.SelectedIndex == 1) {
+			} else if (MainTabs.SelectedIndex == 1) {
 				foreach (Control item2 in SearchPanel.Controls) {
 					if (item2 == SearchPanel.SearchAllFieldsCheckBox) {
 						item2.Enabled = false;
@@ -38,10 +38,10 @@ namespace Kakeibo
 			UpdateControlStates();
 			EnableAllControls();
 			FitColumnsToView(true);
-			if (ViewSelector.SelectedIndex == -1) {
-				ViewSelector.SelectedIndex = 0;
+			if (MainTabs.SelectedIndex == -1) {
+				MainTabs.SelectedIndex = 0;
 			}
-			switch (ViewSelector.SelectedIndex) {
+			switch (MainTabs.SelectedIndex) {
 				case 0:
 					ShowStatusText();
 					MoneyGrid.Focus();
@@ -53,7 +53,7 @@ namespace Kakeibo
 					break;
 				case 2:
 					ShowStatusText();
-					MainGrid.Focus();
+					TotalSheet.Focus();
 					break;
 				case 3:
 					ShowStatusText();
@@ -66,7 +66,7 @@ namespace Kakeibo
 				case 5:
 					ShowStatusText();
 					ApplyAddInfoToListDgv();
-					PrimaryPicker.Focus();
+					AddInfoSheet.Focus();
 					break;
 				case 6:
 					ShowStatusText();
@@ -80,7 +80,7 @@ namespace Kakeibo
 		public void FitColumnsToView(bool flag)
 		{
 			CategoryTree.BeginUpdate();
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				CategoryTree.Parent = Picker;
 				CategoryTree.BorderStyle = BorderStyle.None;
 				int num = MoneyGrid.ClientSize.Width - 18;
@@ -92,8 +92,8 @@ namespace Kakeibo
 				//最小幅より狭くしない（Monoは例外になる）
 				MoneyGrid.Columns[4].Width = Math.Max(num, MoneyGrid.Columns[4].MinimumWidth);
 			}
-			if (ViewSelector.SelectedIndex == 4) {
-				CategoryTree.Parent = MainSplitter.Panel1;
+			if (MainTabs.SelectedIndex == 4) {
+				CategoryTree.Parent = CategorySplitter.Panel1;
 				for (int j = 0; j < 5; j++) {
 					Ledger.CategoryNode[j].ExpandAll();
 				}
@@ -109,16 +109,16 @@ namespace Kakeibo
 				}
 				CategoryGrid.Columns[5].Width = Math.Max(num2, CategoryGrid.Columns[5].MinimumWidth);
 			}
-			if (ViewSelector.SelectedIndex == 5) {
-				int num3 = PrimaryPicker.ClientSize.Width - 1;
-				for (int l = 0; l < PrimaryPicker.Columns.Count; l++) {
+			if (MainTabs.SelectedIndex == 5) {
+				int num3 = AddInfoSheet.ClientSize.Width - 1;
+				for (int l = 0; l < AddInfoSheet.Columns.Count; l++) {
 					if (l != 4) {
-						num3 -= PrimaryPicker.Columns[l].Width;
+						num3 -= AddInfoSheet.Columns[l].Width;
 					}
 				}
-				PrimaryPicker.Columns[4].Width = Math.Max(num3, PrimaryPicker.Columns[4].MinimumWidth);
+				AddInfoSheet.Columns[4].Width = Math.Max(num3, AddInfoSheet.Columns[4].MinimumWidth);
 			}
-			if (ViewSelector.SelectedIndex == 1) {
+			if (MainTabs.SelectedIndex == 1) {
 				int num4 = CalendarGrid.ClientSize.Width - 18;
 				for (int m = 0; m < CalendarGrid.Columns.Count; m++) {
 					if (m != 2) {
@@ -127,7 +127,7 @@ namespace Kakeibo
 				}
 				CalendarGrid.Columns[2].Width = Math.Max(num4, CalendarGrid.Columns[2].MinimumWidth);
 			}
-			if (ViewSelector.SelectedIndex == 6) {
+			if (MainTabs.SelectedIndex == 6) {
 				int num5 = TransferPicker.ClientSize.Width - 1;
 				for (int n = 0; n < TransferPicker.Columns.Count; n++) {
 					if (n != 4) {
@@ -171,14 +171,14 @@ namespace Kakeibo
 
 		public void CommitPendingEdit()
 		{
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				if (ActiveColumn != 4) {
 					CommitCellEdit(null, null);
 				} else if (MoneyGrid.IsCurrentCellInEditMode) {
 					MoneyGrid.EndEdit();
 				}
 			}
-			if (ViewSelector.SelectedIndex == 1 && CalendarGrid.IsCurrentCellInEditMode) {
+			if (MainTabs.SelectedIndex == 1 && CalendarGrid.IsCurrentCellInEditMode) {
 				OnCellEndEdit(null, null);
 			}
 		}
@@ -583,79 +583,79 @@ namespace Kakeibo
 
 		public void UpdateControlStates()
 		{
-			switch (ViewSelector.SelectedIndex) {
+			switch (MainTabs.SelectedIndex) {
 				case 0:
 					if (MoneyGrid.EditingControl == null) {
-						NewEntryMenuItem.Enabled = true;
-						AboutMenuItem.Enabled = true;
+						SaveMenuItem.Enabled = true;
+						SaveAsMenuItem.Enabled = true;
 						CloseMenuItem.Enabled = true;
-						ExitMenuItem2.Enabled = true;
-						BudgetMenuItem.Enabled = true;
-						ExportMenuItem2.Enabled = (!HasPendingChanges() && Ledger.MoneyData.Count == 1);
+						ExitWithoutSavingMenuItem.Enabled = true;
+						ExportCsvMenuItem.Enabled = true;
+						ImportCsvMenuItem.Enabled = (!HasPendingChanges() && Ledger.MoneyData.Count == 1);
 					} else {
-						NewEntryMenuItem.Enabled = false;
-						AboutMenuItem.Enabled = false;
+						SaveMenuItem.Enabled = false;
+						SaveAsMenuItem.Enabled = false;
 						CloseMenuItem.Enabled = false;
-						ExitMenuItem2.Enabled = false;
-						BudgetMenuItem.Enabled = false;
-						ExportMenuItem2.Enabled = false;
-						CategoryMoveMenuItem.Enabled = false;
-						CategoryRenameMenuItem.Enabled = false;
+						ExitWithoutSavingMenuItem.Enabled = false;
+						ExportCsvMenuItem.Enabled = false;
+						ImportCsvMenuItem.Enabled = false;
+						InputPatternMenuItem.Enabled = false;
+						RegisterPatternMenuItem.Enabled = false;
 					}
 					if (MoneyGrid.EditingControl == null) {
 						if (ChangedRows.Count == 0) {
-							DeleteMenuItem2.Enabled = false;
+							UndoMenuItem.Enabled = false;
 						} else {
-							DeleteMenuItem2.Enabled = true;
+							UndoMenuItem.Enabled = true;
 						}
 						ClearMenuItem.Enabled = true;
-						EditMenuItem2.Enabled = true;
+						CutMenuItem.Enabled = true;
 						CopyMenuItem.Enabled = true;
-						SaveMenuItem.Enabled = true;
+						PasteMenuItem.Enabled = true;
 						DeleteRowsMenuItem.Enabled = true;
-						SelectAllMenuItem.Enabled = true;
-						CompactMenuItem.Enabled = true;
-						FullScreenMenuItem.Enabled = true;
+						InsertRowMenuItem.Enabled = true;
+						SortEarlierMenuItem.Enabled = true;
+						SortLaterMenuItem.Enabled = true;
 					} else {
-						DeleteMenuItem2.Enabled = true;
+						UndoMenuItem.Enabled = true;
 						ClearMenuItem.Enabled = false;
-						EditMenuItem2.Enabled = true;
+						CutMenuItem.Enabled = true;
 						CopyMenuItem.Enabled = true;
-						SaveMenuItem.Enabled = true;
+						PasteMenuItem.Enabled = true;
 						DeleteRowsMenuItem.Enabled = false;
-						SelectAllMenuItem.Enabled = false;
-						CompactMenuItem.Enabled = false;
-						FullScreenMenuItem.Enabled = false;
+						InsertRowMenuItem.Enabled = false;
+						SortEarlierMenuItem.Enabled = false;
+						SortLaterMenuItem.Enabled = false;
 					}
 					if (MoneyGrid.EditingControl == null) {
-						AccountNewMenuItem.Enabled = true;
-						AccountDeleteMenuItem.Enabled = true;
-						AccountRenameMenuItem.Enabled = true;
-						AccountMenuItem.Enabled = true;
-						ImportMenuItem.Enabled = true;
-						ExportMenuItem.Enabled = true;
-						CopyMenuItem3.Enabled = true;
+						PreviousDayMenuItem.Enabled = true;
+						NextDayMenuItem.Enabled = true;
+						PreviousMonthMenuItem.Enabled = true;
+						NextMonthMenuItem.Enabled = true;
+						TodayMenuItem.Enabled = true;
+						FindMenuItem.Enabled = true;
+						FindPreviousMenuItem.Enabled = true;
 						FindNextItem.Enabled = true;
-						ChartMenuItem.Enabled = true;
+						PreviousEmptyCellMenuItem.Enabled = true;
 						NextCellItem.Enabled = true;
 					} else {
-						AccountNewMenuItem.Enabled = true;
-						AccountDeleteMenuItem.Enabled = true;
-						AccountRenameMenuItem.Enabled = true;
-						AccountMenuItem.Enabled = true;
-						ImportMenuItem.Enabled = true;
-						ExportMenuItem.Enabled = true;
-						CopyMenuItem3.Enabled = true;
+						PreviousDayMenuItem.Enabled = true;
+						NextDayMenuItem.Enabled = true;
+						PreviousMonthMenuItem.Enabled = true;
+						NextMonthMenuItem.Enabled = true;
+						TodayMenuItem.Enabled = true;
+						FindMenuItem.Enabled = true;
+						FindPreviousMenuItem.Enabled = true;
 						FindNextItem.Enabled = true;
-						ChartMenuItem.Enabled = true;
+						PreviousEmptyCellMenuItem.Enabled = true;
 						NextCellItem.Enabled = true;
 					}
 					if (MoneyGrid.EditingControl == null) {
 						AddTransferItem.Enabled = true;
-						AddEntryItem.Enabled = true;
-						AboutMenuItem2.Enabled = true;
-						ItemCopyMenuItem.Enabled = true;
-						ItemEditMenuItem.Enabled = true;
+						AdjustBalanceMenuItem.Enabled = true;
+						SumMenuItem.Enabled = true;
+						ConsumptionTaxMenuItem.Enabled = true;
+						ResetCurrentMenuItem.Enabled = true;
 						FilterItem.Enabled = true;
 						ClearFilterItem.Enabled = (PendingMoneyData.Count > 0);
 						bool flag = false;
@@ -665,364 +665,364 @@ namespace Kakeibo
 							}
 						}
 						if (flag) {
-							CategoryMoveMenuItem.Enabled = true;
+							InputPatternMenuItem.Enabled = true;
 						} else {
-							CategoryMoveMenuItem.Enabled = false;
+							InputPatternMenuItem.Enabled = false;
 						}
-						CategoryRenameMenuItem.Enabled = true;
+						RegisterPatternMenuItem.Enabled = true;
 					} else {
 						AddTransferItem.Enabled = false;
-						AddEntryItem.Enabled = false;
-						AboutMenuItem2.Enabled = false;
-						ItemCopyMenuItem.Enabled = false;
-						ItemEditMenuItem.Enabled = false;
+						AdjustBalanceMenuItem.Enabled = false;
+						SumMenuItem.Enabled = false;
+						ConsumptionTaxMenuItem.Enabled = false;
+						ResetCurrentMenuItem.Enabled = false;
 						FilterItem.Enabled = false;
 						ClearFilterItem.Enabled = false;
-						CategoryMoveMenuItem.Enabled = false;
-						CategoryRenameMenuItem.Enabled = false;
+						InputPatternMenuItem.Enabled = false;
+						RegisterPatternMenuItem.Enabled = false;
 					}
 					if (MoneyGrid.EditingControl == null) {
-						DeleteMenuItem.Enabled = true;
-						RedoMenuItem2.Enabled = true;
-						CategoryDeleteMenuItem.Enabled = true;
+						SettingsMenuItem.Enabled = true;
+						HelpMenuItem.Enabled = true;
+						AboutMenuItem.Enabled = true;
 					} else {
-						DeleteMenuItem.Enabled = false;
-						RedoMenuItem2.Enabled = false;
-						CategoryDeleteMenuItem.Enabled = false;
+						SettingsMenuItem.Enabled = false;
+						HelpMenuItem.Enabled = false;
+						AboutMenuItem.Enabled = false;
 					}
 					break;
 				case 1:
 					if (CalendarGrid.EditingControl == null) {
-						NewEntryMenuItem.Enabled = true;
-						AboutMenuItem.Enabled = true;
+						SaveMenuItem.Enabled = true;
+						SaveAsMenuItem.Enabled = true;
 						CloseMenuItem.Enabled = true;
-						ExitMenuItem2.Enabled = true;
-						BudgetMenuItem.Enabled = true;
-						ExportMenuItem2.Enabled = (!HasPendingChanges() && Ledger.MoneyData.Count == 1);
+						ExitWithoutSavingMenuItem.Enabled = true;
+						ExportCsvMenuItem.Enabled = true;
+						ImportCsvMenuItem.Enabled = (!HasPendingChanges() && Ledger.MoneyData.Count == 1);
 					} else {
-						NewEntryMenuItem.Enabled = false;
-						AboutMenuItem.Enabled = false;
+						SaveMenuItem.Enabled = false;
+						SaveAsMenuItem.Enabled = false;
 						CloseMenuItem.Enabled = false;
-						ExitMenuItem2.Enabled = false;
-						BudgetMenuItem.Enabled = false;
-						ExportMenuItem2.Enabled = false;
+						ExitWithoutSavingMenuItem.Enabled = false;
+						ExportCsvMenuItem.Enabled = false;
+						ImportCsvMenuItem.Enabled = false;
 					}
 					if (CalendarGrid.EditingControl == null) {
 						if (DiaryEntries.Count == 0) {
-							DeleteMenuItem2.Enabled = false;
+							UndoMenuItem.Enabled = false;
 						} else {
-							DeleteMenuItem2.Enabled = true;
+							UndoMenuItem.Enabled = true;
 						}
 						ClearMenuItem.Enabled = true;
-						EditMenuItem2.Enabled = true;
+						CutMenuItem.Enabled = true;
 						CopyMenuItem.Enabled = true;
-						SaveMenuItem.Enabled = true;
+						PasteMenuItem.Enabled = true;
 						DeleteRowsMenuItem.Enabled = false;
-						SelectAllMenuItem.Enabled = false;
-						CompactMenuItem.Enabled = false;
-						FullScreenMenuItem.Enabled = false;
+						InsertRowMenuItem.Enabled = false;
+						SortEarlierMenuItem.Enabled = false;
+						SortLaterMenuItem.Enabled = false;
 					} else {
-						DeleteMenuItem2.Enabled = true;
+						UndoMenuItem.Enabled = true;
 						ClearMenuItem.Enabled = false;
-						EditMenuItem2.Enabled = true;
+						CutMenuItem.Enabled = true;
 						CopyMenuItem.Enabled = true;
-						SaveMenuItem.Enabled = true;
+						PasteMenuItem.Enabled = true;
 						DeleteRowsMenuItem.Enabled = false;
-						SelectAllMenuItem.Enabled = false;
-						CompactMenuItem.Enabled = false;
-						FullScreenMenuItem.Enabled = false;
+						InsertRowMenuItem.Enabled = false;
+						SortEarlierMenuItem.Enabled = false;
+						SortLaterMenuItem.Enabled = false;
 					}
 					if (CalendarGrid.EditingControl == null) {
-						AccountNewMenuItem.Enabled = true;
-						AccountDeleteMenuItem.Enabled = true;
-						AccountRenameMenuItem.Enabled = true;
-						AccountMenuItem.Enabled = true;
-						ImportMenuItem.Enabled = true;
-						ChartMenuItem.Enabled = false;
+						PreviousDayMenuItem.Enabled = true;
+						NextDayMenuItem.Enabled = true;
+						PreviousMonthMenuItem.Enabled = true;
+						NextMonthMenuItem.Enabled = true;
+						TodayMenuItem.Enabled = true;
+						PreviousEmptyCellMenuItem.Enabled = false;
 						NextCellItem.Enabled = false;
-						ExportMenuItem.Enabled = true;
-						CopyMenuItem3.Enabled = true;
+						FindMenuItem.Enabled = true;
+						FindPreviousMenuItem.Enabled = true;
 						FindNextItem.Enabled = true;
 					} else {
-						AccountNewMenuItem.Enabled = false;
-						AccountDeleteMenuItem.Enabled = false;
-						AccountRenameMenuItem.Enabled = false;
-						AccountMenuItem.Enabled = false;
-						ImportMenuItem.Enabled = false;
-						ChartMenuItem.Enabled = false;
+						PreviousDayMenuItem.Enabled = false;
+						NextDayMenuItem.Enabled = false;
+						PreviousMonthMenuItem.Enabled = false;
+						NextMonthMenuItem.Enabled = false;
+						TodayMenuItem.Enabled = false;
+						PreviousEmptyCellMenuItem.Enabled = false;
 						NextCellItem.Enabled = false;
-						ExportMenuItem.Enabled = false;
-						CopyMenuItem3.Enabled = false;
+						FindMenuItem.Enabled = false;
+						FindPreviousMenuItem.Enabled = false;
 						FindNextItem.Enabled = false;
 					}
 					if (CalendarGrid.EditingControl == null) {
 						AddTransferItem.Enabled = false;
-						AddEntryItem.Enabled = false;
-						AboutMenuItem2.Enabled = false;
-						ItemCopyMenuItem.Enabled = false;
-						ItemEditMenuItem.Enabled = false;
+						AdjustBalanceMenuItem.Enabled = false;
+						SumMenuItem.Enabled = false;
+						ConsumptionTaxMenuItem.Enabled = false;
+						ResetCurrentMenuItem.Enabled = false;
 						FilterItem.Enabled = false;
 						ClearFilterItem.Enabled = false;
-						CategoryMoveMenuItem.Enabled = false;
-						CategoryRenameMenuItem.Enabled = false;
+						InputPatternMenuItem.Enabled = false;
+						RegisterPatternMenuItem.Enabled = false;
 					} else {
 						AddTransferItem.Enabled = false;
-						AddEntryItem.Enabled = false;
-						AboutMenuItem2.Enabled = false;
-						ItemCopyMenuItem.Enabled = false;
-						ItemEditMenuItem.Enabled = false;
+						AdjustBalanceMenuItem.Enabled = false;
+						SumMenuItem.Enabled = false;
+						ConsumptionTaxMenuItem.Enabled = false;
+						ResetCurrentMenuItem.Enabled = false;
 						FilterItem.Enabled = false;
 						ClearFilterItem.Enabled = false;
-						CategoryMoveMenuItem.Enabled = false;
-						CategoryRenameMenuItem.Enabled = false;
+						InputPatternMenuItem.Enabled = false;
+						RegisterPatternMenuItem.Enabled = false;
 					}
 					if (CalendarGrid.EditingControl == null) {
-						DeleteMenuItem.Enabled = true;
-						RedoMenuItem2.Enabled = true;
-						CategoryDeleteMenuItem.Enabled = true;
+						SettingsMenuItem.Enabled = true;
+						HelpMenuItem.Enabled = true;
+						AboutMenuItem.Enabled = true;
 					} else {
-						DeleteMenuItem.Enabled = false;
-						RedoMenuItem2.Enabled = false;
-						CategoryDeleteMenuItem.Enabled = false;
+						SettingsMenuItem.Enabled = false;
+						HelpMenuItem.Enabled = false;
+						AboutMenuItem.Enabled = false;
 					}
 					break;
 				case 2:
-					NewEntryMenuItem.Enabled = true;
-					AboutMenuItem.Enabled = true;
+					SaveMenuItem.Enabled = true;
+					SaveAsMenuItem.Enabled = true;
 					CloseMenuItem.Enabled = true;
-					ExitMenuItem2.Enabled = true;
-					BudgetMenuItem.Enabled = true;
-					ExportMenuItem2.Enabled = false;
-					DeleteMenuItem2.Enabled = false;
+					ExitWithoutSavingMenuItem.Enabled = true;
+					ExportCsvMenuItem.Enabled = true;
+					ImportCsvMenuItem.Enabled = false;
+					UndoMenuItem.Enabled = false;
 					ClearMenuItem.Enabled = false;
-					EditMenuItem2.Enabled = false;
+					CutMenuItem.Enabled = false;
 					CopyMenuItem.Enabled = true;
-					SaveMenuItem.Enabled = false;
+					PasteMenuItem.Enabled = false;
 					DeleteRowsMenuItem.Enabled = false;
-					SelectAllMenuItem.Enabled = false;
-					CompactMenuItem.Enabled = false;
-					FullScreenMenuItem.Enabled = false;
-					AccountNewMenuItem.Enabled = false;
-					AccountDeleteMenuItem.Enabled = false;
-					AccountRenameMenuItem.Enabled = false;
-					AccountMenuItem.Enabled = false;
-					ImportMenuItem.Enabled = false;
-					ChartMenuItem.Enabled = false;
+					InsertRowMenuItem.Enabled = false;
+					SortEarlierMenuItem.Enabled = false;
+					SortLaterMenuItem.Enabled = false;
+					PreviousDayMenuItem.Enabled = false;
+					NextDayMenuItem.Enabled = false;
+					PreviousMonthMenuItem.Enabled = false;
+					NextMonthMenuItem.Enabled = false;
+					TodayMenuItem.Enabled = false;
+					PreviousEmptyCellMenuItem.Enabled = false;
 					NextCellItem.Enabled = false;
-					ExportMenuItem.Enabled = false;
-					CopyMenuItem3.Enabled = false;
+					FindMenuItem.Enabled = false;
+					FindPreviousMenuItem.Enabled = false;
 					FindNextItem.Enabled = false;
 					AddTransferItem.Enabled = false;
-					AddEntryItem.Enabled = false;
-					AboutMenuItem2.Enabled = true;
-					ItemCopyMenuItem.Enabled = false;
-					ItemEditMenuItem.Enabled = false;
+					AdjustBalanceMenuItem.Enabled = false;
+					SumMenuItem.Enabled = true;
+					ConsumptionTaxMenuItem.Enabled = false;
+					ResetCurrentMenuItem.Enabled = false;
 					FilterItem.Enabled = false;
 					ClearFilterItem.Enabled = false;
-					CategoryMoveMenuItem.Enabled = false;
-					CategoryRenameMenuItem.Enabled = false;
-					DeleteMenuItem.Enabled = true;
-					RedoMenuItem2.Enabled = true;
-					CategoryDeleteMenuItem.Enabled = true;
+					InputPatternMenuItem.Enabled = false;
+					RegisterPatternMenuItem.Enabled = false;
+					SettingsMenuItem.Enabled = true;
+					HelpMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
 					break;
 				case 3:
-					NewEntryMenuItem.Enabled = true;
-					AboutMenuItem.Enabled = true;
+					SaveMenuItem.Enabled = true;
+					SaveAsMenuItem.Enabled = true;
 					CloseMenuItem.Enabled = true;
-					ExitMenuItem2.Enabled = true;
-					BudgetMenuItem.Enabled = false;
-					ExportMenuItem2.Enabled = false;
-					DeleteMenuItem2.Enabled = false;
+					ExitWithoutSavingMenuItem.Enabled = true;
+					ExportCsvMenuItem.Enabled = false;
+					ImportCsvMenuItem.Enabled = false;
+					UndoMenuItem.Enabled = false;
 					ClearMenuItem.Enabled = false;
-					EditMenuItem2.Enabled = false;
+					CutMenuItem.Enabled = false;
 					CopyMenuItem.Enabled = true;
-					SaveMenuItem.Enabled = false;
+					PasteMenuItem.Enabled = false;
 					DeleteRowsMenuItem.Enabled = false;
-					SelectAllMenuItem.Enabled = false;
-					CompactMenuItem.Enabled = false;
-					FullScreenMenuItem.Enabled = false;
-					AccountNewMenuItem.Enabled = false;
-					AccountDeleteMenuItem.Enabled = false;
-					AccountRenameMenuItem.Enabled = false;
-					AccountMenuItem.Enabled = false;
-					ImportMenuItem.Enabled = false;
-					ChartMenuItem.Enabled = false;
+					InsertRowMenuItem.Enabled = false;
+					SortEarlierMenuItem.Enabled = false;
+					SortLaterMenuItem.Enabled = false;
+					PreviousDayMenuItem.Enabled = false;
+					NextDayMenuItem.Enabled = false;
+					PreviousMonthMenuItem.Enabled = false;
+					NextMonthMenuItem.Enabled = false;
+					TodayMenuItem.Enabled = false;
+					PreviousEmptyCellMenuItem.Enabled = false;
 					NextCellItem.Enabled = false;
-					ExportMenuItem.Enabled = false;
-					CopyMenuItem3.Enabled = false;
+					FindMenuItem.Enabled = false;
+					FindPreviousMenuItem.Enabled = false;
 					FindNextItem.Enabled = false;
 					AddTransferItem.Enabled = false;
-					AddEntryItem.Enabled = false;
-					AboutMenuItem2.Enabled = false;
-					ItemCopyMenuItem.Enabled = false;
-					ItemEditMenuItem.Enabled = false;
+					AdjustBalanceMenuItem.Enabled = false;
+					SumMenuItem.Enabled = false;
+					ConsumptionTaxMenuItem.Enabled = false;
+					ResetCurrentMenuItem.Enabled = false;
 					FilterItem.Enabled = false;
 					ClearFilterItem.Enabled = false;
-					CategoryMoveMenuItem.Enabled = false;
-					CategoryRenameMenuItem.Enabled = false;
-					DeleteMenuItem.Enabled = true;
-					RedoMenuItem2.Enabled = true;
-					CategoryDeleteMenuItem.Enabled = true;
+					InputPatternMenuItem.Enabled = false;
+					RegisterPatternMenuItem.Enabled = false;
+					SettingsMenuItem.Enabled = true;
+					HelpMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
 					break;
 				case 4:
-					NewEntryMenuItem.Enabled = true;
-					AboutMenuItem.Enabled = true;
+					SaveMenuItem.Enabled = true;
+					SaveAsMenuItem.Enabled = true;
 					CloseMenuItem.Enabled = true;
-					ExitMenuItem2.Enabled = true;
-					BudgetMenuItem.Enabled = false;
-					ExportMenuItem2.Enabled = false;
-					DeleteMenuItem2.Enabled = false;
+					ExitWithoutSavingMenuItem.Enabled = true;
+					ExportCsvMenuItem.Enabled = false;
+					ImportCsvMenuItem.Enabled = false;
+					UndoMenuItem.Enabled = false;
 					ClearMenuItem.Enabled = false;
-					EditMenuItem2.Enabled = false;
+					CutMenuItem.Enabled = false;
 					CopyMenuItem.Enabled = false;
-					SaveMenuItem.Enabled = false;
+					PasteMenuItem.Enabled = false;
 					DeleteRowsMenuItem.Enabled = false;
-					SelectAllMenuItem.Enabled = false;
-					CompactMenuItem.Enabled = false;
-					FullScreenMenuItem.Enabled = false;
-					AccountNewMenuItem.Enabled = false;
-					AccountDeleteMenuItem.Enabled = false;
-					AccountRenameMenuItem.Enabled = false;
-					AccountMenuItem.Enabled = false;
-					ImportMenuItem.Enabled = false;
-					ChartMenuItem.Enabled = false;
+					InsertRowMenuItem.Enabled = false;
+					SortEarlierMenuItem.Enabled = false;
+					SortLaterMenuItem.Enabled = false;
+					PreviousDayMenuItem.Enabled = false;
+					NextDayMenuItem.Enabled = false;
+					PreviousMonthMenuItem.Enabled = false;
+					NextMonthMenuItem.Enabled = false;
+					TodayMenuItem.Enabled = false;
+					PreviousEmptyCellMenuItem.Enabled = false;
 					NextCellItem.Enabled = false;
-					ExportMenuItem.Enabled = false;
-					CopyMenuItem3.Enabled = false;
+					FindMenuItem.Enabled = false;
+					FindPreviousMenuItem.Enabled = false;
 					FindNextItem.Enabled = false;
 					AddTransferItem.Enabled = false;
-					AddEntryItem.Enabled = false;
-					AboutMenuItem2.Enabled = false;
-					ItemCopyMenuItem.Enabled = false;
-					ItemEditMenuItem.Enabled = false;
+					AdjustBalanceMenuItem.Enabled = false;
+					SumMenuItem.Enabled = false;
+					ConsumptionTaxMenuItem.Enabled = false;
+					ResetCurrentMenuItem.Enabled = false;
 					FilterItem.Enabled = false;
 					ClearFilterItem.Enabled = false;
-					CategoryMoveMenuItem.Enabled = false;
-					CategoryRenameMenuItem.Enabled = false;
-					DeleteMenuItem.Enabled = true;
-					RedoMenuItem2.Enabled = true;
-					CategoryDeleteMenuItem.Enabled = true;
+					InputPatternMenuItem.Enabled = false;
+					RegisterPatternMenuItem.Enabled = false;
+					SettingsMenuItem.Enabled = true;
+					HelpMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
 					break;
 				case 5:
-					NewEntryMenuItem.Enabled = true;
-					AboutMenuItem.Enabled = true;
+					SaveMenuItem.Enabled = true;
+					SaveAsMenuItem.Enabled = true;
 					CloseMenuItem.Enabled = true;
-					ExitMenuItem2.Enabled = true;
-					BudgetMenuItem.Enabled = false;
-					ExportMenuItem2.Enabled = false;
-					DeleteMenuItem2.Enabled = false;
+					ExitWithoutSavingMenuItem.Enabled = true;
+					ExportCsvMenuItem.Enabled = false;
+					ImportCsvMenuItem.Enabled = false;
+					UndoMenuItem.Enabled = false;
 					ClearMenuItem.Enabled = false;
-					EditMenuItem2.Enabled = false;
+					CutMenuItem.Enabled = false;
 					CopyMenuItem.Enabled = false;
-					SaveMenuItem.Enabled = false;
+					PasteMenuItem.Enabled = false;
 					DeleteRowsMenuItem.Enabled = false;
-					SelectAllMenuItem.Enabled = false;
-					CompactMenuItem.Enabled = false;
-					FullScreenMenuItem.Enabled = false;
-					AccountNewMenuItem.Enabled = false;
-					AccountDeleteMenuItem.Enabled = false;
-					AccountRenameMenuItem.Enabled = false;
-					AccountMenuItem.Enabled = false;
-					ChartMenuItem.Enabled = false;
+					InsertRowMenuItem.Enabled = false;
+					SortEarlierMenuItem.Enabled = false;
+					SortLaterMenuItem.Enabled = false;
+					PreviousDayMenuItem.Enabled = false;
+					NextDayMenuItem.Enabled = false;
+					PreviousMonthMenuItem.Enabled = false;
+					NextMonthMenuItem.Enabled = false;
+					PreviousEmptyCellMenuItem.Enabled = false;
 					NextCellItem.Enabled = false;
-					ImportMenuItem.Enabled = false;
-					ExportMenuItem.Enabled = false;
-					CopyMenuItem3.Enabled = false;
+					TodayMenuItem.Enabled = false;
+					FindMenuItem.Enabled = false;
+					FindPreviousMenuItem.Enabled = false;
 					FindNextItem.Enabled = false;
 					AddTransferItem.Enabled = false;
-					AddEntryItem.Enabled = false;
-					AboutMenuItem2.Enabled = false;
-					ItemCopyMenuItem.Enabled = false;
-					ItemEditMenuItem.Enabled = false;
+					AdjustBalanceMenuItem.Enabled = false;
+					SumMenuItem.Enabled = false;
+					ConsumptionTaxMenuItem.Enabled = false;
+					ResetCurrentMenuItem.Enabled = false;
 					FilterItem.Enabled = false;
 					ClearFilterItem.Enabled = false;
-					CategoryMoveMenuItem.Enabled = false;
-					CategoryRenameMenuItem.Enabled = false;
-					DeleteMenuItem.Enabled = true;
-					RedoMenuItem2.Enabled = true;
-					CategoryDeleteMenuItem.Enabled = true;
+					InputPatternMenuItem.Enabled = false;
+					RegisterPatternMenuItem.Enabled = false;
+					SettingsMenuItem.Enabled = true;
+					HelpMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
 					break;
 				case 6:
-					NewEntryMenuItem.Enabled = true;
-					AboutMenuItem.Enabled = true;
+					SaveMenuItem.Enabled = true;
+					SaveAsMenuItem.Enabled = true;
 					CloseMenuItem.Enabled = true;
-					ExitMenuItem2.Enabled = true;
-					BudgetMenuItem.Enabled = false;
-					ExportMenuItem2.Enabled = false;
-					DeleteMenuItem2.Enabled = false;
+					ExitWithoutSavingMenuItem.Enabled = true;
+					ExportCsvMenuItem.Enabled = false;
+					ImportCsvMenuItem.Enabled = false;
+					UndoMenuItem.Enabled = false;
 					ClearMenuItem.Enabled = false;
-					EditMenuItem2.Enabled = false;
+					CutMenuItem.Enabled = false;
 					CopyMenuItem.Enabled = false;
-					SaveMenuItem.Enabled = false;
+					PasteMenuItem.Enabled = false;
 					DeleteRowsMenuItem.Enabled = false;
-					SelectAllMenuItem.Enabled = false;
-					CompactMenuItem.Enabled = false;
-					FullScreenMenuItem.Enabled = false;
-					AccountNewMenuItem.Enabled = false;
-					AccountDeleteMenuItem.Enabled = false;
-					AccountRenameMenuItem.Enabled = false;
-					AccountMenuItem.Enabled = false;
-					ChartMenuItem.Enabled = false;
+					InsertRowMenuItem.Enabled = false;
+					SortEarlierMenuItem.Enabled = false;
+					SortLaterMenuItem.Enabled = false;
+					PreviousDayMenuItem.Enabled = false;
+					NextDayMenuItem.Enabled = false;
+					PreviousMonthMenuItem.Enabled = false;
+					NextMonthMenuItem.Enabled = false;
+					PreviousEmptyCellMenuItem.Enabled = false;
 					NextCellItem.Enabled = false;
-					ImportMenuItem.Enabled = false;
-					ExportMenuItem.Enabled = false;
-					CopyMenuItem3.Enabled = false;
+					TodayMenuItem.Enabled = false;
+					FindMenuItem.Enabled = false;
+					FindPreviousMenuItem.Enabled = false;
 					FindNextItem.Enabled = false;
 					AddTransferItem.Enabled = false;
-					AddEntryItem.Enabled = false;
-					AboutMenuItem2.Enabled = false;
-					ItemCopyMenuItem.Enabled = false;
-					ItemEditMenuItem.Enabled = false;
+					AdjustBalanceMenuItem.Enabled = false;
+					SumMenuItem.Enabled = false;
+					ConsumptionTaxMenuItem.Enabled = false;
+					ResetCurrentMenuItem.Enabled = false;
 					FilterItem.Enabled = false;
 					ClearFilterItem.Enabled = false;
-					CategoryMoveMenuItem.Enabled = false;
-					CategoryRenameMenuItem.Enabled = false;
-					DeleteMenuItem.Enabled = true;
-					RedoMenuItem2.Enabled = true;
-					CategoryDeleteMenuItem.Enabled = true;
+					InputPatternMenuItem.Enabled = false;
+					RegisterPatternMenuItem.Enabled = false;
+					SettingsMenuItem.Enabled = true;
+					HelpMenuItem.Enabled = true;
+					AboutMenuItem.Enabled = true;
 					break;
 			}
 		}
 
 		public void EnableAllControls()
 		{
-			NewEntryMenuItem.Enabled = true;
-			AboutMenuItem.Enabled = true;
-			CloseMenuItem.Enabled = true;
-			ExitMenuItem2.Enabled = true;
-			BudgetMenuItem.Enabled = true;
-			ExportMenuItem2.Enabled = true;
-			DeleteMenuItem2.Enabled = true;
-			ClearMenuItem.Enabled = true;
-			EditMenuItem2.Enabled = true;
-			CopyMenuItem.Enabled = true;
 			SaveMenuItem.Enabled = true;
+			SaveAsMenuItem.Enabled = true;
+			CloseMenuItem.Enabled = true;
+			ExitWithoutSavingMenuItem.Enabled = true;
+			ExportCsvMenuItem.Enabled = true;
+			ImportCsvMenuItem.Enabled = true;
+			UndoMenuItem.Enabled = true;
+			ClearMenuItem.Enabled = true;
+			CutMenuItem.Enabled = true;
+			CopyMenuItem.Enabled = true;
+			PasteMenuItem.Enabled = true;
 			DeleteRowsMenuItem.Enabled = true;
-			SelectAllMenuItem.Enabled = true;
-			CompactMenuItem.Enabled = true;
-			FullScreenMenuItem.Enabled = true;
-			AccountNewMenuItem.Enabled = true;
-			AccountDeleteMenuItem.Enabled = true;
-			AccountRenameMenuItem.Enabled = true;
-			AccountMenuItem.Enabled = true;
-			ImportMenuItem.Enabled = true;
-			ExportMenuItem.Enabled = true;
-			CopyMenuItem3.Enabled = true;
+			InsertRowMenuItem.Enabled = true;
+			SortEarlierMenuItem.Enabled = true;
+			SortLaterMenuItem.Enabled = true;
+			PreviousDayMenuItem.Enabled = true;
+			NextDayMenuItem.Enabled = true;
+			PreviousMonthMenuItem.Enabled = true;
+			NextMonthMenuItem.Enabled = true;
+			TodayMenuItem.Enabled = true;
+			FindMenuItem.Enabled = true;
+			FindPreviousMenuItem.Enabled = true;
 			FindNextItem.Enabled = true;
-			ChartMenuItem.Enabled = true;
+			PreviousEmptyCellMenuItem.Enabled = true;
 			NextCellItem.Enabled = true;
 			AddTransferItem.Enabled = true;
-			AddEntryItem.Enabled = true;
-			AboutMenuItem2.Enabled = true;
-			ItemCopyMenuItem.Enabled = true;
-			ItemEditMenuItem.Enabled = true;
+			AdjustBalanceMenuItem.Enabled = true;
+			SumMenuItem.Enabled = true;
+			ConsumptionTaxMenuItem.Enabled = true;
+			ResetCurrentMenuItem.Enabled = true;
 			FilterItem.Enabled = true;
 			ClearFilterItem.Enabled = true;
-			CategoryMoveMenuItem.Enabled = true;
-			CategoryRenameMenuItem.Enabled = true;
-			DeleteMenuItem.Enabled = true;
-			RedoMenuItem2.Enabled = true;
-			CategoryDeleteMenuItem.Enabled = true;
+			InputPatternMenuItem.Enabled = true;
+			RegisterPatternMenuItem.Enabled = true;
+			SettingsMenuItem.Enabled = true;
+			HelpMenuItem.Enabled = true;
+			AboutMenuItem.Enabled = true;
 		}
 
 		public void MarkChangedAndLog(string str, bool bIsCheckUnsavedData, bool bosCategoryDataChanged)
@@ -1049,7 +1049,7 @@ namespace Kakeibo
 				ItemsLoaded = true;
 				NotesLoaded = true;
 			}
-			if (ViewSelector.SelectedIndex == 0) {
+			if (MainTabs.SelectedIndex == 0) {
 				ShowStatusText(BuildSummaryText(), true);
 			}
 		}

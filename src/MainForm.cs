@@ -643,27 +643,27 @@ namespace Kakeibo
 
         private IContainer Components;
 
-        public ContextMenuStrip RowContextMenu;
+        public ContextMenuStrip AccountSheetMenu;
 
-        public ContextMenuStrip ColumnContextMenu;
+        public ContextMenuStrip AddInfoListMenu;
 
-        public ContextMenuStrip AccountMenu;
+        public ContextMenuStrip OtherMenu;
 
-        public ContextMenuStrip CategoryMenu;
+        public ContextMenuStrip FileMenu;
 
-        public ContextMenuStrip DayContextMenu;
+        public ContextMenuStrip EditMenu;
 
-        public CategoryGridView PrimaryPicker;
+        public CategoryGridView AddInfoSheet;
 
         public CategoryGridView CategoryGrid;
 
         public BufferedGridView MoneyGrid;
 
-        public DataGridViewTextBoxColumn DateColumn;
+        public DataGridViewTextBoxColumn UnusedAccountColumn;
 
-        public DataGridViewTextBoxColumn AmountColumn;
+        public DataGridViewTextBoxColumn UnusedShortCutColumn;
 
-        public DataGridViewTextBoxColumn NoteColumn;
+        public DataGridViewTextBoxColumn UnusedCommentColumn;
 
         public ListBox AddInfoList;
 
@@ -671,55 +671,55 @@ namespace Kakeibo
 
         public StatusStrip StatusBar;
 
-        public ConfigTabControl ViewSelector;
+        public ConfigTabControl MainTabs;
 
-        public TabPage SummaryTab;
+        public TabPage AccountTab;
 
-        public TabPage MonthTab;
+        public TabPage CategoryTab;
 
-        public TabPage ReportTab;
+        public TabPage MoneyTab;
 
-        public TabPage SettingsTab;
+        public TabPage TotalTab;
 
-        public TextBox SearchTextBox;
+        public TextBox AddInfoTextBox;
 
         public ToolStripMenuItem CopyMenuItem;
 
         public ToolStripMenuItem DeleteRowsMenuItem;
 
+        public ToolStripMenuItem PasteMenuItem;
+
+        public ToolStripMenuItem NewAccountMenuItem;
+
+        public ToolStripMenuItem NewColumnMenuItem;
+
+        public ToolStripMenuItem DeleteAccountMenuItem;
+
+        public ToolStripMenuItem DeleteColumnMenuItem;
+
+        public ToolStripMenuItem OtherMenuItem;
+
+        public ToolStripMenuItem FileMenuItem;
+
+        public ToolStripMenuItem MoveMenuItem;
+
         public ToolStripMenuItem SaveMenuItem;
 
-        public ToolStripMenuItem SaveAsMenuItem;
-
-        public ToolStripMenuItem ExitMenuItem;
+        public ToolStripMenuItem SettingsMenuItem;
 
         public ToolStripMenuItem EditMenuItem;
 
-        public ToolStripMenuItem UndoMenuItem;
+        public ToolStripMenuItem SaveAsMenuItem;
 
-        public ToolStripMenuItem RedoMenuItem;
+        public ToolStripMenuItem RenameColumnMenuItem;
 
-        public ToolStripMenuItem CutMenuItem;
-
-        public ToolStripMenuItem CopyMenuItem2;
-
-        public ToolStripMenuItem NewEntryMenuItem;
-
-        public ToolStripMenuItem DeleteMenuItem;
-
-        public ToolStripMenuItem HelpMenuItem;
-
-        public ToolStripMenuItem AboutMenuItem;
-
-        public ToolStripMenuItem ReportMenuItem;
-
-        public ToolStripMenuItem ExitMenuItem2;
+        public ToolStripMenuItem ExitWithoutSavingMenuItem;
 
         public ToolStripStatusLabel StatusLabel;
 
         public TreeView CategoryTree;
 
-        public ContextMenuStrip GridContextMenu;
+        public ContextMenuStrip EmptyMenu;
 
         public Panel SidePanel;
 
@@ -727,143 +727,143 @@ namespace Kakeibo
 
         private ContextMenuStrip AccountContextMenu;
 
-        private ToolStripMenuItem AccountNewMenuItem;
+        private ToolStripMenuItem PreviousDayMenuItem;
 
-        private ToolStripMenuItem AccountDeleteMenuItem;
+        private ToolStripMenuItem NextDayMenuItem;
 
-        private ToolStripMenuItem AccountRenameMenuItem;
+        private ToolStripMenuItem PreviousMonthMenuItem;
 
-        private ToolStripMenuItem AccountMenuItem;
+        private ToolStripMenuItem NextMonthMenuItem;
 
-        private ToolStripMenuItem CategoryDeleteMenuItem;
+        private ToolStripMenuItem AboutMenuItem;
 
-        private TabPage LedgerTab;
+        private TabPage DiaryTab;
 
         public CalendarGrid CalendarGrid;
 
-        private DataGridViewTextBoxColumn ColumnDate;
+        private DataGridViewTextBoxColumn UnusedCategoryColumn2;
 
-        private DataGridViewTextBoxColumn ColumnAmount;
+        private DataGridViewTextBoxColumn UnusedShortCutColumn2;
 
-        private DataGridViewTextBoxColumn ColumnNote;
+        private DataGridViewTextBoxColumn UnusedBudgetColumn2;
 
-        private DataGridViewTextBoxColumn ColumnBalance;
+        private DataGridViewTextBoxColumn UnusedCommentColumn2;
 
-        private ToolStripMenuItem DeleteMenuItem2;
+        private ToolStripMenuItem UndoMenuItem;
 
-        private ToolStripSeparator ViewSeparatorOne;
+        private ToolStripSeparator EditSeparatorOne;
 
-        private ToolStripSeparator ViewSeparatorTwo;
+        private ToolStripSeparator EditSeparatorTwo;
 
-        private ToolStripSeparator ViewSeparatorThree;
+        private ToolStripSeparator MoveSeparatorOne;
 
-        private ToolStripMenuItem ImportMenuItem;
+        private ToolStripMenuItem TodayMenuItem;
 
-        private ToolStripMenuItem ExportMenuItem;
+        private ToolStripMenuItem FindMenuItem;
 
-        private ToolStripMenuItem CopyMenuItem3;
+        private ToolStripMenuItem FindPreviousMenuItem;
 
         private ToolStripMenuItem FindNextItem;
 
-        private ToolStripSeparator ViewSeparatorFour;
+        private ToolStripSeparator MoveSeparatorTwo;
 
         private ToolStripMenuItem ClearMenuItem;
 
-        private ToolStripMenuItem RedoMenuItem2;
+        private ToolStripMenuItem HelpMenuItem;
 
-        private ToolStripMenuItem SelectAllMenuItem;
+        private ToolStripMenuItem InsertRowMenuItem;
 
-        private ToolStripMenuItem ShowStatusMenuItem;
+        private ToolStripMenuItem UnusedMenuItem;
 
-        private ToolStripMenuItem FullScreenMenuItem;
+        private ToolStripMenuItem SortLaterMenuItem;
 
-        private ToolStripMenuItem CompactMenuItem;
+        private ToolStripMenuItem SortEarlierMenuItem;
 
-        private ToolStripSeparator ViewSeparatorFive;
+        private ToolStripSeparator UnusedSeparatorOne;
 
-        private ToolStripMenuItem ChartMenuItem;
+        private ToolStripMenuItem PreviousEmptyCellMenuItem;
 
         private ToolStripMenuItem NextCellItem;
 
-        private ToolStripMenuItem FilterMenuItem;
+        private ToolStripMenuItem MoveHereMenuItem;
 
-        private ToolStripMenuItem SortMenuItem;
+        private ToolStripMenuItem MoveIntoMenuItem;
 
-        public ContextMenuStrip ColumnContextMenu2;
+        public ContextMenuStrip DragMenu;
 
-        private SplitContainer MainSplitter;
+        private SplitContainer CategorySplitter;
 
-        private SplitContainer SideSplitter;
+        private SplitContainer AccountSplitter;
 
-        private ToolStripSeparator ToolsSeparator;
+        private ToolStripSeparator FileSeparator;
 
-        private ToolStripMenuItem BudgetMenuItem;
+        private ToolStripMenuItem ExportCsvMenuItem;
 
-        private Panel FilterPanelBox;
+        private Panel TotalOptionsPanel;
 
-        public CategoryGridView MainGrid;
+        public CategoryGridView TotalSheet;
 
-        public ComboBox AccountCombo;
+        public ComboBox TotalPeriodCombo;
 
-        private ComboBox CategoryCombo;
+        private ComboBox TotalYearCombo;
 
-        private ComboBox PeriodCombo;
+        private ComboBox TotalMonthCombo;
 
         private Label MeasureLabel;
 
-        private DataGridViewTextBoxColumn FilterDateColumn;
+        private DataGridViewTextBoxColumn UnusedBudgetColumn;
 
-        private DataGridViewTextBoxColumn FilterAmountColumn;
+        private DataGridViewTextBoxColumn UnusedCategoryColumn3;
 
-        private DataGridViewTextBoxColumn FilterNoteColumn;
+        private DataGridViewTextBoxColumn UnusedShortCutColumn3;
 
-        private DataGridViewTextBoxColumn FilterTypeColumn;
+        private DataGridViewTextBoxColumn UnusedBudgetColumn3;
 
-        private DataGridViewTextBoxColumn FilterTagColumn;
+        private DataGridViewTextBoxColumn UnusedCommentColumn3;
 
-        private DataGridViewTextBoxColumn ReportDateColumn;
+        private DataGridViewTextBoxColumn UnusedAccountColumn4;
 
-        private DataGridViewTextBoxColumn ReportAmountColumn;
+        private DataGridViewTextBoxColumn UnusedShortCutColumn4;
 
-        private DataGridViewTextBoxColumn ReportNoteColumn;
+        private DataGridViewTextBoxColumn UnusedBudgetColumn4;
 
-        private DataGridViewTextBoxColumn ReportTotalColumn;
+        private DataGridViewTextBoxColumn UnusedCommentColumn4;
 
-        private ToolStripMenuItem ExportMenuItem2;
+        private ToolStripMenuItem ImportCsvMenuItem;
 
-        public ToolStripMenuItem PrintMenuItem;
+        public ToolStripMenuItem ToolsMenuItem;
 
-        public ContextMenuStrip ChartContextMenu;
+        public ContextMenuStrip ToolsMenu;
 
-        private ToolStripMenuItem AddEntryItem;
+        private ToolStripMenuItem AdjustBalanceMenuItem;
 
-        private ToolStripMenuItem AboutMenuItem2;
+        private ToolStripMenuItem SumMenuItem;
 
         private ToolStripMenuItem FilterItem;
 
         public ContextMenuStrip CategoryContextMenu;
 
-        public ToolStripMenuItem TransferNewMenuItem;
+        public ToolStripMenuItem NewSiblingCategoryMenuItem;
 
-        public ToolStripMenuItem TransferDeleteMenuItem;
+        public ToolStripMenuItem NewChildCategoryMenuItem;
 
-        public ToolStripMenuItem TransferEditMenuItem;
+        public ToolStripMenuItem DeleteCategoryMenuItem;
 
-        public ToolStripMenuItem TransferCopyMenuItem;
+        public ToolStripMenuItem RenameCategoryMenuItem;
 
-        private ToolStripSeparator TransferSeparator;
+        private ToolStripSeparator UnusedSeparatorTwo;
 
-        private DataGridViewCheckBoxColumn TransferSelectColumn;
+        private DataGridViewCheckBoxColumn CategoryCheckColumn;
 
-        private DataGridViewTextBoxColumn TransferDateColumn;
+        private DataGridViewTextBoxColumn CategoryNameColumn;
 
-        private DataGridViewTextBoxColumn TransferFromColumn;
+        private DataGridViewTextBoxColumn CategoryShortCutColumn;
 
-        private DataGridViewTextBoxColumn TransferToColumn;
+        private DataGridViewTextBoxColumn CategoryBudgetColumn;
 
-        private DataGridViewComboBoxColumn TransferKindColumn;
+        private DataGridViewComboBoxColumn CategoryAccountColumn;
 
-        private DataGridViewTextBoxColumn TransferAmountColumn;
+        private DataGridViewTextBoxColumn CategoryCommentColumn;
 
         public OpenFileDialog OpenDialog;
 
@@ -873,177 +873,177 @@ namespace Kakeibo
 
         private ToolStripMenuItem AddTransferItem;
 
-        private ToolStripSeparator HelpSeparatorOne;
+        private ToolStripSeparator ToolsSeparatorOne;
 
-        private ToolStripSeparator HelpSeparatorTwo;
+        private ToolStripSeparator ToolsSeparatorTwo;
 
-        private TabPage TransferTab;
+        private TabPage PatternTab;
 
         public CategoryGridView TransferPicker;
 
-        private ContextMenuStrip CategoryContextMenu2;
+        private ContextMenuStrip PatternMenu;
 
-        private ToolStripMenuItem CategoryEditMenuItem;
+        private ToolStripMenuItem AddPatternMenuItem;
 
-        private ToolStripMenuItem CategoryCopyMenuItem;
+        private ToolStripMenuItem DeletePatternMenuItem;
 
-        private ToolStripMenuItem CategoryMoveMenuItem;
+        private ToolStripMenuItem InputPatternMenuItem;
 
-        private ToolStripMenuItem CategoryRenameMenuItem;
+        private ToolStripMenuItem RegisterPatternMenuItem;
 
-        private ToolStripSeparator CategorySeparator;
+        private ToolStripSeparator ToolsSeparatorThree;
 
-        private ContextMenuStrip MonthContextMenu;
+        private ContextMenuStrip PatternInputMenu;
 
-        private DataGridViewCheckBoxColumn MonthSelectColumn;
-
-        private DataGridViewTextBoxColumn MonthDateColumn;
-
-        private DataGridViewTextBoxColumn MonthIncomeColumn;
-
-        private DataGridViewTextBoxColumn MonthExpenseColumn;
-
-        private DataGridViewTextBoxColumn MonthBalanceColumn;
-
-        private DataGridViewTextBoxColumn MonthNoteColumn;
-
-        private TabPage GraphTab;
-
-        private ContextMenuStrip EntryContextMenu;
-
-        private ToolStripMenuItem EntryNewMenuItem;
-
-        private ToolStripMenuItem EntryDeleteMenuItem;
-
-        private ToolStripSeparator EntrySeparator;
-
-        private ToolStripMenuItem EntryEditMenuItem;
-
-        private ToolStripMenuItem EntryCopyMenuItem;
-
-        private ToolStripMenuItem EntryPasteMenuItem;
-
-        private ToolStripMenuItem EntryMoveMenuItem;
-
-        private ContextMenuStrip PatternContextMenu;
-
-        private ToolStripMenuItem PatternNewMenuItem;
-
-        private ToolStripMenuItem PatternDeleteMenuItem;
-
-        private ToolStripSeparator PatternSeparator;
-
-        private ToolStripMenuItem PatternEditMenuItem;
-
-        private ToolStripMenuItem PatternCopyMenuItem;
-
-        private ContextMenuStrip ItemContextMenu;
-
-        private ToolStripMenuItem ItemNewMenuItem;
-
-        private ContextMenuStrip ItemListContextMenu;
-
-        private ToolStripMenuItem ItemDeleteMenuItem;
-
-        private ToolStripMenuItem ItemEditMenuItem;
-
-        private ToolStripMenuItem ItemCopyMenuItem;
-
-        private ToolStripMenuItem EditMenuItem2;
-
-        private ToolStripMenuItem ItemRenameMenuItem;
-
-        private ToolStripMenuItem ItemSortMenuItem;
-
-        private TabControl MainTabControl;
-
-        private ChartCanvas AccountTabPanel;
-
-        private ChartCanvas CategoryTabPanel;
-
-        private ChartCanvas ReportTabPanel;
-
-        public ComboBox FromMonthCombo;
-
-        public ComboBox IntervalCombo;
-
-        public ComboBox DayCombo;
-
-        private CheckBox BudgetCheck;
-
-        private CheckBox CumulativeCheck;
-
-        private CheckedListBox ItemCheckList;
-
-        private Label YearLabel;
-
-        private Label MonthLabel;
-
-        private Label DayLabel;
-
-        private DataGridViewTextBoxColumn ItemNameColumn;
-
-        private DataGridViewTextBoxColumn ItemCodeColumn;
-
-        private DataGridViewTextBoxColumn ItemKindColumn;
-
-        private DataGridViewTextBoxColumn ItemOrderColumn;
-
-        private DataGridViewTextBoxColumn ItemNoteColumn;
-
-        private CheckBox ShowBaselineCheck;
-
-        private CheckBox ShowArchivedCheck;
+        private DataGridViewCheckBoxColumn AccountCheckColumn;
 
         private DataGridViewTextBoxColumn AccountNameColumn;
 
-        private DataGridViewTextBoxColumn AccountCodeColumn;
+        private DataGridViewTextBoxColumn AccountShortCutColumn;
 
-        private DataGridViewComboBoxColumn AccountKindColumn;
+        private DataGridViewTextBoxColumn AccountBudgetColumn;
 
-        private DataGridViewTextBoxColumn AccountOrderColumn;
+        private DataGridViewTextBoxColumn AccountCommentColumn;
 
-        private DataGridViewTextBoxColumn AccountNoteColumn;
+        private DataGridViewTextBoxColumn UnusedCreditColumn;
 
-        private DataGridViewComboBoxColumn AccountTypeColumn;
+        private TabPage GraphTab;
 
-        private CheckBox ShowDetailCheck;
+        private ContextMenuStrip MoneyMenu;
 
-        private Label RoundingLabel;
+        private ToolStripMenuItem MoneyUndoMenuItem;
 
-        private CheckBox CumulativeCheck2;
+        private ToolStripMenuItem MoneyClearMenuItem;
 
-        public ComboBox MainCategoryCombo;
+        private ToolStripSeparator MoneySeparator;
 
-        public ComboBox StartMonthCombo;
+        private ToolStripMenuItem MoneyCutMenuItem;
 
-        public ComboBox PeriodCombo2;
+        private ToolStripMenuItem MoneyCopyMenuItem;
 
-        public ComboBox EndYearCombo;
+        private ToolStripMenuItem MoneyPasteMenuItem;
 
-        private CheckBox ShowMarkersCheck;
+        private ToolStripMenuItem MoneyDeleteRowsMenuItem;
 
-        public ComboBox EndMonthCombo;
+        private ContextMenuStrip DiaryMenu;
 
-        public ComboBox EndDayCombo;
+        private ToolStripMenuItem DiaryUndoMenuItem;
 
-        public ComboBox CompareYearCombo;
+        private ToolStripMenuItem DiaryClearMenuItem;
 
-        public ComboBox CompareMonthCombo;
+        private ToolStripSeparator DiarySeparator;
 
-        private Label CompareLabel;
+        private ToolStripMenuItem DiaryCutMenuItem;
 
-        public ComboBox CompareDayCombo;
+        private ToolStripMenuItem DiaryCopyMenuItem;
 
-        public ComboBox EndMonthCombo2;
+        private ContextMenuStrip TotalMenu;
 
-        private Label FilterMonthLabel;
+        private ToolStripMenuItem TotalCopyMenuItem;
 
-        private Label FilterDayLabel;
+        private ContextMenuStrip GraphMenu;
 
-        private Label FilterTypeLabel;
+        private ToolStripMenuItem GraphCopyMenuItem;
 
-        private Label FilterNameLabel;
+        private ToolStripMenuItem ResetCurrentMenuItem;
+
+        private ToolStripMenuItem ConsumptionTaxMenuItem;
+
+        private ToolStripMenuItem CutMenuItem;
+
+        private ToolStripMenuItem MoneyInsertRowMenuItem;
+
+        private ToolStripMenuItem DiaryPasteMenuItem;
+
+        private TabControl GraphTabs;
+
+        private ChartCanvas LineGraphTab;
+
+        private ChartCanvas BarGraphTab;
+
+        private ChartCanvas PieGraphTab;
+
+        public ComboBox LineStartCombo;
+
+        public ComboBox LinePeriodCombo;
+
+        public ComboBox LineKindCombo;
+
+        private CheckBox LineBudgetCheck;
+
+        private CheckBox LineTotalCheck;
+
+        private CheckedListBox LineItemList;
+
+        private Label TotalUnitLabel;
+
+        private Label TotalPeriodLabel;
+
+        private Label LineUnitLabel;
+
+        private DataGridViewTextBoxColumn AccountCreditColumn;
+
+        private DataGridViewTextBoxColumn PatternNameColumn;
+
+        private DataGridViewTextBoxColumn PatternDateColumn;
+
+        private DataGridViewTextBoxColumn PatternMoneyColumn;
+
+        private DataGridViewTextBoxColumn PatternMemoColumn;
+
+        private CheckBox LineMarkerCheck;
+
+        private CheckBox LineYScaleCheck;
+
+        private DataGridViewTextBoxColumn UnusedPatternNameColumn;
+
+        private DataGridViewTextBoxColumn UnusedPatternDateColumn;
+
+        private DataGridViewComboBoxColumn PatternCategoryColumn;
+
+        private DataGridViewTextBoxColumn UnusedPatternMoneyColumn;
+
+        private DataGridViewTextBoxColumn UnusedPatternMemoColumn;
+
+        private DataGridViewComboBoxColumn PatternAccountColumn;
+
+        private CheckBox BarYScaleCheck;
+
+        private Label BarUnitLabel;
+
+        private CheckBox BarTotalCheck;
+
+        public ComboBox BarKindCombo;
+
+        public ComboBox BarStartCombo;
+
+        public ComboBox BarPeriodCombo;
+
+        public ComboBox BarItemCombo;
+
+        private CheckBox LineXScaleCheck;
+
+        public ComboBox PieItemCombo;
+
+        public ComboBox PieKindCombo;
+
+        public ComboBox PieMonthCombo;
+
+        public ComboBox PiePeriodCombo;
+
+        private Label PieUnitLabel;
+
+        public ComboBox LineEndCombo;
+
+        public ComboBox BarEndCombo;
+
+        private Label LineEndLabel;
+
+        private Label LineStartLabel;
+
+        private Label BarEndLabel;
+
+        private Label BarStartLabel;
 
         public MainForm()
         {

@@ -238,7 +238,7 @@ namespace Kakeibo
         {
             if (base.Visible)
             {
-                this.nameTextBox.ContextMenuStrip = this.Owner.GridContextMenu;
+                this.nameTextBox.ContextMenuStrip = this.Owner.EmptyMenu;
                 this.TypeComboBox.SelectedIndex = this.TypeIndex;
                 this.MonthComboBox.SelectedIndex = this.MonthIndex;
                 this.DayComboBox.SelectedIndex = this.DayIndex;

@@ -46,7 +46,7 @@ namespace Kakeibo
 			if (base.Visible)
 			{
 				IsDirty = true;
-				SearchComboBox.ContextMenuStrip = Owner.GridContextMenu;
+				SearchComboBox.ContextMenuStrip = Owner.EmptyMenu;
 				CaseSensitiveCheckBox.Checked = Owner.ConvertToUpper;
 				WidthSensitiveCheckBox.Checked = Owner.ConvertToWide;
 				KanaSensitiveCheckBox.Checked = Owner.ConvertToHiragana;
@@ -58,12 +58,12 @@ namespace Kakeibo
 					base.Location = new Point(Owner.Location.X + (Owner.Width - base.Width) / 2, Owner.Location.Y + (Owner.Height - base.Height) / 2);
 				}
 				CenterOnOpen = false;
-				if (Owner.ViewSelector.SelectedIndex == 0)
+				if (Owner.MainTabs.SelectedIndex == 0)
 				{
 					Text = "メモ検索";
 					SearchAllFieldsCheckBox.Enabled = true;
 				}
-				if (Owner.ViewSelector.SelectedIndex == 1)
+				if (Owner.MainTabs.SelectedIndex == 1)
 				{
 					Text = "日記検索";
 					SearchAllFieldsCheckBox.Enabled = false;

@@ -15,7 +15,7 @@ namespace Kakeibo.Tests
             int columns = form.MoneyGrid.Columns.Count;
             form.AddColumnClick(null, EventArgs.Empty);
             form.MoneyGrid.CurrentCell = form.MoneyGrid[columns, 0];
-            form.ViewSelector.SelectedIndex = 5;
+            form.MainTabs.SelectedIndex = 5;
             Ui.Pump();
             Ui.OnNextDialog(d => d.DialogResult = DialogResult.Yes);
             form.DeleteColumnClick(null, EventArgs.Empty);
@@ -64,7 +64,7 @@ namespace Kakeibo.Tests
             form.AddCategoryNode("食費", 0, "SHOKUHI");
             form.RebuildCategoryMaps();
             form.Ledger.CategoryNode[0].Expand();
-            form.ViewSelector.SelectedIndex = 4;
+            form.MainTabs.SelectedIndex = 4;
             Ui.Pump();
             form.CategoryTree.SelectedNode = form.Ledger.CategoryNode[5];
             RightClick(4);   // 口座初期残高
@@ -79,7 +79,7 @@ namespace Kakeibo.Tests
         {
             form.AddCategoryNode("食費", 0, "GOHAN");
             form.RebuildCategoryMaps();
-            form.ViewSelector.SelectedIndex = 4;
+            form.MainTabs.SelectedIndex = 4;
             Ui.Pump();
             form.CategoryTree.SelectedNode = form.Ledger.CategoryNode[5];
             Ui.Call(form, "HandleRenameCategoryClick", null, EventArgs.Empty);

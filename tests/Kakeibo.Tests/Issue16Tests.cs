@@ -73,7 +73,7 @@ namespace Kakeibo.Tests
             {
                 form.AddCategoryNode("食費", 0, "GOHAN");
                 form.RebuildCategoryMaps();
-                form.ViewSelector.SelectedIndex = 4;
+                form.MainTabs.SelectedIndex = 4;
                 Pump();
                 int row = MainForm.CategoryRowIndices[5];
                 form.CategoryGrid.CurrentCell = form.CategoryGrid[1, row];

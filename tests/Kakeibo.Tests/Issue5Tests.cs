@@ -85,7 +85,7 @@ namespace Kakeibo.Tests
         {
             Run(form =>
             {
-                form.ViewSelector.SelectedIndex = 1;
+                form.MainTabs.SelectedIndex = 1;
                 Ui.Pump();
                 int row = (new DateTime(2026, 11, 20) - new DateTime(2000, 1, 1)).Days;
                 TypeDiary(form, row, "晴れ");
@@ -198,7 +198,7 @@ namespace Kakeibo.Tests
         {
             Run(form =>
             {
-                form.ViewSelector.SelectedIndex = 1;
+                form.MainTabs.SelectedIndex = 1;
                 Ui.Pump();
                 TypeDiary(form, 0, "晴れ");
                 form.CalendarGrid.Focus();

@@ -139,7 +139,7 @@ namespace Kakeibo.Tests
             Pattern("家賃", 3, 0, 0, -1, 0, -1, 11).Memo = "管理費";
             form.MoneyGrid.CurrentCell = form.MoneyGrid[1, 1];
             form.ShowInputPatternMenu(null, EventArgs.Empty);
-            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainForm).GetField("MonthContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainForm).GetField("PatternInputMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
             Assert.Equal("家賃", menu.Items[0].Text);
             menu.Items[0].PerformClick();
             menu.Close();
@@ -152,7 +152,7 @@ namespace Kakeibo.Tests
         {
             Pattern("b", 3, 0, 0, -1, 0, -1, 11);
             Pattern("a", 1, 28, 0, -1, 0, -1, 11);
-            form.ViewSelector.SelectedIndex = 6;
+            form.MainTabs.SelectedIndex = 6;
             Ui.Pump();
             Assert.Equal("a", form.TransferPicker[0, 0].Value);
             Assert.Equal("毎月月末", form.TransferPicker[1, 0].Value);
@@ -249,10 +249,10 @@ namespace Kakeibo.Tests
         public void RenameColumnOpensNameBoxOverList()
         {
             form.AddColumnClick(null, EventArgs.Empty);
-            form.ViewSelector.SelectedIndex = 5;
+            form.MainTabs.SelectedIndex = 5;
             form.RenameColumnClick(null, EventArgs.Empty);
-            Assert.True(form.SearchTextBox.Visible);
-            Assert.Equal("新しい列", form.SearchTextBox.Text);
+            Assert.True(form.AddInfoTextBox.Visible);
+            Assert.Equal("新しい列", form.AddInfoTextBox.Text);
         }
 
         [Fact]
@@ -273,9 +273,9 @@ namespace Kakeibo.Tests
             form.Ledger.MoneyData[1].AddInfo[0] = 2;
             form.AddInfoList.SelectedIndex = 0;
             // 口座シートの表示の代わり
-            form.PrimaryPicker.Rows.Clear();
-            form.PrimaryPicker.Rows.Add(3);
-            form.PrimaryPicker.CurrentCell = form.PrimaryPicker[1, 1];
+            form.AddInfoSheet.Rows.Clear();
+            form.AddInfoSheet.Rows.Add(3);
+            form.AddInfoSheet.CurrentCell = form.AddInfoSheet[1, 1];
             Ui.OnNextDialog(box => { box.DialogResult = DialogResult.Yes; });
             form.DeleteAccountClick(null, EventArgs.Empty);
 

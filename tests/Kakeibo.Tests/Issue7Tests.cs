@@ -53,7 +53,7 @@ namespace Kakeibo.Tests
             try
             {
                 form.Activate();
-                form.ViewSelector.SelectedIndex = 1;
+                form.MainTabs.SelectedIndex = 1;
                 Ui.Pump();
                 form.CalendarGrid.CurrentCell = form.CalendarGrid[2, row];
                 form.CalendarGrid.BeginEdit(false);
@@ -89,9 +89,9 @@ namespace Kakeibo.Tests
             try
             {
                 form.Activate();
-                form.ViewSelector.SelectedIndex = 2;
+                form.MainTabs.SelectedIndex = 2;
                 Ui.Pump();
-                DataGridView grid = form.MainGrid;
+                DataGridView grid = form.TotalSheet;
                 int row = Enumerable.Range(0, grid.Rows.Count).First(r => (string)grid[1, r].Value == "支出計");
                 int column = Enumerable.Range(2, grid.Columns.Count - 2).First(c => ((string)grid[c, 0].Value).Contains("10月"));
                 long expected = form.Ledger.MoneyData.Where(d => d.Category == 0 && d.Date.Month == 10).Sum(d => d.Money);
@@ -118,9 +118,9 @@ namespace Kakeibo.Tests
                 MainForm.SummaryLoaded = true;
                 MainForm.DailyLoaded = true;
                 form.Activate();
-                form.ViewSelector.SelectedIndex = 2;
+                form.MainTabs.SelectedIndex = 2;
                 Ui.Pump();
-                DataGridView grid = form.MainGrid;
+                DataGridView grid = form.TotalSheet;
                 int row = Enumerable.Range(0, grid.Rows.Count).First(r => (string)grid[1, r].Value == "収入計");
                 string[] months = Enumerable.Range(2, grid.Columns.Count - 2).Select(c => (string)grid[c, 0].Value).ToArray();
                 Assert.Equal(new[] { "2026年10月", "2026年11月", "2026年12月" }, months);
@@ -142,8 +142,8 @@ namespace Kakeibo.Tests
             try
             {
                 form.Activate();
-                form.ViewSelector.SelectedIndex = 3;
-                ((TabControl)typeof(MainForm).GetField("MainTabControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).SelectedIndex = 2;
+                form.MainTabs.SelectedIndex = 3;
+                ((TabControl)typeof(MainForm).GetField("GraphTabs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).SelectedIndex = 2;
                 Ui.Pump();
                 // 11月末の残高 現金 7,500 と 銀行 397,500
                 Assert.Equal(new long[] { 397500, 7500 }, form.AccountListView.Slices.Select(x => x.Amount));
@@ -198,7 +198,7 @@ namespace Kakeibo.Tests
                 form.CalendarRows[first].Terms[0] = "公園で昼食";
                 form.CalendarRows[second].Terms[0] = "公園を散歩";
                 form.Activate();
-                form.ViewSelector.SelectedIndex = 1;
+                form.MainTabs.SelectedIndex = 1;
                 Ui.Pump();
                 form.ShowSearchPanel(null, EventArgs.Empty);
                 Ui.Pump();
@@ -226,17 +226,17 @@ namespace Kakeibo.Tests
             try
             {
                 form.Activate();
-                form.ViewSelector.SelectedIndex = 2;
+                form.MainTabs.SelectedIndex = 2;
                 Ui.Pump();
-                DataGridView grid = form.MainGrid;
+                DataGridView grid = form.TotalSheet;
                 int row = Enumerable.Range(0, grid.Rows.Count).First(r => (string)grid[1, r].Value == "支出計");
                 int column = Enumerable.Range(2, grid.Columns.Count - 2).First(c => ((string)grid[c, 0].Value).Contains("10月"));
                 // 見出しのダブルクリック（行 -1）では何もしない
                 Ui.Call(form, "ApplyCellFilter", grid, new DataGridViewCellEventArgs(column, -1));
-                Assert.Equal(2, form.ViewSelector.SelectedIndex);
+                Assert.Equal(2, form.MainTabs.SelectedIndex);
                 Ui.Call(form, "ApplyCellFilter", grid, new DataGridViewCellEventArgs(column, row));
                 Ui.Pump();
-                Assert.Equal(0, form.ViewSelector.SelectedIndex);
+                Assert.Equal(0, form.MainTabs.SelectedIndex);
                 Assert.Equal(new[] { "昼食", "電車代" }, form.Ledger.MoneyData.Select(d => d.Memo).OrderBy(m => m));
             }
             finally

@@ -38,7 +38,7 @@ namespace Kakeibo.Tests
             form.AddCategoryNode("食費", 0, "SHOKUHI");
             form.RebuildCategoryMaps();
             form.Ledger.MoneyData[0].Category = 5;
-            form.ViewSelector.SelectedIndex = tab;
+            form.MainTabs.SelectedIndex = tab;
             Ui.Pump();
             return form;
         }
@@ -126,7 +126,7 @@ namespace Kakeibo.Tests
                 form.CategoryTree.SelectedNode = food;
                 Call(form, "HandleRenameCategoryClick", null, EventArgs.Empty);
                 Call(form, "HandleCategoryLabelEdited", form.CategoryTree, new NodeLabelEditEventArgs(food, "食料品"));
-                form.ViewSelector.SelectedIndex = 0;
+                form.MainTabs.SelectedIndex = 0;
                 Ui.Pump();
                 Assert.True(GridShows(form, 1, "食料品"));
             }
@@ -190,8 +190,8 @@ namespace Kakeibo.Tests
                 Ui.Pump();
                 TreeNode daily = form.Ledger.CategoryNode[6];
                 Call(form, "HandleTreeDragDrop", form.CategoryTree, DropOn(form, daily, form.Ledger.CategoryNode[5]));
-                Assert.True(form.ColumnContextMenu2.Visible);
-                form.ColumnContextMenu2.Close();
+                Assert.True(form.DragMenu.Visible);
+                form.DragMenu.Close();
                 Call(form, "HandleMoveIntoClick", null, EventArgs.Empty);   // 下の階層に移動
                 Assert.Same(form.Ledger.CategoryNode[5], daily.Parent);
                 Assert.Equal(MainForm.CategoryRowIndices[5] + 1, MainForm.CategoryRowIndices[6]);
@@ -213,9 +213,9 @@ namespace Kakeibo.Tests
                 form.Ledger.CategoryNode[3].ExpandAll();
                 Ui.Pump();
                 Call(form, "HandleTreeDragDrop", form.CategoryTree, DropOn(form, form.Ledger.CategoryNode[6], form.Ledger.CategoryNode[3]));
-                Assert.True(form.ColumnContextMenu2.Visible);
-                Assert.False(form.ColumnContextMenu2.Items[0].Enabled);
-                form.ColumnContextMenu2.Close();
+                Assert.True(form.DragMenu.Visible);
+                Assert.False(form.DragMenu.Items[0].Enabled);
+                form.DragMenu.Close();
             }
             finally
             {
@@ -230,7 +230,7 @@ namespace Kakeibo.Tests
             try
             {
                 Call(form, "OnCategoryCellClick", form.CategoryGrid, new DataGridViewCellEventArgs(1, -1));
-                Call(form, "OnSummaryCellClick", form.PrimaryPicker, new DataGridViewCellEventArgs(1, -1));
+                Call(form, "OnSummaryCellClick", form.AddInfoSheet, new DataGridViewCellEventArgs(1, -1));
             }
             finally
             {
@@ -252,7 +252,7 @@ namespace Kakeibo.Tests
                 DragEventArgs drop = DropOn(form, food, form.Ledger.CategoryNode[6]);
                 Call(form, "HandleTreeDragDrop", form.CategoryTree, drop);
                 Assert.Equal(DragDropEffects.None, drop.Effect);
-                Assert.False(form.ColumnContextMenu2.Visible);
+                Assert.False(form.DragMenu.Visible);
                 Assert.Same(form.Ledger.CategoryNode[0], food.Parent);
             }
             finally
@@ -267,19 +267,19 @@ namespace Kakeibo.Tests
             MainForm form = OpenLedger(5, out string path);
             try
             {
-                Assert.Equal(3, form.PrimaryPicker.Rows.Count);
-                form.PrimaryPicker.CurrentCell = form.PrimaryPicker[1, 1];
-                form.PrimaryPicker[1, 1].Value = "ゆうちょ";
+                Assert.Equal(3, form.AddInfoSheet.Rows.Count);
+                form.AddInfoSheet.CurrentCell = form.AddInfoSheet[1, 1];
+                form.AddInfoSheet[1, 1].Value = "ゆうちょ";
                 Assert.Equal("ゆうちょ", form.Ledger.AddInfoList[0][1]);
 
-                form.PrimaryPicker.CurrentCell = form.PrimaryPicker[1, 1];
+                form.AddInfoSheet.CurrentCell = form.AddInfoSheet[1, 1];
                 int[] ok = Answers(DialogResult.OK);
-                form.PrimaryPicker[1, 1].Value = "";
+                form.AddInfoSheet[1, 1].Value = "";
                 Assert.Equal(1, ok[0]);
                 Assert.Equal("ゆうちょ", form.Ledger.AddInfoList[0][1]);
-                Assert.Equal("ゆうちょ", form.PrimaryPicker[1, 1].Value);
+                Assert.Equal("ゆうちょ", form.AddInfoSheet[1, 1].Value);
 
-                form.ViewSelector.SelectedIndex = 0;
+                form.MainTabs.SelectedIndex = 0;
                 Ui.Pump();
                 Assert.True(GridShows(form, 6, "ゆうちょ"));
             }
@@ -295,10 +295,10 @@ namespace Kakeibo.Tests
             MainForm form = OpenLedger(5, out string path);
             try
             {
-                Rectangle cell = form.PrimaryPicker.GetCellDisplayRectangle(1, 0, false);
-                Point p = form.PrimaryPicker.PointToScreen(new Point(cell.X + 5, cell.Y + cell.Height / 2));
-                Call(form, "OnAccountGridDragDrop", form.PrimaryPicker, new DragEventArgs(new DataObject(2), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
-                Assert.Equal("カード", form.PrimaryPicker[1, 0].Value);
+                Rectangle cell = form.AddInfoSheet.GetCellDisplayRectangle(1, 0, false);
+                Point p = form.AddInfoSheet.PointToScreen(new Point(cell.X + 5, cell.Y + cell.Height / 2));
+                Call(form, "OnAccountGridDragDrop", form.AddInfoSheet, new DragEventArgs(new DataObject(2), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
+                Assert.Equal("カード", form.AddInfoSheet[1, 0].Value);
                 Assert.Equal(0, form.Ledger.AddInfoData[0][2].Order);
                 Assert.Equal(1, form.Ledger.AddInfoData[0][0].Order);
                 Assert.Equal(new[] { "カード", "現金", "銀行" }, form.AddInfoValues[0]);
@@ -325,11 +325,11 @@ namespace Kakeibo.Tests
                     credit.AccountCombo.SelectedIndex = 1;
                     ((Button)credit.AcceptButton).PerformClick();
                 });
-                Call(form, "OnAccountCellDoubleClick", form.PrimaryPicker, new DataGridViewCellEventArgs(5, 2));
+                Call(form, "OnAccountCellDoubleClick", form.AddInfoSheet, new DataGridViewCellEventArgs(5, 2));
                 ClassAddInfoData card = form.Ledger.AddInfoData[0][2];
                 Assert.True(card.Credit);
                 Assert.Equal(1, card.CreditAccount);
-                Assert.Equal("15日締め 翌月10日払い 銀行", form.PrimaryPicker[5, 2].Value);
+                Assert.Equal("15日締め 翌月10日払い 銀行", form.AddInfoSheet[5, 2].Value);
             }
             finally
             {
@@ -343,7 +343,7 @@ namespace Kakeibo.Tests
             MainForm form = OpenLedger(5, out string path);
             try
             {
-                form.PrimaryPicker.CurrentCell = form.PrimaryPicker[1, 1];
+                form.AddInfoSheet.CurrentCell = form.AddInfoSheet[1, 1];
                 form.Activate();
                 Ui.Pump();
                 int[] answered = Answers(DialogResult.Yes, DialogResult.OK);
