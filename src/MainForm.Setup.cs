@@ -142,15 +142,15 @@ namespace Kakeibo
                 int cell = -1;
                 for (int row = 0, loopTo5 = Ledger.MoneyData.Count - 2; row <= loopTo5; row++)
                 {
-                    var rd = Ledger.MoneyData[row];
+                    var money = Ledger.MoneyData[row];
 
-                    if (rd.Category == 32767)
+                    if (money.Category == 32767)
                     {
                         cell = 1;
                     }
-                    else if (rd.Money == long.MaxValue)
+                    else if (money.Money == long.MaxValue)
                     {
-                        int ca = CategoryKinds[rd.Category];
+                        int ca = CategoryKinds[money.Category];
                         if (ca == 0 | ca == 2)
                         {
                             cell = 2;
@@ -160,17 +160,17 @@ namespace Kakeibo
                             cell = 3;
                         }
                     }
-                    else if (rd.AddInfo[0] == 32767)
+                    else if (money.AddInfo[0] == 32767)
                     {
                         cell = 6;
                     }
                     else if (CountEmptyAddInfo)
                     {
                         // Cell of additional information columns.
-                        var loopTo6 = rd.AddInfo.Count - 1;
+                        var loopTo6 = money.AddInfo.Count - 1;
                         for (int n = 1; n <= loopTo6; n++)
                         {
-                            if (rd.AddInfo[n] == 32767 && rd.Category != 2 && rd.Category != 3 && rd.Category != 4)
+                            if (money.AddInfo[n] == 32767 && money.Category != 2 && money.Category != 3 && money.Category != 4)
                             {
                                 cell = n + 6;
                                 break;
@@ -359,95 +359,95 @@ namespace Kakeibo
             var @now = System.DateTime.Now.Ticks;
             for (int pn = 0, loopTo = InputPatterns.Count - 1; pn <= loopTo; pn++)
             {
-                var Rd = InputPatterns[pn].RepeatDay;
-                int Wc1 = 0;
-                if (InputPatterns[pn].Name == "" || InputPatterns[pn].Name is null || Rd.Type == 3)
+                var repeat = InputPatterns[pn].RepeatDay;
+                int firstYear = 0;
+                if (InputPatterns[pn].Name == "" || InputPatterns[pn].Name is null || repeat.Type == 3)
                 {
                     continue;
                 }
-                if (Rd.BeginYear == -1) // No limit.
+                if (repeat.BeginYear == -1) // No limit.
                 {
-                    Wc1 = 1930;
+                    firstYear = 1930;
                 }
                 else
                 {
-                    Wc1 = Rd.BeginYear + 2000;
+                    firstYear = repeat.BeginYear + 2000;
                 }
-                int Wc2 = 0;
-                if (Rd.EndYear == -1) // No limit.
+                int lastYear = 0;
+                if (repeat.EndYear == -1) // No limit.
                 {
-                    Wc2 = 2029;
+                    lastYear = 2029;
                 }
                 else
                 {
-                    Wc2 = Rd.EndYear + 2000;
+                    lastYear = repeat.EndYear + 2000;
                 }
 
-                if (Rd.Type == 0)
+                if (repeat.Type == 0)
                 {
-                    for (int n = Wc1, loopTo1 = Wc2; n <= loopTo1; n++)
+                    for (int n = firstYear; n <= lastYear; n++)
                     {
-                        System.DateTime Wd = default;
-                        if (Rd.Day >= 0 && Rd.Day <= 27)
+                        System.DateTime date = default;
+                        if (repeat.Day >= 0 && repeat.Day <= 27)
                         {
-                            Wd = new System.DateTime(n, Rd.Month + 1, Rd.Day + 1);
+                            date = new System.DateTime(n, repeat.Month + 1, repeat.Day + 1);
                         }
-                        else if (Rd.Day == 28) // Last day of month(End of the month).
+                        else if (repeat.Day == 28) // Last day of month(End of the month).
                         {
-                            Wd = new System.DateTime(n, Rd.Month + 1, 1).AddMonths(1).AddDays(-1d);
+                            date = new System.DateTime(n, repeat.Month + 1, 1).AddMonths(1).AddDays(-1d);
                         }
 
                         else
                         {
-                            int Daysofweek = (Rd.Day - 29) % 7;
-                            int Wc = (Rd.Day - 29) / 7;
-                            Wd = new System.DateTime(n, Rd.Month + 1, 1);
-                            while ((int)Wd.DayOfWeek != Daysofweek)
-                                Wd = Wd.AddDays(1);
-                            Wd = Wd.AddDays(Wc * 7d);
+                            int dayOfWeek = (repeat.Day - 29) % 7;
+                            int week = (repeat.Day - 29) / 7;
+                            date = new System.DateTime(n, repeat.Month + 1, 1);
+                            while ((int)date.DayOfWeek != dayOfWeek)
+                                date = date.AddDays(1);
+                            date = date.AddDays(week * 7d);
                         }
 
-                        AddAutoEntry(Wd, InputPatterns[pn], Rd.Shift, @now++);
+                        AddAutoEntry(date, InputPatterns[pn], repeat.Shift, @now++);
                     }
                 }
-                else if (Rd.Type == 1)
+                else if (repeat.Type == 1)
                 {
-                    var bgnYearsMonths = new System.DateTime(Wc1, Rd.BeginMonth + 1, 1);
-                    var endYearsMonths = new System.DateTime(Wc2, Rd.EndMonth + 1, 1).AddMonths(1).AddDays(-1d); // End of the month.
-                    for (var n = bgnYearsMonths; n <= endYearsMonths; n = n.AddMonths(1))
+                    var first = new System.DateTime(firstYear, repeat.BeginMonth + 1, 1);
+                    var last = new System.DateTime(lastYear, repeat.EndMonth + 1, 1).AddMonths(1).AddDays(-1d); // End of the month.
+                    for (var n = first; n <= last; n = n.AddMonths(1))
                     {
-                        System.DateTime Wd = default;
-                        if (Rd.Day >= 0 && Rd.Day <= 27)
+                        System.DateTime date = default;
+                        if (repeat.Day >= 0 && repeat.Day <= 27)
                         {
-                            Wd = new System.DateTime(n.Year, n.Month, Rd.Day + 1);
+                            date = new System.DateTime(n.Year, n.Month, repeat.Day + 1);
                         }
-                        else if (Rd.Day == 28) // Last day of month(End of the month).
+                        else if (repeat.Day == 28) // Last day of month(End of the month).
                         {
-                            Wd = new System.DateTime(n.Year, n.Month, 1).AddMonths(1).AddDays(-1d);
+                            date = new System.DateTime(n.Year, n.Month, 1).AddMonths(1).AddDays(-1d);
                         }
 
                         else
                         {
-                            int Daysofweek = (Rd.Day - 29) % 7;
-                            int Wc = (Rd.Day - 29) / 7;
-                            Wd = new System.DateTime(n.Year, n.Month, 1);
-                            while ((int)Wd.DayOfWeek != Daysofweek)
-                                Wd = Wd.AddDays(1);
-                            Wd = Wd.AddDays(Wc * 7d);
+                            int dayOfWeek = (repeat.Day - 29) % 7;
+                            int week = (repeat.Day - 29) / 7;
+                            date = new System.DateTime(n.Year, n.Month, 1);
+                            while ((int)date.DayOfWeek != dayOfWeek)
+                                date = date.AddDays(1);
+                            date = date.AddDays(week * 7d);
                         }
 
-                        AddAutoEntry(Wd, InputPatterns[pn], Rd.Shift, @now++);
+                        AddAutoEntry(date, InputPatterns[pn], repeat.Shift, @now++);
                     }
                 }
-                else if (Rd.Type == 2)
+                else if (repeat.Type == 2)
                 {
-                    var bgnYearsMonths = new System.DateTime(Wc1, Rd.BeginMonth + 1, 1);
-                    var endYearsMonths = new System.DateTime(Wc2, Rd.EndMonth + 1, 1).AddMonths(1).AddDays(-1d); // End of the month
-                    while ((int)bgnYearsMonths.DayOfWeek != Rd.Days)
-                        bgnYearsMonths = bgnYearsMonths.AddDays(1);
-                    for (var n = bgnYearsMonths; n <= endYearsMonths; n = n.AddDays(7d))
+                    var first = new System.DateTime(firstYear, repeat.BeginMonth + 1, 1);
+                    var last = new System.DateTime(lastYear, repeat.EndMonth + 1, 1).AddMonths(1).AddDays(-1d); // End of the month
+                    while ((int)first.DayOfWeek != repeat.Days)
+                        first = first.AddDays(1);
+                    for (var n = first; n <= last; n = n.AddDays(7d))
                     {
-                        AddAutoEntry(n, InputPatterns[pn], Rd.Shift, @now++);
+                        AddAutoEntry(n, InputPatterns[pn], repeat.Shift, @now++);
                     }
                 }
             }
@@ -460,64 +460,64 @@ namespace Kakeibo
         /// <param name="ip">Pattern</param>
         /// <param name="u">Shift type. (0:None 1:Before 2:After)</param>
         /// <param name="t">Tick</param>
-        private void AddAutoEntry(System.DateTime yt, ClassInputPattern ip, int u, long t)
+        private void AddAutoEntry(System.DateTime date, ClassInputPattern pattern, int shift, long tick)
         {
-            var a5 = yt;
+            var day = date;
             for (int n = 0; n <= AutoEntries.Count - 1; n++)
             {
-                if (ip.RepeatDay.Type != 0 && ip.RepeatDay.Type != 1 && ip.RepeatDay.Type != 2
-                    || AutoEntries[n].Date.Year == a5.Year && AutoEntries[n].Date.Month == a5.Month && AutoEntries[n].Date.Day == a5.Day && AutoEntries[n].Ticks == ip.Ticks)
+                if (pattern.RepeatDay.Type != 0 && pattern.RepeatDay.Type != 1 && pattern.RepeatDay.Type != 2
+                    || AutoEntries[n].Date.Year == day.Year && AutoEntries[n].Date.Month == day.Month && AutoEntries[n].Date.Day == day.Day && AutoEntries[n].Ticks == pattern.Ticks)
                 {
                     return;
                 }
             }
-            int zx;
-            if (u == 1) // Before
+            int dayNumber;
+            if (shift == 1) // Before
             {
-                zx = (int)((a5.Ticks - DayNumberEpoch.Ticks) / 864000000000L);
-                while (zx >= 0 && (ColumnHidden[zx] || a5.DayOfWeek == System.DayOfWeek.Saturday))
+                dayNumber = (int)((day.Ticks - DayNumberEpoch.Ticks) / TimeSpanDay);
+                while (dayNumber >= 0 && (ColumnHidden[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
                 {
-                    a5 = a5.AddDays(-1d);
-                    zx -= 1;
+                    day = day.AddDays(-1d);
+                    dayNumber -= 1;
                 }
-                if (zx == -1)
-                    a5 = System.DateTime.MaxValue;
+                if (dayNumber == -1)
+                    day = System.DateTime.MaxValue;
             }
-            if (u == 2) // After
+            if (shift == 2) // After
             {
-                zx = (int)((a5.Ticks - DayNumberEpoch.Ticks) / 864000000000L);
-                while (zx < ColumnHidden.Length && (ColumnHidden[zx] || a5.DayOfWeek == System.DayOfWeek.Saturday))
+                dayNumber = (int)((day.Ticks - DayNumberEpoch.Ticks) / TimeSpanDay);
+                while (dayNumber < ColumnHidden.Length && (ColumnHidden[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
                 {
-                    a5 = a5.AddDays(1d);
-                    zx += 1;
+                    day = day.AddDays(1d);
+                    dayNumber += 1;
                 }
-                if (zx == ColumnHidden.Length)
-                    a5 = System.DateTime.MaxValue;
+                if (dayNumber == ColumnHidden.Length)
+                    day = System.DateTime.MaxValue;
             }
-            if (a5 == System.DateTime.MaxValue)
+            if (day == System.DateTime.MaxValue)
             {
                 return;
             }
-            if (a5 > System.DateTime.Today)
+            if (day > System.DateTime.Today)
             {
                 return;
             }
-            var rd = new ClassMoneyData();
-            for (int n = 0, loopTo = ip.AddInfo.Count - 1; n <= loopTo; n++)
-                rd.AddInfo.Add(ip.AddInfo[n]);
-            rd.Category = ip.Category;
-            rd.Date = a5;
-            if (rd.Date.Year < 1930 | rd.Date.Year > 2029)
-                rd.Date = BaseDate;
-            rd.Memo = ip.Memo;
-            rd.Money = ip.Money;
-            rd.Tick = t;
-            Ledger.MoneyData.Add(rd);
+            var money = new ClassMoneyData();
+            for (int n = 0, loopTo = pattern.AddInfo.Count - 1; n <= loopTo; n++)
+                money.AddInfo.Add(pattern.AddInfo[n]);
+            money.Category = pattern.Category;
+            money.Date = day;
+            if (money.Date.Year < 1930 | money.Date.Year > 2029)
+                money.Date = BaseDate;
+            money.Memo = pattern.Memo;
+            money.Money = pattern.Money;
+            money.Tick = tick;
+            Ledger.MoneyData.Add(money);
             AutoEntryCount += 1;
-            var erd = new ClassAutoEntried();
-            erd.Date = yt;
-            erd.Ticks = ip.Ticks;
-            AutoEntries.Add(erd);
+            var entried = new ClassAutoEntried();
+            entried.Date = date;
+            entried.Ticks = pattern.Ticks;
+            AutoEntries.Add(entried);
             MarkChangedAndLog("", true, true);
         }
 
@@ -528,99 +528,99 @@ namespace Kakeibo
         {
             var @now = System.DateTime.Now;
             long @tick = @now.Ticks;
-            System.Collections.Generic.List<ClassMoneyData> crl = new System.Collections.Generic.List<ClassMoneyData>();
+            System.Collections.Generic.List<ClassMoneyData> payments = new System.Collections.Generic.List<ClassMoneyData>();
             CreditEntryCount = 0;
             for (int n = 0, loopTo = Ledger.MoneyData.Count - 1; n <= loopTo; n++)
             {
-                var rd = default(ClassMoneyData);
-                rd = Ledger.MoneyData[n];
-                if (rd.AddInfo[0] != 32767 && Ledger.AddInfoData[0][rd.AddInfo[0]].Credit && AutoEntryIds.IndexOf(rd.Tick) == -1 && CategoryKinds[rd.Category] == 0 && rd.Money != long.MaxValue)
+                var money = default(ClassMoneyData);
+                money = Ledger.MoneyData[n];
+                if (money.AddInfo[0] != 32767 && Ledger.AddInfoData[0][money.AddInfo[0]].Credit && AutoEntryIds.IndexOf(money.Tick) == -1 && CategoryKinds[money.Category] == 0 && money.Money != long.MaxValue)
                 {
-                    var adid = Ledger.AddInfoData[0][rd.AddInfo[0]];
-                    System.DateTime acct;
-                    if (adid.Day1 == 28)
+                    var account = Ledger.AddInfoData[0][money.AddInfo[0]];
+                    System.DateTime payDate;
+                    if (account.Day1 == 28)
                     {
-                        acct = new System.DateTime(rd.Date.Year, rd.Date.Month, 1).AddMonths(1).AddDays(-1d);
+                        payDate = new System.DateTime(money.Date.Year, money.Date.Month, 1).AddMonths(1).AddDays(-1d);
                     }
                     else
                     {
-                        acct = new System.DateTime(rd.Date.Year, rd.Date.Month, adid.Day1 + 1);
+                        payDate = new System.DateTime(money.Date.Year, money.Date.Month, account.Day1 + 1);
                     }
-                    if (rd.Date.Day > adid.Day1 + 1 & adid.Day1 != 28)
+                    if (money.Date.Day > account.Day1 + 1 & account.Day1 != 28)
                     {
-                        acct = acct.AddMonths(1);
+                        payDate = payDate.AddMonths(1);
                     }
-                    acct = acct.AddMonths(adid.Month);
-                    if (adid.Day2 == 28)
+                    payDate = payDate.AddMonths(account.Month);
+                    if (account.Day2 == 28)
                     {
-                        acct = new System.DateTime(acct.Year, acct.Month, 1).AddMonths(1).AddDays(-1d);
+                        payDate = new System.DateTime(payDate.Year, payDate.Month, 1).AddMonths(1).AddDays(-1d);
                     }
                     else
                     {
-                        acct = new System.DateTime(acct.Year, acct.Month, adid.Day2 + 1);
+                        payDate = new System.DateTime(payDate.Year, payDate.Month, account.Day2 + 1);
                     }
-                    if (acct <= System.DateTime.Today)
+                    if (payDate <= System.DateTime.Today)
                     {
-                        var rd2 = new ClassMoneyData();
-                        rd2.AddInfo = new System.Collections.Generic.List<short>();
-                        rd2.AddInfo.Add((short)adid.CreditAccount);
-                        for (int m = 1, loopTo1 = rd.AddInfo.Count - 1; m <= loopTo1; m++)
-                            rd2.AddInfo.Add(rd.AddInfo[m]);
-                        rd2.Category = 2;
-                        rd2.Date = acct;
-                        if (rd2.Date.Year < 1930 | rd2.Date.Year > 2029)
-                            rd2.Date = BaseDate;
-                        string s = Ledger.AddInfoList[0][rd.AddInfo[0]];
+                        var withdrawal = new ClassMoneyData();
+                        withdrawal.AddInfo = new System.Collections.Generic.List<short>();
+                        withdrawal.AddInfo.Add((short)account.CreditAccount);
+                        for (int m = 1, loopTo1 = money.AddInfo.Count - 1; m <= loopTo1; m++)
+                            withdrawal.AddInfo.Add(money.AddInfo[m]);
+                        withdrawal.Category = 2;
+                        withdrawal.Date = payDate;
+                        if (withdrawal.Date.Year < 1930 | withdrawal.Date.Year > 2029)
+                            withdrawal.Date = BaseDate;
+                        string s = Ledger.AddInfoList[0][money.AddInfo[0]];
                         if (UseEraYear)
                         {
-                            s += rd.Date.ToString(" ggyy年M月d日利用分引落とし", Culture);
+                            s += money.Date.ToString(" ggyy年M月d日利用分引落とし", Culture);
                         }
                         else
                         {
-                            s += rd.Date.ToString(" yyyy年M月d日利用分引落とし", Culture);
+                            s += money.Date.ToString(" yyyy年M月d日利用分引落とし", Culture);
                         }
-                        s = s + "(" + Ledger.CategoryNode[rd.Category].Text;
-                        if (rd.Memo != "" && rd.Memo != null)
-                            s = s + "," + rd.Memo;
+                        s = s + "(" + Ledger.CategoryNode[money.Category].Text;
+                        if (money.Memo != "" && money.Memo != null)
+                            s = s + "," + money.Memo;
                         s += ")";
-                        rd2.Memo = s;
-                        rd2.Money = rd.Money;
-                        rd2.Tick = @tick++;
-                        Ledger.MoneyData.Add(rd2);
+                        withdrawal.Memo = s;
+                        withdrawal.Money = money.Money;
+                        withdrawal.Tick = @tick++;
+                        Ledger.MoneyData.Add(withdrawal);
                         CreditEntryCount += 1;
-                        AutoEntryIds.Add(rd.Tick);
+                        AutoEntryIds.Add(money.Tick);
                         int match = -1;
-                        for (int n2 = 0, loopTo3 = crl.Count - 1;  n2 <= loopTo3;  n2++)
-                            if (crl[n2].Date == rd2.Date && crl[n2].AddInfo[0] == rd.AddInfo[0])
+                        for (int n2 = 0, loopTo3 = payments.Count - 1;  n2 <= loopTo3;  n2++)
+                            if (payments[n2].Date == withdrawal.Date && payments[n2].AddInfo[0] == money.AddInfo[0])
                                 match = n2;
                         if (match == -1)
                         {
-                            var rdi = new ClassMoneyData();
-                            rdi.AddInfo = new System.Collections.Generic.List<short>();
-                            rdi.AddInfo.Add(rd.AddInfo[0]);
+                            var payment = new ClassMoneyData();
+                            payment.AddInfo = new System.Collections.Generic.List<short>();
+                            payment.AddInfo.Add(money.AddInfo[0]);
                             for (int m2 = 1, loopTo4 = Ledger.AddInfoData.Count - 1; m2 <= loopTo4; m2++)
-                                rdi.AddInfo.Add((short)32767);
-                            rdi.Category = 3;
-                            rdi.Date = rd2.Date;
-                            if (rdi.Date.Year < 1930 | rdi.Date.Year > 2029)
-                                rdi.Date = BaseDate;
-                            rdi.Memo = Ledger.AddInfoList[0][rd.AddInfo[0]] + "支払い";
-                            rdi.Money = rd2.Money;
-                            rdi.Tick = tick++;
-                            crl.Add(rdi);
+                                payment.AddInfo.Add((short)32767);
+                            payment.Category = 3;
+                            payment.Date = withdrawal.Date;
+                            if (payment.Date.Year < 1930 | payment.Date.Year > 2029)
+                                payment.Date = BaseDate;
+                            payment.Memo = Ledger.AddInfoList[0][money.AddInfo[0]] + "支払い";
+                            payment.Money = withdrawal.Money;
+                            payment.Tick = tick++;
+                            payments.Add(payment);
                         }
                         else
                         {
-                            crl[match].Money += rd2.Money;
+                            payments[match].Money += withdrawal.Money;
                         }
                     }
                 }
             }
-            for (int n3 = 0, loopTo5 = crl.Count - 1; n3 <= loopTo5; n3++)
+            for (int n3 = 0, loopTo5 = payments.Count - 1; n3 <= loopTo5; n3++)
             {
-                if (crl[n3].Category == 3)
-                    crl[n3].Tick = tick++;
-                Ledger.MoneyData.Add(crl[n3]);
+                if (payments[n3].Category == 3)
+                    payments[n3].Tick = tick++;
+                Ledger.MoneyData.Add(payments[n3]);
                 CreditEntryCount += 1;
                 MarkChangedAndLog("", true, true);
             }
@@ -644,25 +644,25 @@ namespace Kakeibo
             // Show alerm of error.
             for (int x = 0, loopTo = Ledger.MoneyData.Count - (HasNonDefaultValues(Ledger.MoneyData[Ledger.MoneyData.Count - 1]) ? 1 : 2); x <= loopTo; x++)
             {
-                var rmd = Ledger.MoneyData[x];
-                if (rmd.Category == 32767)
+                var money = Ledger.MoneyData[x];
+                if (money.Category == 32767)
                 {
                     cnt += 1;
                 }
-                if (rmd.Money == long.MaxValue)
+                if (money.Money == long.MaxValue)
                 {
                     cnt += 1;
                 }
-                if (rmd.AddInfo[0] == 32767)
+                if (money.AddInfo[0] == 32767)
                 {
                     cnt += 1;
                 }
                 if (CountEmptyAddInfo)
                 {
-                    var loopTo1 = rmd.AddInfo.Count - 1;
+                    var loopTo1 = money.AddInfo.Count - 1;
                     for (int c = 1; c <= loopTo1; c++)
                     {
-                        if (rmd.AddInfo[c] == 32767 & rmd.Category != 2 & rmd.Category != 3 & rmd.Category != 4)
+                        if (money.AddInfo[c] == 32767 & money.Category != 2 & money.Category != 3 & money.Category != 4)
                         {
                             cnt += 1;
                         }
@@ -681,8 +681,7 @@ namespace Kakeibo
             // Show date alerm.
 
             // Loops rows (Today, Tomorrow or Day after tomorrow)
-            var loopTo2 = DiaryNoticeDays;
-            for (int x = 0; x <= loopTo2; x++)
+            for (int x = 0; x <= DiaryNoticeDays; x++)
             {
                 int row = LastClickY + x;
                 // Loops columns.
@@ -768,9 +767,9 @@ namespace Kakeibo
         /// Add a new line at the end of KeyMap.akq.
         /// </summary>
         /// <param name="ChrStr">Text of new line.</param>
-        private void AppendNotice(string ChrStr)
+        private void AppendNotice(string text)
         {
-            KeyMap.akq.SelectedText = ChrStr;
+            KeyMap.akq.SelectedText = text;
         }
 
         /// <summary>
@@ -778,10 +777,10 @@ namespace Kakeibo
         /// </summary>
         /// <param name="ChrStr">Text of new line.</param>
         /// <param name="color">Color of text.</param>
-        private void AppendColoredNotice(string ChrStr, System.Drawing.Color color)
+        private void AppendColoredNotice(string text, System.Drawing.Color color)
         {
             KeyMap.akq.SelectionColor = color;
-            AppendNotice(ChrStr);
+            AppendNotice(text);
         }
 
         /// <summary>
@@ -789,12 +788,12 @@ namespace Kakeibo
         /// </summary>
         /// <param name="ChrStr1">Text of new line.</param>
         /// <param name="ChrStr2">Additional text of new line.</param>
-        private void AppendNoticeWithIndent(string ChrStr1, string ChrStr2)
+        private void AppendNoticeWithIndent(string label, string text)
         {
-            KeyMap.akq.SelectedText = ChrStr1;
+            KeyMap.akq.SelectedText = label;
             this.CreateGraphics().Dispose();
-            KeyMap.akq.SelectionHangingIndent = System.Windows.Forms.TextRenderer.MeasureText(ChrStr1, KeyMap.akq.Font).Width - 12;
-            KeyMap.akq.SelectedText = ChrStr2;
+            KeyMap.akq.SelectionHangingIndent = System.Windows.Forms.TextRenderer.MeasureText(label, KeyMap.akq.Font).Width - 12;
+            KeyMap.akq.SelectedText = text;
             KeyMap.akq.SelectionHangingIndent = 0;
         }
 
@@ -804,10 +803,10 @@ namespace Kakeibo
         /// <param name="ChrStr1">Text of new line.</param>
         /// <param name="ChrStr2">Additional text of new line.</param>
         /// <param name="Color1">Text color of new line.</param>
-        private void AppendNoticeWithIndentColored(string ChrStr1, string ChrStr2, System.Drawing.Color Color1)
+        private void AppendNoticeWithIndentColored(string label, string text, System.Drawing.Color color)
         {
-            KeyMap.akq.SelectionColor = Color1;
-            AppendNoticeWithIndent(ChrStr1, ChrStr2);
+            KeyMap.akq.SelectionColor = color;
+            AppendNoticeWithIndent(label, text);
         }
 
         /// <summary>

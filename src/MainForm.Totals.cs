@@ -9,7 +9,7 @@ namespace Kakeibo
     {
         private void RecalculateTotals()
         {
-            string autok = this.Text;
+            string savedTitle = this.Text;
             this.Text = "計算中・・・";
             EarliestDate = DateTime.MaxValue;
             LatestDate = DateTime.MinValue;
@@ -78,69 +78,69 @@ namespace Kakeibo
             ExpenseTotals[0] = new long[dtcnt];
             AccountTotals[0] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
 
-            ClassMoneyData tcitem;
-            int tk;//日付区分の番号
-            int xj;//分類の種別
-            int itmln;//勘定科目の番号
+            ClassMoneyData money;
+            int band;//日付区分の番号
+            int kind;//分類の種別
+            int account;//勘定科目の番号
             for (i1 = 0; i1 < Ledger.MoneyData.Count; i1++)
             {
-                tcitem = Ledger.MoneyData[i1];
-                tk = FindDateBand(0, tcitem.Date);
-                if (tcitem.Category != 32767 && tcitem.Money != long.MaxValue)
+                money = Ledger.MoneyData[i1];
+                band = FindDateBand(0, money.Date);
+                if (money.Category != 32767 && money.Money != long.MaxValue)
                 {
-                    CategoryTotals[0][tk, tcitem.Category] += tcitem.Money;
-                    xj = CategoryKinds[tcitem.Category];
-                    if (xj == 0)
+                    CategoryTotals[0][band, money.Category] += money.Money;
+                    kind = CategoryKinds[money.Category];
+                    if (kind == 0)
                     {
-                        IncomeTotals[0][tk] += tcitem.Money;
+                        IncomeTotals[0][band] += money.Money;
                     }
-                    if (xj == 1)
+                    if (kind == 1)
                     {
-                        ExpenseTotals[0][tk] += tcitem.Money;
+                        ExpenseTotals[0][band] += money.Money;
                     }
-                    itmln = tcitem.AddInfo[0];
-                    if (itmln == 32767)
+                    account = money.AddInfo[0];
+                    if (account == 32767)
                     {
-                        itmln = Ledger.AddInfoData[0].Count;
+                        account = Ledger.AddInfoData[0].Count;
                     }
-                    if (xj == 0 || xj == 2)
+                    if (kind == 0 || kind == 2)
                     {
-                        AccountTotals[0][tk, itmln] -= tcitem.Money;
+                        AccountTotals[0][band, account] -= money.Money;
                     }
                     else
                     {
-                        AccountTotals[0][tk, itmln] += tcitem.Money;
+                        AccountTotals[0][band, account] += money.Money;
                     }
                 }
             }
             for (i1 = 0; i1 < PendingMoneyData.Count; i1++)
             {
-                tcitem = PendingMoneyData[i1];
-                tk = FindDateBand(0, tcitem.Date);
-                if (tcitem.Category != 32767 && tcitem.Money != long.MaxValue)
+                money = PendingMoneyData[i1];
+                band = FindDateBand(0, money.Date);
+                if (money.Category != 32767 && money.Money != long.MaxValue)
                 {
-                    CategoryTotals[0][tk, tcitem.Category] += tcitem.Money;
-                    xj = CategoryKinds[tcitem.Category];
-                    if (xj == 0)
+                    CategoryTotals[0][band, money.Category] += money.Money;
+                    kind = CategoryKinds[money.Category];
+                    if (kind == 0)
                     {
-                        IncomeTotals[0][tk] += tcitem.Money;
+                        IncomeTotals[0][band] += money.Money;
                     }
-                    if (xj == 1)
+                    if (kind == 1)
                     {
-                        ExpenseTotals[0][tk] += tcitem.Money;
+                        ExpenseTotals[0][band] += money.Money;
                     }
-                    itmln = tcitem.AddInfo[0];
-                    if (itmln == 32767)
+                    account = money.AddInfo[0];
+                    if (account == 32767)
                     {
-                        itmln = Ledger.AddInfoData[0].Count;
+                        account = Ledger.AddInfoData[0].Count;
                     }
-                    if (xj == 0 || xj == 2)
+                    if (kind == 0 || kind == 2)
                     {
-                        AccountTotals[0][tk, itmln] -= tcitem.Money;
+                        AccountTotals[0][band, account] -= money.Money;
                     }
                     else
                     {
-                        AccountTotals[0][tk, itmln] += tcitem.Money;
+                        AccountTotals[0][band, account] += money.Money;
                     }
                 }
             }
@@ -208,33 +208,33 @@ namespace Kakeibo
             }
             for (i1 = 0; i1 < Ledger.MoneyData.Count; i1++)
             {
-                tcitem = Ledger.MoneyData[i1];
-                tk = FindDateBand(0, tcitem.Date);
-                if (tcitem.Category != 32767 && tcitem.Money != long.MaxValue)
+                money = Ledger.MoneyData[i1];
+                band = FindDateBand(0, money.Date);
+                if (money.Category != 32767 && money.Money != long.MaxValue)
                 {
-                    xj = CategoryKinds[tcitem.Category];
+                    kind = CategoryKinds[money.Category];
                     for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                     {
-                        if (xj == 0 || i2 == 0 && xj == 2)
+                        if (kind == 0 || i2 == 0 && kind == 2)
                         {
-                            if (tcitem.AddInfo[i2] == 32767)
+                            if (money.AddInfo[i2] == 32767)
                             {
-                                AddInfoIncomeTotals[0][i2][tk, Ledger.AddInfoData[i2].Count] += tcitem.Money;
+                                AddInfoIncomeTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
                             else
                             {
-                                AddInfoIncomeTotals[0][i2][tk, tcitem.AddInfo[i2]] += tcitem.Money;
+                                AddInfoIncomeTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
                             }
                         }
-                        if (xj == 1 || i2 == 0 && xj == 3)
+                        if (kind == 1 || i2 == 0 && kind == 3)
                         {
-                            if (tcitem.AddInfo[i2] == 32767)
+                            if (money.AddInfo[i2] == 32767)
                             {
-                                AddInfoExpenseTotals[0][i2][tk, Ledger.AddInfoData[i2].Count] += tcitem.Money;
+                                AddInfoExpenseTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
                             else
                             {
-                                AddInfoExpenseTotals[0][i2][tk, tcitem.AddInfo[i2]] += tcitem.Money;
+                                AddInfoExpenseTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
                             }
                         }
                     }
@@ -242,33 +242,33 @@ namespace Kakeibo
             }
             for (i1 = 0; i1 < PendingMoneyData.Count; i1++)
             {
-                tcitem = PendingMoneyData[i1];
-                tk = FindDateBand(0, tcitem.Date);
-                if (tcitem.Category != 32767 && tcitem.Money != long.MaxValue)
+                money = PendingMoneyData[i1];
+                band = FindDateBand(0, money.Date);
+                if (money.Category != 32767 && money.Money != long.MaxValue)
                 {
-                    xj = CategoryKinds[tcitem.Category];
+                    kind = CategoryKinds[money.Category];
                     for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                     {
-                        if (xj == 0 || i2 == 0 && xj == 2)
+                        if (kind == 0 || i2 == 0 && kind == 2)
                         {
-                            if (tcitem.AddInfo[i2] == 32767)
+                            if (money.AddInfo[i2] == 32767)
                             {
-                                AddInfoIncomeTotals[0][i2][tk, Ledger.AddInfoData[i2].Count] += tcitem.Money;
+                                AddInfoIncomeTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
                             else
                             {
-                                AddInfoIncomeTotals[0][i2][tk, tcitem.AddInfo[i2]] += tcitem.Money;
+                                AddInfoIncomeTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
                             }
                         }
-                        if (xj == 1 || i2 == 0 && xj == 3)
+                        if (kind == 1 || i2 == 0 && kind == 3)
                         {
-                            if (tcitem.AddInfo[i2] == 32767)
+                            if (money.AddInfo[i2] == 32767)
                             {
-                                AddInfoExpenseTotals[0][i2][tk, Ledger.AddInfoData[i2].Count] += tcitem.Money;
+                                AddInfoExpenseTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
                             else
                             {
-                                AddInfoExpenseTotals[0][i2][tk, tcitem.AddInfo[i2]] += tcitem.Money;
+                                AddInfoExpenseTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
                             }
                         }
                     }
@@ -294,9 +294,9 @@ namespace Kakeibo
             for (i1 = 0; i1 < dtcnt; i1++)
             {
                 PeriodStarts[1][i1] = RangeStarts[1].AddDays(i1 * 7);//7日後に代入
-                string ba = PeriodStarts[1][i1].ToString("yy/M/d", Culture);
-                string bb = PeriodStarts[1][i1].AddDays(6).ToString("M/d", Culture);
-                PeriodLabels[1][i1] = ba + "-" + bb;//集計表示
+                string startText = PeriodStarts[1][i1].ToString("yy/M/d", Culture);
+                string endText = PeriodStarts[1][i1].AddDays(6).ToString("M/d", Culture);
+                PeriodLabels[1][i1] = startText + "-" + endText;//集計表示
             }
             PeriodStarts[1][dtcnt] = PeriodStarts[1][dtcnt - 1].AddDays(7);
             CategoryTotals[1] = new long[dtcnt, Ledger.CategoryData.Count];
@@ -314,40 +314,40 @@ namespace Kakeibo
             //日単位の集計結果を週へ足し込む
             for (i1 = 0; i1 < PeriodStarts[0].Length - 1; i1++)
             {
-                tk = FindDateBand(1, PeriodStarts[0][i1]);
+                band = FindDateBand(1, PeriodStarts[0][i1]);
                 for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
                 {
-                    CategoryTotals[1][tk, i2] += CategoryTotals[0][i1, i2];
-                    BalanceMatrix[1][tk, i2] += BalanceMatrix[0][i1, i2];
+                    CategoryTotals[1][band, i2] += CategoryTotals[0][i1, i2];
+                    BalanceMatrix[1][band, i2] += BalanceMatrix[0][i1, i2];
                 }
-                IncomeTotals[1][tk] += IncomeTotals[0][i1];
-                ExpenseTotals[1][tk] += ExpenseTotals[0][i1];
+                IncomeTotals[1][band] += IncomeTotals[0][i1];
+                ExpenseTotals[1][band] += ExpenseTotals[0][i1];
                 for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[1][i2][tk, i3] += AddInfoIncomeTotals[0][i2][i1, i3];
-                        AddInfoExpenseTotals[1][i2][tk, i3] += AddInfoExpenseTotals[0][i2][i1, i3];
+                        AddInfoIncomeTotals[1][i2][band, i3] += AddInfoIncomeTotals[0][i2][i1, i3];
+                        AddInfoExpenseTotals[1][i2][band, i3] += AddInfoExpenseTotals[0][i2][i1, i3];
                     }
                 }
             }
             //残高は各区間の最終日の値
             for (i1 = 0; i1 < dtcnt; i1++)
             {
-                tk = FindDateBand(0, PeriodStarts[1][i1 + 1].AddDays(-1));
+                band = FindDateBand(0, PeriodStarts[1][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
                 {
-                    if (tk == -1)
+                    if (band == -1)
                     {
                         AccountTotals[1][i1, i2] = 0;
                     }
-                    else if (tk == -2)
+                    else if (band == -2)
                     {
                         AccountTotals[1][i1, i2] = AccountTotals[0][PeriodStarts[0].Length - 2, i2];
                     }
                     else
                     {
-                        AccountTotals[1][i1, i2] = AccountTotals[0][tk, i2];
+                        AccountTotals[1][i1, i2] = AccountTotals[0][band, i2];
                     }
                 }
             }
@@ -408,39 +408,39 @@ namespace Kakeibo
             //日単位の集計結果を月へ足し込む
             for (i1 = 0; i1 < PeriodStarts[0].Length - 1; i1++)
             {
-                tk = FindDateBand(2, PeriodStarts[0][i1]);
+                band = FindDateBand(2, PeriodStarts[0][i1]);
                 for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
                 {
-                    CategoryTotals[2][tk, i2] += CategoryTotals[0][i1, i2];
-                    BalanceMatrix[2][tk, i2] += BalanceMatrix[0][i1, i2];
+                    CategoryTotals[2][band, i2] += CategoryTotals[0][i1, i2];
+                    BalanceMatrix[2][band, i2] += BalanceMatrix[0][i1, i2];
                 }
-                IncomeTotals[2][tk] += IncomeTotals[0][i1];
-                ExpenseTotals[2][tk] += ExpenseTotals[0][i1];
+                IncomeTotals[2][band] += IncomeTotals[0][i1];
+                ExpenseTotals[2][band] += ExpenseTotals[0][i1];
                 for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[2][i2][tk, i3] += AddInfoIncomeTotals[0][i2][i1, i3];
-                        AddInfoExpenseTotals[2][i2][tk, i3] += AddInfoExpenseTotals[0][i2][i1, i3];
+                        AddInfoIncomeTotals[2][i2][band, i3] += AddInfoIncomeTotals[0][i2][i1, i3];
+                        AddInfoExpenseTotals[2][i2][band, i3] += AddInfoExpenseTotals[0][i2][i1, i3];
                     }
                 }
             }
             for (i1 = 0; i1 < dtcnt; i1++)
             {
-                tk = FindDateBand(0, PeriodStarts[2][i1 + 1].AddDays(-1));
+                band = FindDateBand(0, PeriodStarts[2][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
                 {
-                    if (tk == -1)
+                    if (band == -1)
                     {
                         AccountTotals[2][i1, i2] = 0;
                     }
-                    else if (tk == -2)
+                    else if (band == -2)
                     {
                         AccountTotals[2][i1, i2] = AccountTotals[0][PeriodStarts[0].Length - 2, i2];
                     }
                     else
                     {
-                        AccountTotals[2][i1, i2] = AccountTotals[0][tk, i2];
+                        AccountTotals[2][i1, i2] = AccountTotals[0][band, i2];
                     }
                 }
             }
@@ -500,39 +500,39 @@ namespace Kakeibo
             //月単位の集計結果を四半期へ足し込む
             for (i1 = 0; i1 < PeriodStarts[2].Length - 1; i1++)
             {
-                tk = FindDateBand(3, PeriodStarts[2][i1]);
+                band = FindDateBand(3, PeriodStarts[2][i1]);
                 for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
                 {
-                    CategoryTotals[3][tk, i2] += CategoryTotals[2][i1, i2];
-                    BalanceMatrix[3][tk, i2] += BalanceMatrix[2][i1, i2];
+                    CategoryTotals[3][band, i2] += CategoryTotals[2][i1, i2];
+                    BalanceMatrix[3][band, i2] += BalanceMatrix[2][i1, i2];
                 }
-                IncomeTotals[3][tk] += IncomeTotals[2][i1];
-                ExpenseTotals[3][tk] += ExpenseTotals[2][i1];
+                IncomeTotals[3][band] += IncomeTotals[2][i1];
+                ExpenseTotals[3][band] += ExpenseTotals[2][i1];
                 for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[3][i2][tk, i3] += AddInfoIncomeTotals[2][i2][i1, i3];
-                        AddInfoExpenseTotals[3][i2][tk, i3] += AddInfoExpenseTotals[2][i2][i1, i3];
+                        AddInfoIncomeTotals[3][i2][band, i3] += AddInfoIncomeTotals[2][i2][i1, i3];
+                        AddInfoExpenseTotals[3][i2][band, i3] += AddInfoExpenseTotals[2][i2][i1, i3];
                     }
                 }
             }
             for (i1 = 0; i1 < dtcnt; i1++)
             {
-                tk = FindDateBand(2, PeriodStarts[3][i1 + 1].AddDays(-1));
+                band = FindDateBand(2, PeriodStarts[3][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
                 {
-                    if (tk == -1)
+                    if (band == -1)
                     {
                         AccountTotals[3][i1, i2] = 0;
                     }
-                    else if (tk == -2)
+                    else if (band == -2)
                     {
                         AccountTotals[3][i1, i2] = AccountTotals[2][PeriodStarts[2].Length - 2, i2];
                     }
                     else
                     {
-                        AccountTotals[3][i1, i2] = AccountTotals[2][tk, i2];
+                        AccountTotals[3][i1, i2] = AccountTotals[2][band, i2];
                     }
                 }
             }
@@ -585,39 +585,39 @@ namespace Kakeibo
             //四半期単位の集計結果を半期へ足し込む
             for (i1 = 0; i1 < PeriodStarts[3].Length - 1; i1++)
             {
-                tk = FindDateBand(4, PeriodStarts[3][i1]);
+                band = FindDateBand(4, PeriodStarts[3][i1]);
                 for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
                 {
-                    CategoryTotals[4][tk, i2] += CategoryTotals[3][i1, i2];
-                    BalanceMatrix[4][tk, i2] += BalanceMatrix[3][i1, i2];
+                    CategoryTotals[4][band, i2] += CategoryTotals[3][i1, i2];
+                    BalanceMatrix[4][band, i2] += BalanceMatrix[3][i1, i2];
                 }
-                IncomeTotals[4][tk] += IncomeTotals[3][i1];
-                ExpenseTotals[4][tk] += ExpenseTotals[3][i1];
+                IncomeTotals[4][band] += IncomeTotals[3][i1];
+                ExpenseTotals[4][band] += ExpenseTotals[3][i1];
                 for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[4][i2][tk, i3] += AddInfoIncomeTotals[3][i2][i1, i3];
-                        AddInfoExpenseTotals[4][i2][tk, i3] += AddInfoExpenseTotals[3][i2][i1, i3];
+                        AddInfoIncomeTotals[4][i2][band, i3] += AddInfoIncomeTotals[3][i2][i1, i3];
+                        AddInfoExpenseTotals[4][i2][band, i3] += AddInfoExpenseTotals[3][i2][i1, i3];
                     }
                 }
             }
             for (i1 = 0; i1 < dtcnt; i1++)
             {
-                tk = FindDateBand(3, PeriodStarts[4][i1 + 1].AddDays(-1));
+                band = FindDateBand(3, PeriodStarts[4][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
                 {
-                    if (tk == -1)
+                    if (band == -1)
                     {
                         AccountTotals[4][i1, i2] = 0;
                     }
-                    else if (tk == -2)
+                    else if (band == -2)
                     {
                         AccountTotals[4][i1, i2] = AccountTotals[3][PeriodStarts[3].Length - 2, i2];
                     }
                     else
                     {
-                        AccountTotals[4][i1, i2] = AccountTotals[3][tk, i2];
+                        AccountTotals[4][i1, i2] = AccountTotals[3][band, i2];
                     }
                 }
             }
@@ -663,39 +663,39 @@ namespace Kakeibo
             //半期単位の集計結果を年度へ足し込む
             for (i1 = 0; i1 < PeriodStarts[4].Length - 1; i1++)
             {
-                tk = FindDateBand(5, PeriodStarts[4][i1]);
+                band = FindDateBand(5, PeriodStarts[4][i1]);
                 for (i2 = 0; i2 < Ledger.CategoryData.Count; i2++)
                 {
-                    CategoryTotals[5][tk, i2] += CategoryTotals[4][i1, i2];
-                    BalanceMatrix[5][tk, i2] += BalanceMatrix[4][i1, i2];
+                    CategoryTotals[5][band, i2] += CategoryTotals[4][i1, i2];
+                    BalanceMatrix[5][band, i2] += BalanceMatrix[4][i1, i2];
                 }
-                IncomeTotals[5][tk] += IncomeTotals[4][i1];
-                ExpenseTotals[5][tk] += ExpenseTotals[4][i1];
+                IncomeTotals[5][band] += IncomeTotals[4][i1];
+                ExpenseTotals[5][band] += ExpenseTotals[4][i1];
                 for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[5][i2][tk, i3] += AddInfoIncomeTotals[4][i2][i1, i3];
-                        AddInfoExpenseTotals[5][i2][tk, i3] += AddInfoExpenseTotals[4][i2][i1, i3];
+                        AddInfoIncomeTotals[5][i2][band, i3] += AddInfoIncomeTotals[4][i2][i1, i3];
+                        AddInfoExpenseTotals[5][i2][band, i3] += AddInfoExpenseTotals[4][i2][i1, i3];
                     }
                 }
             }
             for (i1 = 0; i1 < dtcnt; i1++)
             {
-                tk = FindDateBand(4, PeriodStarts[5][i1 + 1].AddDays(-1));
+                band = FindDateBand(4, PeriodStarts[5][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
                 {
-                    if (tk == -1)
+                    if (band == -1)
                     {
                         AccountTotals[5][i1, i2] = 0;
                     }
-                    else if (tk == -2)
+                    else if (band == -2)
                     {
                         AccountTotals[5][i1, i2] = AccountTotals[4][PeriodStarts[4].Length - 2, i2];
                     }
                     else
                     {
-                        AccountTotals[5][i1, i2] = AccountTotals[4][tk, i2];
+                        AccountTotals[5][i1, i2] = AccountTotals[4][band, i2];
                     }
                 }
             }
@@ -761,7 +761,7 @@ namespace Kakeibo
             }
             #endregion
 
-            this.Text = autok;
+            this.Text = savedTitle;
         }
 
         #region ConvertToMonthlyAmount
@@ -769,8 +769,7 @@ namespace Kakeibo
         public long ConvertToMonthlyAmount(int periodkind, long amount)
         {
             long result = 0;
-            int loop = periodkind;
-            switch (loop)
+            switch (periodkind)
             {
                 case 0:
                     {
@@ -810,7 +809,7 @@ namespace Kakeibo
 
                 case 6:
                     {
-                        result = ((amount / 30) * (EndDates[periodkind].Ticks / 864000000000L - RangeStarts[periodkind].Ticks / 864000000000L + 1));
+                        result = ((amount / 30) * (EndDates[periodkind].Ticks / TimeSpanDay - RangeStarts[periodkind].Ticks / TimeSpanDay + 1));
                         break;
                     }
             }
@@ -819,7 +818,7 @@ namespace Kakeibo
 
         #endregion
 
-        #region PrivateSub，イベントプロシージャーの構築群
+        #region イベントプロシージャーの構築群
         private void HandleResize(object eventSender, EventArgs eventArgs)
         {
             //画面が最小化された場合と、読込み前（Monoは自動拡大縮小で呼ぶ）は、何もしない
