@@ -32,21 +32,21 @@ namespace Kakeibo
 				}
 			}
 
-			SearchPanelView.Text = "選択行をパターンに追加";
-			SearchPanelView.TypeIndex = 3;
-			SearchPanelView.MonthIndex = 0;
-			SearchPanelView.DayIndex = 0;
-			SearchPanelView.WeekdayIndex = 0;
-			SearchPanelView.ShiftIndex = 0;
-			SearchPanelView.BeginYearIndex = DateTime.Today.Year - 2000;
-			SearchPanelView.BeginMonthIndex = DateTime.Today.Month - 1;
-			SearchPanelView.EndYearIndex = -1;
-			SearchPanelView.EndMonthIndex = 11;
-			SearchPanelView.PatternName = "";
+			RepeatDayDialog.Text = "選択行をパターンに追加";
+			RepeatDayDialog.TypeIndex = 3;
+			RepeatDayDialog.MonthIndex = 0;
+			RepeatDayDialog.DayIndex = 0;
+			RepeatDayDialog.WeekdayIndex = 0;
+			RepeatDayDialog.ShiftIndex = 0;
+			RepeatDayDialog.BeginYearIndex = DateTime.Today.Year - 2000;
+			RepeatDayDialog.BeginMonthIndex = DateTime.Today.Month - 1;
+			RepeatDayDialog.EndYearIndex = -1;
+			RepeatDayDialog.EndMonthIndex = 11;
+			RepeatDayDialog.PatternName = "";
 			ClearAllShortcuts();
-			SearchPanelView.ShowDialog();
+			RepeatDayDialog.ShowDialog();
 			RefreshShortcuts();
-			if (SearchPanelView.TypeIndex == -1) return;
+			if (RepeatDayDialog.TypeIndex == -1) return;
 			long ticks = DateTime.Now.Ticks;
 			rows.Sort();
 			for (int j=0;j<rows.Count;j++)
@@ -62,19 +62,19 @@ namespace Kakeibo
 				pattern.Category = money.Category;
 				pattern.Money = money.Money;
 				// パターン名 = 名称
-				pattern.Name = SearchPanelView.PatternName;
+				pattern.Name = RepeatDayDialog.PatternName;
 				// メモ
 				pattern.Memo = money.Memo;
 				// 繰り返し方法
-				pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonthIndex;
-				pattern.RepeatDay.BeginYear = SearchPanelView.BeginYearIndex;
-				pattern.RepeatDay.Day = SearchPanelView.DayIndex;
-				pattern.RepeatDay.Days = SearchPanelView.WeekdayIndex;
-				pattern.RepeatDay.EndMonth = SearchPanelView.EndMonthIndex;
-				pattern.RepeatDay.EndYear = SearchPanelView.EndYearIndex;
-				pattern.RepeatDay.Month = SearchPanelView.MonthIndex;
-				pattern.RepeatDay.Shift = SearchPanelView.ShiftIndex;
-				pattern.RepeatDay.Type = SearchPanelView.TypeIndex;
+				pattern.RepeatDay.BeginMonth = RepeatDayDialog.BeginMonthIndex;
+				pattern.RepeatDay.BeginYear = RepeatDayDialog.BeginYearIndex;
+				pattern.RepeatDay.Day = RepeatDayDialog.DayIndex;
+				pattern.RepeatDay.Days = RepeatDayDialog.WeekdayIndex;
+				pattern.RepeatDay.EndMonth = RepeatDayDialog.EndMonthIndex;
+				pattern.RepeatDay.EndYear = RepeatDayDialog.EndYearIndex;
+				pattern.RepeatDay.Month = RepeatDayDialog.MonthIndex;
+				pattern.RepeatDay.Shift = RepeatDayDialog.ShiftIndex;
+				pattern.RepeatDay.Type = RepeatDayDialog.TypeIndex;
 				// Tick を現在時刻で更新する
 				pattern.Ticks = ticks++;
 			}
@@ -95,7 +95,7 @@ namespace Kakeibo
 			if (wasEnabled == false) return;
 
 			ClearAllShortcuts();
-			Shortcuts.ShowDialog();
+			ConfigDialog.ShowDialog();
 
 			if (MainTabs.SelectedIndex == 3)
 			{
@@ -158,36 +158,36 @@ namespace Kakeibo
 			// 初期選択日付を設定
 			if (LastCloseTime == DateTime.MaxValue)
 			{
-				ItemAttributes.Calendar.SelectionStart = ClickedDate;
+				CalendarDialog.Calendar.SelectionStart = ClickedDate;
 			}
 			else
 			{
-				ItemAttributes.Calendar.SelectionStart = LastCloseTime;
+				CalendarDialog.Calendar.SelectionStart = LastCloseTime;
 			}
 			Rectangle currentBounds = MoneyGrid.GetCellDisplayRectangle(ActiveColumn, ActiveRow, false);
 			Point screen = MoneyGrid.PointToScreen(
 					new Point(currentBounds.X, currentBounds.Y + currentBounds.Height));
 			// 横幅に合わせて調整
-			if (screen.X + ItemAttributes.Width > Screen.PrimaryScreen.WorkingArea.Width)
+			if (screen.X + CalendarDialog.Width > Screen.PrimaryScreen.WorkingArea.Width)
 			{
-				screen.X = Screen.PrimaryScreen.WorkingArea.Width - ItemAttributes.Width;
+				screen.X = Screen.PrimaryScreen.WorkingArea.Width - CalendarDialog.Width;
 			}
 			// 縦の長さに合わせて調整
-			if (screen.Y + ItemAttributes.Height > Screen.PrimaryScreen.WorkingArea.Height)
+			if (screen.Y + CalendarDialog.Height > Screen.PrimaryScreen.WorkingArea.Height)
 			{
-				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - ItemAttributes.Height;
+				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - CalendarDialog.Height;
 			}
-			ItemAttributes.Location = new Point(screen.X, screen.Y);
+			CalendarDialog.Location = new Point(screen.X, screen.Y);
 
 			// 表示
 			ClearAllShortcuts();
-			ItemAttributes.ShowDialog();
+			CalendarDialog.ShowDialog();
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (ItemAttributes.SelectedDate != DateTime.MaxValue)
+			if (CalendarDialog.SelectedDate != DateTime.MaxValue)
 			{
-				LastCloseTime = ItemAttributes.SelectedDate;
+				LastCloseTime = CalendarDialog.SelectedDate;
 			}
 			MoneyGrid[ActiveColumn, ActiveRow].Value = LastCloseTime.ToString(DateFormat, Culture);
 		}
@@ -203,16 +203,16 @@ namespace Kakeibo
 			Point screen = MoneyGrid.PointToScreen(
 					new Point(currentBounds.X, currentBounds.Y + currentBounds.Height));
 			// 横幅に合わせて調整
-			if (screen.X + Picker.Width > Screen.PrimaryScreen.WorkingArea.Width)
+			if (screen.X + CategoryTreeDialog.Width > Screen.PrimaryScreen.WorkingArea.Width)
 			{
-				screen.X = Screen.PrimaryScreen.WorkingArea.Width - Picker.Width;
+				screen.X = Screen.PrimaryScreen.WorkingArea.Width - CategoryTreeDialog.Width;
 			}
 			// 縦の長さに合わせて調整
-			if (screen.Y + Picker.Height > Screen.PrimaryScreen.WorkingArea.Height)
+			if (screen.Y + CategoryTreeDialog.Height > Screen.PrimaryScreen.WorkingArea.Height)
 			{
-				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - Picker.Height;
+				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - CategoryTreeDialog.Height;
 			}
-			Picker.Location = new Point(screen.X, screen.Y);
+			CategoryTreeDialog.Location = new Point(screen.X, screen.Y);
 
 			// TreeView のアイテム位置調整
 			RestoreExpandedState();
@@ -229,15 +229,15 @@ namespace Kakeibo
 			CategoryTree.SelectedNode = node;
 			// 表示
 			ClearAllShortcuts();
-			Picker.ShowDialog();
+			CategoryTreeDialog.ShowDialog();
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (Picker.LastSelection != 32767)
+			if (CategoryTreeDialog.LastSelection != 32767)
 			{
-				CurrentCategory = Picker.LastSelection;
+				CurrentCategory = CategoryTreeDialog.LastSelection;
 			}
-			if (Picker.LastSelection != 32767)
+			if (CategoryTreeDialog.LastSelection != 32767)
 			{
 				MoneyGrid[ActiveColumn, ActiveRow].Value = GetCategoryName(CurrentCategory);
 			}
@@ -320,12 +320,12 @@ namespace Kakeibo
 			// 現在の金額を表示
 			if (Ledger.MoneyData[ActiveRow].Money == Int64.MaxValue)
 			{
-				HeaderPanelView.InputBox.Text = "";
+				CalcBox.InputBox.Text = "";
 			}
 			else
 			{
-				HeaderPanelView.InputBox.Text = Ledger.MoneyData[ActiveRow].Money.ToString();
-				HeaderPanelView.InputBox.Select(HeaderPanelView.InputBox.Text.Length, 0);
+				CalcBox.InputBox.Text = Ledger.MoneyData[ActiveRow].Money.ToString();
+				CalcBox.InputBox.Select(CalcBox.InputBox.Text.Length, 0);
 			}
 
 			// 表示位置を取得して移動
@@ -333,25 +333,25 @@ namespace Kakeibo
 			Point screen = MoneyGrid.PointToScreen(
 					new Point(currentBounds.X, currentBounds.Y + currentBounds.Height));
 			// 横幅に合わせて調整
-			if (screen.X + HeaderPanelView.Width > Screen.PrimaryScreen.WorkingArea.Width)
+			if (screen.X + CalcBox.Width > Screen.PrimaryScreen.WorkingArea.Width)
 			{
-				screen.X = Screen.PrimaryScreen.WorkingArea.Width - HeaderPanelView.Width;
+				screen.X = Screen.PrimaryScreen.WorkingArea.Width - CalcBox.Width;
 			}
 			// 縦の長さに合わせて調整
-			if (screen.Y + HeaderPanelView.Height > Screen.PrimaryScreen.WorkingArea.Height)
+			if (screen.Y + CalcBox.Height > Screen.PrimaryScreen.WorkingArea.Height)
 			{
-				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - HeaderPanelView.Height;
+				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - CalcBox.Height;
 			}
-			HeaderPanelView.Location = new Point(screen.X, screen.Y);
+			CalcBox.Location = new Point(screen.X, screen.Y);
 
 			// 表示
 			ClearAllShortcuts();
-			HeaderPanelView.ShowDialog();
+			CalcBox.ShowDialog();
 			RefreshShortcuts();
 
-			if (HeaderPanelView.WasVisible == false)
+			if (CalcBox.WasVisible == false)
 			{
-				LastTicks = HeaderPanelView.Result;
+				LastTicks = CalcBox.Result;
 				MoneyGrid[ActiveColumn, ActiveRow].Value = LastTicks.ToString("N0");
 			}
 		}

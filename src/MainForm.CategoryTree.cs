@@ -764,20 +764,20 @@ namespace Kakeibo
                 LastKey = e.KeyCode;
                 if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return)
                 {
-                    Picker.LastSelection = GetCategoryIndex(CategoryTree.SelectedNode);
+                    CategoryTreeDialog.LastSelection = GetCategoryIndex(CategoryTree.SelectedNode);
                     SaveExpandedState();
                     CopyInProgress = true;
 
                     ShowStatusText();
-                    Picker.Close();
+                    CategoryTreeDialog.Close();
                 }
                 else if (e.KeyCode == Keys.Escape)
                 {
-                    Picker.LastSelection = 32767;
+                    CategoryTreeDialog.LastSelection = 32767;
                     SaveExpandedState();
 
                     ShowStatusText();
-                    Picker.Close();
+                    CategoryTreeDialog.Close();
                 }
             }
 
@@ -799,11 +799,11 @@ namespace Kakeibo
                 }
                 if (e.Button == MouseButtons.Left)
                 {
-                    Picker.LastSelection = GetCategoryIndex(e.Node);
+                    CategoryTreeDialog.LastSelection = GetCategoryIndex(e.Node);
                     SaveExpandedState();
                     CopyInProgress = true;
                     ShowStatusText();
-                    Picker.Close();
+                    CategoryTreeDialog.Close();
                     return;
                 }
                 if (e.Button == MouseButtons.Right)

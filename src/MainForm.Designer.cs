@@ -212,7 +212,7 @@ namespace Kakeibo
             AccountCommentColumn = new DataGridViewTextBoxColumn();
             AccountCreditColumn = new DataGridViewTextBoxColumn();
             PatternTab = new TabPage();
-            TransferPicker = new CategoryGridView();
+            PatternSheet = new CategoryGridView();
             PatternNameColumn = new DataGridViewTextBoxColumn();
             PatternDateColumn = new DataGridViewTextBoxColumn();
             PatternCategoryColumn = new DataGridViewComboBoxColumn();
@@ -291,7 +291,7 @@ namespace Kakeibo
             AccountSplitter.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)AddInfoSheet).BeginInit();
             PatternTab.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)TransferPicker).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)PatternSheet).BeginInit();
             PatternMenu.SuspendLayout();
             DragMenu.SuspendLayout();
             SuspendLayout();
@@ -1987,7 +1987,7 @@ namespace Kakeibo
             // 
             // PatternTab
             // 
-            PatternTab.Controls.Add(TransferPicker);
+            PatternTab.Controls.Add(PatternSheet);
             PatternTab.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
             PatternTab.Location = new Point(4, 22);
             PatternTab.Name = "tabPattern";
@@ -1996,12 +1996,12 @@ namespace Kakeibo
             PatternTab.Text = "パターン";
             PatternTab.UseVisualStyleBackColor = true;
             // 
-            // TransferPicker
+            // PatternSheet
             // 
-            TransferPicker.AllowUserToAddRows = false;
-            TransferPicker.AllowUserToDeleteRows = false;
-            TransferPicker.AllowUserToResizeRows = false;
-            TransferPicker.BorderStyle = BorderStyle.None;
+            PatternSheet.AllowUserToAddRows = false;
+            PatternSheet.AllowUserToDeleteRows = false;
+            PatternSheet.AllowUserToResizeRows = false;
+            PatternSheet.BorderStyle = BorderStyle.None;
             dataGridViewCellStyle20.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle20.BackColor = SystemColors.Control;
             dataGridViewCellStyle20.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
@@ -2009,31 +2009,31 @@ namespace Kakeibo
             dataGridViewCellStyle20.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle20.SelectionForeColor = SystemColors.HighlightText;
             dataGridViewCellStyle20.WrapMode = DataGridViewTriState.True;
-            TransferPicker.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle20;
-            TransferPicker.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            TransferPicker.Columns.AddRange(new DataGridViewColumn[] { PatternNameColumn, PatternDateColumn, PatternCategoryColumn, PatternMoneyColumn, PatternMemoColumn, PatternAccountColumn });
-            TransferPicker.ContextMenuStrip = PatternMenu;
-            TransferPicker.Dock = DockStyle.Fill;
-            TransferPicker.EditMode = DataGridViewEditMode.EditOnKeystroke;
-            TransferPicker.ImeMode = ImeMode.NoControl;
-            TransferPicker.Location = new Point(0, 0);
-            TransferPicker.Name = "PatternSheet";
-            TransferPicker.RowHeadersVisible = false;
-            TransferPicker.RowTemplate.Height = 21;
-            TransferPicker.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            TransferPicker.ShowCellErrors = false;
-            TransferPicker.ShowCellToolTips = false;
-            TransferPicker.ShowEditingIcon = false;
-            TransferPicker.ShowRowErrors = false;
-            TransferPicker.Size = new Size(624, 318);
-            TransferPicker.TabIndex = 0;
-            TransferPicker.CellValueChanged += new DataGridViewCellEventHandler(GridCellEndEdit);
-            TransferPicker.DoubleClick += new EventHandler(EditRepeatDayClick);
-            TransferPicker.CellEndEdit += new DataGridViewCellEventHandler(GridCellLeave);
-            TransferPicker.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(GridEditingControlShowing);
-            TransferPicker.KeyDown += new KeyEventHandler(GridKeyDown);
-            TransferPicker.CellEnter += new DataGridViewCellEventHandler(GridCellClick);
-            TransferPicker.ColumnWidthChanged += new DataGridViewColumnEventHandler(GridColumnResized);
+            PatternSheet.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle20;
+            PatternSheet.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            PatternSheet.Columns.AddRange(new DataGridViewColumn[] { PatternNameColumn, PatternDateColumn, PatternCategoryColumn, PatternMoneyColumn, PatternMemoColumn, PatternAccountColumn });
+            PatternSheet.ContextMenuStrip = PatternMenu;
+            PatternSheet.Dock = DockStyle.Fill;
+            PatternSheet.EditMode = DataGridViewEditMode.EditOnKeystroke;
+            PatternSheet.ImeMode = ImeMode.NoControl;
+            PatternSheet.Location = new Point(0, 0);
+            PatternSheet.Name = "PatternSheet";
+            PatternSheet.RowHeadersVisible = false;
+            PatternSheet.RowTemplate.Height = 21;
+            PatternSheet.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            PatternSheet.ShowCellErrors = false;
+            PatternSheet.ShowCellToolTips = false;
+            PatternSheet.ShowEditingIcon = false;
+            PatternSheet.ShowRowErrors = false;
+            PatternSheet.Size = new Size(624, 318);
+            PatternSheet.TabIndex = 0;
+            PatternSheet.CellValueChanged += new DataGridViewCellEventHandler(GridCellEndEdit);
+            PatternSheet.DoubleClick += new EventHandler(EditRepeatDayClick);
+            PatternSheet.CellEndEdit += new DataGridViewCellEventHandler(GridCellLeave);
+            PatternSheet.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(GridEditingControlShowing);
+            PatternSheet.KeyDown += new KeyEventHandler(GridKeyDown);
+            PatternSheet.CellEnter += new DataGridViewCellEventHandler(GridCellClick);
+            PatternSheet.ColumnWidthChanged += new DataGridViewColumnEventHandler(GridColumnResized);
             // 
             // PatternNameColumn
             // 
@@ -2393,7 +2393,7 @@ namespace Kakeibo
             AccountSplitter.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)AddInfoSheet).EndInit();
             PatternTab.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)TransferPicker).EndInit();
+            ((System.ComponentModel.ISupportInitialize)PatternSheet).EndInit();
             PatternMenu.ResumeLayout(false);
             DragMenu.ResumeLayout(false);
             ResumeLayout(false);

@@ -36,8 +36,8 @@ namespace Kakeibo
                 return;
             }
 
-            DataGridViewCell[] arr = new DataGridViewCell[TransferPicker.SelectedCells.Count];
-            TransferPicker.SelectedCells.CopyTo(arr, 0);
+            DataGridViewCell[] arr = new DataGridViewCell[PatternSheet.SelectedCells.Count];
+            PatternSheet.SelectedCells.CopyTo(arr, 0);
             List<int> row = new List<int>();
             for (int j = 0; j < arr.Length; j++)
             {
@@ -66,42 +66,42 @@ namespace Kakeibo
         //日付設定
         private void EditRepeatDayClick(object sender, EventArgs e)
         {
-            if (TransferPicker.CurrentCell != null && TransferPicker.CurrentCell.ColumnIndex == 1)
+            if (PatternSheet.CurrentCell != null && PatternSheet.CurrentCell.ColumnIndex == 1)
             {
-                int i = TransferPicker.CurrentCell.RowIndex;
+                int i = PatternSheet.CurrentCell.RowIndex;
                 ClassInputPattern pattern = InputPatterns[i];
 
-                SearchPanelView.Text = "日付設定";
-                SearchPanelView.TypeIndex = pattern.RepeatDay.Type;
-                SearchPanelView.MonthIndex = pattern.RepeatDay.Month;
-                SearchPanelView.DayIndex = pattern.RepeatDay.Day;
-                SearchPanelView.WeekdayIndex = pattern.RepeatDay.Days;
-                SearchPanelView.ShiftIndex = pattern.RepeatDay.Shift;
-                SearchPanelView.BeginYearIndex = pattern.RepeatDay.BeginYear;
-                SearchPanelView.EndYearIndex = pattern.RepeatDay.EndYear;
-                SearchPanelView.BeginMonthIndex = pattern.RepeatDay.BeginMonth;
-                SearchPanelView.EndMonthIndex = pattern.RepeatDay.EndMonth;
-                SearchPanelView.PatternName = pattern.Name;
+                RepeatDayDialog.Text = "日付設定";
+                RepeatDayDialog.TypeIndex = pattern.RepeatDay.Type;
+                RepeatDayDialog.MonthIndex = pattern.RepeatDay.Month;
+                RepeatDayDialog.DayIndex = pattern.RepeatDay.Day;
+                RepeatDayDialog.WeekdayIndex = pattern.RepeatDay.Days;
+                RepeatDayDialog.ShiftIndex = pattern.RepeatDay.Shift;
+                RepeatDayDialog.BeginYearIndex = pattern.RepeatDay.BeginYear;
+                RepeatDayDialog.EndYearIndex = pattern.RepeatDay.EndYear;
+                RepeatDayDialog.BeginMonthIndex = pattern.RepeatDay.BeginMonth;
+                RepeatDayDialog.EndMonthIndex = pattern.RepeatDay.EndMonth;
+                RepeatDayDialog.PatternName = pattern.Name;
 
                 ClearAllShortcuts();
-                SearchPanelView.ShowDialog();
+                RepeatDayDialog.ShowDialog();
                 RefreshShortcuts();
 
-                if (SearchPanelView.TypeIndex != -1)
+                if (RepeatDayDialog.TypeIndex != -1)
                 {
-                    pattern.RepeatDay.Type = SearchPanelView.TypeIndex;
-                    pattern.RepeatDay.Month = SearchPanelView.MonthIndex;
-                    pattern.RepeatDay.Day = SearchPanelView.DayIndex;
-                    pattern.RepeatDay.Days = SearchPanelView.WeekdayIndex;
-                    pattern.RepeatDay.Shift = SearchPanelView.ShiftIndex;
-                    pattern.RepeatDay.BeginYear = SearchPanelView.BeginYearIndex;
-                    pattern.RepeatDay.EndYear = SearchPanelView.EndYearIndex;
-                    pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonthIndex;
-                    pattern.RepeatDay.EndMonth = SearchPanelView.EndMonthIndex;
-                    pattern.Name = SearchPanelView.PatternName;
+                    pattern.RepeatDay.Type = RepeatDayDialog.TypeIndex;
+                    pattern.RepeatDay.Month = RepeatDayDialog.MonthIndex;
+                    pattern.RepeatDay.Day = RepeatDayDialog.DayIndex;
+                    pattern.RepeatDay.Days = RepeatDayDialog.WeekdayIndex;
+                    pattern.RepeatDay.Shift = RepeatDayDialog.ShiftIndex;
+                    pattern.RepeatDay.BeginYear = RepeatDayDialog.BeginYearIndex;
+                    pattern.RepeatDay.EndYear = RepeatDayDialog.EndYearIndex;
+                    pattern.RepeatDay.BeginMonth = RepeatDayDialog.BeginMonthIndex;
+                    pattern.RepeatDay.EndMonth = RepeatDayDialog.EndMonthIndex;
+                    pattern.Name = RepeatDayDialog.PatternName;
 
-                    TransferPicker[1, i].Value = FormatRepeatDay(pattern.RepeatDay);
-                    TransferPicker[0, i].Value = pattern.Name;
+                    PatternSheet[1, i].Value = FormatRepeatDay(pattern.RepeatDay);
+                    PatternSheet[0, i].Value = pattern.Name;
                     MarkChangedAndLog("", true, false);
                 }
             }
@@ -113,19 +113,19 @@ namespace Kakeibo
             IsCellEditing = false;
 
             //追加情報の列を揃える
-            while (TransferPicker.Columns.Count > Ledger.AddInfoList.Count + 5)
+            while (PatternSheet.Columns.Count > Ledger.AddInfoList.Count + 5)
             {
-                TransferPicker.Columns.RemoveAt(TransferPicker.Columns.Count - 1);
+                PatternSheet.Columns.RemoveAt(PatternSheet.Columns.Count - 1);
             }
-            while (TransferPicker.Columns.Count < Ledger.AddInfoList.Count + 5)
+            while (PatternSheet.Columns.Count < Ledger.AddInfoList.Count + 5)
             {
                 DataGridViewComboBoxColumn column = new DataGridViewComboBoxColumn();
                 column.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
                 column.FlatStyle = FlatStyle.Flat;
                 column.MinimumWidth = 20;
-                TransferPicker.Columns.Add(column);
+                PatternSheet.Columns.Add(column);
             }
-            for (int i = 0; i < TransferPicker.Columns.Count; i++)
+            for (int i = 0; i < PatternSheet.Columns.Count; i++)
             {
                 if (PatternColumnWidths.Count <= i)
                 {
@@ -133,12 +133,12 @@ namespace Kakeibo
                 }
                 if (IsInitializing)
                 {
-                    TransferPicker.Columns[i].Width = PatternColumnWidths[i];
+                    PatternSheet.Columns[i].Width = PatternColumnWidths[i];
                 }
             }
 
             //分類と追加情報の選択肢（" "は変更なし）
-            DataGridViewComboBoxColumn categoryColumn = (DataGridViewComboBoxColumn)TransferPicker.Columns[2];
+            DataGridViewComboBoxColumn categoryColumn = (DataGridViewComboBoxColumn)PatternSheet.Columns[2];
             categoryColumn.Items.Clear();
             categoryColumn.Items.Add(" ");
             for (int i = 0; i < Ledger.CategoryNode.Count; i++)
@@ -147,25 +147,25 @@ namespace Kakeibo
             }
             for (int i = 0; i < Ledger.AddInfoList.Count; i++)
             {
-                DataGridViewComboBoxColumn column = (DataGridViewComboBoxColumn)TransferPicker.Columns[i + 5];
+                DataGridViewComboBoxColumn column = (DataGridViewComboBoxColumn)PatternSheet.Columns[i + 5];
                 column.HeaderText = ColumnDefinitions[i + 6].Name;
                 column.Items.Clear();
                 column.Items.AddRange(AddInfoValuesShifted[i]);
             }
 
-            TransferPicker.Rows.Clear();
+            PatternSheet.Rows.Clear();
             for (int j = 0; j < InputPatterns.Count; j++)
             {
                 ClassInputPattern pattern = InputPatterns[j];
-                TransferPicker.Rows.Add();
-                TransferPicker[0, j].Value = pattern.Name;
-                TransferPicker[1, j].Value = FormatRepeatDay(pattern.RepeatDay);
-                TransferPicker[2, j].Value = pattern.Category == 32767 ? " " : Ledger.CategoryNode[pattern.Category].Text;
-                TransferPicker[3, j].Value = pattern.Money == long.MaxValue ? "" : pattern.Money.ToString("N0");
-                TransferPicker[4, j].Value = pattern.Memo;
+                PatternSheet.Rows.Add();
+                PatternSheet[0, j].Value = pattern.Name;
+                PatternSheet[1, j].Value = FormatRepeatDay(pattern.RepeatDay);
+                PatternSheet[2, j].Value = pattern.Category == 32767 ? " " : Ledger.CategoryNode[pattern.Category].Text;
+                PatternSheet[3, j].Value = pattern.Money == long.MaxValue ? "" : pattern.Money.ToString("N0");
+                PatternSheet[4, j].Value = pattern.Memo;
                 for (int i = 0; i < pattern.AddInfo.Count && i < Ledger.AddInfoList.Count; i++)
                 {
-                    TransferPicker[i + 5, j].Value = pattern.AddInfo[i] == 32767 ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
+                    PatternSheet[i + 5, j].Value = pattern.AddInfo[i] == 32767 ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
                 }
             }
 
@@ -193,7 +193,7 @@ namespace Kakeibo
 
             int colIdx = e.ColumnIndex;
             int rowIdx = e.RowIndex;
-            string newValue = (string)TransferPicker[colIdx, rowIdx].Value;
+            string newValue = (string)PatternSheet[colIdx, rowIdx].Value;
             if (newValue == null)
             {
                 newValue = "";
@@ -213,7 +213,7 @@ namespace Kakeibo
 
                 InputPatterns[rowIdx].Name = convStr;
                 IsCellEditing = false;
-                TransferPicker[0, e.RowIndex].Value = convStr;
+                PatternSheet[0, e.RowIndex].Value = convStr;
                 IsCellEditing = true;
 
                 MarkChangedAndLog("", true, false);
@@ -289,11 +289,11 @@ namespace Kakeibo
         {
             if (e.ColumnIndex == 0 || e.ColumnIndex == 4)
             {
-                ApplyImeMode(TransferPicker);
+                ApplyImeMode(PatternSheet);
             }
             else
             {
-                TransferPicker.ImeMode = ImeMode.Disable;
+                PatternSheet.ImeMode = ImeMode.Disable;
             }
         }
 
@@ -302,73 +302,73 @@ namespace Kakeibo
         {
             string result = "";
 
-            SearchPanelView.BeginYearComboBox.Items.Clear();
-            SearchPanelView.EndYearComboBox.Items.Clear();
+            RepeatDayDialog.BeginYearComboBox.Items.Clear();
+            RepeatDayDialog.EndYearComboBox.Items.Clear();
             if (UseEraYear == true)
             {
-                SearchPanelView.BeginYearComboBox.Items.AddRange(SearchPanelView.EraYears);
-                SearchPanelView.EndYearComboBox.Items.AddRange(SearchPanelView.EraYears);
+                RepeatDayDialog.BeginYearComboBox.Items.AddRange(RepeatDayDialog.EraYears);
+                RepeatDayDialog.EndYearComboBox.Items.AddRange(RepeatDayDialog.EraYears);
             }
             else
             {
-                SearchPanelView.BeginYearComboBox.Items.AddRange(SearchPanelView.WesternYears);
-                SearchPanelView.EndYearComboBox.Items.AddRange(SearchPanelView.WesternYears);
+                RepeatDayDialog.BeginYearComboBox.Items.AddRange(RepeatDayDialog.WesternYears);
+                RepeatDayDialog.EndYearComboBox.Items.AddRange(RepeatDayDialog.WesternYears);
             }
 
-            string str_m = (string)SearchPanelView.MonthComboBox.Items[rep.Month];
-            string str_d = (string)SearchPanelView.DayComboBox.Items[rep.Day];
-            string str_ds = (string)SearchPanelView.WeekdayComboBox.Items[rep.Days];
-            string str_s;
+            string monthText = (string)RepeatDayDialog.MonthComboBox.Items[rep.Month];
+            string dayText = (string)RepeatDayDialog.DayComboBox.Items[rep.Day];
+            string weekdayText = (string)RepeatDayDialog.WeekdayComboBox.Items[rep.Days];
+            string shiftText;
             if (rep.Shift == 0)
             {
-                str_s = "";
+                shiftText = "";
             }
             else
             {
-                str_s = "(" + (string)SearchPanelView.ShiftComboBox.Items[rep.Shift] + ")";
+                shiftText = "(" + (string)RepeatDayDialog.ShiftComboBox.Items[rep.Shift] + ")";
             }
 
-            string str_begin;
+            string beginText;
             if (rep.BeginYear == -1)
             {
-                str_begin = "";
+                beginText = "";
             }
             else
             {
-                str_begin = (string)SearchPanelView.BeginYearComboBox.Items[rep.BeginYear] + (string)SearchPanelView.BeginMonthComboBox.Items[rep.BeginMonth];
+                beginText = (string)RepeatDayDialog.BeginYearComboBox.Items[rep.BeginYear] + (string)RepeatDayDialog.BeginMonthComboBox.Items[rep.BeginMonth];
             }
 
-            string str_end;
+            string endText;
             if (rep.EndYear == -1)
             {
-                str_end = "";
+                endText = "";
             }
             else
             {
-                str_end = (string)SearchPanelView.EndYearComboBox.Items[rep.EndYear] + (string)SearchPanelView.EndMonthComboBox.Items[rep.EndMonth];
+                endText = (string)RepeatDayDialog.EndYearComboBox.Items[rep.EndYear] + (string)RepeatDayDialog.EndMonthComboBox.Items[rep.EndMonth];
             }
 
-            string str_term;
-            if (str_begin == "" && str_end == "")
+            string termText;
+            if (beginText == "" && endText == "")
             {
-                str_term = "";
+                termText = "";
             }
             else
             {
-                str_term = " 適用 " + str_begin + "-" + str_end;
+                termText = " 適用 " + beginText + "-" + endText;
             }
 
             if (rep.Type == 0) //毎年
             {
-                result = "毎年" + str_m + str_d + str_s + str_term;
+                result = "毎年" + monthText + dayText + shiftText + termText;
             }
             else if (rep.Type == 1) //毎月
             {
-                result = "毎月" + str_d + str_s + str_term;
+                result = "毎月" + dayText + shiftText + termText;
             }
             else if (rep.Type == 2) //毎週
             {
-                result = "毎週" + str_ds + str_term;
+                result = "毎週" + weekdayText + termText;
             }
             else //手動
             {
@@ -412,7 +412,7 @@ namespace Kakeibo
         //入力画面の金額で数字のみチェックするための処理
         private void GridEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            if (TransferPicker.CurrentCell.ColumnIndex != 3)
+            if (PatternSheet.CurrentCell.ColumnIndex != 3)
             {
                 return;
             }
@@ -427,7 +427,7 @@ namespace Kakeibo
         }
         private void GridCellLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (TransferPicker.CurrentCell.ColumnIndex != 3)
+            if (PatternSheet.CurrentCell.ColumnIndex != 3)
             {
                 return;
             }
@@ -436,7 +436,7 @@ namespace Kakeibo
         }
         void EditingKeyPress(object sender, KeyPressEventArgs e)
         {
-            if (TransferPicker.CurrentCell.ColumnIndex == 3) //金額列であるかどうか
+            if (PatternSheet.CurrentCell.ColumnIndex == 3) //金額列であるかどうか
             {
                 e.Handled = true;
 
@@ -604,7 +604,7 @@ namespace Kakeibo
         //色やサイズの初期値
         public void InitColors()
         {
-            BaseFont = Shortcuts.FontSample.Font;
+            BaseFont = ConfigDialog.FontSample.Font;
             GridSize = new Size(1024, 768);
             ColorSunday = Color.Red;
             ColorSelectedBack = Color.LightCyan;
@@ -770,21 +770,21 @@ namespace Kakeibo
             {
                 OpacityPercent = 40; //読めないので
             }
-            double Opa = OpacityPercent / 100.0;
-            Entries.Opacity = Opa;
-            AddEntryDialog.Opacity = Opa;
-            HeaderPanelView.Opacity = Opa;
-            ItemAttributes.Opacity = Opa;
-            Picker.Opacity = Opa;
-            Shortcuts.Opacity = Opa;
-            CategoryView.Opacity = Opa;
-            CategoryPanelView.Opacity = Opa;
-            KeyMap.Opacity = Opa;
-            Categories.Opacity = Opa;
-            SearchPanelView.Opacity = Opa;
-            SearchPanel.Opacity = Opa;
-            FooterPanelView.Opacity = Opa;
-            Opacity = Opa;
+            double opacity = OpacityPercent / 100.0;
+            Entries.Opacity = opacity;
+            AddEntryDialog.Opacity = opacity;
+            CalcBox.Opacity = opacity;
+            CalendarDialog.Opacity = opacity;
+            CategoryTreeDialog.Opacity = opacity;
+            ConfigDialog.Opacity = opacity;
+            CategoryView.Opacity = opacity;
+            CategoryPanelView.Opacity = opacity;
+            KeyMap.Opacity = opacity;
+            Categories.Opacity = opacity;
+            RepeatDayDialog.Opacity = opacity;
+            SearchPanel.Opacity = opacity;
+            FooterPanelView.Opacity = opacity;
+            Opacity = opacity;
 
             //メニューの設定
             ApplyMenuSettings();
@@ -828,7 +828,7 @@ namespace Kakeibo
             EmptyIcon.MakeTransparent(ColorDiaryMark);
 
             //列幅変更時の処理を行わない
-            bool VarLastChanging = IsInitializing;
+            bool wasInitializing = IsInitializing;
             IsInitializing = true;
             for (int j = 0; j < ColumnDefinitions.Count; j++)
             {
@@ -846,7 +846,7 @@ namespace Kakeibo
                     }
                 }
             }
-            IsInitializing = VarLastChanging;
+            IsInitializing = wasInitializing;
 
             MoneyGrid.GridColor = ColorGridLine;
             MoneyGrid.BackgroundColor = ColorGridLine;
@@ -924,13 +924,13 @@ namespace Kakeibo
             }
 
             //列幅変更時の処理を行わない
-            VarLastChanging = IsInitializing;
+            wasInitializing = IsInitializing;
             IsInitializing = true;
             for (int i = 0; i < CategoryColumns.Count; i++)
             {
                 CalendarGrid.Columns[i].Width = CategoryColumns[i].Width;
             }
-            IsInitializing = VarLastChanging;
+            IsInitializing = wasInitializing;
 
             //列の並び順
             for (int j = CategoryColumns.Count - 1; j >= 0; j--)
@@ -1005,12 +1005,12 @@ namespace Kakeibo
 
             AddInfoList.Font = BaseFont;
 
-            TransferPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            TransferPicker.RowTemplate.Height = BaseFont.Height + 7;
-            TransferPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            TransferPicker.ColumnHeadersHeight = BaseFont.Height + 7;
+            PatternSheet.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            PatternSheet.RowTemplate.Height = BaseFont.Height + 7;
+            PatternSheet.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            PatternSheet.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            Picker.Size = PanelSize;
+            CategoryTreeDialog.Size = PanelSize;
 
             //ツリー画面
             CategoryTree.Font = BaseFont;
@@ -1030,13 +1030,13 @@ namespace Kakeibo
             AddInfoTextBox.Width = AddInfoList.ClientSize.Width;
             AddInfoTextBox.Height = BaseFont.Height;
 
-            HeaderPanelView.Width = CurrentMonth;
-            HeaderPanelView.MaximumSize = new Size(0, 0);
-            HeaderPanelView.MinimumSize = new Size(0, 0);
-            HeaderPanelView.ClientSize = new Size(HeaderPanelView.Width, BaseFont.Height + 5);
-            HeaderPanelView.MaximumSize = new Size(800, HeaderPanelView.Height);
-            HeaderPanelView.MinimumSize = new Size(100, HeaderPanelView.Height);
-            HeaderPanelView.InputBox.Font = BaseFont;
+            CalcBox.Width = CurrentMonth;
+            CalcBox.MaximumSize = new Size(0, 0);
+            CalcBox.MinimumSize = new Size(0, 0);
+            CalcBox.ClientSize = new Size(CalcBox.Width, BaseFont.Height + 5);
+            CalcBox.MaximumSize = new Size(800, CalcBox.Height);
+            CalcBox.MinimumSize = new Size(100, CalcBox.Height);
+            CalcBox.InputBox.Font = BaseFont;
         }
 
         //ショートカットキーとコンテキストメニューのサイズを反映する
@@ -1128,14 +1128,14 @@ namespace Kakeibo
             ResizeContextMenu(TotalMenu);
             ResizeContextMenu(GraphMenu);
         }
-        private void ResizeContextMenu(ContextMenuStrip csm)
+        private void ResizeContextMenu(ContextMenuStrip menu)
         {
-            csm.AutoSize = true;
-            int height = csm.Height;
-            int width = csm.Width;
-            csm.AutoSize = false;
-            csm.Width = width - 20;
-            csm.Height = height;
+            menu.AutoSize = true;
+            int height = menu.Height;
+            int width = menu.Width;
+            menu.AutoSize = false;
+            menu.Width = width - 20;
+            menu.Height = height;
         }
     }
 }

@@ -59,13 +59,13 @@ public partial class MainForm : System.Windows.Forms.Form
         AccountColumnWidths[3] = AddInfoSheet.Columns[5].Width;
         for(i = 0; i < PatternColumnWidths.Count; i ++)
         {
-            if(i > TransferPicker.Columns.Count - 1)
+            if(i > PatternSheet.Columns.Count - 1)
             {
                 PatternColumnWidths[i] = 100;
             }
             else
             {
-                PatternColumnWidths[i] = TransferPicker.Columns[i].Width;
+                PatternColumnWidths[i] = PatternSheet.Columns[i].Width;
             }
         }
         YearFrom = CategorySplitter.SplitterDistance;

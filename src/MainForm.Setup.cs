@@ -237,15 +237,15 @@ namespace Kakeibo
         {
             ApplyThemeToControl(Entries);
             ApplyThemeToControl(AddEntryDialog);
-            ApplyThemeToControl(HeaderPanelView);
-            ApplyThemeToControl(ItemAttributes);
-            ApplyThemeToControl(Picker);
-            ApplyThemeToControl(Shortcuts);
+            ApplyThemeToControl(CalcBox);
+            ApplyThemeToControl(CalendarDialog);
+            ApplyThemeToControl(CategoryTreeDialog);
+            ApplyThemeToControl(ConfigDialog);
             ApplyThemeToControl(CategoryView);
             ApplyThemeToControl(CategoryPanelView);
             ApplyThemeToControl(KeyMap);
             ApplyThemeToControl(Categories);
-            ApplyThemeToControl(SearchPanelView);
+            ApplyThemeToControl(RepeatDayDialog);
             ApplyThemeToControl(SearchPanel);
             ApplyThemeToControl(FooterPanelView);
             ApplyThemeToControl(CategoryTree);
@@ -260,7 +260,7 @@ namespace Kakeibo
             ApplyThemeToControl(AccountContextMenu);
             ApplyThemeToControl(PatternMenu);
             ApplyThemeToControl(ToolsMenu);
-            ApplyThemeToControl(Shortcuts.BackupPathLabel);
+            ApplyThemeToControl(ConfigDialog.BackupPathLabel);
             ApplyThemeToControl(AddEntryDialog.ajy);
             ApplyThemeToControl(AddEntryDialog.ajz);
         }

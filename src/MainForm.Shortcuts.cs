@@ -117,8 +117,8 @@ namespace Kakeibo {
 		public string FormatShortcutText(Keys key, bool alt, bool ctrl) {
 			int found = -1;
 			int i;
-			for (i = 0; i < Shortcuts.KeyCodes.Length; i++) {
-				if (Shortcuts.KeyCodes[i] == key) {
+			for (i = 0; i < ConfigDialog.KeyCodes.Length; i++) {
+				if (ConfigDialog.KeyCodes[i] == key) {
 					found = i;
 				}
 			}
@@ -126,7 +126,7 @@ namespace Kakeibo {
 				return "";
 			}
 
-			string text = Shortcuts.KeyLabels[found];
+			string text = ConfigDialog.KeyLabels[found];
 
 			if (ctrl) {
 				text = "Ctrl+" + text;

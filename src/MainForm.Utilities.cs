@@ -72,7 +72,7 @@ namespace Kakeibo
 					ShowStatusText();
 					InputPatterns.Sort(CompareInputPatterns);
 					DisplayInputPattern();
-					TransferPicker.Focus();
+					PatternSheet.Focus();
 					break;
 			}
 		}
@@ -81,7 +81,7 @@ namespace Kakeibo
 		{
 			CategoryTree.BeginUpdate();
 			if (MainTabs.SelectedIndex == 0) {
-				CategoryTree.Parent = Picker;
+				CategoryTree.Parent = CategoryTreeDialog;
 				CategoryTree.BorderStyle = BorderStyle.None;
 				int num = MoneyGrid.ClientSize.Width - 18;
 				for (int i = 0; i < MoneyGrid.Columns.Count; i++) {
@@ -128,13 +128,13 @@ namespace Kakeibo
 				CalendarGrid.Columns[2].Width = Math.Max(num4, CalendarGrid.Columns[2].MinimumWidth);
 			}
 			if (MainTabs.SelectedIndex == 6) {
-				int num5 = TransferPicker.ClientSize.Width - 1;
-				for (int n = 0; n < TransferPicker.Columns.Count; n++) {
+				int num5 = PatternSheet.ClientSize.Width - 1;
+				for (int n = 0; n < PatternSheet.Columns.Count; n++) {
 					if (n != 4) {
-						num5 -= TransferPicker.Columns[n].Width;
+						num5 -= PatternSheet.Columns[n].Width;
 					}
 				}
-				TransferPicker.Columns[4].Width = Math.Max(num5, TransferPicker.Columns[4].MinimumWidth);
+				PatternSheet.Columns[4].Width = Math.Max(num5, PatternSheet.Columns[4].MinimumWidth);
 			}
 			CategoryTree.EndUpdate();
 		}
@@ -244,7 +244,7 @@ namespace Kakeibo
 		public void AppendLog(string strLog)
 		{
 			if (LogEnabled) {
-				Shortcuts.aso.Text += strLog + "\r\n";
+				ConfigDialog.aso.Text += strLog + "\r\n";
 			}
 		}
 

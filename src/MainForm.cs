@@ -75,15 +75,15 @@ namespace Kakeibo
 
         public ClassRecord Ledger;
 
-        public CalendarForm ItemAttributes;
+        public CalendarForm CalendarDialog;
 
-        public CategoryTreeForm Picker;
+        public CategoryTreeForm CategoryTreeDialog;
 
         public EntryStore Entries;
 
-        public ConfigForm Shortcuts;
+        public ConfigForm ConfigDialog;
 
-        public CalcBoxForm HeaderPanelView;
+        public CalcBoxForm CalcBox;
 
         public CategoryView Categories;
 
@@ -95,7 +95,7 @@ namespace Kakeibo
 
         public KeyMap KeyMap;
 
-        public RepeatDayForm SearchPanelView;
+        public RepeatDayForm RepeatDayDialog;
 
         public MonthView CategoryPanelView;
 
@@ -879,7 +879,7 @@ namespace Kakeibo
 
         private TabPage PatternTab;
 
-        public CategoryGridView TransferPicker;
+        public CategoryGridView PatternSheet;
 
         private ContextMenuStrip PatternMenu;
 

@@ -46,7 +46,7 @@ namespace Kakeibo.Tests
                 });
                 Space(form, 3, d =>
                 {
-                    form.HeaderPanelView.InputBox.Text = "1200*3+5";
+                    form.CalcBox.InputBox.Text = "1200*3+5";
                     Key(d, "TextBox計算_KeyDown", Keys.Return);
                 });
                 Space(form, 6, d =>

@@ -154,10 +154,10 @@ namespace Kakeibo.Tests
             Pattern("a", 1, 28, 0, -1, 0, -1, 11);
             form.MainTabs.SelectedIndex = 6;
             Ui.Pump();
-            Assert.Equal("a", form.TransferPicker[0, 0].Value);
-            Assert.Equal("毎月月末", form.TransferPicker[1, 0].Value);
-            Assert.Equal("500", form.TransferPicker[3, 1].Value);
-            Assert.Equal("現金", form.TransferPicker[5, 1].Value);
+            Assert.Equal("a", form.PatternSheet[0, 0].Value);
+            Assert.Equal("毎月月末", form.PatternSheet[1, 0].Value);
+            Assert.Equal("500", form.PatternSheet[3, 1].Value);
+            Assert.Equal("現金", form.PatternSheet[5, 1].Value);
         }
 
         [Fact]

@@ -367,13 +367,13 @@ namespace Kakeibo.Tests
             try
             {
                 Call(form, "AddPatternClick", null, EventArgs.Empty);
-                Assert.Equal(1, form.TransferPicker.Rows.Count);
-                form.TransferPicker[0, 0].Value = " 家賃 ";
-                form.TransferPicker[3, 0].Value = "80,000";
+                Assert.Equal(1, form.PatternSheet.Rows.Count);
+                form.PatternSheet[0, 0].Value = " 家賃 ";
+                form.PatternSheet[3, 0].Value = "80,000";
                 Assert.Equal("家賃", form.InputPatterns[0].Name);
                 Assert.Equal(80000, form.InputPatterns[0].Money);
 
-                form.TransferPicker.CurrentCell = form.TransferPicker[1, 0];
+                form.PatternSheet.CurrentCell = form.PatternSheet[1, 0];
                 Ui.OnNextDialog(f =>
                 {
                     RepeatDayForm repeat = (RepeatDayForm)f;
@@ -387,15 +387,15 @@ namespace Kakeibo.Tests
                         }
                     }
                 });
-                Call(form, "EditRepeatDayClick", form.TransferPicker, EventArgs.Empty);
+                Call(form, "EditRepeatDayClick", form.PatternSheet, EventArgs.Empty);
                 Assert.Equal(1, form.InputPatterns[0].RepeatDay.Type);
-                Assert.StartsWith("毎月月末", (string)form.TransferPicker[1, 0].Value);
+                Assert.StartsWith("毎月月末", (string)form.PatternSheet[1, 0].Value);
 
-                form.TransferPicker.CurrentCell = form.TransferPicker[0, 0];
+                form.PatternSheet.CurrentCell = form.PatternSheet[0, 0];
                 Answers(DialogResult.Yes);
                 Call(form, "DeletePatternClick", null, EventArgs.Empty);
                 Assert.Empty(form.InputPatterns);
-                Assert.Equal(0, form.TransferPicker.Rows.Count);
+                Assert.Equal(0, form.PatternSheet.Rows.Count);
             }
             finally
             {
