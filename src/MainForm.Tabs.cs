@@ -7,7 +7,7 @@ namespace Kakeibo
 	{
 		public void RefreshFilterItems()
 		{
-			bool nowbuilding = IsInitializing;
+			bool wasInitializing = IsInitializing;
 			IsInitializing = true;
 			if (UseEraYear)
 			{
@@ -118,7 +118,7 @@ namespace Kakeibo
 			}
 			HoverIndex = 2;
 			RefreshSubItems();
-			IsInitializing = nowbuilding;
+			IsInitializing = wasInitializing;
 		}
 
 		public void RefreshSubItems()
@@ -131,52 +131,45 @@ namespace Kakeibo
 		}
 
 
-		public void PaintChart(object token, System.Windows.Forms.PaintEventArgs event0)
+		public void PaintChart(object token, System.Windows.Forms.PaintEventArgs e)
 		{
-			int gXSt = BarPeriodCombo.SelectedIndex;
-			DateTime Date1 = EarliestDate.AddMonths(BarStartCombo.SelectedIndex);
-			DateTime Date3 = EarliestDate.AddMonths(BarEndCombo.SelectedIndex);
-			int Year0 = Date1.Year;
-			int Year2 = Date3.Year;
-			int Month0 = Date1.Month - 1;
-			int Month2 = Date3.Month - 1;
-			DateTime Date0, Date4;
-			if (gXSt == 0 || gXSt == 1 || gXSt == 2)
+			int period = BarPeriodCombo.SelectedIndex;
+			DateTime startMonthDate = EarliestDate.AddMonths(BarStartCombo.SelectedIndex);
+			DateTime endMonthDate = EarliestDate.AddMonths(BarEndCombo.SelectedIndex);
+			int firstYear = startMonthDate.Year;
+			int lastYear = endMonthDate.Year;
+			int firstMonth = startMonthDate.Month - 1;
+			int lastMonth = endMonthDate.Month - 1;
+			DateTime firstDay, lastDay;
+			if (period == 0 || period == 1 || period == 2)
 			{
-				Date0 = Calculator.PeriodCalculator.GetMonthStart(Year0, Month0);
-				DateTime Date5 = Calculator.PeriodCalculator.GetMonthStart(Year2, Month2);
-				DateTime Date6 = Date5.AddMonths(1);
-				Date4 = Date6.AddDays(-1);
+				firstDay = Calculator.PeriodCalculator.GetMonthStart(firstYear, firstMonth);
+				lastDay = Calculator.PeriodCalculator.GetMonthStart(lastYear, lastMonth).AddMonths(1).AddDays(-1);
 			}
-			else if (gXSt == 3)
+			else if (period == 3)
 			{
-				Date0 = Calculator.PeriodCalculator.GetQuarterStart(Year0, Month0 / 3);
-				DateTime Date7 = Calculator.PeriodCalculator.GetQuarterStart(Year2, Month2 / 3);
-				DateTime Date8 = Date7.AddMonths(3);
-				Date4 = Date8.AddDays(-1);
+				firstDay = Calculator.PeriodCalculator.GetQuarterStart(firstYear, firstMonth / 3);
+				lastDay = Calculator.PeriodCalculator.GetQuarterStart(lastYear, lastMonth / 3).AddMonths(3).AddDays(-1);
 			}
-			else if (gXSt == 4)
+			else if (period == 4)
 			{
-				Date0 = Calculator.PeriodCalculator.GetHalfStart(Year0, Month0 / 6);
-				DateTime Date9 = Calculator.PeriodCalculator.GetHalfStart(Year2, Month2 / 6);
-				DateTime Date10 = Date9.AddMonths(6);
-				Date4 = Date10.AddDays(-1);
+				firstDay = Calculator.PeriodCalculator.GetHalfStart(firstYear, firstMonth / 6);
+				lastDay = Calculator.PeriodCalculator.GetHalfStart(lastYear, lastMonth / 6).AddMonths(6).AddDays(-1);
 			}
 			else
 			{
-				Date0 = Calculator.PeriodCalculator.GetYearStart(Year0);
-				DateTime Date = Calculator.PeriodCalculator.GetYearStart(Year2);
-				Date4 = Date.AddYears(1).AddDays(-1);
+				firstDay = Calculator.PeriodCalculator.GetYearStart(firstYear);
+				lastDay = Calculator.PeriodCalculator.GetYearStart(lastYear).AddYears(1).AddDays(-1);
 			}
-			int XSeriesLow = FindDateBand(gXSt, Date0);
-			int XSeriesHigh = FindDateBand(gXSt, Date4);
+			int XSeriesLow = FindDateBand(period, firstDay);
+			int XSeriesHigh = FindDateBand(period, lastDay);
 			if (XSeriesLow == -1)
 			{
 				XSeriesLow = 0;
 			}
 			if (XSeriesLow == -2)
 			{
-				XSeriesLow = PeriodStarts[gXSt].Length - 2;
+				XSeriesLow = PeriodStarts[period].Length - 2;
 			}
 			if (XSeriesHigh == -1)
 			{
@@ -184,24 +177,24 @@ namespace Kakeibo
 			}
 			if (XSeriesHigh == -2)
 			{
-				XSeriesHigh = PeriodStarts[gXSt].Length - 2;
+				XSeriesHigh = PeriodStarts[period].Length - 2;
 			}
 			int pointCount = XSeriesHigh - XSeriesLow + 1;
 			if (pointCount < 2)
 			{
-				AccountTreeView.DrawEmpty(token, event0);
+				AccountTreeView.DrawEmpty(token, e);
 				return;
 			}
 			AccountTreeView.XLabels = new string[pointCount];
 			for (int p = 0; p < pointCount; p++)
 			{
-				AccountTreeView.XLabels[p] = PeriodLabels[gXSt][p + XSeriesLow];
+				AccountTreeView.XLabels[p] = PeriodLabels[period][p + XSeriesLow];
 			}
-			int i0 = BarItemCombo.SelectedIndex;
+			int itemIndex = BarItemCombo.SelectedIndex;
 			List<BalancePanel.ChartSeries> dataSeries = new List<BalancePanel.ChartSeries>();
 			if (BarKindCombo.SelectedIndex == 0)
 			{
-				if (i0 == Ledger.AddInfoData[0].Count + 1)
+				if (itemIndex == Ledger.AddInfoData[0].Count + 1)
 				{
 					int column;
 					for (int s = 0; s < Ledger.AddInfoData[0].Count + 1; s++)
@@ -220,7 +213,7 @@ namespace Kakeibo
 						TreeElement.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							TreeElement.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[gXSt][XSeriesLow + p, column]);
+							TreeElement.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][XSeriesLow + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -235,13 +228,13 @@ namespace Kakeibo
 				else
 				{
 					int column;
-					if (i0 == Ledger.AddInfoData[0].Count)
+					if (itemIndex == Ledger.AddInfoData[0].Count)
 					{
-						column = i0;
+						column = itemIndex;
 					}
 					else
 					{
-						column = AccountOrder[0][i0];
+						column = AccountOrder[0][itemIndex];
 					}
 					BalancePanel.ChartSeries accountSeries = new BalancePanel.ChartSeries();
 					accountSeries.Name = (string)BarItemCombo.SelectedItem;
@@ -249,7 +242,7 @@ namespace Kakeibo
 					accountSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[gXSt][XSeriesLow + p, column]);
+						accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][XSeriesLow + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -263,7 +256,7 @@ namespace Kakeibo
 			}
 			else if (BarKindCombo.SelectedIndex == 1)
 			{
-				int parentNode = CategoryNodeIds[i0];
+				int parentNode = CategoryNodeIds[itemIndex];
 				int seriesCount = Ledger.CategoryNode[parentNode].Nodes.Count + 1;
 				for (int c = 0; c < seriesCount - 1; c++)
 				{
@@ -274,7 +267,7 @@ namespace Kakeibo
 					childSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						childSeries.Points[p] = new BalancePanel.ChartPoint(p, CategoryTotals[gXSt][XSeriesLow + p, childNode]);
+						childSeries.Points[p] = new BalancePanel.ChartPoint(p, CategoryTotals[period][XSeriesLow + p, childNode]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -291,7 +284,7 @@ namespace Kakeibo
 				parentSeries.Points = new BalancePanel.ChartPoint[pointCount];
 				for (int p = 0; p < pointCount; p++)
 				{
-					parentSeries.Points[p] = new BalancePanel.ChartPoint(p, BalanceMatrix[gXSt][XSeriesLow + p, parentNode]);
+					parentSeries.Points[p] = new BalancePanel.ChartPoint(p, BalanceMatrix[period][XSeriesLow + p, parentNode]);
 				}
 				for (int p = 0; p < pointCount; p++)
 				{
@@ -316,7 +309,7 @@ namespace Kakeibo
 			{
 				int infoIndex = BarKindCombo.SelectedIndex - 2;
 				int itemCount = Ledger.AddInfoData[infoIndex].Count;
-				if (i0 == itemCount * 2 + 2)
+				if (itemIndex == itemCount * 2 + 2)
 				{
 					for (int s = 0; s < Ledger.AddInfoData[infoIndex].Count + 1; s++)
 					{
@@ -335,7 +328,7 @@ namespace Kakeibo
 						outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[gXSt][infoIndex][XSeriesLow + p, column]);
+							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[period][infoIndex][XSeriesLow + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -347,7 +340,7 @@ namespace Kakeibo
 						}
 					}
 				}
-				else if (i0 == itemCount * 2 + 3)
+				else if (itemIndex == itemCount * 2 + 3)
 				{
 					for (int s = 0; s < Ledger.AddInfoData[infoIndex].Count + 1; s++)
 					{
@@ -366,7 +359,7 @@ namespace Kakeibo
 						inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[gXSt][infoIndex][XSeriesLow + p, column]);
+							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[period][infoIndex][XSeriesLow + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -378,17 +371,17 @@ namespace Kakeibo
 						}
 					}
 				}
-				else if (i0 > itemCount)
+				else if (itemIndex > itemCount)
 				{
-					i0 = i0 - itemCount - 1;
+					itemIndex = itemIndex - itemCount - 1;
 					int column;
-					if (i0 == itemCount)
+					if (itemIndex == itemCount)
 					{
 						column = itemCount;
 					}
 					else
 					{
-						column = AccountOrder[infoIndex][i0];
+						column = AccountOrder[infoIndex][itemIndex];
 					}
 					BalancePanel.ChartSeries inSeries = new BalancePanel.ChartSeries();
 					inSeries.Name = (string)BarItemCombo.SelectedItem;
@@ -396,7 +389,7 @@ namespace Kakeibo
 					inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[gXSt][infoIndex][XSeriesLow + p, column]);
+						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[period][infoIndex][XSeriesLow + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -410,13 +403,13 @@ namespace Kakeibo
 				else
 				{
 					int column;
-					if (i0 == itemCount)
+					if (itemIndex == itemCount)
 					{
 						column = itemCount;
 					}
 					else
 					{
-						column = AccountOrder[infoIndex][i0];
+						column = AccountOrder[infoIndex][itemIndex];
 					}
 					BalancePanel.ChartSeries outSeries = new BalancePanel.ChartSeries();
 					outSeries.Name = (string)BarItemCombo.SelectedItem;
@@ -424,7 +417,7 @@ namespace Kakeibo
 					outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[gXSt][infoIndex][XSeriesLow + p, column]);
+						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[period][infoIndex][XSeriesLow + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -455,10 +448,10 @@ namespace Kakeibo
 				AccountTreeView.Series = null;
 			}
 			AccountTreeView.ShowDetail = BarYScaleCheck.Checked;
-			AccountTreeView.DrawChart(token, event0);
+			AccountTreeView.DrawChart(token, e);
 		}
 
-		private void OnSubItemChanged(object token, System.EventArgs event0)
+		private void OnSubItemChanged(object token, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
@@ -476,7 +469,7 @@ namespace Kakeibo
 		}
 
 
-		private void OnMainCategoryChanged(object token, System.EventArgs event0)
+		private void OnMainCategoryChanged(object token, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
@@ -491,7 +484,7 @@ namespace Kakeibo
 		}
 
 
-		private void OnPaintChartArea(object token, System.Windows.Forms.PaintEventArgs event0)
+		private void OnPaintChartArea(object token, System.Windows.Forms.PaintEventArgs e)
 		{
 			if (GridLoaded == true)
 			{
@@ -505,11 +498,11 @@ namespace Kakeibo
 			}
 			if (ItemsLoaded == true)
 			{
-				PaintPieChart(token, event0);
+				PaintPieChart(token, e);
 				ItemsLoaded = false;
 				return;
 			}
-			AccountListView.Redraw(event0);
+			AccountListView.Redraw(e);
 		}
 
 		public void RefreshGroupItems()
@@ -647,7 +640,7 @@ namespace Kakeibo
 			}
 		}
 
-		public void PaintPieChart(object token, System.Windows.Forms.PaintEventArgs event0)
+		public void PaintPieChart(object token, System.Windows.Forms.PaintEventArgs e)
 		{
 			int vUSelectedIndex = PiePeriodCombo.SelectedIndex + 2;
 			int gXSt;
@@ -749,10 +742,10 @@ namespace Kakeibo
 			}
 			slist.Sort(new System.Comparison<AddInfoTabState.PieSlice>(CompareByAmount));
 			AccountListView.Slices = slist.ToArray();
-			AccountListView.DrawChart(token, event0);
+			AccountListView.DrawChart(token, e);
 		}
 
-		private void OnGroupSubChanged(object token, System.EventArgs event0)
+		private void OnGroupSubChanged(object token, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
@@ -773,7 +766,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnGroupChanged(object token, System.EventArgs event0)
+		private void OnGroupChanged(object token, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
@@ -809,18 +802,18 @@ namespace Kakeibo
 		}
 
 
-		private void OnCategoryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnCategoryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
-			if (IsInitializing == false && event0.RowIndex >= 0)
+			if (IsInitializing == false && e.RowIndex >= 0)
 			{
-				CategoryTree.SelectedNode = Ledger.CategoryNode[CategoryNodeIds[event0.RowIndex]];
+				CategoryTree.SelectedNode = Ledger.CategoryNode[CategoryNodeIds[e.RowIndex]];
 
-				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 2 || event0.ColumnIndex == 5)
+				if (e.ColumnIndex == 1 || e.ColumnIndex == 2 || e.ColumnIndex == 5)
 				{
-					NoteText = (string)CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value;
+					NoteText = (string)CategoryGrid[e.ColumnIndex, e.RowIndex].Value;
 				}
 
-				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 5)
+				if (e.ColumnIndex == 1 || e.ColumnIndex == 5)
 				{
 					ApplyImeMode(CategoryGrid);
 				}
@@ -831,7 +824,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnCategoryColumnClick(object token, System.Windows.Forms.DataGridViewColumnEventArgs event0)
+		private void OnCategoryColumnClick(object token, System.Windows.Forms.DataGridViewColumnEventArgs e)
 		{
 			if (IsInitializing == false && (int)WindowState == 0)
 			{
@@ -842,27 +835,27 @@ namespace Kakeibo
 
 
 
-		private void OnCategoryCellValueChanged(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnCategoryCellValueChanged(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (GridUpdating == false)
 			{
 				return;
 			}
-			int nodeIndex = CategoryNodeIds[event0.RowIndex];
+			int nodeIndex = CategoryNodeIds[e.RowIndex];
 			EditText = "";
-			if (event0.ColumnIndex != 0 && event0.ColumnIndex != 4)
+			if (e.ColumnIndex != 0 && e.ColumnIndex != 4)
 			{
-				EditText = (string)CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value;
+				EditText = (string)CategoryGrid[e.ColumnIndex, e.RowIndex].Value;
 				if (EditText == null)
 				{
 					EditText = "";
 				}
 			}
-			if (event0.ColumnIndex == 0)
+			if (e.ColumnIndex == 0)
 			{
-				if ((bool)CategoryGrid[0, event0.RowIndex].Value == true)
+				if ((bool)CategoryGrid[0, e.RowIndex].Value == true)
 				{
-					CheckedCategory = (short)CategoryNodeIds[event0.RowIndex];
+					CheckedCategory = (short)CategoryNodeIds[e.RowIndex];
 				}
 				else
 				{
@@ -870,13 +863,13 @@ namespace Kakeibo
 				}
 				MarkChangedAndLog("", true, false);
 			}
-			if (event0.ColumnIndex == 1)
+			if (e.ColumnIndex == 1)
 			{
 				if (EditText == "")
 				{
 					Calculator.MessageDialogs.ShowError("分類名が不正です。");
 					GridUpdating = false;
-					CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value = NoteText;
+					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = NoteText;
 					GridUpdating = true;
 					return;
 				}
@@ -893,7 +886,7 @@ namespace Kakeibo
 				{
 					Calculator.MessageDialogs.ShowError("ひとつの階層に同じ分類は作成できません。");
 					GridUpdating = false;
-					CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value = NoteText;
+					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = NoteText;
 					GridUpdating = true;
 					return;
 				}
@@ -902,15 +895,15 @@ namespace Kakeibo
 				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
-					NoteText = (string)CategoryGrid[2, event0.RowIndex].Value;
+					NoteText = (string)CategoryGrid[2, e.RowIndex].Value;
 					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
-					CategoryGrid.CurrentCell = CategoryGrid[2, event0.RowIndex];
+					CategoryGrid.CurrentCell = CategoryGrid[2, e.RowIndex];
 					GridUpdating = true;
-					CategoryGrid[2, event0.RowIndex].Value = EditText;
+					CategoryGrid[2, e.RowIndex].Value = EditText;
 				}
 			}
 
-			if (event0.ColumnIndex == 2)
+			if (e.ColumnIndex == 2)
 			{
 				bool shortcutExists = false;
 				for (int i = 0; i < Ledger.CategoryData.Count; i++)
@@ -925,14 +918,14 @@ namespace Kakeibo
 				{
 					Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
 					GridUpdating = false;
-					CategoryGrid[2, event0.RowIndex].Value = NoteText;
+					CategoryGrid[2, e.RowIndex].Value = NoteText;
 					GridUpdating = true;
 					return;
 				}
 				Ledger.CategoryData[nodeIndex].ShortCut = EditText;
 				MarkChangedAndLog("", true, false);
 			}
-			if (event0.ColumnIndex == 3)
+			if (e.ColumnIndex == 3)
 			{
 				if (EditText == "")
 				{
@@ -941,13 +934,13 @@ namespace Kakeibo
 				EditText = EditText.Replace(",", "");
 				Ledger.CategoryData[nodeIndex].Budget = long.Parse(EditText);
 				GridUpdating = false;
-				CategoryGrid[event0.ColumnIndex, event0.RowIndex].Value = Ledger.CategoryData[nodeIndex].Budget;
+				CategoryGrid[e.ColumnIndex, e.RowIndex].Value = Ledger.CategoryData[nodeIndex].Budget;
 				GridUpdating = true;
 				MarkChangedAndLog("", true, true);
 			}
-			if (event0.ColumnIndex == 4)
+			if (e.ColumnIndex == 4)
 			{
-				string value = CategoryGrid[4, event0.RowIndex].Value.ToString();
+				string value = CategoryGrid[4, e.RowIndex].Value.ToString();
 				short account;
 				if (value == " ")
 				{
@@ -960,7 +953,7 @@ namespace Kakeibo
 				Ledger.CategoryData[nodeIndex].Account = account;
 				MarkChangedAndLog("", true, false);
 			}
-			if (event0.ColumnIndex == 5)
+			if (e.ColumnIndex == 5)
 			{
 				Ledger.CategoryData[nodeIndex].Comment = EditText;
 				if (EditText == "")
@@ -975,17 +968,17 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnCategoryCellContentClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnCategoryCellContentClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
-			if (IsInitializing || event0.RowIndex == -1)
+			if (IsInitializing || e.RowIndex == -1)
 			{
 				return;
 			}
-			if (event0.ColumnIndex == 0)
+			if (e.ColumnIndex == 0)
 			{
 				for (int j = 0; j < CategoryGrid.Rows.Count; j++)
 				{
-					if (j != event0.RowIndex)
+					if (j != e.RowIndex)
 					{
 						GridUpdating = false;
 						CategoryGrid[0, j].Value = false;
@@ -993,7 +986,7 @@ namespace Kakeibo
 					}
 					else
 					{
-						CategoryGrid[0, event0.RowIndex].Value = !(bool)CategoryGrid[0, event0.RowIndex].Value;
+						CategoryGrid[0, e.RowIndex].Value = !(bool)CategoryGrid[0, e.RowIndex].Value;
 					}
 				}
 			}
@@ -1083,18 +1076,18 @@ namespace Kakeibo
 			GridUpdating = true;
 		}
 
-		private void OnEditingControlShowing2(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs event0)
+		private void OnEditingControlShowing2(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
 		{
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
-				EditingTextBox = (System.Windows.Forms.DataGridViewTextBoxEditingControl)event0.Control;
+				EditingTextBox = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
 				EditingTextBox.ContextMenuStrip = EmptyMenu;
 				EditingTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
 			}
 		}
 
 
-		private void OnCellEndEdit2(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnCellEndEdit2(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
@@ -1103,34 +1096,34 @@ namespace Kakeibo
 		}
 
 
-		private void OnEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs event0)
+		private void OnEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			char value = char.ToUpper(event0.KeyChar);
+			char value = char.ToUpper(e.KeyChar);
 			if (CategoryGrid.CurrentCell.ColumnIndex == 2)
 			{
 				if ((value >= 'A' && value <= 'Z') || value == 8)
 				{
-					event0.KeyChar = value;
+					e.KeyChar = value;
 				}
 				else
 				{
-					event0.Handled = true;
+					e.Handled = true;
 				}
 			}
 			if (CategoryGrid.CurrentCell.ColumnIndex == 3)
 			{
-				event0.Handled = true;
-				EditingTextBox.Text = FormatAmountInput(event0.KeyChar, EditingTextBox.Text);
+				e.Handled = true;
+				EditingTextBox.Text = FormatAmountInput(e.KeyChar, EditingTextBox.Text);
 				EditingTextBox.Select(EditingTextBox.Text.Length, 0);
 			}
 		}
 
 
-		private void OnGridMouseDown(object token, System.Windows.Forms.MouseEventArgs event0)
+		private void OnGridMouseDown(object token, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (event0.Button == System.Windows.Forms.MouseButtons.Right)
+			if (e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
-				System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = CategoryGrid.HitTest(event0.X, event0.Y);
+				System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = CategoryGrid.HitTest(e.X, e.Y);
 				if (hitTestInfo.RowIndex >= 0 && hitTestInfo.ColumnIndex >= 0)
 				{
 					CategoryGrid.CurrentCell = CategoryGrid[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
@@ -1156,16 +1149,16 @@ namespace Kakeibo
 			Entries.ItemListBox.EndUpdate();
 		}
 
-		private void OnSummaryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnSummaryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
-			if (IsInitializing == false && event0.RowIndex >= 0)
+			if (IsInitializing == false && e.RowIndex >= 0)
 			{
-				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 2 || event0.ColumnIndex == 4)
+				if (e.ColumnIndex == 1 || e.ColumnIndex == 2 || e.ColumnIndex == 4)
 				{
-					FolderPath = (string)AddInfoSheet[event0.ColumnIndex, event0.RowIndex].Value;
+					FolderPath = (string)AddInfoSheet[e.ColumnIndex, e.RowIndex].Value;
 				}
 
-				if (event0.ColumnIndex == 1 || event0.ColumnIndex == 4)
+				if (e.ColumnIndex == 1 || e.ColumnIndex == 4)
 				{
 					ApplyImeMode(AddInfoSheet);
 				}
@@ -1176,7 +1169,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnSummaryColumnClick(object token, System.Windows.Forms.DataGridViewColumnEventArgs event0)
+		private void OnSummaryColumnClick(object token, System.Windows.Forms.DataGridViewColumnEventArgs e)
 		{
 			if (IsInitializing == false && (int)WindowState == 0)
 			{
@@ -1259,7 +1252,7 @@ namespace Kakeibo
 			return (day + 1) + "日";
 		}
 
-		private void OnAddInfoListSelectedIndexChanged(object token, System.EventArgs event0)
+		private void OnAddInfoListSelectedIndexChanged(object token, System.EventArgs e)
 		{
 			if (IsInitializing == false && GridUpdating == true)
 			{
@@ -1267,11 +1260,11 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAddInfoListMouseDown(object token, System.Windows.Forms.MouseEventArgs event0)
+		private void OnAddInfoListMouseDown(object token, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (event0.Button == System.Windows.Forms.MouseButtons.Right)
+			if (e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
-				int index = AddInfoList.IndexFromPoint(event0.Location);
+				int index = AddInfoList.IndexFromPoint(e.Location);
 				if (index != -1)
 				{
 					AddInfoList.SelectedIndex = index;
@@ -1279,28 +1272,28 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAddInfoTextKeyDown(object token, System.Windows.Forms.KeyEventArgs event0)
+		private void OnAddInfoTextKeyDown(object token, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (event0.KeyCode == System.Windows.Forms.Keys.Escape)
+			if (e.KeyCode == System.Windows.Forms.Keys.Escape)
 			{
 				AddInfoTextBox.Text = ColumnDefinitions[AddInfoList.SelectedIndex + 6].Name;
 			}
-			if (event0.KeyCode == System.Windows.Forms.Keys.Enter || event0.KeyCode == System.Windows.Forms.Keys.Escape)
+			if (e.KeyCode == System.Windows.Forms.Keys.Enter || e.KeyCode == System.Windows.Forms.Keys.Escape)
 			{
 				AddInfoList.Focus();
 			}
 		}
 
-		private void OnAddInfoTextKeyPress(object token, System.Windows.Forms.KeyPressEventArgs event0)
+		private void OnAddInfoTextKeyPress(object token, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			//Enter・Escでビープ音を鳴らさない
-			if (event0.KeyChar == '\r' || event0.KeyChar == (char)27)
+			if (e.KeyChar == '\r' || e.KeyChar == (char)27)
 			{
-				event0.Handled = true;
+				e.Handled = true;
 			}
 		}
 
-		private void OnAddInfoTextLeave(object token, System.EventArgs event0)
+		private void OnAddInfoTextLeave(object token, System.EventArgs e)
 		{
 			if (AddInfoTextBox.Visible == false)
 			{
@@ -1334,27 +1327,27 @@ namespace Kakeibo
 			MarkChangedAndLog("", true, true);
 		}
 
-		private void OnAccountCellValueChanged(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnAccountCellValueChanged(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (GridUpdating == false)
 			{
 				return;
 			}
 			int list = AddInfoList.SelectedIndex;
-			int itemIndex = AccountOrder[list][event0.RowIndex];
+			int itemIndex = AccountOrder[list][e.RowIndex];
 			ClassAddInfoData data = Ledger.AddInfoData[list][itemIndex];
 			EditText = "";
-			if (event0.ColumnIndex >= 1 && event0.ColumnIndex <= 4)
+			if (e.ColumnIndex >= 1 && e.ColumnIndex <= 4)
 			{
-				EditText = (string)AddInfoSheet[event0.ColumnIndex, event0.RowIndex].Value;
+				EditText = (string)AddInfoSheet[e.ColumnIndex, e.RowIndex].Value;
 				if (EditText == null)
 				{
 					EditText = "";
 				}
 			}
-			if (event0.ColumnIndex == 0)
+			if (e.ColumnIndex == 0)
 			{
-				if ((bool)AddInfoSheet[0, event0.RowIndex].Value == true)
+				if ((bool)AddInfoSheet[0, e.RowIndex].Value == true)
 				{
 					ColumnIndexes[list] = (short)itemIndex;
 				}
@@ -1364,7 +1357,7 @@ namespace Kakeibo
 				}
 				MarkChangedAndLog("", true, false);
 			}
-			if (event0.ColumnIndex == 1)
+			if (e.ColumnIndex == 1)
 			{
 				int same = Ledger.AddInfoList[list].IndexOf(EditText);
 				if (EditText == "" || (same != -1 && same != itemIndex))
@@ -1378,7 +1371,7 @@ namespace Kakeibo
 						Calculator.MessageDialogs.ShowError("同じ名前の口座は作成できません。");
 					}
 					GridUpdating = false;
-					AddInfoSheet[1, event0.RowIndex].Value = FolderPath;
+					AddInfoSheet[1, e.RowIndex].Value = FolderPath;
 					GridUpdating = true;
 					return;
 				}
@@ -1388,14 +1381,14 @@ namespace Kakeibo
 				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
-					FolderPath = (string)AddInfoSheet[2, event0.RowIndex].Value;
+					FolderPath = (string)AddInfoSheet[2, e.RowIndex].Value;
 					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
-					AddInfoSheet.CurrentCell = AddInfoSheet[2, event0.RowIndex];
+					AddInfoSheet.CurrentCell = AddInfoSheet[2, e.RowIndex];
 					GridUpdating = true;
-					AddInfoSheet[2, event0.RowIndex].Value = EditText;
+					AddInfoSheet[2, e.RowIndex].Value = EditText;
 				}
 			}
-			if (event0.ColumnIndex == 2)
+			if (e.ColumnIndex == 2)
 			{
 				for (int i = 0; i < Ledger.AddInfoData[list].Count; i++)
 				{
@@ -1403,7 +1396,7 @@ namespace Kakeibo
 					{
 						Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
 						GridUpdating = false;
-						AddInfoSheet[2, event0.RowIndex].Value = FolderPath;
+						AddInfoSheet[2, e.RowIndex].Value = FolderPath;
 						GridUpdating = true;
 						return;
 					}
@@ -1411,7 +1404,7 @@ namespace Kakeibo
 				data.ShortCut = EditText;
 				MarkChangedAndLog("", true, false);
 			}
-			if (event0.ColumnIndex == 3)
+			if (e.ColumnIndex == 3)
 			{
 				if (EditText == "")
 				{
@@ -1419,28 +1412,28 @@ namespace Kakeibo
 				}
 				data.Budget = long.Parse(EditText.Replace(",", ""));
 				GridUpdating = false;
-				AddInfoSheet[3, event0.RowIndex].Value = data.Budget;
+				AddInfoSheet[3, e.RowIndex].Value = data.Budget;
 				GridUpdating = true;
 				MarkChangedAndLog("", true, true);
 			}
-			if (event0.ColumnIndex == 4)
+			if (e.ColumnIndex == 4)
 			{
 				data.Comment = EditText;
 				MarkChangedAndLog("", true, false);
 			}
 		}
 
-		private void OnAccountCellContentClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnAccountCellContentClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
-			if (IsInitializing || event0.RowIndex == -1)
+			if (IsInitializing || e.RowIndex == -1)
 			{
 				return;
 			}
-			if (event0.ColumnIndex == 0)
+			if (e.ColumnIndex == 0)
 			{
 				for (int j = 0; j < AddInfoSheet.Rows.Count; j++)
 				{
-					if (j != event0.RowIndex)
+					if (j != e.RowIndex)
 					{
 						GridUpdating = false;
 						AddInfoSheet[0, j].Value = false;
@@ -1448,20 +1441,20 @@ namespace Kakeibo
 					}
 					else
 					{
-						AddInfoSheet[0, event0.RowIndex].Value = !(bool)AddInfoSheet[0, event0.RowIndex].Value;
+						AddInfoSheet[0, e.RowIndex].Value = !(bool)AddInfoSheet[0, e.RowIndex].Value;
 					}
 				}
 			}
 		}
 
 		//クレジットの設定
-		private void OnAccountCellDoubleClick(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnAccountCellDoubleClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
-			if (event0.RowIndex == -1 || event0.ColumnIndex != 5 || AddInfoList.SelectedIndex != 0)
+			if (e.RowIndex == -1 || e.ColumnIndex != 5 || AddInfoList.SelectedIndex != 0)
 			{
 				return;
 			}
-			CategoryView.Data = Ledger.AddInfoData[0][AccountOrder[0][event0.RowIndex]];
+			CategoryView.Data = Ledger.AddInfoData[0][AccountOrder[0][e.RowIndex]];
 			ClearAllShortcuts();
 			CategoryView.ShowDialog();
 			RefreshShortcuts();
@@ -1472,17 +1465,17 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountEditingControlShowing(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs event0)
+		private void OnAccountEditingControlShowing(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
 		{
 			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
-				NameEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)event0.Control;
+				NameEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
 				NameEditor.ContextMenuStrip = EmptyMenu;
 				NameEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
 			}
 		}
 
-		private void OnAccountCellEndEdit(object token, System.Windows.Forms.DataGridViewCellEventArgs event0)
+		private void OnAccountCellEndEdit(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
@@ -1490,78 +1483,78 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs event0)
+		private void OnAccountEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			char value = char.ToUpper(event0.KeyChar);
+			char value = char.ToUpper(e.KeyChar);
 			if (AddInfoSheet.CurrentCell.ColumnIndex == 2)
 			{
 				if ((value >= 'A' && value <= 'Z') || value == 8)
 				{
-					event0.KeyChar = value;
+					e.KeyChar = value;
 				}
 				else
 				{
-					event0.Handled = true;
+					e.Handled = true;
 				}
 			}
 			if (AddInfoSheet.CurrentCell.ColumnIndex == 3)
 			{
-				event0.Handled = true;
-				NameEditor.Text = FormatAmountInput(event0.KeyChar, NameEditor.Text);
+				e.Handled = true;
+				NameEditor.Text = FormatAmountInput(e.KeyChar, NameEditor.Text);
 				NameEditor.Select(NameEditor.Text.Length, 0);
 			}
 		}
 
-		private void OnAccountGridMouseDown(object token, System.Windows.Forms.MouseEventArgs event0)
+		private void OnAccountGridMouseDown(object token, System.Windows.Forms.MouseEventArgs e)
 		{
-			System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = AddInfoSheet.HitTest(event0.X, event0.Y);
+			System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = AddInfoSheet.HitTest(e.X, e.Y);
 			DragBox = System.Drawing.Rectangle.Empty;
 			if (hitTestInfo.RowIndex >= 0 && hitTestInfo.ColumnIndex >= 0)
 			{
-				if (event0.Button == System.Windows.Forms.MouseButtons.Right)
+				if (e.Button == System.Windows.Forms.MouseButtons.Right)
 				{
 					AddInfoSheet.CurrentCell = AddInfoSheet[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
 				}
-				if (event0.Button == System.Windows.Forms.MouseButtons.Left)
+				if (e.Button == System.Windows.Forms.MouseButtons.Left)
 				{
 					//ドラッグ開始の範囲
 					DragRow = hitTestInfo.RowIndex;
 					System.Drawing.Size size = System.Windows.Forms.SystemInformation.DragSize;
-					DragBox = new System.Drawing.Rectangle(event0.X - size.Width / 2, event0.Y - size.Height / 2, size.Width, size.Height);
+					DragBox = new System.Drawing.Rectangle(e.X - size.Width / 2, e.Y - size.Height / 2, size.Width, size.Height);
 				}
 			}
 		}
 
-		private void OnAccountGridMouseMove(object token, System.Windows.Forms.MouseEventArgs event0)
+		private void OnAccountGridMouseMove(object token, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (event0.Button == System.Windows.Forms.MouseButtons.Left && DragBox != System.Drawing.Rectangle.Empty && DragBox.Contains(event0.X, event0.Y) == false && AddInfoSheet.IsCurrentCellInEditMode == false)
+			if (e.Button == System.Windows.Forms.MouseButtons.Left && DragBox != System.Drawing.Rectangle.Empty && DragBox.Contains(e.X, e.Y) == false && AddInfoSheet.IsCurrentCellInEditMode == false)
 			{
 				DragBox = System.Drawing.Rectangle.Empty;
 				AddInfoSheet.DoDragDrop(DragRow, System.Windows.Forms.DragDropEffects.Move);
 			}
 		}
 
-		private void OnAccountGridDragOver(object token, System.Windows.Forms.DragEventArgs event0)
+		private void OnAccountGridDragOver(object token, System.Windows.Forms.DragEventArgs e)
 		{
-			if (event0.Data.GetDataPresent(typeof(int)))
+			if (e.Data.GetDataPresent(typeof(int)))
 			{
-				event0.Effect = System.Windows.Forms.DragDropEffects.Move;
+				e.Effect = System.Windows.Forms.DragDropEffects.Move;
 			}
 			else
 			{
-				event0.Effect = System.Windows.Forms.DragDropEffects.None;
+				e.Effect = System.Windows.Forms.DragDropEffects.None;
 			}
 		}
 
 		//ドロップした位置に並べ替える
-		private void OnAccountGridDragDrop(object token, System.Windows.Forms.DragEventArgs event0)
+		private void OnAccountGridDragDrop(object token, System.Windows.Forms.DragEventArgs e)
 		{
-			if (event0.Data.GetDataPresent(typeof(int)) == false)
+			if (e.Data.GetDataPresent(typeof(int)) == false)
 			{
 				return;
 			}
-			int from = (int)event0.Data.GetData(typeof(int));
-			System.Drawing.Point point = AddInfoSheet.PointToClient(new System.Drawing.Point(event0.X, event0.Y));
+			int from = (int)e.Data.GetData(typeof(int));
+			System.Drawing.Point point = AddInfoSheet.PointToClient(new System.Drawing.Point(e.X, e.Y));
 			int to = AddInfoSheet.HitTest(point.X, point.Y).RowIndex;
 			if (to == -1 || to == from)
 			{
