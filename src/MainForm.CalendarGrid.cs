@@ -15,7 +15,7 @@ namespace Kakeibo
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
 
-			bool wasEnabled = CategoryRenameMenuItem.Enabled;
+			bool wasEnabled = RegisterPatternMenuItem.Enabled;
 			EnableAllControls();
 			if (wasEnabled == false) return;
 
@@ -32,21 +32,21 @@ namespace Kakeibo
 				}
 			}
 
-			SearchPanelView.Text = "選択行をパターンに追加";
-			SearchPanelView.TypeIndex = 3;
-			SearchPanelView.MonthIndex = 0;
-			SearchPanelView.DayIndex = 0;
-			SearchPanelView.WeekdayIndex = 0;
-			SearchPanelView.ShiftIndex = 0;
-			SearchPanelView.BeginYearIndex = DateTime.Today.Year - 2000;
-			SearchPanelView.BeginMonthIndex = DateTime.Today.Month - 1;
-			SearchPanelView.EndYearIndex = -1;
-			SearchPanelView.EndMonthIndex = 11;
-			SearchPanelView.PatternName = "";
+			RepeatDayDialog.Text = "選択行をパターンに追加";
+			RepeatDayDialog.TypeIndex = 3;
+			RepeatDayDialog.MonthIndex = 0;
+			RepeatDayDialog.DayIndex = 0;
+			RepeatDayDialog.WeekdayIndex = 0;
+			RepeatDayDialog.ShiftIndex = 0;
+			RepeatDayDialog.BeginYearIndex = DateTime.Today.Year - 2000;
+			RepeatDayDialog.BeginMonthIndex = DateTime.Today.Month - 1;
+			RepeatDayDialog.EndYearIndex = -1;
+			RepeatDayDialog.EndMonthIndex = 11;
+			RepeatDayDialog.PatternName = "";
 			ClearAllShortcuts();
-			SearchPanelView.ShowDialog();
+			RepeatDayDialog.ShowDialog();
 			RefreshShortcuts();
-			if (SearchPanelView.TypeIndex == -1) return;
+			if (RepeatDayDialog.TypeIndex == -1) return;
 			long ticks = DateTime.Now.Ticks;
 			rows.Sort();
 			for (int j=0;j<rows.Count;j++)
@@ -62,19 +62,19 @@ namespace Kakeibo
 				pattern.Category = money.Category;
 				pattern.Money = money.Money;
 				// パターン名 = 名称
-				pattern.Name = SearchPanelView.PatternName;
+				pattern.Name = RepeatDayDialog.PatternName;
 				// メモ
 				pattern.Memo = money.Memo;
 				// 繰り返し方法
-				pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonthIndex;
-				pattern.RepeatDay.BeginYear = SearchPanelView.BeginYearIndex;
-				pattern.RepeatDay.Day = SearchPanelView.DayIndex;
-				pattern.RepeatDay.Days = SearchPanelView.WeekdayIndex;
-				pattern.RepeatDay.EndMonth = SearchPanelView.EndMonthIndex;
-				pattern.RepeatDay.EndYear = SearchPanelView.EndYearIndex;
-				pattern.RepeatDay.Month = SearchPanelView.MonthIndex;
-				pattern.RepeatDay.Shift = SearchPanelView.ShiftIndex;
-				pattern.RepeatDay.Type = SearchPanelView.TypeIndex;
+				pattern.RepeatDay.BeginMonth = RepeatDayDialog.BeginMonthIndex;
+				pattern.RepeatDay.BeginYear = RepeatDayDialog.BeginYearIndex;
+				pattern.RepeatDay.Day = RepeatDayDialog.DayIndex;
+				pattern.RepeatDay.Days = RepeatDayDialog.WeekdayIndex;
+				pattern.RepeatDay.EndMonth = RepeatDayDialog.EndMonthIndex;
+				pattern.RepeatDay.EndYear = RepeatDayDialog.EndYearIndex;
+				pattern.RepeatDay.Month = RepeatDayDialog.MonthIndex;
+				pattern.RepeatDay.Shift = RepeatDayDialog.ShiftIndex;
+				pattern.RepeatDay.Type = RepeatDayDialog.TypeIndex;
 				// Tick を現在時刻で更新する
 				pattern.Ticks = ticks++;
 			}
@@ -90,18 +90,18 @@ namespace Kakeibo
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
 
-			bool wasEnabled = DeleteMenuItem.Enabled;
+			bool wasEnabled = SettingsMenuItem.Enabled;
 			EnableAllControls();
 			if (wasEnabled == false) return;
 
 			ClearAllShortcuts();
-			Shortcuts.ShowDialog();
+			ConfigDialog.ShowDialog();
 
-			if (ViewSelector.SelectedIndex == 3)
+			if (MainTabs.SelectedIndex == 3)
 			{
-				if (MainTabControl.SelectedIndex == 0) AccountTabPanel.Invalidate();
-				if (MainTabControl.SelectedIndex == 1) CategoryTabPanel.Invalidate();
-				if (MainTabControl.SelectedIndex == 2) ReportTabPanel.Invalidate();
+				if (GraphTabs.SelectedIndex == 0) LineGraphTab.Invalidate();
+				if (GraphTabs.SelectedIndex == 1) BarGraphTab.Invalidate();
+				if (GraphTabs.SelectedIndex == 2) PieGraphTab.Invalidate();
 			}
 			RefreshShortcuts();
 			ApplyDayStyles();
@@ -113,7 +113,7 @@ namespace Kakeibo
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
 
-			bool wasEnabled = RedoMenuItem2.Enabled;
+			bool wasEnabled = HelpMenuItem.Enabled;
 			EnableAllControls();
 			if (wasEnabled == false) return;
 
@@ -126,7 +126,7 @@ namespace Kakeibo
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
 
-			bool wasEnabled = CategoryDeleteMenuItem.Enabled;
+			bool wasEnabled = AboutMenuItem.Enabled;
 			EnableAllControls();
 			if (wasEnabled == false) return;
 
@@ -158,36 +158,36 @@ namespace Kakeibo
 			// 初期選択日付を設定
 			if (LastCloseTime == DateTime.MaxValue)
 			{
-				ItemAttributes.Calendar.SelectionStart = ClickedDate;
+				CalendarDialog.Calendar.SelectionStart = ClickedDate;
 			}
 			else
 			{
-				ItemAttributes.Calendar.SelectionStart = LastCloseTime;
+				CalendarDialog.Calendar.SelectionStart = LastCloseTime;
 			}
 			Rectangle currentBounds = MoneyGrid.GetCellDisplayRectangle(ActiveColumn, ActiveRow, false);
 			Point screen = MoneyGrid.PointToScreen(
 					new Point(currentBounds.X, currentBounds.Y + currentBounds.Height));
 			// 横幅に合わせて調整
-			if (screen.X + ItemAttributes.Width > Screen.PrimaryScreen.WorkingArea.Width)
+			if (screen.X + CalendarDialog.Width > Screen.PrimaryScreen.WorkingArea.Width)
 			{
-				screen.X = Screen.PrimaryScreen.WorkingArea.Width - ItemAttributes.Width;
+				screen.X = Screen.PrimaryScreen.WorkingArea.Width - CalendarDialog.Width;
 			}
 			// 縦の長さに合わせて調整
-			if (screen.Y + ItemAttributes.Height > Screen.PrimaryScreen.WorkingArea.Height)
+			if (screen.Y + CalendarDialog.Height > Screen.PrimaryScreen.WorkingArea.Height)
 			{
-				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - ItemAttributes.Height;
+				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - CalendarDialog.Height;
 			}
-			ItemAttributes.Location = new Point(screen.X, screen.Y);
+			CalendarDialog.Location = new Point(screen.X, screen.Y);
 
 			// 表示
 			ClearAllShortcuts();
-			ItemAttributes.ShowDialog();
+			CalendarDialog.ShowDialog();
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (ItemAttributes.SelectedDate != DateTime.MaxValue)
+			if (CalendarDialog.SelectedDate != DateTime.MaxValue)
 			{
-				LastCloseTime = ItemAttributes.SelectedDate;
+				LastCloseTime = CalendarDialog.SelectedDate;
 			}
 			MoneyGrid[ActiveColumn, ActiveRow].Value = LastCloseTime.ToString(DateFormat, Culture);
 		}
@@ -203,16 +203,16 @@ namespace Kakeibo
 			Point screen = MoneyGrid.PointToScreen(
 					new Point(currentBounds.X, currentBounds.Y + currentBounds.Height));
 			// 横幅に合わせて調整
-			if (screen.X + Picker.Width > Screen.PrimaryScreen.WorkingArea.Width)
+			if (screen.X + CategoryTreeDialog.Width > Screen.PrimaryScreen.WorkingArea.Width)
 			{
-				screen.X = Screen.PrimaryScreen.WorkingArea.Width - Picker.Width;
+				screen.X = Screen.PrimaryScreen.WorkingArea.Width - CategoryTreeDialog.Width;
 			}
 			// 縦の長さに合わせて調整
-			if (screen.Y + Picker.Height > Screen.PrimaryScreen.WorkingArea.Height)
+			if (screen.Y + CategoryTreeDialog.Height > Screen.PrimaryScreen.WorkingArea.Height)
 			{
-				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - Picker.Height;
+				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - CategoryTreeDialog.Height;
 			}
-			Picker.Location = new Point(screen.X, screen.Y);
+			CategoryTreeDialog.Location = new Point(screen.X, screen.Y);
 
 			// TreeView のアイテム位置調整
 			RestoreExpandedState();
@@ -229,15 +229,15 @@ namespace Kakeibo
 			CategoryTree.SelectedNode = node;
 			// 表示
 			ClearAllShortcuts();
-			Picker.ShowDialog();
+			CategoryTreeDialog.ShowDialog();
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (Picker.LastSelection != 32767)
+			if (CategoryTreeDialog.LastSelection != 32767)
 			{
-				CurrentCategory = Picker.LastSelection;
+				CurrentCategory = CategoryTreeDialog.LastSelection;
 			}
-			if (Picker.LastSelection != 32767)
+			if (CategoryTreeDialog.LastSelection != 32767)
 			{
 				MoneyGrid[ActiveColumn, ActiveRow].Value = GetCategoryName(CurrentCategory);
 			}
@@ -320,12 +320,12 @@ namespace Kakeibo
 			// 現在の金額を表示
 			if (Ledger.MoneyData[ActiveRow].Money == Int64.MaxValue)
 			{
-				HeaderPanelView.InputBox.Text = "";
+				CalcBox.InputBox.Text = "";
 			}
 			else
 			{
-				HeaderPanelView.InputBox.Text = Ledger.MoneyData[ActiveRow].Money.ToString();
-				HeaderPanelView.InputBox.Select(HeaderPanelView.InputBox.Text.Length, 0);
+				CalcBox.InputBox.Text = Ledger.MoneyData[ActiveRow].Money.ToString();
+				CalcBox.InputBox.Select(CalcBox.InputBox.Text.Length, 0);
 			}
 
 			// 表示位置を取得して移動
@@ -333,25 +333,25 @@ namespace Kakeibo
 			Point screen = MoneyGrid.PointToScreen(
 					new Point(currentBounds.X, currentBounds.Y + currentBounds.Height));
 			// 横幅に合わせて調整
-			if (screen.X + HeaderPanelView.Width > Screen.PrimaryScreen.WorkingArea.Width)
+			if (screen.X + CalcBox.Width > Screen.PrimaryScreen.WorkingArea.Width)
 			{
-				screen.X = Screen.PrimaryScreen.WorkingArea.Width - HeaderPanelView.Width;
+				screen.X = Screen.PrimaryScreen.WorkingArea.Width - CalcBox.Width;
 			}
 			// 縦の長さに合わせて調整
-			if (screen.Y + HeaderPanelView.Height > Screen.PrimaryScreen.WorkingArea.Height)
+			if (screen.Y + CalcBox.Height > Screen.PrimaryScreen.WorkingArea.Height)
 			{
-				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - HeaderPanelView.Height;
+				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - CalcBox.Height;
 			}
-			HeaderPanelView.Location = new Point(screen.X, screen.Y);
+			CalcBox.Location = new Point(screen.X, screen.Y);
 
 			// 表示
 			ClearAllShortcuts();
-			HeaderPanelView.ShowDialog();
+			CalcBox.ShowDialog();
 			RefreshShortcuts();
 
-			if (HeaderPanelView.WasVisible == false)
+			if (CalcBox.WasVisible == false)
 			{
-				LastTicks = HeaderPanelView.Result;
+				LastTicks = CalcBox.Result;
 				MoneyGrid[ActiveColumn, ActiveRow].Value = LastTicks.ToString("N0");
 			}
 		}
@@ -815,16 +815,16 @@ namespace Kakeibo
 		{
 			// 編集中カレントセルの位置を記憶
 			CalendarWeekRow = e.ColumnIndex;
-			ActiveColumn2 = e.RowIndex;
+			DiaryRow = e.RowIndex;
 
 			/// 編集中カレントセルの色を変える
 			if (CalendarWeekRow == 1)
 			{
-				if (ColumnHidden[ActiveColumn2+25567])
+				if (ColumnHidden[DiaryRow+25567])
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleExpense;
 				}
-				else if (ActiveColumn2 % 7 == 0)
+				else if (DiaryRow % 7 == 0)
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleSaving;
 				}
@@ -847,10 +847,10 @@ namespace Kakeibo
 			}
 
 			// 行高さを調整する
-			AutoSizeRow(ActiveColumn2);
+			AutoSizeRow(DiaryRow);
 
 			// 必要なら IME をオンにする
-			if (DebugMode && CalendarWeekRow > 1)
+			if (ImeOn && CalendarWeekRow > 1)
 			{
 				CalendarGrid.ImeMode = ImeMode.On;
 			}
@@ -862,11 +862,11 @@ namespace Kakeibo
 			/// 編集終了後カレントセルの色を戻す
 			if (CalendarWeekRow == 1)
 			{
-				if (ColumnHidden[ActiveColumn2+25567])
+				if (ColumnHidden[DiaryRow+25567])
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleIncome;
 				}
-				else if (ActiveColumn2 % 7 == 0)
+				else if (DiaryRow % 7 == 0)
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleTransfer;
 				}
@@ -918,7 +918,7 @@ namespace Kakeibo
 			// 通常は行データの値を、行高計算中は編集中の値を返す
 			if (IsHeaderEditing)
 			{
-				if (e.RowIndex == ActiveColumn2)
+				if (e.RowIndex == DiaryRow)
 				{
 					e.Value = CalendarRows[e.RowIndex].Terms[e.ColumnIndex-2];
 				}
@@ -951,7 +951,7 @@ namespace Kakeibo
 			string text = (string)e.Value;
 
 			// 先頭・末尾改行の処理
-			if (text != null && IsReadOnly)
+			if (text != null && TrimDiary)
 			{
 				// 行末の空白を取る
 				text = System.Text.RegularExpressions.Regex.Replace(text, "[ 　]+\r\n", "\r\n");
@@ -1014,7 +1014,7 @@ namespace Kakeibo
 							int firstRow = i - MoneyGrid.DisplayedRowCount(true) / 2;
 							if (firstRow < 0) firstRow = 0;
 							MoneyGrid.FirstDisplayedCell = MoneyGrid[0, firstRow];
-							ViewSelector.SelectedIndex = 0;
+							MainTabs.SelectedIndex = 0;
 							break;
 						}
 					}
@@ -1040,8 +1040,8 @@ namespace Kakeibo
 			if (e.KeyCode == Keys.Return && CalendarWeekRow == 0)
 			{
 				// ↑コードとほとんど同じだが、単発なのでメソッドにまとめてない
-				DateTime date = CalendarStartDate.AddDays(ActiveColumn2);
-				if (CalendarRows[ActiveColumn2].IsEnabled)
+				DateTime date = CalendarStartDate.AddDays(DiaryRow);
+				if (CalendarRows[DiaryRow].IsEnabled)
 				{
 					for (int i=0;i<Ledger.MoneyData.Count;i++)
 					{
@@ -1051,7 +1051,7 @@ namespace Kakeibo
 							int firstRow = i - MoneyGrid.DisplayedRowCount(true) / 2;
 							if (firstRow < 0) firstRow = 0;
 							MoneyGrid.FirstDisplayedCell = MoneyGrid[0, firstRow];
-							ViewSelector.SelectedIndex = 0;
+							MainTabs.SelectedIndex = 0;
 							break;
 						}
 					}
@@ -1084,7 +1084,7 @@ namespace Kakeibo
 			// 行高計算中は編集中の値を使う
 			IsHeaderEditing = false;
 			PendingNames[CalendarWeekRow-2] = CategoryCellEditor.Text;
-			AutoSizeRow(ActiveColumn2);
+			AutoSizeRow(DiaryRow);
 			IsHeaderEditing = true;
 		}
 
@@ -1099,7 +1099,7 @@ namespace Kakeibo
 		{
 			CategoryCellEditor = (DataGridViewTextBoxEditingControl)e.Control;
 			CategoryCellEditor.ShortcutsEnabled = true;
-			CategoryCellEditor.ContextMenuStrip = DayContextMenu;
+			CategoryCellEditor.ContextMenuStrip = EditMenu;
 
 			// イベントハンドラ登録
 			CategoryCellEditor.PreviewKeyDown += new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
@@ -1233,15 +1233,15 @@ namespace Kakeibo
 			}
 			this.PendingNote = this.PendingTitle + "M月d日(ddd)";
 
-			AccountCombo.SelectedIndex = 2;
-			CategoryCombo.Items.Clear();
-			for (int i=BaseDate3.Year;i<=LatestDate.Year;i++)
+			TotalPeriodCombo.SelectedIndex = 2;
+			TotalYearCombo.Items.Clear();
+			for (int i=EarliestDate.Year;i<=LatestDate.Year;i++)
 			{
 				DateTime yearStart = new DateTime(i, 1, 1);
-				CategoryCombo.Items.Add(yearStart.ToString(this.PendingTitle, Culture));
+				TotalYearCombo.Items.Add(yearStart.ToString(this.PendingTitle, Culture));
 			}
-			CategoryCombo.SelectedIndex = CategoryCombo.Items.Count - 1;
-			PeriodCombo.SelectedIndex = LatestDate.Month - 1;
+			TotalYearCombo.SelectedIndex = TotalYearCombo.Items.Count - 1;
+			TotalMonthCombo.SelectedIndex = LatestDate.Month - 1;
 
 			// 有効状態を更新
 			UpdateScopeEnabled();
@@ -1253,10 +1253,10 @@ namespace Kakeibo
 		/// 集計表を作り直す
 		public void RebuildCalendarGrid()
 		{
-			int scope = AccountCombo.SelectedIndex;
+			int scope = TotalPeriodCombo.SelectedIndex;
 			if (scope == 0)
 			{
-				DateTime periodStart = Calculator.PeriodCalculator.GetMonthStart(BaseDate3.Year + CategoryCombo.SelectedIndex, PeriodCombo.SelectedIndex);
+				DateTime periodStart = Calculator.PeriodCalculator.GetMonthStart(EarliestDate.Year + TotalYearCombo.SelectedIndex, TotalMonthCombo.SelectedIndex);
 				PendingIndex = FindDateBand(0, periodStart);
 				PendingCount = FindDateBand(0, periodStart.AddMonths(1).AddDays(-1));
 				if (PendingIndex == -1 && PendingCount == -1)
@@ -1293,7 +1293,7 @@ namespace Kakeibo
 			}
 			else if (scope == 1)
 			{
-				DateTime periodStart = Calculator.PeriodCalculator.GetYearStart(BaseDate3.Year + CategoryCombo.SelectedIndex);
+				DateTime periodStart = Calculator.PeriodCalculator.GetYearStart(EarliestDate.Year + TotalYearCombo.SelectedIndex);
 				PendingIndex = FindDateBand(1, periodStart);
 				PendingCount = FindDateBand(1, periodStart.AddYears(1).AddDays(-1));
 				if (PendingIndex == -1 && PendingCount == -1)
@@ -1341,20 +1341,20 @@ namespace Kakeibo
 			}
 
 			// 表を作り直す
-			MainGrid.Columns.Clear();
-			MainGrid.Rows.Clear();
+			TotalSheet.Columns.Clear();
+			TotalSheet.Rows.Clear();
 			PendingIds.Clear();
 			PendingOrder.Clear();
 			BuildHeaderRows(scope);
 			BuildTotalRows(scope);
-			BuildBalanceRows(AccountCombo.SelectedIndex);
+			BuildBalanceRows(TotalPeriodCombo.SelectedIndex);
 			BuildCategoryRows(scope);
 			for (int i=0;i<Ledger.AddInfoData.Count;i++)
 			{
 				BuildAccountRows(i, scope);
 			}
-			MainGrid.Columns[1].DividerWidth = 1;
-			MainGrid.Rows[0].Frozen = true;
+			TotalSheet.Columns[1].DividerWidth = 1;
+			TotalSheet.Rows[0].Frozen = true;
 			AutoSizeColumns();
 		}
 

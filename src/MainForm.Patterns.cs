@@ -36,8 +36,8 @@ namespace Kakeibo
                 return;
             }
 
-            DataGridViewCell[] arr = new DataGridViewCell[TransferPicker.SelectedCells.Count];
-            TransferPicker.SelectedCells.CopyTo(arr, 0);
+            DataGridViewCell[] arr = new DataGridViewCell[PatternSheet.SelectedCells.Count];
+            PatternSheet.SelectedCells.CopyTo(arr, 0);
             List<int> row = new List<int>();
             for (int j = 0; j < arr.Length; j++)
             {
@@ -66,42 +66,42 @@ namespace Kakeibo
         //日付設定
         private void EditRepeatDayClick(object sender, EventArgs e)
         {
-            if (TransferPicker.CurrentCell != null && TransferPicker.CurrentCell.ColumnIndex == 1)
+            if (PatternSheet.CurrentCell != null && PatternSheet.CurrentCell.ColumnIndex == 1)
             {
-                int i = TransferPicker.CurrentCell.RowIndex;
+                int i = PatternSheet.CurrentCell.RowIndex;
                 ClassInputPattern pattern = InputPatterns[i];
 
-                SearchPanelView.Text = "日付設定";
-                SearchPanelView.TypeIndex = pattern.RepeatDay.Type;
-                SearchPanelView.MonthIndex = pattern.RepeatDay.Month;
-                SearchPanelView.DayIndex = pattern.RepeatDay.Day;
-                SearchPanelView.WeekdayIndex = pattern.RepeatDay.Days;
-                SearchPanelView.ShiftIndex = pattern.RepeatDay.Shift;
-                SearchPanelView.BeginYearIndex = pattern.RepeatDay.BeginYear;
-                SearchPanelView.EndYearIndex = pattern.RepeatDay.EndYear;
-                SearchPanelView.BeginMonthIndex = pattern.RepeatDay.BeginMonth;
-                SearchPanelView.EndMonthIndex = pattern.RepeatDay.EndMonth;
-                SearchPanelView.PatternName = pattern.Name;
+                RepeatDayDialog.Text = "日付設定";
+                RepeatDayDialog.TypeIndex = pattern.RepeatDay.Type;
+                RepeatDayDialog.MonthIndex = pattern.RepeatDay.Month;
+                RepeatDayDialog.DayIndex = pattern.RepeatDay.Day;
+                RepeatDayDialog.WeekdayIndex = pattern.RepeatDay.Days;
+                RepeatDayDialog.ShiftIndex = pattern.RepeatDay.Shift;
+                RepeatDayDialog.BeginYearIndex = pattern.RepeatDay.BeginYear;
+                RepeatDayDialog.EndYearIndex = pattern.RepeatDay.EndYear;
+                RepeatDayDialog.BeginMonthIndex = pattern.RepeatDay.BeginMonth;
+                RepeatDayDialog.EndMonthIndex = pattern.RepeatDay.EndMonth;
+                RepeatDayDialog.PatternName = pattern.Name;
 
                 ClearAllShortcuts();
-                SearchPanelView.ShowDialog();
+                RepeatDayDialog.ShowDialog();
                 RefreshShortcuts();
 
-                if (SearchPanelView.TypeIndex != -1)
+                if (RepeatDayDialog.TypeIndex != -1)
                 {
-                    pattern.RepeatDay.Type = SearchPanelView.TypeIndex;
-                    pattern.RepeatDay.Month = SearchPanelView.MonthIndex;
-                    pattern.RepeatDay.Day = SearchPanelView.DayIndex;
-                    pattern.RepeatDay.Days = SearchPanelView.WeekdayIndex;
-                    pattern.RepeatDay.Shift = SearchPanelView.ShiftIndex;
-                    pattern.RepeatDay.BeginYear = SearchPanelView.BeginYearIndex;
-                    pattern.RepeatDay.EndYear = SearchPanelView.EndYearIndex;
-                    pattern.RepeatDay.BeginMonth = SearchPanelView.BeginMonthIndex;
-                    pattern.RepeatDay.EndMonth = SearchPanelView.EndMonthIndex;
-                    pattern.Name = SearchPanelView.PatternName;
+                    pattern.RepeatDay.Type = RepeatDayDialog.TypeIndex;
+                    pattern.RepeatDay.Month = RepeatDayDialog.MonthIndex;
+                    pattern.RepeatDay.Day = RepeatDayDialog.DayIndex;
+                    pattern.RepeatDay.Days = RepeatDayDialog.WeekdayIndex;
+                    pattern.RepeatDay.Shift = RepeatDayDialog.ShiftIndex;
+                    pattern.RepeatDay.BeginYear = RepeatDayDialog.BeginYearIndex;
+                    pattern.RepeatDay.EndYear = RepeatDayDialog.EndYearIndex;
+                    pattern.RepeatDay.BeginMonth = RepeatDayDialog.BeginMonthIndex;
+                    pattern.RepeatDay.EndMonth = RepeatDayDialog.EndMonthIndex;
+                    pattern.Name = RepeatDayDialog.PatternName;
 
-                    TransferPicker[1, i].Value = FormatRepeatDay(pattern.RepeatDay);
-                    TransferPicker[0, i].Value = pattern.Name;
+                    PatternSheet[1, i].Value = FormatRepeatDay(pattern.RepeatDay);
+                    PatternSheet[0, i].Value = pattern.Name;
                     MarkChangedAndLog("", true, false);
                 }
             }
@@ -113,32 +113,32 @@ namespace Kakeibo
             IsCellEditing = false;
 
             //追加情報の列を揃える
-            while (TransferPicker.Columns.Count > Ledger.AddInfoList.Count + 5)
+            while (PatternSheet.Columns.Count > Ledger.AddInfoList.Count + 5)
             {
-                TransferPicker.Columns.RemoveAt(TransferPicker.Columns.Count - 1);
+                PatternSheet.Columns.RemoveAt(PatternSheet.Columns.Count - 1);
             }
-            while (TransferPicker.Columns.Count < Ledger.AddInfoList.Count + 5)
+            while (PatternSheet.Columns.Count < Ledger.AddInfoList.Count + 5)
             {
                 DataGridViewComboBoxColumn column = new DataGridViewComboBoxColumn();
                 column.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
                 column.FlatStyle = FlatStyle.Flat;
                 column.MinimumWidth = 20;
-                TransferPicker.Columns.Add(column);
+                PatternSheet.Columns.Add(column);
             }
-            for (int i = 0; i < TransferPicker.Columns.Count; i++)
+            for (int i = 0; i < PatternSheet.Columns.Count; i++)
             {
-                if (ColumnWidths2.Count <= i)
+                if (PatternColumnWidths.Count <= i)
                 {
-                    ColumnWidths2.Add(100);
+                    PatternColumnWidths.Add(100);
                 }
                 if (IsInitializing)
                 {
-                    TransferPicker.Columns[i].Width = ColumnWidths2[i];
+                    PatternSheet.Columns[i].Width = PatternColumnWidths[i];
                 }
             }
 
             //分類と追加情報の選択肢（" "は変更なし）
-            DataGridViewComboBoxColumn categoryColumn = (DataGridViewComboBoxColumn)TransferPicker.Columns[2];
+            DataGridViewComboBoxColumn categoryColumn = (DataGridViewComboBoxColumn)PatternSheet.Columns[2];
             categoryColumn.Items.Clear();
             categoryColumn.Items.Add(" ");
             for (int i = 0; i < Ledger.CategoryNode.Count; i++)
@@ -147,25 +147,25 @@ namespace Kakeibo
             }
             for (int i = 0; i < Ledger.AddInfoList.Count; i++)
             {
-                DataGridViewComboBoxColumn column = (DataGridViewComboBoxColumn)TransferPicker.Columns[i + 5];
+                DataGridViewComboBoxColumn column = (DataGridViewComboBoxColumn)PatternSheet.Columns[i + 5];
                 column.HeaderText = ColumnDefinitions[i + 6].Name;
                 column.Items.Clear();
                 column.Items.AddRange(AddInfoValuesShifted[i]);
             }
 
-            TransferPicker.Rows.Clear();
+            PatternSheet.Rows.Clear();
             for (int j = 0; j < InputPatterns.Count; j++)
             {
                 ClassInputPattern pattern = InputPatterns[j];
-                TransferPicker.Rows.Add();
-                TransferPicker[0, j].Value = pattern.Name;
-                TransferPicker[1, j].Value = FormatRepeatDay(pattern.RepeatDay);
-                TransferPicker[2, j].Value = pattern.Category == 32767 ? " " : Ledger.CategoryNode[pattern.Category].Text;
-                TransferPicker[3, j].Value = pattern.Money == long.MaxValue ? "" : pattern.Money.ToString("N0");
-                TransferPicker[4, j].Value = pattern.Memo;
+                PatternSheet.Rows.Add();
+                PatternSheet[0, j].Value = pattern.Name;
+                PatternSheet[1, j].Value = FormatRepeatDay(pattern.RepeatDay);
+                PatternSheet[2, j].Value = pattern.Category == 32767 ? " " : Ledger.CategoryNode[pattern.Category].Text;
+                PatternSheet[3, j].Value = pattern.Money == long.MaxValue ? "" : pattern.Money.ToString("N0");
+                PatternSheet[4, j].Value = pattern.Memo;
                 for (int i = 0; i < pattern.AddInfo.Count && i < Ledger.AddInfoList.Count; i++)
                 {
-                    TransferPicker[i + 5, j].Value = pattern.AddInfo[i] == 32767 ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
+                    PatternSheet[i + 5, j].Value = pattern.AddInfo[i] == 32767 ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
                 }
             }
 
@@ -193,7 +193,7 @@ namespace Kakeibo
 
             int colIdx = e.ColumnIndex;
             int rowIdx = e.RowIndex;
-            string newValue = (string)TransferPicker[colIdx, rowIdx].Value;
+            string newValue = (string)PatternSheet[colIdx, rowIdx].Value;
             if (newValue == null)
             {
                 newValue = "";
@@ -213,7 +213,7 @@ namespace Kakeibo
 
                 InputPatterns[rowIdx].Name = convStr;
                 IsCellEditing = false;
-                TransferPicker[0, e.RowIndex].Value = convStr;
+                PatternSheet[0, e.RowIndex].Value = convStr;
                 IsCellEditing = true;
 
                 MarkChangedAndLog("", true, false);
@@ -289,11 +289,11 @@ namespace Kakeibo
         {
             if (e.ColumnIndex == 0 || e.ColumnIndex == 4)
             {
-                ApplyImeMode(TransferPicker);
+                ApplyImeMode(PatternSheet);
             }
             else
             {
-                TransferPicker.ImeMode = ImeMode.Disable;
+                PatternSheet.ImeMode = ImeMode.Disable;
             }
         }
 
@@ -302,73 +302,73 @@ namespace Kakeibo
         {
             string result = "";
 
-            SearchPanelView.BeginYearComboBox.Items.Clear();
-            SearchPanelView.EndYearComboBox.Items.Clear();
+            RepeatDayDialog.BeginYearComboBox.Items.Clear();
+            RepeatDayDialog.EndYearComboBox.Items.Clear();
             if (UseEraYear == true)
             {
-                SearchPanelView.BeginYearComboBox.Items.AddRange(SearchPanelView.EraYears);
-                SearchPanelView.EndYearComboBox.Items.AddRange(SearchPanelView.EraYears);
+                RepeatDayDialog.BeginYearComboBox.Items.AddRange(RepeatDayDialog.EraYears);
+                RepeatDayDialog.EndYearComboBox.Items.AddRange(RepeatDayDialog.EraYears);
             }
             else
             {
-                SearchPanelView.BeginYearComboBox.Items.AddRange(SearchPanelView.WesternYears);
-                SearchPanelView.EndYearComboBox.Items.AddRange(SearchPanelView.WesternYears);
+                RepeatDayDialog.BeginYearComboBox.Items.AddRange(RepeatDayDialog.WesternYears);
+                RepeatDayDialog.EndYearComboBox.Items.AddRange(RepeatDayDialog.WesternYears);
             }
 
-            string str_m = (string)SearchPanelView.MonthComboBox.Items[rep.Month];
-            string str_d = (string)SearchPanelView.DayComboBox.Items[rep.Day];
-            string str_ds = (string)SearchPanelView.WeekdayComboBox.Items[rep.Days];
-            string str_s;
+            string monthText = (string)RepeatDayDialog.MonthComboBox.Items[rep.Month];
+            string dayText = (string)RepeatDayDialog.DayComboBox.Items[rep.Day];
+            string weekdayText = (string)RepeatDayDialog.WeekdayComboBox.Items[rep.Days];
+            string shiftText;
             if (rep.Shift == 0)
             {
-                str_s = "";
+                shiftText = "";
             }
             else
             {
-                str_s = "(" + (string)SearchPanelView.ShiftComboBox.Items[rep.Shift] + ")";
+                shiftText = "(" + (string)RepeatDayDialog.ShiftComboBox.Items[rep.Shift] + ")";
             }
 
-            string str_begin;
+            string beginText;
             if (rep.BeginYear == -1)
             {
-                str_begin = "";
+                beginText = "";
             }
             else
             {
-                str_begin = (string)SearchPanelView.BeginYearComboBox.Items[rep.BeginYear] + (string)SearchPanelView.BeginMonthComboBox.Items[rep.BeginMonth];
+                beginText = (string)RepeatDayDialog.BeginYearComboBox.Items[rep.BeginYear] + (string)RepeatDayDialog.BeginMonthComboBox.Items[rep.BeginMonth];
             }
 
-            string str_end;
+            string endText;
             if (rep.EndYear == -1)
             {
-                str_end = "";
+                endText = "";
             }
             else
             {
-                str_end = (string)SearchPanelView.EndYearComboBox.Items[rep.EndYear] + (string)SearchPanelView.EndMonthComboBox.Items[rep.EndMonth];
+                endText = (string)RepeatDayDialog.EndYearComboBox.Items[rep.EndYear] + (string)RepeatDayDialog.EndMonthComboBox.Items[rep.EndMonth];
             }
 
-            string str_term;
-            if (str_begin == "" && str_end == "")
+            string termText;
+            if (beginText == "" && endText == "")
             {
-                str_term = "";
+                termText = "";
             }
             else
             {
-                str_term = " 適用 " + str_begin + "-" + str_end;
+                termText = " 適用 " + beginText + "-" + endText;
             }
 
             if (rep.Type == 0) //毎年
             {
-                result = "毎年" + str_m + str_d + str_s + str_term;
+                result = "毎年" + monthText + dayText + shiftText + termText;
             }
             else if (rep.Type == 1) //毎月
             {
-                result = "毎月" + str_d + str_s + str_term;
+                result = "毎月" + dayText + shiftText + termText;
             }
             else if (rep.Type == 2) //毎週
             {
-                result = "毎週" + str_ds + str_term;
+                result = "毎週" + weekdayText + termText;
             }
             else //手動
             {
@@ -383,10 +383,10 @@ namespace Kakeibo
         {
             if (InputPatterns.Count == 0)
             {
-                CategoryCopyMenuItem.Enabled = false;
+                DeletePatternMenuItem.Enabled = false;
                 return;
             }
-            CategoryCopyMenuItem.Enabled = true;
+            DeletePatternMenuItem.Enabled = true;
         }
 
         //各入力フォームのカラムの幅変更完了時
@@ -412,7 +412,7 @@ namespace Kakeibo
         //入力画面の金額で数字のみチェックするための処理
         private void GridEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            if (TransferPicker.CurrentCell.ColumnIndex != 3)
+            if (PatternSheet.CurrentCell.ColumnIndex != 3)
             {
                 return;
             }
@@ -420,14 +420,14 @@ namespace Kakeibo
             //TextBox のコンテキストメニューが表示されてほしい時だけ以下 2行を書く。
             //編集セルが 表示されてから ContextMenuStrip を設定できる。
             AmountEditor = (DataGridViewTextBoxEditingControl)e.Control;
-            AmountEditor.ContextMenuStrip = GridContextMenu;
+            AmountEditor.ContextMenuStrip = EmptyMenu;
 
             AmountEditor.KeyPress -= EditingKeyPress;
             AmountEditor.KeyPress += EditingKeyPress;
         }
         private void GridCellLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (TransferPicker.CurrentCell.ColumnIndex != 3)
+            if (PatternSheet.CurrentCell.ColumnIndex != 3)
             {
                 return;
             }
@@ -436,7 +436,7 @@ namespace Kakeibo
         }
         void EditingKeyPress(object sender, KeyPressEventArgs e)
         {
-            if (TransferPicker.CurrentCell.ColumnIndex == 3) //金額列であるかどうか
+            if (PatternSheet.CurrentCell.ColumnIndex == 3) //金額列であるかどうか
             {
                 e.Handled = true;
 
@@ -468,18 +468,18 @@ namespace Kakeibo
             Ledger.MoneyData.Clear();
 
             //オプション設定//
-            AccountNameCurrent = "こむぎの家計簿";
-            AccountNamePrevious = "1.00";
-            CategoryNameCurrent = "1.19";
+            AppName = "こむぎの家計簿";
+            CreatedVersion = "1.00";
+            SavedVersion = "1.19";
             DateFormat = "yy/MM/dd(ddd)";
             CheckedCategory = Int16.MaxValue;
-            IsDirty = false;
-            IsLoaded = false;
-            CurrentFile = "";
-            SelectedRow = 10;
+            AutoFitColumns = false;
+            AutoFitMemoColumn = false;
+            BackupFolder = "";
+            BackupGenerations = 10;
             ShowTotals = false;
             AutoCompleteEnabled = true;
-            DebugMode = true;
+            ImeOn = true;
             StartDate = BaseDate;
             IsExporting = false;
 
@@ -500,34 +500,34 @@ namespace Kakeibo
             CategoryColumns.Add(new ClassColumnData("日付", 100, 0, false));
             CategoryColumns.Add(new ClassColumnData("日記", 300, 1, false));
 
-            IsReadOnly = true;
+            TrimDiary = true;
             ConvertToUpper = false;
             ConvertToWide = false;
             ConvertToHiragana = false;
             RecentFiles = new List<string>();
-            ConfirmDelete = true;
-            MaxDayOffset = 0;
-            FontSize = 0;
-            FiscalStartMonth = 28;
-            FiscalStartDay = 0;
+            RemoveEmptyRowsOnSave = true;
+            DiaryNoticeDays = 0;
+            WeekStartDay = 0;
+            MonthStartDay = 28;
+            YearStartMonth = 0;
             CursorRow = 0;
             CursorColumn = 0;
             MousePosition = Location;
             IsDragging = true;
-            IsResizing = true;
+            ShortcutFromName = true;
 
             //入力テンプレート//
             InputPatterns = new List<ClassInputPattern>();
             NameIndex = 0;
-            HasPatterns = true;
+            FuzzyShortcut = true;
             AutoEntries = new List<ClassAutoEntried>();
             AutoEntryIds = new List<long>();
-            IsAutoFilling = false;
+            NotifyAutoEntries = false;
             IncludeSubcategories = true;
             HideEmptyRows = true;
-            IsRefreshing = false;
-            IsBusy = false;
-            RowOffset = 100;
+            ColorAllForms = false;
+            FontAllForms = false;
+            OpacityPercent = 100;
             ColumnOffset = 0;
             PageIndex = 0;
             FocusFirstEmptyCell = true;
@@ -537,20 +537,20 @@ namespace Kakeibo
                 ColorPalette[i] = ColorPairs[i];
             }
 
-            IsValid = false;
+            ShowToday = false;
             ShowCurrentExpense = true;
-            IsLocked = false;
-            ReadMode = false;
-            ShowDailyIncome = false;
+            ShowCurrentIncome = false;
+            ShowTodayExpense = false;
+            ShowTodayIncome = false;
             ShowMonthlyExpense = false;
             ShowMonthlyIncome = false;
-            ShowTooltips = false;
-            AllowEdit = false;
-            AllowDelete = false;
-            AllowSort = false;
-            AllowFilter = false;
-            AllowExport = true;
-            AllowImport = true;
+            ShowYearExpense = false;
+            ShowYearIncome = false;
+            ShowMonthChange = false;
+            ShowYearChange = false;
+            ShowCashBalance = false;
+            ShowTotalBalance = true;
+            ExcludeFuture = true;
             ExportFormat = 0;
             IsFirstRun = false;
             IsSaving = false;
@@ -568,11 +568,11 @@ namespace Kakeibo
             MinWidth = -1;
             EndMonthIndex = -1;
             DefaultHeight = -1;
-            RowWeights = null;
+            BarItemSelections = null;
             GroupTypeIndex = -1;
             GroupIndex = -1;
-            ColumnIndexes2 = null;
-            GroupSubSelections = null;
+            PiePeriodSelections = null;
+            PieItemSelections = null;
 
             //初期化関数呼び出し//
             ResetModes();
@@ -604,30 +604,30 @@ namespace Kakeibo
         //色やサイズの初期値
         public void InitColors()
         {
-            BaseFont = Shortcuts.FontSample.Font;
+            BaseFont = ConfigDialog.FontSample.Font;
             GridSize = new Size(1024, 768);
-            ColorIncome = Color.Red;
-            BackgroundColor = Color.LightCyan;
-            ColorTransfer = Color.Black;
-            ColorSaving = Color.White;
-            ColorLoan = Color.Gray;
-            ColorOther = Color.LightGray;
+            ColorSunday = Color.Red;
+            ColorSelectedBack = Color.LightCyan;
+            ColorText = Color.Black;
+            ColorBack = Color.White;
+            ColorGridLine = Color.Gray;
+            ColorRepeatedDate = Color.LightGray;
             AlignLeft = false;
-            ColorHeader = Color.Yellow;
-            ColorSelected = Color.SpringGreen;
-            ColorBackground = Color.Orange;
+            ColorExpenseCategory = Color.Yellow;
+            ColorIncomeCategory = Color.SpringGreen;
+            ColorTransferCategory = Color.Orange;
 
-            ColumnWidths = new int[4];
-            ColumnWidths[0] = 150;
-            ColumnWidths[1] = 100;
-            ColumnWidths[2] = 120;
-            ColumnWidths[3] = 100;
+            CategoryColumnWidths = new int[4];
+            CategoryColumnWidths[0] = 150;
+            CategoryColumnWidths[1] = 100;
+            CategoryColumnWidths[2] = 120;
+            CategoryColumnWidths[3] = 100;
             CurrentMonth = 200;
-            ColumnOrder = new int[4];
-            ColumnOrder[0] = 150;
-            ColumnOrder[1] = 100;
-            ColumnOrder[2] = 120;
-            ColumnOrder[3] = 270;
+            AccountColumnWidths = new int[4];
+            AccountColumnWidths[0] = 150;
+            AccountColumnWidths[1] = 100;
+            AccountColumnWidths[2] = 120;
+            AccountColumnWidths[3] = 270;
 
             RowHeights = new int[16];
             for (int i = 0; i < ColumnDefinitions.Count; i++)
@@ -665,28 +665,28 @@ namespace Kakeibo
             }
 
             UseEraYear = false;
-            IsFiltered = true;
-            ColorAlternate = Color.GreenYellow;
+            JapaneseWeekdays = true;
+            ColorDiaryMark = Color.GreenYellow;
             WindowSize = new Size(120, 100);
             YearFrom = 130;
             YearTo = 130;
-            HasBackup = false;
-            UseCompactView = true;
-            ColorWarning = Color.Red;
+            DrawDateDividers = false;
+            FadeRepeatedDates = true;
+            ColorNegative = Color.Red;
             ColorError = Color.NavajoWhite;
             RetentionDays = 3;
             MaxHistory = 0;
             AutoCompleteDelay = 0;
             SortColumn = 0;
-            ColorGridBorder = Color.Blue;
+            ColorSaturday = Color.Blue;
 
-            ColumnWidths2 = new List<int>();
-            ColumnWidths2.Add(100);
-            ColumnWidths2.Add(395);
-            ColumnWidths2.Add(100);
-            ColumnWidths2.Add(100);
-            ColumnWidths2.Add(100);
-            ColumnWidths2.Add(100);
+            PatternColumnWidths = new List<int>();
+            PatternColumnWidths.Add(100);
+            PatternColumnWidths.Add(395);
+            PatternColumnWidths.Add(100);
+            PatternColumnWidths.Add(100);
+            PatternColumnWidths.Add(100);
+            PatternColumnWidths.Add(100);
         }
 
         //ショートカットキーの初期値
@@ -740,8 +740,8 @@ namespace Kakeibo
         public void ApplyLayout()
         {
             Size = GridSize;
-            MainSplitter.SplitterDistance = YearFrom;
-            SideSplitter.SplitterDistance = YearTo;
+            CategorySplitter.SplitterDistance = YearFrom;
+            AccountSplitter.SplitterDistance = YearTo;
 
             StatusLabel.Font = new Font(BaseFont.FontFamily, 11F);
 
@@ -757,34 +757,34 @@ namespace Kakeibo
             }
 
             //曜日の文言
-            if (IsFiltered == true)
+            if (JapaneseWeekdays == true)
             {
-                Culture.DateTimeFormat.AbbreviatedDayNames = MonthNames;
+                Culture.DateTimeFormat.AbbreviatedDayNames = JapaneseDayNames;
             }
             else
             {
-                Culture.DateTimeFormat.AbbreviatedDayNames = WeekdayNames;
+                Culture.DateTimeFormat.AbbreviatedDayNames = EnglishDayNames;
             }
 
-            if (RowOffset < 40)
+            if (OpacityPercent < 40)
             {
-                RowOffset = 40; //読めないので
+                OpacityPercent = 40; //読めないので
             }
-            double Opa = RowOffset / 100.0;
-            Entries.Opacity = Opa;
-            AddEntryDialog.Opacity = Opa;
-            HeaderPanelView.Opacity = Opa;
-            ItemAttributes.Opacity = Opa;
-            Picker.Opacity = Opa;
-            Shortcuts.Opacity = Opa;
-            CategoryView.Opacity = Opa;
-            CategoryPanelView.Opacity = Opa;
-            KeyMap.Opacity = Opa;
-            Categories.Opacity = Opa;
-            SearchPanelView.Opacity = Opa;
-            SearchPanel.Opacity = Opa;
-            FooterPanelView.Opacity = Opa;
-            Opacity = Opa;
+            double opacity = OpacityPercent / 100.0;
+            Entries.Opacity = opacity;
+            AddEntryDialog.Opacity = opacity;
+            CalcBox.Opacity = opacity;
+            CalendarDialog.Opacity = opacity;
+            CategoryTreeDialog.Opacity = opacity;
+            ConfigDialog.Opacity = opacity;
+            CategoryView.Opacity = opacity;
+            CategoryPanelView.Opacity = opacity;
+            KeyMap.Opacity = opacity;
+            Categories.Opacity = opacity;
+            RepeatDayDialog.Opacity = opacity;
+            SearchPanel.Opacity = opacity;
+            FooterPanelView.Opacity = opacity;
+            Opacity = opacity;
 
             //メニューの設定
             ApplyMenuSettings();
@@ -793,17 +793,17 @@ namespace Kakeibo
             int size = 10;
             IconNormal = new Bitmap(16, 16);
             Graphics G1 = Graphics.FromImage(IconNormal);
-            using (SolidBrush brush = new SolidBrush(ColorHeader)) G1.FillRectangle(brush, sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorExpenseCategory)) G1.FillRectangle(brush, sp, sp, size, size);
             G1.Dispose();
 
             IconHover = new Bitmap(16, 16);
             Graphics G2 = Graphics.FromImage(IconHover);
-            using (SolidBrush brush = new SolidBrush(ColorSelected)) G2.FillRectangle(brush, sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorIncomeCategory)) G2.FillRectangle(brush, sp, sp, size, size);
             G2.Dispose();
 
             IconDisabled = new Bitmap(16, 16);
             Graphics G3 = Graphics.FromImage(IconDisabled);
-            using (SolidBrush brush = new SolidBrush(ColorBackground)) G3.FillRectangle(brush, sp, sp, size, size);
+            using (SolidBrush brush = new SolidBrush(ColorTransferCategory)) G3.FillRectangle(brush, sp, sp, size, size);
             G3.Dispose();
 
             CategoryTree.ImageList = new ImageList();
@@ -817,18 +817,18 @@ namespace Kakeibo
 
             FilledIcon = new Bitmap(cell, cell);
             Graphics G4 = Graphics.FromImage(FilledIcon);
-            using (SolidBrush brush = new SolidBrush(ColorAlternate)) G4.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
+            using (SolidBrush brush = new SolidBrush(ColorDiaryMark)) G4.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
             G4.Dispose();
             ImageAdd = FilledIcon;
 
             EmptyIcon = new Bitmap(cell, cell);
             Graphics G5 = Graphics.FromImage(EmptyIcon);
-            using (SolidBrush brush = new SolidBrush(ColorAlternate)) G5.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
+            using (SolidBrush brush = new SolidBrush(ColorDiaryMark)) G5.FillRectangle(brush, 0, 0, cell - 1, cell - 1);
             G5.Dispose();
-            EmptyIcon.MakeTransparent(ColorAlternate);
+            EmptyIcon.MakeTransparent(ColorDiaryMark);
 
             //列幅変更時の処理を行わない
-            bool VarLastChanging = IsInitializing;
+            bool wasInitializing = IsInitializing;
             IsInitializing = true;
             for (int j = 0; j < ColumnDefinitions.Count; j++)
             {
@@ -846,41 +846,41 @@ namespace Kakeibo
                     }
                 }
             }
-            IsInitializing = VarLastChanging;
+            IsInitializing = wasInitializing;
 
-            MoneyGrid.GridColor = ColorLoan;
-            MoneyGrid.BackgroundColor = ColorLoan;
-            MoneyGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
-            MoneyGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
-            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
-            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
+            MoneyGrid.GridColor = ColorGridLine;
+            MoneyGrid.BackgroundColor = ColorGridLine;
+            MoneyGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorText;
+            MoneyGrid.RowTemplate.DefaultCellStyle.BackColor = ColorBack;
+            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
+            MoneyGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
 
-            CellStyleHeader.ForeColor = ColorOther;
-            CellStyleHeader.SelectionForeColor = ColorOther;
+            CellStyleHeader.ForeColor = ColorRepeatedDate;
+            CellStyleHeader.SelectionForeColor = ColorRepeatedDate;
 
-            CellStyleDefault.ForeColor = ColorTransfer;
-            CellStyleDefault.SelectionForeColor = ColorTransfer;
+            CellStyleDefault.ForeColor = ColorText;
+            CellStyleDefault.SelectionForeColor = ColorText;
 
-            CellStyleSelected.ForeColor = ColorTransfer;
-            CellStyleSelected.SelectionForeColor = ColorTransfer;
+            CellStyleSelected.ForeColor = ColorText;
+            CellStyleSelected.SelectionForeColor = ColorText;
 
             CellStyleAlternate = CellStyleSelected.Clone();
             CellStyleAlternate.WrapMode = DataGridViewTriState.True;
 
-            CellStyleIncome.ForeColor = ColorIncome;
-            CellStyleIncome.SelectionForeColor = ColorIncome;
+            CellStyleIncome.ForeColor = ColorSunday;
+            CellStyleIncome.SelectionForeColor = ColorSunday;
 
             CellStyleExpense = CellStyleIncome.Clone();
             CellStyleExpense.WrapMode = DataGridViewTriState.True;
 
-            CellStyleTransfer.ForeColor = ColorGridBorder;
-            CellStyleTransfer.SelectionForeColor = ColorGridBorder;
+            CellStyleTransfer.ForeColor = ColorSaturday;
+            CellStyleTransfer.SelectionForeColor = ColorSaturday;
 
             CellStyleSaving = CellStyleTransfer.Clone();
             CellStyleSaving.WrapMode = DataGridViewTriState.True;
 
-            CellStyleWarning.ForeColor = ColorTransfer;
-            CellStyleWarning.BackColor = BackgroundColor;
+            CellStyleWarning.ForeColor = ColorText;
+            CellStyleWarning.BackColor = ColorSelectedBack;
 
             DataGridViewContentAlignment alignCenterLeft;
             if (AlignLeft)
@@ -914,23 +914,23 @@ namespace Kakeibo
             {
                 if (i == 4)
                 {
-                    MoneyGrid.Columns[i].AutoSizeMode = IsLoaded ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
+                    MoneyGrid.Columns[i].AutoSizeMode = AutoFitMemoColumn ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
                 }
                 else
                 {
-                    MoneyGrid.Columns[i].AutoSizeMode = IsDirty ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
+                    MoneyGrid.Columns[i].AutoSizeMode = AutoFitColumns ? DataGridViewAutoSizeColumnMode.DisplayedCells : DataGridViewAutoSizeColumnMode.None;
                 }
                 MoneyGrid.Columns[i].Visible = ColumnDefinitions[i].Visible;
             }
 
             //列幅変更時の処理を行わない
-            VarLastChanging = IsInitializing;
+            wasInitializing = IsInitializing;
             IsInitializing = true;
             for (int i = 0; i < CategoryColumns.Count; i++)
             {
                 CalendarGrid.Columns[i].Width = CategoryColumns[i].Width;
             }
-            IsInitializing = VarLastChanging;
+            IsInitializing = wasInitializing;
 
             //列の並び順
             for (int j = CategoryColumns.Count - 1; j >= 0; j--)
@@ -944,73 +944,73 @@ namespace Kakeibo
                 }
             }
 
-            CalendarGrid.GridColor = ColorLoan;
-            CalendarGrid.BackgroundColor = ColorLoan;
-            CalendarGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
-            CalendarGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
-            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
-            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
+            CalendarGrid.GridColor = ColorGridLine;
+            CalendarGrid.BackgroundColor = ColorGridLine;
+            CalendarGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorText;
+            CalendarGrid.RowTemplate.DefaultCellStyle.BackColor = ColorBack;
+            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
+            CalendarGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
 
-            CellStyleWarning.ForeColor = ColorTransfer;
-            CellStyleWarning.BackColor = BackgroundColor;
+            CellStyleWarning.ForeColor = ColorText;
+            CellStyleWarning.BackColor = ColorSelectedBack;
             CalendarGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
             CalendarGrid.RowTemplate.Height = BaseFont.Height + 7;
             CalendarGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CalendarGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            MainGrid.GridColor = ColorLoan;
-            MainGrid.BackgroundColor = ColorLoan;
-            MainGrid.RowTemplate.DefaultCellStyle.ForeColor = ColorTransfer;
-            MainGrid.RowTemplate.DefaultCellStyle.BackColor = ColorSaving;
-            MainGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorTransfer;
-            MainGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = BackgroundColor;
-            MainGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            MainGrid.RowTemplate.Height = BaseFont.Height + 7;
-            MainGrid.RowTemplate.DefaultCellStyle.Format = "N0";
-            MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            MainGrid.ColumnHeadersHeight = BaseFont.Height + 7;
+            TotalSheet.GridColor = ColorGridLine;
+            TotalSheet.BackgroundColor = ColorGridLine;
+            TotalSheet.RowTemplate.DefaultCellStyle.ForeColor = ColorText;
+            TotalSheet.RowTemplate.DefaultCellStyle.BackColor = ColorBack;
+            TotalSheet.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
+            TotalSheet.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
+            TotalSheet.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            TotalSheet.RowTemplate.Height = BaseFont.Height + 7;
+            TotalSheet.RowTemplate.DefaultCellStyle.Format = "N0";
+            TotalSheet.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            TotalSheet.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            MainGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            MainGrid.ColumnHeadersDefaultCellStyle.ForeColor = ColorTransfer;
-            MainGrid.ColumnHeadersDefaultCellStyle.BackColor = ColorSaving;
+            TotalSheet.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            TotalSheet.ColumnHeadersDefaultCellStyle.ForeColor = ColorText;
+            TotalSheet.ColumnHeadersDefaultCellStyle.BackColor = ColorBack;
 
-            MainGrid.RowHeadersDefaultCellStyle.Font = BaseFont;
-            MainGrid.RowHeadersDefaultCellStyle.ForeColor = ColorTransfer;
-            MainGrid.RowHeadersDefaultCellStyle.BackColor = ColorSaving;
-            MainGrid.RowHeadersDefaultCellStyle.SelectionForeColor = ColorTransfer;
-            MainGrid.RowHeadersDefaultCellStyle.SelectionBackColor = ColorSaving;
-            MainGrid.RowHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False;
+            TotalSheet.RowHeadersDefaultCellStyle.Font = BaseFont;
+            TotalSheet.RowHeadersDefaultCellStyle.ForeColor = ColorText;
+            TotalSheet.RowHeadersDefaultCellStyle.BackColor = ColorBack;
+            TotalSheet.RowHeadersDefaultCellStyle.SelectionForeColor = ColorText;
+            TotalSheet.RowHeadersDefaultCellStyle.SelectionBackColor = ColorBack;
+            TotalSheet.RowHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False;
 
-            MainGrid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            TotalSheet.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
-            CategoryGrid.Columns[1].Width = ColumnWidths[0];
-            CategoryGrid.Columns[2].Width = ColumnWidths[1];
-            CategoryGrid.Columns[3].Width = ColumnWidths[2];
-            CategoryGrid.Columns[4].Width = ColumnWidths[3];
+            CategoryGrid.Columns[1].Width = CategoryColumnWidths[0];
+            CategoryGrid.Columns[2].Width = CategoryColumnWidths[1];
+            CategoryGrid.Columns[3].Width = CategoryColumnWidths[2];
+            CategoryGrid.Columns[4].Width = CategoryColumnWidths[3];
 
             CategoryGrid.RowTemplate.DefaultCellStyle.Font = BaseFont;
             CategoryGrid.RowTemplate.Height = BaseFont.Height + 7;
             CategoryGrid.ColumnHeadersDefaultCellStyle.Font = BaseFont;
             CategoryGrid.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            PrimaryPicker.Columns[1].Width = ColumnOrder[0];
-            PrimaryPicker.Columns[2].Width = ColumnOrder[1];
-            PrimaryPicker.Columns[3].Width = ColumnOrder[2];
-            PrimaryPicker.Columns[5].Width = ColumnOrder[3];
+            AddInfoSheet.Columns[1].Width = AccountColumnWidths[0];
+            AddInfoSheet.Columns[2].Width = AccountColumnWidths[1];
+            AddInfoSheet.Columns[3].Width = AccountColumnWidths[2];
+            AddInfoSheet.Columns[5].Width = AccountColumnWidths[3];
 
-            PrimaryPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            PrimaryPicker.RowTemplate.Height = BaseFont.Height + 7;
-            PrimaryPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            PrimaryPicker.ColumnHeadersHeight = BaseFont.Height + 7;
+            AddInfoSheet.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            AddInfoSheet.RowTemplate.Height = BaseFont.Height + 7;
+            AddInfoSheet.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            AddInfoSheet.ColumnHeadersHeight = BaseFont.Height + 7;
 
             AddInfoList.Font = BaseFont;
 
-            TransferPicker.RowTemplate.DefaultCellStyle.Font = BaseFont;
-            TransferPicker.RowTemplate.Height = BaseFont.Height + 7;
-            TransferPicker.ColumnHeadersDefaultCellStyle.Font = BaseFont;
-            TransferPicker.ColumnHeadersHeight = BaseFont.Height + 7;
+            PatternSheet.RowTemplate.DefaultCellStyle.Font = BaseFont;
+            PatternSheet.RowTemplate.Height = BaseFont.Height + 7;
+            PatternSheet.ColumnHeadersDefaultCellStyle.Font = BaseFont;
+            PatternSheet.ColumnHeadersHeight = BaseFont.Height + 7;
 
-            Picker.Size = PanelSize;
+            CategoryTreeDialog.Size = PanelSize;
 
             //ツリー画面
             CategoryTree.Font = BaseFont;
@@ -1025,117 +1025,117 @@ namespace Kakeibo
             Entries.ItemListBox.Font = BaseFont;
 
             //検索欄
-            SearchTextBox.Left = 2;
-            SearchTextBox.Font = BaseFont;
-            SearchTextBox.Width = AddInfoList.ClientSize.Width;
-            SearchTextBox.Height = BaseFont.Height;
+            AddInfoTextBox.Left = 2;
+            AddInfoTextBox.Font = BaseFont;
+            AddInfoTextBox.Width = AddInfoList.ClientSize.Width;
+            AddInfoTextBox.Height = BaseFont.Height;
 
-            HeaderPanelView.Width = CurrentMonth;
-            HeaderPanelView.MaximumSize = new Size(0, 0);
-            HeaderPanelView.MinimumSize = new Size(0, 0);
-            HeaderPanelView.ClientSize = new Size(HeaderPanelView.Width, BaseFont.Height + 5);
-            HeaderPanelView.MaximumSize = new Size(800, HeaderPanelView.Height);
-            HeaderPanelView.MinimumSize = new Size(100, HeaderPanelView.Height);
-            HeaderPanelView.InputBox.Font = BaseFont;
+            CalcBox.Width = CurrentMonth;
+            CalcBox.MaximumSize = new Size(0, 0);
+            CalcBox.MinimumSize = new Size(0, 0);
+            CalcBox.ClientSize = new Size(CalcBox.Width, BaseFont.Height + 5);
+            CalcBox.MaximumSize = new Size(800, CalcBox.Height);
+            CalcBox.MinimumSize = new Size(100, CalcBox.Height);
+            CalcBox.InputBox.Font = BaseFont;
         }
 
         //ショートカットキーとコンテキストメニューのサイズを反映する
         public void ApplyMenuSettings()
         {
-            ApplyShortcut(NewEntryMenuItem, 2);
-            ApplyShortcut(AboutMenuItem, 3);
+            ApplyShortcut(SaveMenuItem, 2);
+            ApplyShortcut(SaveAsMenuItem, 3);
             ApplyShortcut(CloseMenuItem, 4);
-            ApplyShortcut(ExitMenuItem2, 5);
-            ApplyShortcut(BudgetMenuItem, 6);
-            ApplyShortcut(ExportMenuItem2, 7);
-            ApplyShortcut(DeleteMenuItem2, 8);
+            ApplyShortcut(ExitWithoutSavingMenuItem, 5);
+            ApplyShortcut(ExportCsvMenuItem, 6);
+            ApplyShortcut(ImportCsvMenuItem, 7);
+            ApplyShortcut(UndoMenuItem, 8);
             ApplyShortcut(ClearMenuItem, 9);
-            ApplyShortcut(EditMenuItem2, 10);
+            ApplyShortcut(CutMenuItem, 10);
             ApplyShortcut(CopyMenuItem, 11);
-            ApplyShortcut(SaveMenuItem, 12);
+            ApplyShortcut(PasteMenuItem, 12);
             ApplyShortcut(DeleteRowsMenuItem, 13);
-            ApplyShortcut(SelectAllMenuItem, 14);
-            ApplyShortcut(CompactMenuItem, 15);
-            ApplyShortcut(FullScreenMenuItem, 16);
-            ApplyShortcut(AccountNewMenuItem, 17);
-            ApplyShortcut(AccountDeleteMenuItem, 18);
-            ApplyShortcut(AccountRenameMenuItem, 19);
-            ApplyShortcut(AccountMenuItem, 20);
-            ApplyShortcut(ImportMenuItem, 21);
-            ApplyShortcut(ChartMenuItem, 22);
+            ApplyShortcut(InsertRowMenuItem, 14);
+            ApplyShortcut(SortEarlierMenuItem, 15);
+            ApplyShortcut(SortLaterMenuItem, 16);
+            ApplyShortcut(PreviousDayMenuItem, 17);
+            ApplyShortcut(NextDayMenuItem, 18);
+            ApplyShortcut(PreviousMonthMenuItem, 19);
+            ApplyShortcut(NextMonthMenuItem, 20);
+            ApplyShortcut(TodayMenuItem, 21);
+            ApplyShortcut(PreviousEmptyCellMenuItem, 22);
             ApplyShortcut(NextCellItem, 23);
-            ApplyShortcut(ExportMenuItem, 24);
-            ApplyShortcut(CopyMenuItem3, 25);
+            ApplyShortcut(FindMenuItem, 24);
+            ApplyShortcut(FindPreviousMenuItem, 25);
             ApplyShortcut(FindNextItem, 26);
             ApplyShortcut(AddTransferItem, 27);
-            ApplyShortcut(AddEntryItem, 28);
-            ApplyShortcut(AboutMenuItem2, 29);
-            ApplyShortcut(ItemCopyMenuItem, 30);
-            ApplyShortcut(ItemEditMenuItem, 31);
+            ApplyShortcut(AdjustBalanceMenuItem, 28);
+            ApplyShortcut(SumMenuItem, 29);
+            ApplyShortcut(ConsumptionTaxMenuItem, 30);
+            ApplyShortcut(ResetCurrentMenuItem, 31);
             ApplyShortcut(FilterItem, 32);
             ApplyShortcut(ClearFilterItem, 33);
-            ApplyShortcut(CategoryMoveMenuItem, 34);
-            ApplyShortcut(CategoryRenameMenuItem, 35);
-            ApplyShortcut(DeleteMenuItem, 36);
-            ApplyShortcut(RedoMenuItem2, 37);
-            ApplyShortcut(CategoryDeleteMenuItem, 38);
+            ApplyShortcut(InputPatternMenuItem, 34);
+            ApplyShortcut(RegisterPatternMenuItem, 35);
+            ApplyShortcut(SettingsMenuItem, 36);
+            ApplyShortcut(HelpMenuItem, 37);
+            ApplyShortcut(AboutMenuItem, 38);
 
-            CopyShortcutFrom(EntryNewMenuItem, DeleteMenuItem2);
-            CopyShortcutFrom(EntryDeleteMenuItem, ClearMenuItem);
-            CopyShortcutFrom(EntryEditMenuItem, EditMenuItem2);
-            CopyShortcutFrom(EntryCopyMenuItem, CopyMenuItem);
-            CopyShortcutFrom(EntryPasteMenuItem, SaveMenuItem);
-            CopyShortcutFrom(EntryMoveMenuItem, DeleteRowsMenuItem);
-            CopyShortcutFrom(ItemRenameMenuItem, SelectAllMenuItem);
-            CopyShortcutFrom(PatternNewMenuItem, DeleteMenuItem2);
-            CopyShortcutFrom(PatternDeleteMenuItem, ClearMenuItem);
-            CopyShortcutFrom(PatternEditMenuItem, EditMenuItem2);
-            CopyShortcutFrom(PatternCopyMenuItem, CopyMenuItem);
-            CopyShortcutFrom(ItemSortMenuItem, SaveMenuItem);
-            CopyShortcutFrom(ItemNewMenuItem, CopyMenuItem);
-            CopyShortcutFrom(ItemDeleteMenuItem, CopyMenuItem);
+            CopyShortcutFrom(MoneyUndoMenuItem, UndoMenuItem);
+            CopyShortcutFrom(MoneyClearMenuItem, ClearMenuItem);
+            CopyShortcutFrom(MoneyCutMenuItem, CutMenuItem);
+            CopyShortcutFrom(MoneyCopyMenuItem, CopyMenuItem);
+            CopyShortcutFrom(MoneyPasteMenuItem, PasteMenuItem);
+            CopyShortcutFrom(MoneyDeleteRowsMenuItem, DeleteRowsMenuItem);
+            CopyShortcutFrom(MoneyInsertRowMenuItem, InsertRowMenuItem);
+            CopyShortcutFrom(DiaryUndoMenuItem, UndoMenuItem);
+            CopyShortcutFrom(DiaryClearMenuItem, ClearMenuItem);
+            CopyShortcutFrom(DiaryCutMenuItem, CutMenuItem);
+            CopyShortcutFrom(DiaryCopyMenuItem, CopyMenuItem);
+            CopyShortcutFrom(DiaryPasteMenuItem, PasteMenuItem);
+            CopyShortcutFrom(TotalCopyMenuItem, CopyMenuItem);
+            CopyShortcutFrom(GraphCopyMenuItem, CopyMenuItem);
 
             //コンテキストメニューのサイズ変更のバグを回避
-            ResizeContextMenu(CategoryMenu);
-            ResizeContextMenu(DayContextMenu);
+            ResizeContextMenu(FileMenu);
+            ResizeContextMenu(EditMenu);
             ResizeContextMenu(AccountContextMenu);
-            ResizeContextMenu(ChartContextMenu);
-            ResizeContextMenu(AccountMenu);
-            ResizeContextMenu(RowContextMenu);
+            ResizeContextMenu(ToolsMenu);
+            ResizeContextMenu(OtherMenu);
+            ResizeContextMenu(AccountSheetMenu);
             ResizeContextMenu(CategoryContextMenu);
-            ResizeContextMenu(ColumnContextMenu);
-            ResizeContextMenu(ColumnContextMenu2);
-            ResizeContextMenu(CategoryContextMenu2);
+            ResizeContextMenu(AddInfoListMenu);
+            ResizeContextMenu(DragMenu);
+            ResizeContextMenu(PatternMenu);
             ResizeContextMenu(Entries.ItemMenu);
-            ResizeContextMenu(EntryContextMenu);
-            ResizeContextMenu(PatternContextMenu);
-            ResizeContextMenu(ItemContextMenu);
-            ResizeContextMenu(ItemListContextMenu);
+            ResizeContextMenu(MoneyMenu);
+            ResizeContextMenu(DiaryMenu);
+            ResizeContextMenu(TotalMenu);
+            ResizeContextMenu(GraphMenu);
 
-            ResizeContextMenu(CategoryMenu);
-            ResizeContextMenu(DayContextMenu);
+            ResizeContextMenu(FileMenu);
+            ResizeContextMenu(EditMenu);
             ResizeContextMenu(AccountContextMenu);
-            ResizeContextMenu(ChartContextMenu);
-            ResizeContextMenu(AccountMenu);
-            ResizeContextMenu(RowContextMenu);
+            ResizeContextMenu(ToolsMenu);
+            ResizeContextMenu(OtherMenu);
+            ResizeContextMenu(AccountSheetMenu);
             ResizeContextMenu(CategoryContextMenu);
-            ResizeContextMenu(ColumnContextMenu);
-            ResizeContextMenu(ColumnContextMenu2);
-            ResizeContextMenu(CategoryContextMenu2);
+            ResizeContextMenu(AddInfoListMenu);
+            ResizeContextMenu(DragMenu);
+            ResizeContextMenu(PatternMenu);
             ResizeContextMenu(Entries.ItemMenu);
-            ResizeContextMenu(EntryContextMenu);
-            ResizeContextMenu(PatternContextMenu);
-            ResizeContextMenu(ItemContextMenu);
-            ResizeContextMenu(ItemListContextMenu);
+            ResizeContextMenu(MoneyMenu);
+            ResizeContextMenu(DiaryMenu);
+            ResizeContextMenu(TotalMenu);
+            ResizeContextMenu(GraphMenu);
         }
-        private void ResizeContextMenu(ContextMenuStrip csm)
+        private void ResizeContextMenu(ContextMenuStrip menu)
         {
-            csm.AutoSize = true;
-            int height = csm.Height;
-            int width = csm.Width;
-            csm.AutoSize = false;
-            csm.Width = width - 20;
-            csm.Height = height;
+            menu.AutoSize = true;
+            int height = menu.Height;
+            int width = menu.Width;
+            menu.AutoSize = false;
+            menu.Width = width - 20;
+            menu.Height = height;
         }
     }
 }
