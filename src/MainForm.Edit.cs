@@ -13,16 +13,16 @@ namespace Kakeibo
 	public partial class MainForm : Form
 	{
 		#region 元に戻す
-		public void OnUndoClick(Object @as, EventArgs by)
+		public void OnUndoClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = DeleteMenuItem2.Enabled;
+			bool enabled = DeleteMenuItem2.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -125,16 +125,16 @@ namespace Kakeibo
 		#endregion 元に戻す
 
 		#region 未入力
-		public void OnClearClick(Object @as, EventArgs by)
+		public void OnClearClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = ClearMenuItem.Enabled;
+			bool enabled = ClearMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -208,16 +208,16 @@ namespace Kakeibo
 		#endregion 未入力
 
 		#region コピー
-		public void CutClick(Object @as, EventArgs by)
+		public void CutClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = EditMenuItem2.Enabled;
+			bool enabled = EditMenuItem2.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -454,16 +454,16 @@ namespace Kakeibo
 			}
 		}
 
-		public void CopyClick(Object @as, EventArgs by)
+		public void CopyClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = CopyMenuItem.Enabled;
+			bool enabled = CopyMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -743,16 +743,16 @@ namespace Kakeibo
 		#endregion コピー
 
 		#region ペースト
-		public void PasteClick(Object @as, EventArgs by)
+		public void PasteClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = SaveMenuItem.Enabled;
+			bool enabled = SaveMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1115,16 +1115,16 @@ namespace Kakeibo
 		#endregion ペースト
 
 		#region 行削除
-		public void DeleteRowsClick(Object @as, EventArgs by)
+		public void DeleteRowsClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = DeleteRowsMenuItem.Enabled;
+			bool enabled = DeleteRowsMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1178,7 +1178,7 @@ namespace Kakeibo
 		#endregion 行削除
 
 		#region 行挿入
-		public void InsertRowClick(Object @as, EventArgs by)
+		public void InsertRowClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
@@ -1186,9 +1186,9 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = SelectAllMenuItem.Enabled;
+			bool enabled = SelectAllMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1245,7 +1245,7 @@ namespace Kakeibo
 		#endregion 行挿入
 
 		#region 直前へ
-		public void SortEarlierClick(Object @as, EventArgs by)
+		public void SortEarlierClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
@@ -1253,9 +1253,9 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = CompactMenuItem.Enabled;
+			bool enabled = CompactMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1298,16 +1298,16 @@ namespace Kakeibo
 		#endregion 直前へ
 
 		#region 直後へ
-		public void SortLaterClick(Object @as, EventArgs by)
+		public void SortLaterClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = FullScreenMenuItem.Enabled;
+			bool enabled = FullScreenMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1349,7 +1349,7 @@ namespace Kakeibo
 		#endregion 直後へ
 
 		#region 日を進む
-		public void NextDayClick(Object @as, EventArgs by)
+		public void NextDayClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
@@ -1357,9 +1357,9 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = AccountDeleteMenuItem.Enabled;
+			bool enabled = AccountDeleteMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1399,23 +1399,23 @@ namespace Kakeibo
 
 				for (int i = ActiveColumn2 + 1; i < 10958; i++)
 				{
-					bool yoco = false;
+					bool hasText = false;
 					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)
 					{
 						for (int j = 0; j < CalendarRows[i].Terms.Count; j++)
 						{
 							if (CalendarRows[i].Terms[j] != null)
 							{
-								yoco = true;
+								hasText = true;
 							}
 						}
 					}
 					else if (CalendarRows[i].Terms[CalendarWeekRow - 2] != null)
 					{
-						yoco = true;
+						hasText = true;
 					}
 
-					if (yoco)
+					if (hasText)
 					{
 						CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, i];
 						return;
@@ -1426,16 +1426,16 @@ namespace Kakeibo
 		#endregion 日を進む
 
 		#region 日を戻す
-		public void PrevDayClick(Object @as, EventArgs by)
+		public void PrevDayClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = AccountNewMenuItem.Enabled;
+			bool enabled = AccountNewMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1483,23 +1483,23 @@ namespace Kakeibo
 
 				for (int i = ActiveColumn2 - 1; i >= 0; i--)
 				{
-					bool yoco = false;
+					bool hasText = false;
 					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)
 					{
 						for (int j = 0; j < CalendarRows[i].Terms.Count; j++)
 						{
 							if (CalendarRows[i].Terms[j] != null)
 							{
-								yoco = true;
+								hasText = true;
 							}
 						}
 					}
 					else if (CalendarRows[i].Terms[CalendarWeekRow - 2] != null)
 					{
-						yoco = true;
+						hasText = true;
 					}
 
-					if (yoco)
+					if (hasText)
 					{
 						CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, i];
 						return;
