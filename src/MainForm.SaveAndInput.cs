@@ -8,13 +8,13 @@ namespace Kakeibo
 public partial class MainForm : System.Windows.Forms.Form
 {
     //保存
-    public bool SaveFile(bool boIncrement)
+    public bool SaveFile(bool increment)
     {
-        string s_dir;
-        string s_file;
+        string folder;
+        string backupFile;
         string[] files;
-        List<string> list_File;
-        List<DateTime> list_WriteTime;
+        List<string> backupFiles;
+        List<DateTime> writeTimes;
         int i;
 
         CommitPendingEdit();
@@ -24,7 +24,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(HasPendingRecords() == true)
         {
             //指定された時はインクリメントする
-            if(boIncrement == true)ActiveTab ++;
+            if(increment == true)ActiveTab ++;
         }
 
         //日記データを取り込む
@@ -289,24 +289,24 @@ public partial class MainForm : System.Windows.Forms.Form
         //バックアップ世代数が1以上なら
         if(SelectedRow > 0)
         {
-            s_dir = CurrentFile;
-            if(s_dir == "")
+            folder = CurrentFile;
+            if(folder == "")
             {
                 //データファイルが保存されたフォルダを使う
-                s_dir = Path.GetDirectoryName(Path.GetFullPath(Program.FilePath));
+                folder = Path.GetDirectoryName(Path.GetFullPath(Program.FilePath));
             }
-            if(s_dir.Substring(s_dir.Length - 1) != Path.DirectorySeparatorChar.ToString())
+            if(folder.Substring(folder.Length - 1) != Path.DirectorySeparatorChar.ToString())
             {
-                s_dir += Path.DirectorySeparatorChar;
+                folder += Path.DirectorySeparatorChar;
             }
 
             //フォルダと新しいファイル名を組み立てる
-            s_file = s_dir + Path.GetFileNameWithoutExtension(Program.FilePath);
-            s_file += DateTime.Now.ToString("_yyMMdd_HHmmss") + ".khb";
+            backupFile = folder + Path.GetFileNameWithoutExtension(Program.FilePath);
+            backupFile += DateTime.Now.ToString("_yyMMdd_HHmmss") + ".khb";
             try
             {
                 //バックアップファイルを保存する
-                File.Copy(Program.FilePath, s_file, true);
+                File.Copy(Program.FilePath, backupFile, true);
             }
             catch
             {
@@ -315,27 +315,27 @@ public partial class MainForm : System.Windows.Forms.Form
             }
 
             //バックアップファイル名のパターンを作成する
-            s_file = Path.GetFileNameWithoutExtension(Program.FilePath) + "_??????_??????.khb";
+            backupFile = Path.GetFileNameWithoutExtension(Program.FilePath) + "_??????_??????.khb";
             files = new string[0];
             try
             {
                 //バックアップファイル一覧を取得する
-                files = Directory.GetFiles(s_dir, s_file);
+                files = Directory.GetFiles(folder, backupFile);
             }
             catch
             {
                 Calculator.MessageDialogs.ShowError("バックアップファイルの更新に失敗しました。");
                 return true;
             }
-            list_File = new List<string>();
-            list_WriteTime = new List<DateTime>();
+            backupFiles = new List<string>();
+            writeTimes = new List<DateTime>();
             try
             {
                 for(i = 0;i < files.Length;i ++)
                 {
                     //ファイル名と最終更新日時をリストに追加する
-                    list_File.Add(files[i]);
-                    list_WriteTime.Add(File.GetLastWriteTime(files[i]));
+                    backupFiles.Add(files[i]);
+                    writeTimes.Add(File.GetLastWriteTime(files[i]));
                 }
             }
             catch
@@ -345,28 +345,27 @@ public partial class MainForm : System.Windows.Forms.Form
             }
 
             //バックアップ世代数を超過しているなら
-            while(list_File.Count > SelectedRow)
+            while(backupFiles.Count > SelectedRow)
             {
-                long lg, lg_Cur;
-                int n;
+                long oldestTicks;
+                int oldest;
 
                 //バックアップファイルの中から、一番古いファイルを見つける
-                lg = long.MaxValue;
-                n = -1;
-                for(i = 0;i < list_File.Count;i ++)
+                oldestTicks = long.MaxValue;
+                oldest = -1;
+                for(i = 0;i < backupFiles.Count;i ++)
                 {
-                    lg_Cur = list_WriteTime[i].Ticks;
-                    if(lg_Cur < lg)
+                    if(writeTimes[i].Ticks < oldestTicks)
                     {
-                        lg = list_WriteTime[i].Ticks;
-                        n = i;
+                        oldestTicks = writeTimes[i].Ticks;
+                        oldest = i;
                     }
                 }
 
                 //一番古いバックアップファイルを削除する
                 try
                 {
-                    File.Delete(list_File[n]);
+                    File.Delete(backupFiles[oldest]);
                 }
                 catch
                 {
@@ -375,8 +374,8 @@ public partial class MainForm : System.Windows.Forms.Form
                 }
 
                 //リストから一番古いバックアップファイルを除外する
-                list_File.RemoveAt(n);
-                list_WriteTime.RemoveAt(n);
+                backupFiles.RemoveAt(oldest);
+                writeTimes.RemoveAt(oldest);
             }
         }
 
@@ -579,7 +578,7 @@ public partial class MainForm : System.Windows.Forms.Form
             }
             else
             {
-                MoneyGrid[ActiveColumn, ActiveRow].Value = Ledger.AddInfoList[DayIndex][(int)LastMonthShort];
+                MoneyGrid[ActiveColumn, ActiveRow].Value = Ledger.AddInfoList[DayIndex][LastMonthShort];
             }
 
             //設定が有効なら
@@ -611,11 +610,11 @@ public partial class MainForm : System.Windows.Forms.Form
         //日付セルなら
         if(ActiveColumn == 0)
         {
-            string s_M, s_D, s_Num;
-            string[] s_Date;
-            bool boCalc;
-            int n;
-            string s_T;
+            string yearText, digits, dayText;
+            string[] parts;
+            bool canParse;
+            int year;
+            string monthText;
 
             //X空白なら日付入力を開く
             if(c == ' ')
@@ -713,8 +712,7 @@ public partial class MainForm : System.Windows.Forms.Form
             }
 
             //基準の日付を取得
-            DateTime dtToday = BaseDate;
-            string s_D_Today = dtToday.ToString("yyMMdd", Culture);
+            string baseDigits = BaseDate.ToString("yyMMdd", Culture);
 
             //スラッシュキーが文字列にないなら
             if(CachedKeyText.IndexOf('/') == -1)
@@ -724,165 +722,165 @@ public partial class MainForm : System.Windows.Forms.Form
                     //空なら
                     case 0:
                         //日付を設定する
-                        s_D = ClickedDate.ToString("yyMMdd", Culture);
-                        s_M = s_D.Substring(0, 2);
-                        s_T = s_D.Substring(2, 2);
-                        s_Num = s_D.Substring(4, 2);
+                        digits = ClickedDate.ToString("yyMMdd", Culture);
+                        yearText = digits.Substring(0, 2);
+                        monthText = digits.Substring(2, 2);
+                        dayText = digits.Substring(4, 2);
                         break;
 
                     //1 ※日
                     case 1:
                         //日付を設定する
-                        s_M = s_D_Today.Substring(0, 2);
-                        s_T = s_D_Today.Substring(2, 2);
-                        s_Num = "0" + CachedKeyText;
+                        yearText = baseDigits.Substring(0, 2);
+                        monthText = baseDigits.Substring(2, 2);
+                        dayText = "0" + CachedKeyText;
                         break;
 
                     //2 ※日
                     case 2:
                         //日付を設定する
-                        s_M = s_D_Today.Substring(0, 2);
-                        s_T = s_D_Today.Substring(2, 2);
-                        s_Num = CachedKeyText.Substring(0, 2);
+                        yearText = baseDigits.Substring(0, 2);
+                        monthText = baseDigits.Substring(2, 2);
+                        dayText = CachedKeyText.Substring(0, 2);
                         break;
 
                     //3 ※月日
                     case 3:
                         //日付を設定する
-                        s_M = s_D_Today.Substring(0, 2);
-                        s_T = "0" + CachedKeyText.Substring(0, 1);
-                        s_Num = CachedKeyText.Substring(1, 2);
+                        yearText = baseDigits.Substring(0, 2);
+                        monthText = "0" + CachedKeyText.Substring(0, 1);
+                        dayText = CachedKeyText.Substring(1, 2);
                         break;
 
                     //4 ※月日
                     case 4:
                         //日付を設定する
-                        s_M = s_D_Today.Substring(0, 2);
-                        s_T = CachedKeyText.Substring(0, 2);
-                        s_Num = CachedKeyText.Substring(2, 2);
+                        yearText = baseDigits.Substring(0, 2);
+                        monthText = CachedKeyText.Substring(0, 2);
+                        dayText = CachedKeyText.Substring(2, 2);
                         break;
 
                     //5 ※年月日
                     case 5:
                         //日付を設定する
-                        s_M = "0" + CachedKeyText.Substring(0, 1);
-                        s_T = CachedKeyText.Substring(1, 2);
-                        s_Num = CachedKeyText.Substring(3, 2);
+                        yearText = "0" + CachedKeyText.Substring(0, 1);
+                        monthText = CachedKeyText.Substring(1, 2);
+                        dayText = CachedKeyText.Substring(3, 2);
                         break;
 
                     //6 ※年月日
                     case 6:
                         //日付を設定する
-                        s_M = CachedKeyText.Substring(0, 2);
-                        s_T = CachedKeyText.Substring(2, 2);
-                        s_Num = CachedKeyText.Substring(4, 2);
+                        yearText = CachedKeyText.Substring(0, 2);
+                        monthText = CachedKeyText.Substring(2, 2);
+                        dayText = CachedKeyText.Substring(4, 2);
                         break;
 
                     default:
                         //弾く為に設定
-                        s_M = "";
-                        s_T = "";
-                        s_Num = "";
+                        yearText = "";
+                        monthText = "";
+                        dayText = "";
                         break;
                 }
             }
             else
             {
                 //データをスラッシュで分離
-                s_Date = CachedKeyText.Split('/');
+                parts = CachedKeyText.Split('/');
 
                 //分離したデータが3つより多いなら空にする
-                if(s_Date.Length > 3)
+                if(parts.Length > 3)
                 {
-                    s_M = "";
-                    s_T = "";
-                    s_Num = "";
+                    yearText = "";
+                    monthText = "";
+                    dayText = "";
                 }
                 else
                 {
                     //日付をすべて設定する
-                    if(s_Date.Length == 2)
+                    if(parts.Length == 2)
                     {
-                        s_M = "";
-                        s_T = s_Date[0];
-                        s_Num = s_Date[1];
+                        yearText = "";
+                        monthText = parts[0];
+                        dayText = parts[1];
                     }
                     else
                     {
-                        s_M = s_Date[0];
-                        s_T = s_Date[1];
-                        s_Num = s_Date[2];
+                        yearText = parts[0];
+                        monthText = parts[1];
+                        dayText = parts[2];
                     }
 
                     //年が空なら、基準の年を代入
-                    if(s_M == "")
+                    if(yearText == "")
                     {
-                        s_M = s_D_Today.Substring(0, 2);
+                        yearText = baseDigits.Substring(0, 2);
                     }
                     else
                     {
                         //二桁でないなら、年の前に0を入れる
-                        s_D = "0" + s_M;
-                        s_M = s_D.Substring(s_D.Length - 2);
+                        digits = "0" + yearText;
+                        yearText = digits.Substring(digits.Length - 2);
                     }
 
                     //月が空なら、基準の月を代入
-                    if(s_T == "")
+                    if(monthText == "")
                     {
-                        s_T = s_D_Today.Substring(2, 2);
+                        monthText = baseDigits.Substring(2, 2);
                     }
                     else
                     {
                         //二桁でないなら、月の前に0を入れる
-                        s_D = "0" + s_T;
-                        s_T = s_D.Substring(s_D.Length - 2);
+                        digits = "0" + monthText;
+                        monthText = digits.Substring(digits.Length - 2);
                     }
 
                     //日が空なら、基準の日を代入
-                    if (s_Num == "")
+                    if (dayText == "")
                     {
-                        s_Num = s_D_Today.Substring(4, 2);
+                        dayText = baseDigits.Substring(4, 2);
                     }
                     else
                     {
                         //二桁でないなら、日の前に0を入れる
-                        s_D = "0" + s_Num;
-                        s_Num = s_D.Substring(s_D.Length - 2);
+                        digits = "0" + dayText;
+                        dayText = digits.Substring(digits.Length - 2);
                     }
                 }
             }
 
             //和暦を入力可能にしているなら
-            boCalc = true;
+            canParse = true;
             if(UseEraYear == true)
             {
-                int.TryParse(s_M, out n);
+                int.TryParse(yearText, out year);
 
                 //年が1～41なら平成
-                if(n >= 1 && n <= 41)
+                if(year >= 1 && year <= 41)
                 {
-                    n += 1988;
-                    s_M = n.ToString().Substring(2, 2);
+                    year += 1988;
+                    yearText = year.ToString().Substring(2, 2);
 
                 }
                 //年が42～64なら昭和
-                else if(n >= 42 && n <= 64)
+                else if(year >= 42 && year <= 64)
                 {
-                    n += 1925;
-                    s_M = n.ToString().Substring(2, 2);
+                    year += 1925;
+                    yearText = year.ToString().Substring(2, 2);
                 }
                 else
                 {
                     LastCloseTime = DateTime.MaxValue;
-                    boCalc = false;
+                    canParse = false;
                 }
             }
-            if(boCalc == true)
+            if(canParse == true)
             {
                 //日付を設定
                 try
                 {
-                    LastCloseTime = DateTime.ParseExact(s_M + s_T + s_Num, "yyMMdd", null);
+                    LastCloseTime = DateTime.ParseExact(yearText + monthText + dayText, "yyMMdd", null);
                 }
                 catch
                 {
@@ -904,10 +902,10 @@ public partial class MainForm : System.Windows.Forms.Form
         //分類セルなら
         if(ActiveColumn == 1)
         {
-            string s_Text;
+            string text;
             List<string> names, texts;
             int i;
-            short bt;
+            short index;
 
             //X空白なら分類入力を開く
             if(c == ' ')
@@ -962,34 +960,34 @@ public partial class MainForm : System.Windows.Forms.Form
                 names.Add(Ledger.CategoryData[i].ShortCut);
                 texts.Add(Ledger.CategoryNode[i].Text);
             }
-            bt = FindItemIndex(names, texts, CachedKeyText);
+            index = FindItemIndex(names, texts, CachedKeyText);
 
             //文字数0なら
             if(CachedKeyText == "")
             {
                 //分類名称を復元する
-                s_Text = GetCategoryName(FilterCategory);
+                text = GetCategoryName(FilterCategory);
                 CurrentCategory = FilterCategory;
             }
             else
             {
                 //見つからないなら
-                if(bt == -1)
+                if(index == -1)
                 {
                     //入力文字列を表示する
-                    s_Text = CachedKeyText;
+                    text = CachedKeyText;
                     CurrentCategory = 32767;
                 }
                 else
                 {
                     //分類名称を設定する
-                    s_Text = Ledger.CategoryNode[bt].Text;
-                    CurrentCategory = bt;
+                    text = Ledger.CategoryNode[index].Text;
+                    CurrentCategory = index;
                 }
             }
 
             //表示を更新
-            MoneyGrid[ActiveColumn, ActiveRow].Value = s_Text;
+            MoneyGrid[ActiveColumn, ActiveRow].Value = text;
         }
 
         //入金または出金セルなら ※分類不正なら入力できない
@@ -1001,10 +999,10 @@ public partial class MainForm : System.Windows.Forms.Form
         //追加情報セルなら
         if(ActiveColumn >= 6)
         {
-            string s_Text;
+            string text;
             List<string> names, texts;
             int i;
-            short bt;
+            short index;
 
             //X空白なら追加情報入力を開く
             if(c == ' ')
@@ -1026,7 +1024,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 }
                 else
                 {
-                    MoneyGrid[ActiveColumn, ActiveRow].Value = Ledger.AddInfoList[DayIndex][(int)FirstMonthShort];
+                    MoneyGrid[ActiveColumn, ActiveRow].Value = Ledger.AddInfoList[DayIndex][FirstMonthShort];
                 }
                 LastMonthShort = FirstMonthShort;
 
@@ -1066,7 +1064,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 names.Add(Ledger.AddInfoData[DayIndex][i].ShortCut);
                 texts.Add(Ledger.AddInfoList[DayIndex][i]);
             }
-            bt = FindItemIndex(names, texts, CachedKeyText);
+            index = FindItemIndex(names, texts, CachedKeyText);
 
             //文字数0なら
             if(CachedKeyText == "")
@@ -1074,33 +1072,33 @@ public partial class MainForm : System.Windows.Forms.Form
                 //元の追加情報を復元する
                 if(FirstMonthShort == 32767)
                 {
-                    s_Text = "";
+                    text = "";
                 }
                 else
                 {
-                    s_Text = Ledger.AddInfoList[DayIndex][(int)FirstMonthShort];
+                    text = Ledger.AddInfoList[DayIndex][FirstMonthShort];
                 }
                 LastMonthShort = FirstMonthShort;
             }
             else
             {
                 //見つからないなら
-                if (bt == -1)
+                if (index == -1)
                 {
                     //入力文字列を表示する
-                    s_Text = CachedKeyText;
+                    text = CachedKeyText;
                     LastMonthShort = 32767;
                 }
                 else
                 {
                     //追加情報の名称を設定する
-                    s_Text = Ledger.AddInfoList[DayIndex][(int)bt];
-                    LastMonthShort = bt;
+                    text = Ledger.AddInfoList[DayIndex][index];
+                    LastMonthShort = index;
                 }
             }
 
             //表示を更新
-            MoneyGrid[ActiveColumn, ActiveRow].Value = s_Text;
+            MoneyGrid[ActiveColumn, ActiveRow].Value = text;
         }
     }
 
@@ -1187,13 +1185,13 @@ public partial class MainForm : System.Windows.Forms.Form
         }
 
         //入力数字を取得する
-        long lg = long.Parse(CachedKeyText);
+        long amount = long.Parse(CachedKeyText);
 
         //表示文字を設定
-        MoneyGrid[ActiveColumn, ActiveRow].Value = lg.ToString("N0");
+        MoneyGrid[ActiveColumn, ActiveRow].Value = amount.ToString("N0");
 
         //入力数値を設定
-        LastTicks = lg;
+        LastTicks = amount;
     }
 
     //セル入力確定時の処理
@@ -1285,9 +1283,9 @@ public partial class MainForm : System.Windows.Forms.Form
                         MarkChangedAndLog("", false, true);
 
                         //分類に口座が設定されているなら
-                        if(Ledger.CategoryData[(int)CurrentCategory].Account != 32767)
+                        if(Ledger.CategoryData[CurrentCategory].Account != 32767)
                         {
-                            MoneyGrid[6, row].Value = Ledger.CategoryData[(int)CurrentCategory].Account;
+                            MoneyGrid[6, row].Value = Ledger.CategoryData[CurrentCategory].Account;
                         }
                     }
                 }
@@ -1370,8 +1368,8 @@ public partial class MainForm : System.Windows.Forms.Form
     //備考入力確定時の処理
     private void CommitMemoEdit(object sender, DataGridViewCellEventArgs e)
     {
-        int i, col, row, n;
-        string s_Memo;
+        int i, col, row, index;
+        string memo;
 
         CachedMemoText = "";
         CopyInProgress = false;
@@ -1379,18 +1377,18 @@ public partial class MainForm : System.Windows.Forms.Form
         //処理中
         CommitEdits = true;
 
-        s_Memo = ActiveEditor.Text;
+        memo = ActiveEditor.Text;
 
         //入力候補を使うなら
         if(AutoCompleteEnabled == true)
         {
             //入力候補の最後に移す
-            n = AutoCompleteItems.IndexOf(s_Memo);
-            if(n != -1)
+            index = AutoCompleteItems.IndexOf(memo);
+            if(index != -1)
             {
-                AutoCompleteItems.RemoveAt(n);
+                AutoCompleteItems.RemoveAt(index);
             }
-            AutoCompleteItems.Add(s_Memo);
+            AutoCompleteItems.Add(memo);
 
             //入力候補の数を制限する
             while(AutoCompleteItems.Count > 5000)
@@ -1400,7 +1398,7 @@ public partial class MainForm : System.Windows.Forms.Form
         }
 
         //備考が変更されたなら
-        if(s_Memo != Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Memo)
+        if(memo != Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Memo)
         {
             //選択されているセルを取得する
             if(CellsSelected == null)
@@ -1418,7 +1416,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 if(col == 4)
                 {
                     RecordMoneyChange(Ledger.MoneyData[row], 0);
-                    MoneyGrid[col, row].Value = s_Memo;
+                    MoneyGrid[col, row].Value = memo;
                     MarkChangedAndLog("", false, false);
                 }
             }
@@ -1496,7 +1494,7 @@ public partial class MainForm : System.Windows.Forms.Form
     //入力キーダウン時の処理
     private void OnGridKeyDown2(object sender, KeyEventArgs e)
     {
-        int n;
+        int dayIndex;
 
         //押されたキーを保存する
         LastKey = e.KeyCode;
@@ -1520,8 +1518,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(e.KeyData == Keys.F2)
         {
             //セルをクリックした時の処理をする
-            DataGridViewCellEventArgs _e = new DataGridViewCellEventArgs(ActiveColumn, ActiveRow);
-            HandleCellClick(null, _e);
+            HandleCellClick(null, new DataGridViewCellEventArgs(ActiveColumn, ActiveRow));
             return;
         }
 
@@ -1529,16 +1526,16 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 5 && e.KeyData == Keys.Return)
         {
             //日付が範囲外なら終了する
-            n = ToBaseDayIndex(Ledger.MoneyData[ActiveRow].Date);
-            if(n < 0 || n > 10957) return;
+            dayIndex = ToBaseDayIndex(Ledger.MoneyData[ActiveRow].Date);
+            if(dayIndex < 0 || dayIndex > 10957) return;
 
             //カレンダーを移動する
-            CalendarGrid.CurrentCell = CalendarGrid[1, n];
-            n -= CalendarGrid.DisplayedRowCount(true) / 2;
-            if(n < 0) n = 0;
+            CalendarGrid.CurrentCell = CalendarGrid[1, dayIndex];
+            dayIndex -= CalendarGrid.DisplayedRowCount(true) / 2;
+            if(dayIndex < 0) dayIndex = 0;
 
             //該当日を画面の中ほどに表示する
-            CalendarGrid.FirstDisplayedCell = CalendarGrid[0, n];
+            CalendarGrid.FirstDisplayedCell = CalendarGrid[0, dayIndex];
 
             //カレンダー表示にする
             ViewSelector.SelectedIndex = 1;
@@ -1591,7 +1588,7 @@ public partial class MainForm : System.Windows.Forms.Form
     //Tab入力検出用
     private void OnGridPreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
     {
-        int i, n;
+        int i, lastColumn;
 
         //キーがタブキーでなかったら
         if(e.KeyCode != Keys.Tab)
@@ -1601,17 +1598,17 @@ public partial class MainForm : System.Windows.Forms.Form
         }
 
         //最後に表示される列を検索する
-        n = 0;
+        lastColumn = 0;
         for(i = 0;i < ColumnDefinitions.Count;i ++)
         {
             if(ColumnDefinitions[i].Order == ColumnDefinitions.Count - 1)
             {
-                n = i;
+                lastColumn = i;
             }
         }
 
         //最終行かつ最後の列なら
-        if(ActiveColumn == n && ActiveRow == Ledger.MoneyData.Count - 1)
+        if(ActiveColumn == lastColumn && ActiveRow == Ledger.MoneyData.Count - 1)
         {
             //入力データを確定する
             CommitPendingEdit();
