@@ -42,18 +42,18 @@ namespace Kakeibo
 
             if (ActiveColumn == 5)
             {
-                int r = ToBaseDayIndex(Ledger.MoneyData[e.RowIndex].Date);
-                if (r < 0 || r > 10957)
+                int dayIndex = ToBaseDayIndex(Ledger.MoneyData[e.RowIndex].Date);
+                if (dayIndex < 0 || dayIndex > 10957)
                 {
                     return;
                 }
-                CalendarGrid.CurrentCell = CalendarGrid[1, r];
-                r -= CalendarGrid.DisplayedRowCount(true) / 2;
-                if (r < 0)
+                CalendarGrid.CurrentCell = CalendarGrid[1, dayIndex];
+                dayIndex -= CalendarGrid.DisplayedRowCount(true) / 2;
+                if (dayIndex < 0)
                 {
-                    r = 0;
+                    dayIndex = 0;
                 }
-                CalendarGrid.FirstDisplayedCell = CalendarGrid[0, r];
+                CalendarGrid.FirstDisplayedCell = CalendarGrid[0, dayIndex];
                 ViewSelector.SelectedIndex = 1;
             }
 
@@ -110,39 +110,39 @@ namespace Kakeibo
             MoneyGrid[ActiveColumn, ActiveRow].Style = CellStyleWarning;
         }
 
-        private string GetCategoryName(short ds)
+        private string GetCategoryName(short category)
         {
-            if (ds == 32767)
+            if (category == 32767)
             {
                 return "";
             }
-            return Ledger.CategoryNode[ds].Text;
+            return Ledger.CategoryNode[category].Text;
         }
 
-        public void InsertMoneyData(ClassMoneyData md, int i, bool isEnd, bool isAdd, bool last)
+        public void InsertMoneyData(ClassMoneyData money, int index, bool selectLastRow, bool addRow, bool applyStyles)
         {
-            if (i == -1)
+            if (index == -1)
             {
-                Ledger.MoneyData.Add(md);
-                if (isAdd)
+                Ledger.MoneyData.Add(money);
+                if (addRow)
                 {
                     MoneyGrid.Rows.Add();
                 }
             }
             else
             {
-                Ledger.MoneyData.Insert(i, md);
-                MoneyGrid.Rows.Insert(i, 1);
+                Ledger.MoneyData.Insert(index, money);
+                MoneyGrid.Rows.Insert(index, 1);
             }
             if (!IsInitializing)
             {
-                RecordMoneyChange(md, 2);
+                RecordMoneyChange(money, 2);
             }
-            if (isEnd)
+            if (selectLastRow)
             {
                 MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), MoneyGrid.Rows.Count - 1];
             }
-            if (last)
+            if (applyStyles)
             {
                 ApplyDayStyles();
             }
@@ -150,19 +150,19 @@ namespace Kakeibo
 
         public int GetSortedColumnIndex()
         {
-            int k = 0;
+            int column = 0;
             for (int i = 0; i < ColumnDefinitions.Count; i++)
             {
                 if (ColumnDefinitions[i].Order == 0 && ColumnDefinitions[5].Order != 0)
                 {
-                    k = i;
+                    column = i;
                 }
                 if (ColumnDefinitions[i].Order == 1 && ColumnDefinitions[5].Order == 0)
                 {
-                    k = i;
+                    column = i;
                 }
             }
-            return k;
+            return column;
         }
 
         private void HandleColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
@@ -174,26 +174,26 @@ namespace Kakeibo
 
             if (e.Column.Index == 4)
             {
-                int n = -1;
+                int lastColumn = -1;
                 int max = 0;
                 for (int i = 0; i < ColumnDefinitions.Count; i++)
                 {
                     if (ColumnDefinitions[i].Order > max && i != 4 && i != 5)
                     {
                         max = ColumnDefinitions[i].Order;
-                        n = i;
+                        lastColumn = i;
                     }
                 }
 
                 int fixWidth = MoneyGrid.ClientSize.Width - 18;
                 for (int k = 0; k < MoneyGrid.Columns.Count; k++)
                 {
-                    if (k != n)
+                    if (k != lastColumn)
                     {
                         fixWidth = fixWidth - MoneyGrid.Columns[k].Width;
                     }
                 }
-                MoneyGrid.Columns[n].Width = fixWidth;
+                MoneyGrid.Columns[lastColumn].Width = fixWidth;
 
             }
             else
@@ -230,16 +230,16 @@ namespace Kakeibo
                     return;
                 }
 
-                int r = ToBaseDayIndex(Ledger.MoneyData[e.RowIndex].Date);
-                bool b = false;
+                int dayIndex = ToBaseDayIndex(Ledger.MoneyData[e.RowIndex].Date);
+                bool hasDiary = false;
                 for (int i = 0; i < CalendarGrid.Columns.Count - 2; i++)
                 {
-                    if (CalendarRows[r].Terms[i] != null)
+                    if (CalendarRows[dayIndex].Terms[i] != null)
                     {
-                        b = true;
+                        hasDiary = true;
                     }
                 }
-                if (b)
+                if (hasDiary)
                 {
                     e.Value = FilledIcon;
                 }
@@ -364,20 +364,20 @@ namespace Kakeibo
                         break;
                     case 4:
                         string val = (string)e.Value;
-                        string w = "";
+                        string memo = "";
                         if (val == null)
                         {
-                            w = "";
+                            memo = "";
                         }
                         else
                         {
-                            w = val.Replace('\t', ' ');
+                            memo = val.Replace('\t', ' ');
                         }
-                        if (w != Ledger.MoneyData[e.RowIndex].Memo)
+                        if (memo != Ledger.MoneyData[e.RowIndex].Memo)
                         {
                             MarkChangedAndLog("", false, false);
                         }
-                        Ledger.MoneyData[e.RowIndex].Memo = w;
+                        Ledger.MoneyData[e.RowIndex].Memo = memo;
                         break;
                     default:
                         Ledger.MoneyData[e.RowIndex].AddInfo[e.ColumnIndex - 6] = (short)e.Value;
@@ -403,33 +403,33 @@ namespace Kakeibo
                 return;
             }
 
-            short n = GetCategoryIndex(CategoryTree.SelectedNode);
+            short category = GetCategoryIndex(CategoryTree.SelectedNode);
 
-            if (n == -1)
+            if (category == -1)
             {
                 return;
             }
 
             if (ViewSelector.SelectedIndex == 0)
             {
-                MoneyGrid[ActiveColumn, ActiveRow].Value = Ledger.CategoryNode[n].Text;
+                MoneyGrid[ActiveColumn, ActiveRow].Value = Ledger.CategoryNode[category].Text;
             }
             if (ViewSelector.SelectedIndex == 4)
             {
-                CategoryGrid.CurrentCell = CategoryGrid[CategoryGrid.CurrentCell.ColumnIndex, CategoryRowIndices[n]];
+                CategoryGrid.CurrentCell = CategoryGrid[CategoryGrid.CurrentCell.ColumnIndex, CategoryRowIndices[category]];
             }
         }
 
         private void HandleCategoryMenuOpening(object sender, CancelEventArgs e)
         {
-            short n = GetCategoryIndex(CategoryTree.SelectedNode);
+            short category = GetCategoryIndex(CategoryTree.SelectedNode);
 
-            if (n == -1)
+            if (category == -1)
             {
                 return;
             }
 
-            if (n == 0 || n == 1)
+            if (category == 0 || category == 1)
             {
                 CategoryContextMenu.Items[0].Enabled = false;
                 CategoryContextMenu.Items[1].Enabled = true;
@@ -438,7 +438,7 @@ namespace Kakeibo
                 return;
             }
 
-            if (n == 2 || n == 3 || n == 4)
+            if (category == 2 || category == 3 || category == 4)
             {
                 CategoryContextMenu.Items[0].Enabled = false;
                 CategoryContextMenu.Items[1].Enabled = false;
@@ -460,27 +460,27 @@ namespace Kakeibo
                 return;
             }
 
-            string s = "新しい分類";
-            int m = 1;
-            bool r;
+            string name = "新しい分類";
+            int number = 1;
+            bool exists;
             do
             {
-                r = false;
+                exists = false;
                 for (int l = 0; l < Ledger.CategoryNode.Count; l++)
                 {
-                    if (Ledger.CategoryNode[l].Text == s)
+                    if (Ledger.CategoryNode[l].Text == name)
                     {
-                        r = true;
+                        exists = true;
                     }
                 }
-                if (r)
+                if (exists)
                 {
-                    s = "新しい分類" + m;
-                    m++;
+                    name = "新しい分類" + number;
+                    number++;
                 }
-            } while (r);
+            } while (exists);
 
-            AddCategoryNode(s, GetCategoryIndex(CategoryTree.SelectedNode.Parent), "");
+            AddCategoryNode(name, GetCategoryIndex(CategoryTree.SelectedNode.Parent), "");
 
             RebuildCategoryMaps();
 
@@ -499,27 +499,27 @@ namespace Kakeibo
                 return;
             }
 
-            string s = "新しい分類";
-            int m = 1;
-            bool r;
+            string name = "新しい分類";
+            int number = 1;
+            bool exists;
             do
             {
-                r = false;
+                exists = false;
                 for (int l = 0; l < Ledger.CategoryNode.Count; l++)
                 {
-                    if (Ledger.CategoryNode[l].Text == s)
+                    if (Ledger.CategoryNode[l].Text == name)
                     {
-                        r = true;
+                        exists = true;
                     }
                 }
-                if (r)
+                if (exists)
                 {
-                    s = "新しい分類" + m;
-                    m++;
+                    name = "新しい分類" + number;
+                    number++;
                 }
-            } while (r);
+            } while (exists);
 
-            AddCategoryNode(s, GetCategoryIndex(CategoryTree.SelectedNode), "");
+            AddCategoryNode(name, GetCategoryIndex(CategoryTree.SelectedNode), "");
 
             RebuildCategoryMaps();
 
@@ -550,52 +550,52 @@ namespace Kakeibo
                 return;
             }
 
-            int h = GetCategoryIndex(CategoryTree.SelectedNode);
+            int category = GetCategoryIndex(CategoryTree.SelectedNode);
             int i;
             for (i = 0; i < InputPatterns.Count; i++)
             {
-                if (InputPatterns[i].Category == h)
+                if (InputPatterns[i].Category == category)
                 {
                     Calculator.MessageDialogs.ShowWarning("削除しようとしている分類が登録パターンに含まれています。\n削除はできません。");
                     return;
                 }
             }
 
-            bool f = false;
+            bool used = false;
 
             for (i = 0; i < Ledger.MoneyData.Count; i++)
             {
-                if (Ledger.MoneyData[i].Category == h)
+                if (Ledger.MoneyData[i].Category == category)
                 {
-                    f = true;
+                    used = true;
                     break;
                 }
             }
             for (i = 0; i < PendingMoneyData.Count; i++)
             {
-                if (PendingMoneyData[i].Category == h)
+                if (PendingMoneyData[i].Category == category)
                 {
-                    f = true;
+                    used = true;
                     break;
                 }
             }
 
-            if (f)
+            if (used)
             {
                 Calculator.MessageDialogs.ShowWarning("削除しようとしている分類は収支シートに記入されています。\n削除はできません。");
                 return;
             }
 
-            List<short> n = new List<short>();
+            List<short> newIndex = new List<short>();
             for (int j = 0; j < Ledger.CategoryNode.Count; j++)
             {
-                if (j < h)
+                if (j < category)
                 {
-                    n.Add((short)j);
+                    newIndex.Add((short)j);
                 }
                 else
                 {
-                    n.Add((short)(j - 1));
+                    newIndex.Add((short)(j - 1));
                 }
             }
 
@@ -603,7 +603,7 @@ namespace Kakeibo
             {
                 if (Ledger.MoneyData[i].Category != 32767)
                 {
-                    Ledger.MoneyData[i].Category = n[Ledger.MoneyData[i].Category];
+                    Ledger.MoneyData[i].Category = newIndex[Ledger.MoneyData[i].Category];
                 }
             }
 
@@ -611,7 +611,7 @@ namespace Kakeibo
             {
                 if (PendingMoneyData[i].Category != 32767)
                 {
-                    PendingMoneyData[i].Category = n[PendingMoneyData[i].Category];
+                    PendingMoneyData[i].Category = newIndex[PendingMoneyData[i].Category];
                 }
             }
 
@@ -619,65 +619,65 @@ namespace Kakeibo
             {
                 if (ChangedRows[i].Data != null)
                 {
-                    if (ChangedRows[i].Data.Category == h)
+                    if (ChangedRows[i].Data.Category == category)
                     {
                         ChangedRows[i].Data.Category = 32767;
                     }
                     else if (ChangedRows[i].Data.Category != 32767)
                     {
-                        ChangedRows[i].Data.Category = n[ChangedRows[i].Data.Category];
+                        ChangedRows[i].Data.Category = newIndex[ChangedRows[i].Data.Category];
                     }
                 }
             }
 
-            if (ColumnOffset == h)
+            if (ColumnOffset == category)
             {
                 ColumnOffset = 0;
             }
             else
             {
-                ColumnOffset = n[ColumnOffset];
+                ColumnOffset = newIndex[ColumnOffset];
             }
 
             for (i = 0; i < InputPatterns.Count; i++)
             {
                 if (InputPatterns[i].Category != 32767)
                 {
-                    InputPatterns[i].Category = n[InputPatterns[i].Category];
+                    InputPatterns[i].Category = newIndex[InputPatterns[i].Category];
                 }
             }
 
-            Ledger.CategoryNode[h].Remove();
-            Ledger.CategoryNode.RemoveAt(h);
-            Ledger.CategoryData.RemoveAt(h);
+            Ledger.CategoryNode[category].Remove();
+            Ledger.CategoryNode.RemoveAt(category);
+            Ledger.CategoryData.RemoveAt(category);
 
             RebuildCategoryMaps();
 
-            if (FilterCategory == h)
+            if (FilterCategory == category)
             {
                 FilterCategory = 0;
             }
             else if (FilterCategory != 32767)
             {
-                FilterCategory = n[FilterCategory];
+                FilterCategory = newIndex[FilterCategory];
             }
 
-            if (CurrentCategory == h)
+            if (CurrentCategory == category)
             {
                 CurrentCategory = 0;
             }
             else if (CurrentCategory != 32767)
             {
-                CurrentCategory = n[CurrentCategory];
+                CurrentCategory = newIndex[CurrentCategory];
             }
 
-            if (CheckedCategory == h)
+            if (CheckedCategory == category)
             {
                 CheckedCategory = 32767;
             }
             else if (CheckedCategory != 32767)
             {
-                CheckedCategory = n[CheckedCategory];
+                CheckedCategory = newIndex[CheckedCategory];
             }
 
             if (CurrentCategory == 32767)
@@ -712,15 +712,15 @@ namespace Kakeibo
                 return;
             }
 
-            bool f = false;
+            bool duplicate = false;
             for (int k = 0; k < e.Node.Parent.Nodes.Count; k++)
             {
                 if (e.Node.Parent.Nodes[k].Text == e.Label && e.Node != e.Node.Parent.Nodes[k])
                 {
-                    f = true;
+                    duplicate = true;
                 }
             }
-            if (f)
+            if (duplicate)
             {
                 Calculator.MessageDialogs.ShowWarning("ひとつの階層に同じ分類は作成できません。");
                 e.CancelEdit = true;
@@ -741,9 +741,9 @@ namespace Kakeibo
             CategoryTree.LabelEdit = false;
             MoneyGrid.Refresh();
 
-            TreeNode h = CategoryTree.SelectedNode;
+            TreeNode selected = CategoryTree.SelectedNode;
             RefreshCategoryGrid();
-            CategoryTree.SelectedNode = h;
+            CategoryTree.SelectedNode = selected;
 
             if (IsResizing && e.Label != null)
             {
@@ -855,32 +855,32 @@ namespace Kakeibo
             e.Handled = true;
         }
 
-        public void AddCategoryNode(string s, int i, string sc)
+        public void AddCategoryNode(string name, int parent, string shortcut)
         {
-            Ledger.CategoryNode.Add(new TreeNode(s));
+            Ledger.CategoryNode.Add(new TreeNode(name));
             Ledger.CategoryData.Add(new ClassCategoryData());
 
-            int n = Ledger.CategoryNode.Count - 1;
+            int index = Ledger.CategoryNode.Count - 1;
 
-            Ledger.CategoryData[n].ShortCut = sc;
+            Ledger.CategoryData[index].ShortCut = shortcut;
 
-            if (i != -1)
+            if (parent != -1)
             {
-                Ledger.CategoryNode[i].Nodes.Add(Ledger.CategoryNode[n]);
+                Ledger.CategoryNode[parent].Nodes.Add(Ledger.CategoryNode[index]);
             }
 
-            CategoryKinds.Add(GetTopLevelCategory(n));
-            Ledger.CategoryNode[n].ImageIndex = CategoryKinds[n];
-            Ledger.CategoryNode[n].SelectedImageIndex = CategoryKinds[n];
+            CategoryKinds.Add(GetTopLevelCategory(index));
+            Ledger.CategoryNode[index].ImageIndex = CategoryKinds[index];
+            Ledger.CategoryNode[index].SelectedImageIndex = CategoryKinds[index];
         }
 
-        public short GetCategoryIndex(TreeNode t)
+        public short GetCategoryIndex(TreeNode node)
         {
             short ret = -1;
 
             for (short i = 0; i < Ledger.CategoryNode.Count; i++)
             {
-                if (t == Ledger.CategoryNode[i])
+                if (node == Ledger.CategoryNode[i])
                 {
                     ret = i;
                     break;
@@ -889,18 +889,18 @@ namespace Kakeibo
             return ret;
         }
 
-        public int GetTopLevelCategory(int i)
+        public int GetTopLevelCategory(int category)
         {
-            while (i >= 5)
+            while (category >= 5)
             {
-                i = GetCategoryIndex(Ledger.CategoryNode[i].Parent);
+                category = GetCategoryIndex(Ledger.CategoryNode[category].Parent);
             }
-            return i;
+            return category;
         }
 
-        public int GetMoneyKind(int i)
+        public int GetMoneyKind(int row)
         {
-            return NormalizeCategoryIndex(Ledger.MoneyData[i].Category);
+            return NormalizeCategoryIndex(Ledger.MoneyData[row].Category);
         }
 
         public void RebuildCategoryMaps()
@@ -930,12 +930,12 @@ namespace Kakeibo
             BuildCategoryNames();
         }
 
-        public void CollectChildCategories(TreeNode t)
+        public void CollectChildCategories(TreeNode node)
         {
-            for (int i = 0; i < t.Nodes.Count; i++)
+            for (int i = 0; i < node.Nodes.Count; i++)
             {
-                CategoryNodeIds.Add(GetCategoryIndex(t.Nodes[i]));
-                CollectChildCategories(t.Nodes[i]);
+                CategoryNodeIds.Add(GetCategoryIndex(node.Nodes[i]));
+                CollectChildCategories(node.Nodes[i]);
             }
         }
 
@@ -972,49 +972,49 @@ namespace Kakeibo
             }
 
             TreeView tv = (TreeView)sender;
-            TreeNode sn = (TreeNode)e.Data.GetData(typeof(TreeNode));
-            int sni = GetCategoryIndex(sn);
+            TreeNode sourceNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
+            int sourceCategory = GetCategoryIndex(sourceNode);
 
-            TreeNode dn = tv.GetNodeAt(tv.PointToClient(new Point(e.X, e.Y)));
+            TreeNode targetNode = tv.GetNodeAt(tv.PointToClient(new Point(e.X, e.Y)));
 
-            if (dn != DragNode)
+            if (targetNode != DragNode)
             {
                 DragStartTime = DateTime.Now;
-                DragNode = dn;
+                DragNode = targetNode;
             }
 
-            int dni = GetCategoryIndex(dn);
-            if (dn != null && dn.PrevVisibleNode != null)
+            int targetCategory = GetCategoryIndex(targetNode);
+            if (targetNode != null && targetNode.PrevVisibleNode != null)
             {
-                dn.PrevVisibleNode.EnsureVisible();
+                targetNode.PrevVisibleNode.EnsureVisible();
             }
-            if (dn != null && dn.NextVisibleNode != null)
+            if (targetNode != null && targetNode.NextVisibleNode != null)
             {
-                dn.NextVisibleNode.EnsureVisible();
+                targetNode.NextVisibleNode.EnsureVisible();
             }
 
-            if (sni < 3)
+            if (sourceCategory < 3)
             {
                 return;
             }
 
-            if (dn == null || dn == sn || IsDescendantNode(sn, dn))
+            if (targetNode == null || targetNode == sourceNode || IsDescendantNode(sourceNode, targetNode))
             {
                 return;
             }
 
-            if (CategoryKinds[sni] != CategoryKinds[dni])
+            if (CategoryKinds[sourceCategory] != CategoryKinds[targetCategory])
             {
                 return;
             }
 
-            if (!dn.IsSelected)
+            if (!targetNode.IsSelected)
             {
-                tv.SelectedNode = dn;
+                tv.SelectedNode = targetNode;
             }
             if ((DateTime.Now - DragStartTime).TotalMilliseconds > 1000)
             {
-                dn.Expand();
+                targetNode.Expand();
             }
             e.Effect = DragDropEffects.Move;
         }
@@ -1084,16 +1084,16 @@ namespace Kakeibo
             ColumnContextMenu2.Show(new Point(e.X, e.Y));
             ColumnContextMenu2.Show();
         }
-        private static bool IsDescendantNode(TreeNode nd, TreeNode tg)
+        private static bool IsDescendantNode(TreeNode ancestor, TreeNode node)
         {
-            if (tg.Parent == nd)
+            if (node.Parent == ancestor)
             {
                 return true;
             }
 
-            if (tg.Parent != null)
+            if (node.Parent != null)
             {
-                if (IsDescendantNode(nd, tg.Parent))
+                if (IsDescendantNode(ancestor, node.Parent))
                 {
                     return true;
                 }
@@ -1104,17 +1104,17 @@ namespace Kakeibo
 
         private void HandleMoveUpClick(object sender, EventArgs e)
         {
-            int hg = -1;
+            int position = -1;
             for (int i = 0; i < DropTargetNode.Parent.Nodes.Count; i++)
             {
                 if (DropTargetNode.Parent.Nodes[i] == DropTargetNode)
                 {
-                    hg = i;
+                    position = i;
                 }
             }
 
             DraggedNode.Parent.Nodes.Remove(DraggedNode);
-            DropTargetNode.Parent.Nodes.Insert(hg, DraggedNode);
+            DropTargetNode.Parent.Nodes.Insert(position, DraggedNode);
             DropTargetNode.Expand();
             RebuildCategoryMaps();
             RefreshCategoryGrid();
