@@ -77,20 +77,20 @@ namespace Kakeibo
 			}
 		}
 
-		public void FitColumnsToView(bool flag)
+		public void FitColumnsToView(bool selectFirstCategory)
 		{
 			CategoryTree.BeginUpdate();
 			if (ViewSelector.SelectedIndex == 0) {
 				CategoryTree.Parent = Picker;
 				CategoryTree.BorderStyle = BorderStyle.None;
-				int num = MoneyGrid.ClientSize.Width - 18;
+				int width = MoneyGrid.ClientSize.Width - 18;
 				for (int i = 0; i < MoneyGrid.Columns.Count; i++) {
 					if (i != 4 && MoneyGrid.Columns[i].Visible) {
-						num -= MoneyGrid.Columns[i].Width;
+						width -= MoneyGrid.Columns[i].Width;
 					}
 				}
 				//最小幅より狭くしない（Monoは例外になる）
-				MoneyGrid.Columns[4].Width = Math.Max(num, MoneyGrid.Columns[4].MinimumWidth);
+				MoneyGrid.Columns[4].Width = Math.Max(width, MoneyGrid.Columns[4].MinimumWidth);
 			}
 			if (ViewSelector.SelectedIndex == 4) {
 				CategoryTree.Parent = MainSplitter.Panel1;
@@ -98,43 +98,43 @@ namespace Kakeibo
 					Ledger.CategoryNode[j].ExpandAll();
 				}
 				CategoryTree.BorderStyle = BorderStyle.FixedSingle;
-				if (flag) {
+				if (selectFirstCategory) {
 					CategoryTree.SelectedNode = Ledger.CategoryNode[0];
 				}
-				int num2 = CategoryGrid.ClientSize.Width - 1;
+				int width = CategoryGrid.ClientSize.Width - 1;
 				for (int k = 0; k < CategoryGrid.Columns.Count; k++) {
 					if (k != 5) {
-						num2 -= CategoryGrid.Columns[k].Width;
+						width -= CategoryGrid.Columns[k].Width;
 					}
 				}
-				CategoryGrid.Columns[5].Width = Math.Max(num2, CategoryGrid.Columns[5].MinimumWidth);
+				CategoryGrid.Columns[5].Width = Math.Max(width, CategoryGrid.Columns[5].MinimumWidth);
 			}
 			if (ViewSelector.SelectedIndex == 5) {
-				int num3 = PrimaryPicker.ClientSize.Width - 1;
+				int width = PrimaryPicker.ClientSize.Width - 1;
 				for (int l = 0; l < PrimaryPicker.Columns.Count; l++) {
 					if (l != 4) {
-						num3 -= PrimaryPicker.Columns[l].Width;
+						width -= PrimaryPicker.Columns[l].Width;
 					}
 				}
-				PrimaryPicker.Columns[4].Width = Math.Max(num3, PrimaryPicker.Columns[4].MinimumWidth);
+				PrimaryPicker.Columns[4].Width = Math.Max(width, PrimaryPicker.Columns[4].MinimumWidth);
 			}
 			if (ViewSelector.SelectedIndex == 1) {
-				int num4 = CalendarGrid.ClientSize.Width - 18;
+				int width = CalendarGrid.ClientSize.Width - 18;
 				for (int m = 0; m < CalendarGrid.Columns.Count; m++) {
 					if (m != 2) {
-						num4 -= CalendarGrid.Columns[m].Width;
+						width -= CalendarGrid.Columns[m].Width;
 					}
 				}
-				CalendarGrid.Columns[2].Width = Math.Max(num4, CalendarGrid.Columns[2].MinimumWidth);
+				CalendarGrid.Columns[2].Width = Math.Max(width, CalendarGrid.Columns[2].MinimumWidth);
 			}
 			if (ViewSelector.SelectedIndex == 6) {
-				int num5 = TransferPicker.ClientSize.Width - 1;
+				int width = TransferPicker.ClientSize.Width - 1;
 				for (int n = 0; n < TransferPicker.Columns.Count; n++) {
 					if (n != 4) {
-						num5 -= TransferPicker.Columns[n].Width;
+						width -= TransferPicker.Columns[n].Width;
 					}
 				}
-				TransferPicker.Columns[4].Width = Math.Max(num5, TransferPicker.Columns[4].MinimumWidth);
+				TransferPicker.Columns[4].Width = Math.Max(width, TransferPicker.Columns[4].MinimumWidth);
 			}
 			CategoryTree.EndUpdate();
 		}
@@ -143,7 +143,7 @@ namespace Kakeibo
 		{
 			FitColumnsToView(false);
 			if (!IsInitializing) {
-				MarkChangedAndLog("", bIsCheckUnsavedData: true, bosCategoryDataChanged: false);
+				MarkChangedAndLog("", settingsChanged: true, dataChanged: false);
 			}
 		}
 
@@ -151,22 +151,22 @@ namespace Kakeibo
 		{
 			FitColumnsToView(false);
 			if (!IsInitializing) {
-				MarkChangedAndLog("", bIsCheckUnsavedData: true, bosCategoryDataChanged: false);
+				MarkChangedAndLog("", settingsChanged: true, dataChanged: false);
 			}
 		}
 
-		public static int NormalizeCategoryIndex(int flag)
+		public static int NormalizeCategoryIndex(int category)
 		{
-			if (flag == 2) {
+			if (category == 2) {
 				return 0;
 			}
-			if (flag == 3 || flag == 4) {
+			if (category == 3 || category == 4) {
 				return 1;
 			}
-			if (flag == 32767) {
+			if (category == 32767) {
 				return 32767;
 			}
-			return CategoryKinds[flag];
+			return CategoryKinds[category];
 		}
 
 		public void CommitPendingEdit()
@@ -183,28 +183,28 @@ namespace Kakeibo
 			}
 		}
 
-		public bool IsRowFilled(int rc)
+		public bool IsRowFilled(int row)
 		{
-			ClassMoneyData classMoneyData = Ledger.MoneyData[rc];
-			if (classMoneyData.Category == 32767 || classMoneyData.AddInfo[0] == 32767 || classMoneyData.Money == long.MaxValue) {
+			ClassMoneyData money = Ledger.MoneyData[row];
+			if (money.Category == 32767 || money.AddInfo[0] == 32767 || money.Money == long.MaxValue) {
 				return false;
 			}
 			return true;
 		}
 
-		public static bool HasNonDefaultValues(ClassMoneyData m)
+		public static bool HasNonDefaultValues(ClassMoneyData money)
 		{
-			if (m.Category != 32767 && m.Category != CheckedCategory) {
+			if (money.Category != 32767 && money.Category != CheckedCategory) {
 				return true;
 			}
-			if (m.Money != long.MaxValue) {
+			if (money.Money != long.MaxValue) {
 				return true;
 			}
-			if (m.Memo != "" && m.Memo != null) {
+			if (money.Memo != "" && money.Memo != null) {
 				return true;
 			}
-			for (int i = 0; i < m.AddInfo.Count; i++) {
-				if (m.AddInfo[i] != 32767 && m.AddInfo[i] != ColumnIndexes[i]) {
+			for (int i = 0; i < money.AddInfo.Count; i++) {
+				if (money.AddInfo[i] != 32767 && money.AddInfo[i] != ColumnIndexes[i]) {
 					return true;
 				}
 			}
@@ -223,10 +223,10 @@ namespace Kakeibo
 			UpdateWindowTitle();
 		}
 
-		public void RecordPatternChange(int befFlag, int rc)
+		public void RecordPatternChange(int column, int row)
 		{
-			if (befFlag >= 2) {
-				DiaryEntries.Add(new TextMatch(CalendarRows[rc].Terms[befFlag - 2], befFlag - 2, rc, CalendarWeekRow, ActiveColumn2, DiaryDirty));
+			if (column >= 2) {
+				DiaryEntries.Add(new TextMatch(CalendarRows[row].Terms[column - 2], column - 2, row, CalendarWeekRow, ActiveColumn2, DiaryDirty));
 				DiaryDirty = false;
 				UpdateWindowTitle();
 			}
@@ -252,12 +252,12 @@ namespace Kakeibo
 		{
 			if (MoneyGrid.FirstDisplayedCell == null) return; // Monoは表示前にもスクロールを通知する
 			int firstDisplayedRowIndex = MoneyGrid.FirstDisplayedCell.RowIndex;
-			int num = MoneyGrid.DisplayedRowCount(includePartialRow: true) + firstDisplayedRowIndex;
-			for (int i = firstDisplayedRowIndex; i < num; i++) {
-				int num2 = (int)((Ledger.MoneyData[i].Date.Ticks - BaseDate2.Ticks) / 864000000000L);
-				if (num2 >= 0 && num2 < ColumnHidden.Length) {
+			int endRow = MoneyGrid.DisplayedRowCount(includePartialRow: true) + firstDisplayedRowIndex;
+			for (int i = firstDisplayedRowIndex; i < endRow; i++) {
+				int dayIndex = (int)((Ledger.MoneyData[i].Date.Ticks - BaseDate2.Ticks) / TimeSpanDay);
+				if (dayIndex >= 0 && dayIndex < ColumnHidden.Length) {
 					if (i == 0 || Ledger.MoneyData[i].Date != Ledger.MoneyData[i - 1].Date) {
-						if (ColumnHidden[num2]) {
+						if (ColumnHidden[dayIndex]) {
 							MoneyGrid[0, i].Style = CellStyleIncome;
 						} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
 							MoneyGrid[0, i].Style = CellStyleTransfer;
@@ -266,7 +266,7 @@ namespace Kakeibo
 						}
 					} else if (UseCompactView) {
 						MoneyGrid[0, i].Style = CellStyleHeader;
-					} else if (ColumnHidden[num2]) {
+					} else if (ColumnHidden[dayIndex]) {
 						MoneyGrid[0, i].Style = CellStyleIncome;
 					} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
 						MoneyGrid[0, i].Style = CellStyleTransfer;
@@ -274,7 +274,7 @@ namespace Kakeibo
 						MoneyGrid[0, i].Style = CellStyleSelected;
 					}
 					if (HasBackup) {
-						if (i < num - 1 && Ledger.MoneyData[i].Date != Ledger.MoneyData[i + 1].Date) {
+						if (i < endRow - 1 && Ledger.MoneyData[i].Date != Ledger.MoneyData[i + 1].Date) {
 							MoneyGrid.Rows[i].DividerHeight = 1;
 						} else {
 							MoneyGrid.Rows[i].DividerHeight = 0;
@@ -286,7 +286,7 @@ namespace Kakeibo
 
 		public void InitializeHolidays()
 		{
-			for (int i = 4; i < 36525; i += 7) {
+			for (int i = 4; i < DayCountBase; i += 7) {
 				ColumnHidden[i] = true;
 			}
 			AddYearlyHoliday(1949, 1, 1, 2029, "元旦");
@@ -376,44 +376,44 @@ namespace Kakeibo
 			MarkHoliday(new DateTime(1993, 6, 9), "皇太子徳仁親王の結婚の儀");
 		}
 
-		private void AddYearlyHoliday(int nYearStart, int nMonth, int nDayDate, int nYearEnd, string str)
+		private void AddYearlyHoliday(int nYearStart, int nMonth, int nDayDate, int nYearEnd, string name)
 		{
 			for (DateTime dateTime = new DateTime(nYearStart, nMonth, nDayDate); dateTime.Year <= nYearEnd; dateTime = dateTime.AddYears(1)) {
-				MarkHoliday(dateTime, str);
+				MarkHoliday(dateTime, name);
 			}
 		}
 
-		private void AddNthWeekdayHoliday(int nYearStart, int nMonth, int nTimes, DayOfWeek week, int nYearEnd, string str)
+		private void AddNthWeekdayHoliday(int nYearStart, int nMonth, int nTimes, DayOfWeek week, int nYearEnd, string name)
 		{
 			for (DateTime dateTime = new DateTime(nYearStart, nMonth, 1); dateTime.Year <= nYearEnd; dateTime = dateTime.AddYears(1)) {
-				MarkNthWeekdayHoliday(dateTime, nTimes, week, str);
+				MarkNthWeekdayHoliday(dateTime, nTimes, week, name);
 			}
 		}
 
-		private void MarkHoliday(DateTime holiday, string str)
+		private void MarkHoliday(DateTime holiday, string name)
 		{
-			int date = ToDayIndex(holiday);
-			MarkHolidayIndex(date, str);
+			int dayIndex = ToDayIndex(holiday);
+			MarkHolidayIndex(dayIndex, name);
 		}
 
-		private void MarkHolidayIndex(int holidayAsDate, string str)
+		private void MarkHolidayIndex(int dayIndex, string name)
 		{
-			bool flag = false;
-			LabelsShort[holidayAsDate] = str;
-			while (ColumnHidden[holidayAsDate]) {
-				holidayAsDate++;
-				flag = true;
+			bool substituted = false;
+			LabelsShort[dayIndex] = name;
+			while (ColumnHidden[dayIndex]) {
+				dayIndex++;
+				substituted = true;
 			}
-			ColumnHidden[holidayAsDate] = true;
-			if (flag) {
-				LabelsShort[holidayAsDate] = "振替休日";
+			ColumnHidden[dayIndex] = true;
+			if (substituted) {
+				LabelsShort[dayIndex] = "振替休日";
 			}
 		}
 
-		private void MarkNthWeekdayHoliday(DateTime holiday, int nTime, DayOfWeek week, string str)
+		private void MarkNthWeekdayHoliday(DateTime holiday, int nTime, DayOfWeek week, string name)
 		{
 			DateTime dateTime = GetNthWeekday(holiday, nTime, week);
-			MarkHoliday(dateTime, str);
+			MarkHoliday(dateTime, name);
 		}
 
 		private DateTime GetNthWeekday(DateTime dtDate, int nTime, DayOfWeek wDay)
@@ -427,24 +427,24 @@ namespace Kakeibo
 
 		public void ApplyCalendarStyles()
 		{
-			for (int num = 0; num < CalendarGrid.Rows.Count; num += 7) {
-				CalendarGrid[1, num].Style = CellStyleTransfer;
+			for (int row = 0; row < CalendarGrid.Rows.Count; row += 7) {
+				CalendarGrid[1, row].Style = CellStyleTransfer;
 			}
-			for (int num2 = 0; num2 < CalendarGrid.Rows.Count; num2++) {
-				if (ColumnHidden[num2 + 25567]) {
-					CalendarGrid[1, num2].Style = CellStyleIncome;
+			for (int row = 0; row < CalendarGrid.Rows.Count; row++) {
+				if (ColumnHidden[row + 25567]) {
+					CalendarGrid[1, row].Style = CellStyleIncome;
 				}
 			}
 		}
 
 		public int ToDayIndex(DateTime dt)
 		{
-			return (int)((dt.Ticks - BaseDate2.Ticks) / 864000000000L);
+			return (int)((dt.Ticks - BaseDate2.Ticks) / TimeSpanDay);
 		}
 
 		public int ToBaseDayIndex(DateTime dt)
 		{
-			return (int)((dt.Ticks - CalendarStartDate.Ticks) / 864000000000L);
+			return (int)((dt.Ticks - CalendarStartDate.Ticks) / TimeSpanDay);
 		}
 
 		public string FormatAmountInput(char ch, string strData)
@@ -493,8 +493,7 @@ namespace Kakeibo
 				if (text == "") {
 					text = "0";
 				}
-				long num = long.Parse(text);
-				return num.ToString("N0");
+				return long.Parse(text).ToString("N0");
 			}
 			if (ch == '-') {
 				if (text == "") {
@@ -507,8 +506,7 @@ namespace Kakeibo
 				} else {
 					text = "-" + text;
 				}
-				long num2 = long.Parse(text);
-				return num2.ToString("N0");
+				return long.Parse(text).ToString("N0");
 			}
 			if (ch >= '0' && ch <= '9') {
 				if (text == "0") {
@@ -516,8 +514,7 @@ namespace Kakeibo
 				} else if (text.Length < 15) {
 					text += ch.ToString();
 				}
-				long num3 = long.Parse(text);
-				return num3.ToString("N0");
+				return long.Parse(text).ToString("N0");
 			}
 			return strData;
 		}
@@ -563,22 +560,22 @@ namespace Kakeibo
 
 		public ClassMoneyData CreateMoneyEntry(DateTime dt, long ticks)
 		{
-			ClassMoneyData classMoneyData = new ClassMoneyData();
-			classMoneyData.Date = dt;
-			if (classMoneyData.Date.Year < 1930 || classMoneyData.Date.Year > 2029) {
-				classMoneyData.Date = BaseDate;
+			ClassMoneyData money = new ClassMoneyData();
+			money.Date = dt;
+			if (money.Date.Year < 1930 || money.Date.Year > 2029) {
+				money.Date = BaseDate;
 			}
-			classMoneyData.Category = CheckedCategory;
-			classMoneyData.Money = long.MaxValue;
+			money.Category = CheckedCategory;
+			money.Money = long.MaxValue;
 			for (int i = 0; i < Ledger.AddInfoList.Count; i++) {
-				classMoneyData.AddInfo.Add(ColumnIndexes[i]);
+				money.AddInfo.Add(ColumnIndexes[i]);
 			}
-			if (CheckedCategory != 32767 && Ledger.CategoryData[(int)CheckedCategory].Account != 32767) {
-				classMoneyData.AddInfo[0] = Ledger.CategoryData[(int)CheckedCategory].Account;
+			if (CheckedCategory != 32767 && Ledger.CategoryData[CheckedCategory].Account != 32767) {
+				money.AddInfo[0] = Ledger.CategoryData[CheckedCategory].Account;
 			}
-			classMoneyData.Memo = "";
-			classMoneyData.Tick = ticks;
-			return classMoneyData;
+			money.Memo = "";
+			money.Tick = ticks;
+			return money;
 		}
 
 		public void UpdateControlStates()
@@ -658,13 +655,13 @@ namespace Kakeibo
 						ItemEditMenuItem.Enabled = true;
 						FilterItem.Enabled = true;
 						ClearFilterItem.Enabled = (PendingMoneyData.Count > 0);
-						bool flag = false;
-						for (int num = 0; num < InputPatterns.Count; num++) {
-							if (InputPatterns[num].RepeatDay.Type == 3 && InputPatterns[num].Name != "") {
-								flag = true;
+						bool hasNamedPattern = false;
+						for (int i = 0; i < InputPatterns.Count; i++) {
+							if (InputPatterns[i].RepeatDay.Type == 3 && InputPatterns[i].Name != "") {
+								hasNamedPattern = true;
 							}
 						}
-						if (flag) {
+						if (hasNamedPattern) {
 							CategoryMoveMenuItem.Enabled = true;
 						} else {
 							CategoryMoveMenuItem.Enabled = false;
@@ -1025,20 +1022,20 @@ namespace Kakeibo
 			CategoryDeleteMenuItem.Enabled = true;
 		}
 
-		public void MarkChangedAndLog(string str, bool bIsCheckUnsavedData, bool bosCategoryDataChanged)
+		public void MarkChangedAndLog(string message, bool settingsChanged, bool dataChanged)
 		{
 			string text = "";
-			if (bIsCheckUnsavedData) {
+			if (settingsChanged) {
 				text += " CC";
 			}
-			if (bosCategoryDataChanged) {
+			if (dataChanged) {
 				text += " MC";
 			}
-			AppendLog(str + text);
-			if (bIsCheckUnsavedData) {
+			AppendLog(message + text);
+			if (settingsChanged) {
 				SettingsChanged = true;
 			}
-			if (bosCategoryDataChanged || bIsCheckUnsavedData) {
+			if (dataChanged || settingsChanged) {
 				GridLoaded = true;
 				DailyLoaded = true;
 				SummaryLoaded = true;
@@ -1065,8 +1062,8 @@ namespace Kakeibo
 				return true;
 			}
 			bool result = false;
-			for (int num = 0; num < ChangedRows.Count; num++) {
-				int value = ChangedRows[num].FirstValue;
+			for (int i = 0; i < ChangedRows.Count; i++) {
+				int value = ChangedRows[i].FirstValue;
 				if (value == 0 || value == 1 || value == 2) {
 					result = true;
 					break;
@@ -1089,19 +1086,19 @@ namespace Kakeibo
 			BottomLabels = new string[Ledger.CategoryNode.Count + 1];
 			BottomLabels[0] = " ";
 			for (int k = 0; k < Ledger.CategoryNode.Count; k++) {
-				string text = "";
-				for (int num = 0; num < Ledger.CategoryNode[k].Level; num++) {
-					text += "  ";
+				string indent = "";
+				for (int level = 0; level < Ledger.CategoryNode[k].Level; level++) {
+					indent += "  ";
 				}
-				BottomLabels[CategoryRowIndices[k] + 1] = text + Ledger.CategoryNode[k].Text;
+				BottomLabels[CategoryRowIndices[k] + 1] = indent + Ledger.CategoryNode[k].Text;
 			}
 			RightLabels = new string[Ledger.CategoryNode.Count];
 			for (int l = 0; l < Ledger.CategoryNode.Count; l++) {
-				string text2 = "";
-				for (int num2 = 0; num2 < Ledger.CategoryNode[l].Level; num2++) {
-					text2 += "  ";
+				string indent = "";
+				for (int level = 0; level < Ledger.CategoryNode[l].Level; level++) {
+					indent += "  ";
 				}
-				RightLabels[CategoryRowIndices[l]] = text2 + Ledger.CategoryNode[l].Text;
+				RightLabels[CategoryRowIndices[l]] = indent + Ledger.CategoryNode[l].Text;
 			}
 		}
 	}
