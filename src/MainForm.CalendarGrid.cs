@@ -967,11 +967,11 @@ namespace Kakeibo
 			DiaryDirty = true;
 			for (int i=0;i<cells.Length;i++)
 			{
-				int x = cells[i].ColumnIndex;
-				if (x >= 2)
+				int column = cells[i].ColumnIndex;
+				if (column >= 2)
 				{
-					RecordPatternChange(x, cells[i].RowIndex);
-					CalendarRows[cells[i].RowIndex].Terms[x-2] = text;
+					RecordPatternChange(column, cells[i].RowIndex);
+					CalendarRows[cells[i].RowIndex].Terms[column-2] = text;
 				}
 			}
 
@@ -1071,9 +1071,9 @@ namespace Kakeibo
 		{
 			if (e.KeyCode == Keys.Return)
 			{
-				int x = CategoryCellEditor.SelectionStart;
-				CategoryCellEditor.Text = CategoryCellEditor.Text.Insert(x, "\r\n");
-				CategoryCellEditor.SelectionStart = x + "\r\n".Length;
+				int caret = CategoryCellEditor.SelectionStart;
+				CategoryCellEditor.Text = CategoryCellEditor.Text.Insert(caret, "\r\n");
+				CategoryCellEditor.SelectionStart = caret + "\r\n".Length;
 
 			}
 		}
@@ -1359,10 +1359,10 @@ namespace Kakeibo
 		}
 
 		// 行の位置を記録
-		private void AddRowPosition(int x, int y)
+		private void AddRowPosition(int rowType, int itemIndex)
 		{
-			PendingIds.Add(x);
-			PendingOrder.Add(y);
+			PendingIds.Add(rowType);
+			PendingOrder.Add(itemIndex);
 		}
 	}
 }
