@@ -1273,7 +1273,7 @@ namespace Kakeibo
             }
 
             //条件で隠れている収支も戻す
-            SortRecords();
+            RestoreFilteredRecords();
 
             //画面の表示順の列（日記の列は除く）と見出し
             List<int> columns = new List<int>();

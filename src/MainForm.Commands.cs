@@ -776,7 +776,7 @@ namespace Kakeibo {
 					FilterRecords(CategoryPanelView.FromDate, CategoryPanelView.ToDate, CategoryPanelView.MaxMoney, CategoryPanelView.MinMoney, CategoryPanelView.Category, CategoryPanelView.MemoText, CategoryPanelView.AddInfoFilter, -1);
 
 					if (Ledger.MoneyData.Count == 0) {
-						SortRecords();  // 未記入行なしで該当なしの場合
+						RestoreFilteredRecords();  // 未記入行なしで該当なしの場合
 						MessageDialogs.ShowInformation("条件に適合する記入行はありませんでした。フィルタを解除しました。");
 					} else if (PendingMoneyData.Count == 0) {
 						ReportTab.Text = "収支";
@@ -802,7 +802,7 @@ namespace Kakeibo {
 
 				} else {
 					// 条件を解除する場合
-					SortRecords();
+					RestoreFilteredRecords();
 				}
 			}
 
@@ -919,13 +919,13 @@ namespace Kakeibo {
 				return;
 			}
 
-			SortRecords();
+			RestoreFilteredRecords();
 			if (ViewSelector.SelectedIndex == 0) {
 				ShowStatusText(BuildSummaryText(), true);
 			}
 		}
 
-		public void SortRecords() {  // 条件解除
+		public void RestoreFilteredRecords() {  // 条件解除
 			if (PendingMoneyData.Count == 0) {
 				return;
 			}

@@ -231,7 +231,7 @@ public partial class MainForm : System.Windows.Forms.Form
             Ledger.AutoCompleteString.Add(AutoCompleteItems[i]);
         }
 
-        SortRecords();
+        RestoreFilteredRecords();
 
         //入力パターンを並べ替える
         InputPatterns.Sort(CompareInputPatterns);

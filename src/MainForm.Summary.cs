@@ -544,7 +544,7 @@ namespace Kakeibo
             }
             if (Ledger.MoneyData.Count == 0)
             {
-                SortRecords();
+                RestoreFilteredRecords();
                 MainGrid.CurrentCell = MainGrid[column, row];
                 Calculator.MessageDialogs.ShowInformation("指定セルに適合する記入行はありませんでした。フィルタを適用しません。");
                 return;
