@@ -1206,7 +1206,7 @@ namespace Kakeibo
 			if (DailyLoaded)
 			{
 				// 集計表を表示
-				RebuildCalendarGrid();
+				RebuildSummaryGrid();
 				DailyLoaded = false;
 			}
 		}
@@ -1251,7 +1251,7 @@ namespace Kakeibo
 		}
 
 		/// 集計表を作り直す
-		public void RebuildCalendarGrid()
+		public void RebuildSummaryGrid()
 		{
 			int scope = AccountCombo.SelectedIndex;
 			if (scope == 0)

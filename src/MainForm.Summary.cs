@@ -395,7 +395,7 @@ namespace Kakeibo
             UpdateScopeEnabled();
             if (!IsInitializing)
             {
-                RebuildCalendarGrid();
+                RebuildSummaryGrid();
             }
         }
 
@@ -403,7 +403,7 @@ namespace Kakeibo
         {
             if (!IsInitializing)
             {
-                RebuildCalendarGrid();
+                RebuildSummaryGrid();
             }
         }
 
@@ -411,7 +411,7 @@ namespace Kakeibo
         {
             if (!IsInitializing)
             {
-                RebuildCalendarGrid();
+                RebuildSummaryGrid();
             }
         }
 
