@@ -970,7 +970,7 @@ namespace Kakeibo
 				int column = cells[i].ColumnIndex;
 				if (column >= 2)
 				{
-					RecordPatternChange(column, cells[i].RowIndex);
+					RecordDiaryChange(column, cells[i].RowIndex);
 					CalendarRows[cells[i].RowIndex].Terms[column-2] = text;
 				}
 			}

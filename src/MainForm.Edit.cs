@@ -195,7 +195,7 @@ namespace Kakeibo
 				{
 					if (cell.ColumnIndex >= 2)
 					{
-						RecordPatternChange(cell.ColumnIndex, cell.RowIndex);
+						RecordDiaryChange(cell.ColumnIndex, cell.RowIndex);
 						CalendarRows[cell.RowIndex].Terms[cell.ColumnIndex - 2] = null;
 					}
 				}
@@ -440,7 +440,7 @@ namespace Kakeibo
 								continue;
 							}
 
-							RecordPatternChange(index, row);
+							RecordDiaryChange(index, row);
 							CalendarRows[row].Terms[index - 2] = null;
 						}
 					}
@@ -1094,7 +1094,7 @@ namespace Kakeibo
 							continue;
 						}
 
-						RecordPatternChange(column, i);
+						RecordDiaryChange(column, i);
 						CalendarRows[i].Terms[column - 2] = pasting.Replace("\n", "\r\n");
 						pastecolumn++;
 					}

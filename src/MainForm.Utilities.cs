@@ -223,7 +223,7 @@ namespace Kakeibo
 			UpdateWindowTitle();
 		}
 
-		public void RecordPatternChange(int column, int row)
+		public void RecordDiaryChange(int column, int row)
 		{
 			if (column >= 2) {
 				DiaryEntries.Add(new TextMatch(CalendarRows[row].Terms[column - 2], column - 2, row, CalendarWeekRow, ActiveColumn2, DiaryDirty));
