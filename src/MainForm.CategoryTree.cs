@@ -1102,7 +1102,7 @@ namespace Kakeibo
             return false;
         }
 
-        private void HandleMoveUpClick(object sender, EventArgs e)
+        private void HandleMoveHereClick(object sender, EventArgs e)
         {
             int position = -1;
             for (int i = 0; i < DropTargetNode.Parent.Nodes.Count; i++)

@@ -2135,7 +2135,7 @@ namespace Kakeibo
             FilterMenuItem.Name = "ToolStripMenuItemこの位置に移動";
             FilterMenuItem.Size = new Size(124, 22);
             FilterMenuItem.Text = "この位置に移動";
-            FilterMenuItem.Click += new EventHandler(HandleMoveUpClick);
+            FilterMenuItem.Click += new EventHandler(HandleMoveHereClick);
             // 
             // SortMenuItem
             // 
