@@ -992,7 +992,7 @@ namespace Kakeibo
 			{
 				if (Ledger.MoneyData[i].Date.Year >= 2000 && Ledger.MoneyData[i].Date.Year <= 2029)
 				{
-					CalendarRows[ToBaseDayIndex(Ledger.MoneyData[i].Date)].IsEnabled = true;
+					CalendarRows[ToCalendarDayIndex(Ledger.MoneyData[i].Date)].IsEnabled = true;
 				}
 			}
 		}

@@ -42,7 +42,7 @@ namespace Kakeibo
 
             if (ActiveColumn == 5)
             {
-                int dayIndex = ToBaseDayIndex(Ledger.MoneyData[e.RowIndex].Date);
+                int dayIndex = ToCalendarDayIndex(Ledger.MoneyData[e.RowIndex].Date);
                 if (dayIndex < 0 || dayIndex > 10957)
                 {
                     return;
@@ -230,7 +230,7 @@ namespace Kakeibo
                     return;
                 }
 
-                int dayIndex = ToBaseDayIndex(Ledger.MoneyData[e.RowIndex].Date);
+                int dayIndex = ToCalendarDayIndex(Ledger.MoneyData[e.RowIndex].Date);
                 bool hasDiary = false;
                 for (int i = 0; i < CalendarGrid.Columns.Count - 2; i++)
                 {

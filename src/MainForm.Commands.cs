@@ -47,7 +47,7 @@ namespace Kakeibo {
 				DateTime current = CalendarStartDate.AddDays(ActiveColumn2);
 				current = current.AddMonths(1);
 				DateTime firstDay = new DateTime(current.Year, current.Month, 1);
-				int dayIndex = ToBaseDayIndex(firstDay);
+				int dayIndex = ToCalendarDayIndex(firstDay);
 				if (dayIndex < 0) {
 					dayIndex = 0;
 				}
@@ -104,7 +104,7 @@ namespace Kakeibo {
 					current = current.AddMonths(-1);
 				}
 				DateTime firstDay = new DateTime(current.Year, current.Month, 1);
-				int dayIndex = ToBaseDayIndex(firstDay);
+				int dayIndex = ToCalendarDayIndex(firstDay);
 				if (dayIndex < 0) {
 					dayIndex = 0;
 				}
@@ -158,7 +158,7 @@ namespace Kakeibo {
 					return;
 				}
 
-				int dayIndex = ToBaseDayIndex(DateTime.Today);
+				int dayIndex = ToCalendarDayIndex(DateTime.Today);
 				if (dayIndex < 0) {
 					dayIndex = 0;
 				}

@@ -1526,7 +1526,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 5 && e.KeyData == Keys.Return)
         {
             //日付が範囲外なら終了する
-            dayIndex = ToBaseDayIndex(Ledger.MoneyData[ActiveRow].Date);
+            dayIndex = ToCalendarDayIndex(Ledger.MoneyData[ActiveRow].Date);
             if(dayIndex < 0 || dayIndex > 10957) return;
 
             //カレンダーを移動する

@@ -197,7 +197,7 @@ namespace Kakeibo
             ApplyDayStyles();
             AutoCompleteItems.AddRange(Ledger.AutoCompleteString.ToArray());
             FitColumnsToView(true);
-            LastClickY = ToBaseDayIndex(System.DateTime.Today);
+            LastClickY = ToCalendarDayIndex(System.DateTime.Today);
             if (LastClickY < 0)
             {
                 LastClickY = 0;

@@ -442,7 +442,7 @@ namespace Kakeibo
 			return (int)((dt.Ticks - BaseDate2.Ticks) / TimeSpanDay);
 		}
 
-		public int ToBaseDayIndex(DateTime dt)
+		public int ToCalendarDayIndex(DateTime dt)
 		{
 			return (int)((dt.Ticks - CalendarStartDate.Ticks) / TimeSpanDay);
 		}

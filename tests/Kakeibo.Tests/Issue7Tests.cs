@@ -49,7 +49,7 @@ namespace Kakeibo.Tests
         {
             string path = MakeTwoMonthLedger();
             MainForm form = Ui.Open(path);
-            int row = form.ToBaseDayIndex(new DateTime(2026, 10, 5));
+            int row = form.ToCalendarDayIndex(new DateTime(2026, 10, 5));
             try
             {
                 form.Activate();
@@ -191,8 +191,8 @@ namespace Kakeibo.Tests
         {
             string path = MakeTwoMonthLedger();
             MainForm form = Ui.Open(path);
-            int first = form.ToBaseDayIndex(new DateTime(2026, 10, 5));
-            int second = form.ToBaseDayIndex(new DateTime(2026, 11, 23));
+            int first = form.ToCalendarDayIndex(new DateTime(2026, 10, 5));
+            int second = form.ToCalendarDayIndex(new DateTime(2026, 11, 23));
             try
             {
                 form.CalendarRows[first].Terms[0] = "公園で昼食";
