@@ -1010,7 +1010,7 @@ namespace Kakeibo
 					{
 						if (Ledger.MoneyData[i].Date == date)
 						{
-							MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), i];
+							MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), i];
 							int firstRow = i - MoneyGrid.DisplayedRowCount(true) / 2;
 							if (firstRow < 0) firstRow = 0;
 							MoneyGrid.FirstDisplayedCell = MoneyGrid[0, firstRow];
@@ -1047,7 +1047,7 @@ namespace Kakeibo
 					{
 						if (Ledger.MoneyData[i].Date == date)
 						{
-							MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), i];
+							MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), i];
 							int firstRow = i - MoneyGrid.DisplayedRowCount(true) / 2;
 							if (firstRow < 0) firstRow = 0;
 							MoneyGrid.FirstDisplayedCell = MoneyGrid[0, firstRow];

@@ -140,7 +140,7 @@ namespace Kakeibo
             }
             if (selectLastRow)
             {
-                MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), MoneyGrid.Rows.Count - 1];
+                MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), MoneyGrid.Rows.Count - 1];
             }
             if (applyStyles)
             {
@@ -148,7 +148,7 @@ namespace Kakeibo
             }
         }
 
-        public int GetSortedColumnIndex()
+        public int GetFirstColumnIndex()
         {
             int column = 0;
             for (int i = 0; i < ColumnDefinitions.Count; i++)

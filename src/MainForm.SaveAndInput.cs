@@ -1580,7 +1580,7 @@ public partial class MainForm : System.Windows.Forms.Form
             else
             {
                 //次の行に移動
-                MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), ActiveRow + 1];
+                MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), ActiveRow + 1];
             }
         }
     }

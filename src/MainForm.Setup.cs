@@ -185,13 +185,13 @@ namespace Kakeibo
                 }
                 if (cell == -1)
                 {
-                    MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), MoneyGrid.Rows.Count - 1];
+                    MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), MoneyGrid.Rows.Count - 1];
                 }
             }
 
             else
             {
-                MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), MoneyGrid.Rows.Count - 1];
+                MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), MoneyGrid.Rows.Count - 1];
             }
             CaptureCurrentCell();
             ApplyDayStyles();
