@@ -105,7 +105,7 @@ namespace Kakeibo
             }
         }
 
-        private void HandleCellLeave(object sender, DataGridViewCellCancelEventArgs e)
+        private void HandleCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             MoneyGrid[ActiveColumn, ActiveRow].Style = CellStyleWarning;
         }

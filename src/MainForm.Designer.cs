@@ -859,7 +859,7 @@ namespace Kakeibo
             MoneyGrid.VirtualMode = true;
             MoneyGrid.Scroll += new ScrollEventHandler(HandleGridScroll);
             MoneyGrid.MouseDown += new MouseEventHandler(HandleGridRightClick);
-            MoneyGrid.CellBeginEdit += new DataGridViewCellCancelEventHandler(HandleCellLeave);
+            MoneyGrid.CellBeginEdit += new DataGridViewCellCancelEventHandler(HandleCellBeginEdit);
             MoneyGrid.CellLeave += new DataGridViewCellEventHandler(CommitCellEdit);
             MoneyGrid.CellDoubleClick += new DataGridViewCellEventHandler(HandleCellClick);
             MoneyGrid.CellValueNeeded += new DataGridViewCellValueEventHandler(HandleCellValueNeeded);
