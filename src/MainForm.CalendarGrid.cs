@@ -1031,7 +1031,7 @@ namespace Kakeibo
 		}
 
 		/// キー入力処理
-		public void OnGridKeyDown(Object sender, KeyEventArgs e)
+		public void OnCalendarGridKeyDown(Object sender, KeyEventArgs e)
 		{
 			if (AllowedKeys.IndexOf(e.KeyData) != -1) return;
 			e.Handled = true;

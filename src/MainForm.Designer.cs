@@ -869,7 +869,7 @@ namespace Kakeibo
             MoneyGrid.CellClick += new DataGridViewCellEventHandler(OnColumnHeaderClickSort);
             MoneyGrid.CellValuePushed += new DataGridViewCellValueEventHandler(HandleCellValuePushed);
             MoneyGrid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(HandleEditingControlShowing);
-            MoneyGrid.KeyDown += new KeyEventHandler(OnGridKeyDown2);
+            MoneyGrid.KeyDown += new KeyEventHandler(OnMoneyGridKeyDown);
             MoneyGrid.CellEnter += new DataGridViewCellEventHandler(OnCellEnter);
             MoneyGrid.KeyPress += new KeyPressEventHandler(OnCellKeyPress);
             MoneyGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(HandleColumnWidthChanged);
@@ -988,7 +988,7 @@ namespace Kakeibo
             CalendarGrid.CellEndEdit += new DataGridViewCellEventHandler(OnCellEndEdit);
             CalendarGrid.CellValuePushed += new DataGridViewCellValueEventHandler(OnCellValuePushed);
             CalendarGrid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnEditingControlShowing);
-            CalendarGrid.KeyDown += new KeyEventHandler(OnGridKeyDown);
+            CalendarGrid.KeyDown += new KeyEventHandler(OnCalendarGridKeyDown);
             CalendarGrid.CellEnter += new DataGridViewCellEventHandler(OnEditCellEnterStyle);
             CalendarGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnColumnWidthChanged);
             // 

@@ -1492,7 +1492,7 @@ public partial class MainForm : System.Windows.Forms.Form
     }
 
     //入力キーダウン時の処理
-    private void OnGridKeyDown2(object sender, KeyEventArgs e)
+    private void OnMoneyGridKeyDown(object sender, KeyEventArgs e)
     {
         int dayIndex;
 

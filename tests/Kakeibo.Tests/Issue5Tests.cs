@@ -32,7 +32,7 @@ namespace Kakeibo.Tests
             Run(form =>
             {
                 Select(form, 4, 1);
-                Call(form, "OnGridKeyDown2", form.MoneyGrid, new KeyEventArgs(Keys.Return));
+                Call(form, "OnMoneyGridKeyDown", form.MoneyGrid, new KeyEventArgs(Keys.Return));
                 Assert.Equal(3, form.MoneyGrid.Rows.Count);
                 Space(form, 0, d =>
                 {
@@ -55,7 +55,7 @@ namespace Kakeibo.Tests
                     Key(d, "ItemListBox_KeyDown", Keys.Return);
                 });
                 Select(form, 4, 2);
-                Call(form, "OnGridKeyDown2", form.MoneyGrid, new KeyEventArgs(Keys.A));
+                Call(form, "OnMoneyGridKeyDown", form.MoneyGrid, new KeyEventArgs(Keys.A));
                 form.ActiveEditor.Text = "給料";
                 form.MoneyGrid.EndEdit();
 
