@@ -85,7 +85,7 @@ namespace Kakeibo
 		}
 
 		/// ダイアログ表示
-		public void ShowChartDialogClick(Object sender, EventArgs e)
+		public void ShowSettingsDialogClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();

@@ -745,7 +745,7 @@ namespace Kakeibo
             DeleteMenuItem.Name = "MainMenuItem設定";
             DeleteMenuItem.Size = new Size(130, 22);
             DeleteMenuItem.Text = "設定(&E)";
-            DeleteMenuItem.Click += new EventHandler(ShowChartDialogClick);
+            DeleteMenuItem.Click += new EventHandler(ShowSettingsDialogClick);
             // 
             // RedoMenuItem2
             // 

@@ -30,7 +30,7 @@ namespace Kakeibo.Tests
         {
             string before = string.Join(",", MainForm.ColumnDefinitions.Select(c => c.Order));
             Ui.OnNextDialog(d => ((Button)d.AcceptButton).PerformClick());
-            form.ShowChartDialogClick(null, EventArgs.Empty);
+            form.ShowSettingsDialogClick(null, EventArgs.Empty);
             Assert.Equal(before, string.Join(",", MainForm.ColumnDefinitions.Select(c => c.Order)));
         }
 

@@ -53,7 +53,7 @@ namespace Kakeibo.Tests
                 });
                 form.Activate();
                 Ui.Pump();
-                form.ShowChartDialogClick(null, EventArgs.Empty);
+                form.ShowSettingsDialogClick(null, EventArgs.Empty);
                 Assert.True(form.AlignLeft);
                 Assert.Equal(DataGridViewContentAlignment.MiddleLeft, form.MoneyGrid.Columns[1].DefaultCellStyle.Alignment);
                 Save(form);
