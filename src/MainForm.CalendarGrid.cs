@@ -121,7 +121,7 @@ namespace Kakeibo
 		}
 
 		/// 設定ダイアログ表示
-		public void OpenSettingsDialogClick(Object sender, EventArgs e)
+		public void ShowVersionInfoClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();

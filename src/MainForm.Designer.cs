@@ -759,7 +759,7 @@ namespace Kakeibo
             CategoryDeleteMenuItem.Name = "MainMenuItemバージョン情報";
             CategoryDeleteMenuItem.Size = new Size(130, 22);
             CategoryDeleteMenuItem.Text = "バージョン情報(&V)";
-            CategoryDeleteMenuItem.Click += new EventHandler(OpenSettingsDialogClick);
+            CategoryDeleteMenuItem.Click += new EventHandler(ShowVersionInfoClick);
             // 
             // StatusBar
             // 
