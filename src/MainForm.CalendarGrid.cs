@@ -217,7 +217,7 @@ namespace Kakeibo
 			// TreeView のアイテム位置調整
 			RestoreExpandedState();
 			TreeNode node;
-			if (CurrentCategory == 32767)
+			if (CurrentCategory == Int16.MaxValue)
 			{
 				node = Ledger.CategoryNode[0];
 			}
@@ -233,11 +233,11 @@ namespace Kakeibo
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (Picker.LastSelection != 32767)
+			if (Picker.LastSelection != Int16.MaxValue)
 			{
 				CurrentCategory = Picker.LastSelection;
 			}
-			if (Picker.LastSelection != 32767)
+			if (Picker.LastSelection != Int16.MaxValue)
 			{
 				MoneyGrid[ActiveColumn, ActiveRow].Value = GetCategoryName(CurrentCategory);
 			}
@@ -253,7 +253,7 @@ namespace Kakeibo
 			CachedKeyText = "";
 
 			// カーソルの値を取得
-			if (LastMonthShort == 32767)
+			if (LastMonthShort == Int16.MaxValue)
 			{
 				Entries.ItemListBox.SelectedIndex = Entries.ItemListBox.Items.Count > 0 ? 0 : -1;
 			}
@@ -297,11 +297,11 @@ namespace Kakeibo
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (Entries.SelectedItem != 32767)
+			if (Entries.SelectedItem != Int16.MaxValue)
 			{
 				LastMonthShort = Entries.SelectedItem;
 			}
-			if (LastMonthShort == 32767)
+			if (LastMonthShort == Int16.MaxValue)
 			{
 				MoneyGrid[ActiveColumn, ActiveRow].Value = "";
 			}
@@ -550,7 +550,7 @@ namespace Kakeibo
 
 			// 未分類は -1 として扱う
 			int xValue = 0;
-			if (xCategory == 32767)
+			if (xCategory == Int16.MaxValue)
 			{
 				xValue = -1;
 			}
@@ -559,7 +559,7 @@ namespace Kakeibo
 				xValue = CategoryRowIndices[xCategory];
 			}
 			int yValue = 0;
-			if (yCategory == 32767)
+			if (yCategory == Int16.MaxValue)
 			{
 				yValue = -1;
 			}
@@ -729,10 +729,10 @@ namespace Kakeibo
 			if (HasNonDefaultValues(x) == false) return 1;
 			if (HasNonDefaultValues(y) == false) return -1;
 			short xValue;
-			if (x.AddInfo[InstanceCount] == 32767)
+			if (x.AddInfo[InstanceCount] == Int16.MaxValue)
 			{
 				// 未設定 = 32767 は昇順で右
-				xValue = 32767;
+				xValue = Int16.MaxValue;
 			}
 			else
 			{
@@ -740,10 +740,10 @@ namespace Kakeibo
 				xValue = Program.ActiveForm.Ledger.AddInfoData[InstanceCount][x.AddInfo[InstanceCount]].Order;
 			}
 			short yValue;
-			if (y.AddInfo[InstanceCount] == 32767)
+			if (y.AddInfo[InstanceCount] == Int16.MaxValue)
 			{
 				// 未設定 = 32767 は昇順で右
-				yValue = 32767;
+				yValue = Int16.MaxValue;
 			}
 			else
 			{

@@ -112,7 +112,7 @@ namespace Kakeibo
 
         private string GetCategoryName(short category)
         {
-            if (category == 32767)
+            if (category == short.MaxValue)
             {
                 return "";
             }
@@ -323,7 +323,7 @@ namespace Kakeibo
                     break;
                 default:
                     int i = e.ColumnIndex - 6;
-                    if (md.AddInfo[i] == 32767)
+                    if (md.AddInfo[i] == short.MaxValue)
                     {
                         e.Value = "";
                         break;
@@ -601,7 +601,7 @@ namespace Kakeibo
 
             for (i = 0; i < Ledger.MoneyData.Count; i++)
             {
-                if (Ledger.MoneyData[i].Category != 32767)
+                if (Ledger.MoneyData[i].Category != short.MaxValue)
                 {
                     Ledger.MoneyData[i].Category = newIndex[Ledger.MoneyData[i].Category];
                 }
@@ -609,7 +609,7 @@ namespace Kakeibo
 
             for (i = 0; i < PendingMoneyData.Count; i++)
             {
-                if (PendingMoneyData[i].Category != 32767)
+                if (PendingMoneyData[i].Category != short.MaxValue)
                 {
                     PendingMoneyData[i].Category = newIndex[PendingMoneyData[i].Category];
                 }
@@ -621,9 +621,9 @@ namespace Kakeibo
                 {
                     if (ChangedRows[i].Data.Category == category)
                     {
-                        ChangedRows[i].Data.Category = 32767;
+                        ChangedRows[i].Data.Category = short.MaxValue;
                     }
-                    else if (ChangedRows[i].Data.Category != 32767)
+                    else if (ChangedRows[i].Data.Category != short.MaxValue)
                     {
                         ChangedRows[i].Data.Category = newIndex[ChangedRows[i].Data.Category];
                     }
@@ -641,7 +641,7 @@ namespace Kakeibo
 
             for (i = 0; i < InputPatterns.Count; i++)
             {
-                if (InputPatterns[i].Category != 32767)
+                if (InputPatterns[i].Category != short.MaxValue)
                 {
                     InputPatterns[i].Category = newIndex[InputPatterns[i].Category];
                 }
@@ -657,7 +657,7 @@ namespace Kakeibo
             {
                 FilterCategory = 0;
             }
-            else if (FilterCategory != 32767)
+            else if (FilterCategory != short.MaxValue)
             {
                 FilterCategory = newIndex[FilterCategory];
             }
@@ -666,21 +666,21 @@ namespace Kakeibo
             {
                 CurrentCategory = 0;
             }
-            else if (CurrentCategory != 32767)
+            else if (CurrentCategory != short.MaxValue)
             {
                 CurrentCategory = newIndex[CurrentCategory];
             }
 
             if (CheckedCategory == category)
             {
-                CheckedCategory = 32767;
+                CheckedCategory = short.MaxValue;
             }
-            else if (CheckedCategory != 32767)
+            else if (CheckedCategory != short.MaxValue)
             {
                 CheckedCategory = newIndex[CheckedCategory];
             }
 
-            if (CurrentCategory == 32767)
+            if (CurrentCategory == short.MaxValue)
             {
                 CategoryTree.SelectedNode = Ledger.CategoryNode[0];
             }
@@ -773,7 +773,7 @@ namespace Kakeibo
                 }
                 else if (e.KeyCode == Keys.Escape)
                 {
-                    Picker.LastSelection = 32767;
+                    Picker.LastSelection = short.MaxValue;
                     SaveExpandedState();
 
                     ShowStatusText();

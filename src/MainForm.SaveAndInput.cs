@@ -442,7 +442,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 1)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、分類が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Category != 32767)
+            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Category != short.MaxValue)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -457,7 +457,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 if(ShowTotals == true)
                 {
                     //分類が未入力なら
-                    if(CurrentMoney.Category == 32767)
+                    if(CurrentMoney.Category == short.MaxValue)
                     {
                         //空白を送って選択入力を開く
                         SendKeys.Send(" ");
@@ -563,7 +563,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn >= 6)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、本項目を入力しているなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.AddInfo[DayIndex] != 32767)
+            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.AddInfo[DayIndex] != short.MaxValue)
             {
                 SendKeys.Send("{TAB}");
                 return;
@@ -572,7 +572,7 @@ public partial class MainForm : System.Windows.Forms.Form
             //追加情報を設定する
             FirstMonthShort = CurrentMoney.AddInfo[DayIndex];
             LastMonthShort = FirstMonthShort;
-            if(LastMonthShort == 32767)
+            if(LastMonthShort == short.MaxValue)
             {
                 MoneyGrid[ActiveColumn, ActiveRow].Value = "";
             }
@@ -585,7 +585,7 @@ public partial class MainForm : System.Windows.Forms.Form
             if(ShowTotals == true)
             {
                 //追加情報が未入力なら
-                if(CurrentMoney.AddInfo[DayIndex] == 32767)
+                if(CurrentMoney.AddInfo[DayIndex] == short.MaxValue)
                 {
                     //空白を送って選択入力を開く
                     SendKeys.Send(" ");
@@ -976,7 +976,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 {
                     //入力文字列を表示する
                     text = CachedKeyText;
-                    CurrentCategory = 32767;
+                    CurrentCategory = short.MaxValue;
                 }
                 else
                 {
@@ -1018,7 +1018,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 CachedKeyText = "";
 
                 //追加情報を設定する
-                if(FirstMonthShort == 32767)
+                if(FirstMonthShort == short.MaxValue)
                 {
                     MoneyGrid[ActiveColumn, ActiveRow].Value = "";
                 }
@@ -1070,7 +1070,7 @@ public partial class MainForm : System.Windows.Forms.Form
             if(CachedKeyText == "")
             {
                 //元の追加情報を復元する
-                if(FirstMonthShort == 32767)
+                if(FirstMonthShort == short.MaxValue)
                 {
                     text = "";
                 }
@@ -1087,7 +1087,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 {
                     //入力文字列を表示する
                     text = CachedKeyText;
-                    LastMonthShort = 32767;
+                    LastMonthShort = short.MaxValue;
                 }
                 else
                 {
@@ -1258,7 +1258,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 1)
         {
             //分類が見つからなかったなら
-            if(CurrentCategory == 32767)
+            if(CurrentCategory == short.MaxValue)
             {
                 //元に戻す
                 MoneyGrid[ActiveColumn, ActiveRow].Value = FilterCategory;
@@ -1283,7 +1283,7 @@ public partial class MainForm : System.Windows.Forms.Form
                         MarkChangedAndLog("", false, true);
 
                         //分類に口座が設定されているなら
-                        if(Ledger.CategoryData[CurrentCategory].Account != 32767)
+                        if(Ledger.CategoryData[CurrentCategory].Account != short.MaxValue)
                         {
                             MoneyGrid[6, row].Value = Ledger.CategoryData[CurrentCategory].Account;
                         }
@@ -1334,7 +1334,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn >= 6)
         {
             //追加情報が見つからなかったなら
-            if(LastMonthShort == 32767)
+            if(LastMonthShort == short.MaxValue)
             {
                 //元に戻す
                 MoneyGrid[ActiveColumn, ActiveRow].Value = FirstMonthShort;

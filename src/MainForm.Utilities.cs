@@ -163,8 +163,8 @@ namespace Kakeibo
 			if (category == 3 || category == 4) {
 				return 1;
 			}
-			if (category == 32767) {
-				return 32767;
+			if (category == short.MaxValue) {
+				return short.MaxValue;
 			}
 			return CategoryKinds[category];
 		}
@@ -186,7 +186,7 @@ namespace Kakeibo
 		public bool IsRowFilled(int row)
 		{
 			ClassMoneyData money = Ledger.MoneyData[row];
-			if (money.Category == 32767 || money.AddInfo[0] == 32767 || money.Money == long.MaxValue) {
+			if (money.Category == short.MaxValue || money.AddInfo[0] == short.MaxValue || money.Money == long.MaxValue) {
 				return false;
 			}
 			return true;
@@ -194,7 +194,7 @@ namespace Kakeibo
 
 		public static bool HasNonDefaultValues(ClassMoneyData money)
 		{
-			if (money.Category != 32767 && money.Category != CheckedCategory) {
+			if (money.Category != short.MaxValue && money.Category != CheckedCategory) {
 				return true;
 			}
 			if (money.Money != long.MaxValue) {
@@ -204,7 +204,7 @@ namespace Kakeibo
 				return true;
 			}
 			for (int i = 0; i < money.AddInfo.Count; i++) {
-				if (money.AddInfo[i] != 32767 && money.AddInfo[i] != ColumnIndexes[i]) {
+				if (money.AddInfo[i] != short.MaxValue && money.AddInfo[i] != ColumnIndexes[i]) {
 					return true;
 				}
 			}
@@ -570,7 +570,7 @@ namespace Kakeibo
 			for (int i = 0; i < Ledger.AddInfoList.Count; i++) {
 				money.AddInfo.Add(ColumnIndexes[i]);
 			}
-			if (CheckedCategory != 32767 && Ledger.CategoryData[CheckedCategory].Account != 32767) {
+			if (CheckedCategory != short.MaxValue && Ledger.CategoryData[CheckedCategory].Account != short.MaxValue) {
 				money.AddInfo[0] = Ledger.CategoryData[CheckedCategory].Account;
 			}
 			money.Memo = "";
