@@ -67,10 +67,10 @@ namespace Kakeibo
         {
             if (e.Button == MouseButtons.Right)
             {
-                DataGridView.HitTestInfo h = MoneyGrid.HitTest(e.X, e.Y);
-                if (h.RowIndex >= 0)
+                DataGridView.HitTestInfo hit = MoneyGrid.HitTest(e.X, e.Y);
+                if (hit.RowIndex >= 0)
                 {
-                    MoneyGrid.CurrentCell = MoneyGrid[h.ColumnIndex, h.RowIndex];
+                    MoneyGrid.CurrentCell = MoneyGrid[hit.ColumnIndex, hit.RowIndex];
                 }
             }
         }

@@ -1277,16 +1277,16 @@ namespace Kakeibo
 				{
 					MoneyGrid.CurrentCell = MoneyGrid[MoneyGrid.CurrentCell.ColumnIndex, i];
 
-					int s = i - distance;
-					if (s < 0)
+					int firstRow = i - distance;
+					if (firstRow < 0)
 					{
-						s = 0;
+						firstRow = 0;
 					}
-					if (s >= Ledger.MoneyData.Count)
+					if (firstRow >= Ledger.MoneyData.Count)
 					{
-						s = Ledger.MoneyData.Count - 1;
+						firstRow = Ledger.MoneyData.Count - 1;
 					}
-					MoneyGrid.FirstDisplayedScrollingRowIndex = s;
+					MoneyGrid.FirstDisplayedScrollingRowIndex = firstRow;
 					break;
 				}
 			}
@@ -1328,16 +1328,16 @@ namespace Kakeibo
 				if (Ledger.MoneyData[i].Tick == tick)
 				{
 					MoneyGrid.CurrentCell = MoneyGrid[MoneyGrid.CurrentCell.ColumnIndex, i];
-					int s = i - distance;
-					if (s < 0)
+					int firstRow = i - distance;
+					if (firstRow < 0)
 					{
-						s = 0;
+						firstRow = 0;
 					}
-					if (s >= Ledger.MoneyData.Count)
+					if (firstRow >= Ledger.MoneyData.Count)
 					{
-						s = Ledger.MoneyData.Count - 1;
+						firstRow = Ledger.MoneyData.Count - 1;
 					}
-					MoneyGrid.FirstDisplayedScrollingRowIndex = s;
+					MoneyGrid.FirstDisplayedScrollingRowIndex = firstRow;
 					break;
 				}
 			}
@@ -1372,11 +1372,11 @@ namespace Kakeibo
 				}
 
 				int start = ActiveRow;
-				int year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+				int day = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
 
 				for (; start < Ledger.MoneyData.Count - 1; start++)
 				{
-					if (year != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
+					if (day != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
 					{
 						break;
 					}
@@ -1448,15 +1448,15 @@ namespace Kakeibo
 				}
 
 				int start = ActiveRow;
-				int year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+				int day = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
 
 				for (; start >= 0; start--)
 				{
-					if (year != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
+					if (day != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
 					{
 						if (start == ActiveRow - 1)
 						{
-							year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+							day = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
 						}
 						else
 						{
