@@ -1206,7 +1206,7 @@ namespace Kakeibo
 				MoneyGrid.SelectedCells.CopyTo(currentCells, 0);
 
 				List<int> rows = new List<int>();
-				int lastRow = int.MaxValue;
+				int firstRow = int.MaxValue;
 
 				for (int i = 0; i < currentCells.Length; i++)
 				{
@@ -1214,9 +1214,9 @@ namespace Kakeibo
 					if (rows.IndexOf(row) == -1)
 					{
 						rows.Add(row);
-						if (row < lastRow)
+						if (row < firstRow)
 						{
-							lastRow = row;
+							firstRow = row;
 						}
 					}
 				}
@@ -1225,16 +1225,16 @@ namespace Kakeibo
 				int column = MoneyGrid.CurrentCell.ColumnIndex;
 				int currentRow = MoneyGrid.CurrentCell.RowIndex;
 
-				DateTime newDate = Ledger.MoneyData[lastRow].Date;
+				DateTime newDate = Ledger.MoneyData[firstRow].Date;
 				long tick = DateTime.Now.Ticks;
 
 				for (int i = 0; i < rows.Count; i++)
 				{
 					ClassMoneyData money = CreateMoneyEntry(newDate, tick++);
-					Ledger.MoneyData.Insert(lastRow, money);
+					Ledger.MoneyData.Insert(firstRow, money);
 					RecordMoneyChange(money, 2);
 				}
-				MoneyGrid.Rows.Insert(lastRow, rows.Count);
+				MoneyGrid.Rows.Insert(firstRow, rows.Count);
 				MoneyGrid.CurrentCell = MoneyGrid[column, currentRow];
 
 				ApplyDayStyles();
