@@ -85,7 +85,7 @@ namespace Kakeibo
 		}
 
 		/// ダイアログ表示
-		public void ShowChartDialogClick(Object sender, EventArgs e)
+		public void ShowSettingsDialogClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
@@ -121,7 +121,7 @@ namespace Kakeibo
 		}
 
 		/// 設定ダイアログ表示
-		public void OpenSettingsDialogClick(Object sender, EventArgs e)
+		public void ShowVersionInfoClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this) return;
 			UpdateControlStates();
@@ -217,7 +217,7 @@ namespace Kakeibo
 			// TreeView のアイテム位置調整
 			RestoreExpandedState();
 			TreeNode node;
-			if (CurrentCategory == 32767)
+			if (CurrentCategory == Int16.MaxValue)
 			{
 				node = Ledger.CategoryNode[0];
 			}
@@ -233,11 +233,11 @@ namespace Kakeibo
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (CategoryTreeDialog.LastSelection != 32767)
+			if (CategoryTreeDialog.LastSelection != Int16.MaxValue)
 			{
 				CurrentCategory = CategoryTreeDialog.LastSelection;
 			}
-			if (CategoryTreeDialog.LastSelection != 32767)
+			if (CategoryTreeDialog.LastSelection != Int16.MaxValue)
 			{
 				MoneyGrid[ActiveColumn, ActiveRow].Value = GetCategoryName(CurrentCategory);
 			}
@@ -253,7 +253,7 @@ namespace Kakeibo
 			CachedKeyText = "";
 
 			// カーソルの値を取得
-			if (LastMonthShort == 32767)
+			if (LastMonthShort == Int16.MaxValue)
 			{
 				Entries.ItemListBox.SelectedIndex = Entries.ItemListBox.Items.Count > 0 ? 0 : -1;
 			}
@@ -297,11 +297,11 @@ namespace Kakeibo
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (Entries.SelectedItem != 32767)
+			if (Entries.SelectedItem != Int16.MaxValue)
 			{
 				LastMonthShort = Entries.SelectedItem;
 			}
-			if (LastMonthShort == 32767)
+			if (LastMonthShort == Int16.MaxValue)
 			{
 				MoneyGrid[ActiveColumn, ActiveRow].Value = "";
 			}
@@ -550,7 +550,7 @@ namespace Kakeibo
 
 			// 未分類は -1 として扱う
 			int xValue = 0;
-			if (xCategory == 32767)
+			if (xCategory == Int16.MaxValue)
 			{
 				xValue = -1;
 			}
@@ -559,7 +559,7 @@ namespace Kakeibo
 				xValue = CategoryRowIndices[xCategory];
 			}
 			int yValue = 0;
-			if (yCategory == 32767)
+			if (yCategory == Int16.MaxValue)
 			{
 				yValue = -1;
 			}
@@ -729,10 +729,10 @@ namespace Kakeibo
 			if (HasNonDefaultValues(x) == false) return 1;
 			if (HasNonDefaultValues(y) == false) return -1;
 			short xValue;
-			if (x.AddInfo[InstanceCount] == 32767)
+			if (x.AddInfo[InstanceCount] == Int16.MaxValue)
 			{
 				// 未設定 = 32767 は昇順で右
-				xValue = 32767;
+				xValue = Int16.MaxValue;
 			}
 			else
 			{
@@ -740,10 +740,10 @@ namespace Kakeibo
 				xValue = Program.ActiveForm.Ledger.AddInfoData[InstanceCount][x.AddInfo[InstanceCount]].Order;
 			}
 			short yValue;
-			if (y.AddInfo[InstanceCount] == 32767)
+			if (y.AddInfo[InstanceCount] == Int16.MaxValue)
 			{
 				// 未設定 = 32767 は昇順で右
-				yValue = 32767;
+				yValue = Int16.MaxValue;
 			}
 			else
 			{
@@ -967,11 +967,11 @@ namespace Kakeibo
 			DiaryDirty = true;
 			for (int i=0;i<cells.Length;i++)
 			{
-				int x = cells[i].ColumnIndex;
-				if (x >= 2)
+				int column = cells[i].ColumnIndex;
+				if (column >= 2)
 				{
-					RecordPatternChange(x, cells[i].RowIndex);
-					CalendarRows[cells[i].RowIndex].Terms[x-2] = text;
+					RecordDiaryChange(column, cells[i].RowIndex);
+					CalendarRows[cells[i].RowIndex].Terms[column-2] = text;
 				}
 			}
 
@@ -992,7 +992,7 @@ namespace Kakeibo
 			{
 				if (Ledger.MoneyData[i].Date.Year >= 2000 && Ledger.MoneyData[i].Date.Year <= 2029)
 				{
-					CalendarRows[ToBaseDayIndex(Ledger.MoneyData[i].Date)].IsEnabled = true;
+					CalendarRows[ToCalendarDayIndex(Ledger.MoneyData[i].Date)].IsEnabled = true;
 				}
 			}
 		}
@@ -1010,7 +1010,7 @@ namespace Kakeibo
 					{
 						if (Ledger.MoneyData[i].Date == date)
 						{
-							MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), i];
+							MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), i];
 							int firstRow = i - MoneyGrid.DisplayedRowCount(true) / 2;
 							if (firstRow < 0) firstRow = 0;
 							MoneyGrid.FirstDisplayedCell = MoneyGrid[0, firstRow];
@@ -1031,7 +1031,7 @@ namespace Kakeibo
 		}
 
 		/// キー入力処理
-		public void OnGridKeyDown(Object sender, KeyEventArgs e)
+		public void OnCalendarGridKeyDown(Object sender, KeyEventArgs e)
 		{
 			if (AllowedKeys.IndexOf(e.KeyData) != -1) return;
 			e.Handled = true;
@@ -1047,7 +1047,7 @@ namespace Kakeibo
 					{
 						if (Ledger.MoneyData[i].Date == date)
 						{
-							MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), i];
+							MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), i];
 							int firstRow = i - MoneyGrid.DisplayedRowCount(true) / 2;
 							if (firstRow < 0) firstRow = 0;
 							MoneyGrid.FirstDisplayedCell = MoneyGrid[0, firstRow];
@@ -1071,9 +1071,9 @@ namespace Kakeibo
 		{
 			if (e.KeyCode == Keys.Return)
 			{
-				int x = CategoryCellEditor.SelectionStart;
-				CategoryCellEditor.Text = CategoryCellEditor.Text.Insert(x, "\r\n");
-				CategoryCellEditor.SelectionStart = x + "\r\n".Length;
+				int caret = CategoryCellEditor.SelectionStart;
+				CategoryCellEditor.Text = CategoryCellEditor.Text.Insert(caret, "\r\n");
+				CategoryCellEditor.SelectionStart = caret + "\r\n".Length;
 
 			}
 		}
@@ -1206,7 +1206,7 @@ namespace Kakeibo
 			if (DailyLoaded)
 			{
 				// 集計表を表示
-				RebuildCalendarGrid();
+				RebuildSummaryGrid();
 				DailyLoaded = false;
 			}
 		}
@@ -1251,7 +1251,7 @@ namespace Kakeibo
 		}
 
 		/// 集計表を作り直す
-		public void RebuildCalendarGrid()
+		public void RebuildSummaryGrid()
 		{
 			int scope = TotalPeriodCombo.SelectedIndex;
 			if (scope == 0)
@@ -1359,10 +1359,10 @@ namespace Kakeibo
 		}
 
 		// 行の位置を記録
-		private void AddRowPosition(int x, int y)
+		private void AddRowPosition(int rowType, int itemIndex)
 		{
-			PendingIds.Add(x);
-			PendingOrder.Add(y);
+			PendingIds.Add(rowType);
+			PendingOrder.Add(itemIndex);
 		}
 	}
 }

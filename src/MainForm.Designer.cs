@@ -745,7 +745,7 @@ namespace Kakeibo
             SettingsMenuItem.Name = "MainMenuItem設定";
             SettingsMenuItem.Size = new Size(130, 22);
             SettingsMenuItem.Text = "設定(&E)";
-            SettingsMenuItem.Click += new EventHandler(ShowChartDialogClick);
+            SettingsMenuItem.Click += new EventHandler(ShowSettingsDialogClick);
             // 
             // HelpMenuItem
             // 
@@ -759,7 +759,7 @@ namespace Kakeibo
             AboutMenuItem.Name = "MainMenuItemバージョン情報";
             AboutMenuItem.Size = new Size(130, 22);
             AboutMenuItem.Text = "バージョン情報(&V)";
-            AboutMenuItem.Click += new EventHandler(OpenSettingsDialogClick);
+            AboutMenuItem.Click += new EventHandler(ShowVersionInfoClick);
             // 
             // StatusBar
             // 
@@ -859,7 +859,7 @@ namespace Kakeibo
             MoneyGrid.VirtualMode = true;
             MoneyGrid.Scroll += new ScrollEventHandler(HandleGridScroll);
             MoneyGrid.MouseDown += new MouseEventHandler(HandleGridRightClick);
-            MoneyGrid.CellBeginEdit += new DataGridViewCellCancelEventHandler(HandleCellLeave);
+            MoneyGrid.CellBeginEdit += new DataGridViewCellCancelEventHandler(HandleCellBeginEdit);
             MoneyGrid.CellLeave += new DataGridViewCellEventHandler(CommitCellEdit);
             MoneyGrid.CellDoubleClick += new DataGridViewCellEventHandler(HandleCellClick);
             MoneyGrid.CellValueNeeded += new DataGridViewCellValueEventHandler(HandleCellValueNeeded);
@@ -869,7 +869,7 @@ namespace Kakeibo
             MoneyGrid.CellClick += new DataGridViewCellEventHandler(OnColumnHeaderClickSort);
             MoneyGrid.CellValuePushed += new DataGridViewCellValueEventHandler(HandleCellValuePushed);
             MoneyGrid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(HandleEditingControlShowing);
-            MoneyGrid.KeyDown += new KeyEventHandler(OnGridKeyDown2);
+            MoneyGrid.KeyDown += new KeyEventHandler(OnMoneyGridKeyDown);
             MoneyGrid.CellEnter += new DataGridViewCellEventHandler(OnCellEnter);
             MoneyGrid.KeyPress += new KeyPressEventHandler(OnCellKeyPress);
             MoneyGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(HandleColumnWidthChanged);
@@ -988,7 +988,7 @@ namespace Kakeibo
             CalendarGrid.CellEndEdit += new DataGridViewCellEventHandler(OnCellEndEdit);
             CalendarGrid.CellValuePushed += new DataGridViewCellValueEventHandler(OnCellValuePushed);
             CalendarGrid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnEditingControlShowing);
-            CalendarGrid.KeyDown += new KeyEventHandler(OnGridKeyDown);
+            CalendarGrid.KeyDown += new KeyEventHandler(OnCalendarGridKeyDown);
             CalendarGrid.CellEnter += new DataGridViewCellEventHandler(OnEditCellEnterStyle);
             CalendarGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnColumnWidthChanged);
             // 
@@ -2135,7 +2135,7 @@ namespace Kakeibo
             MoveHereMenuItem.Name = "ToolStripMenuItemこの位置に移動";
             MoveHereMenuItem.Size = new Size(124, 22);
             MoveHereMenuItem.Text = "この位置に移動";
-            MoveHereMenuItem.Click += new EventHandler(HandleMoveUpClick);
+            MoveHereMenuItem.Click += new EventHandler(HandleMoveHereClick);
             // 
             // MoveIntoMenuItem
             // 

@@ -13,16 +13,16 @@ namespace Kakeibo
 	public partial class MainForm : Form
 	{
 		#region 元に戻す
-		public void OnUndoClick(Object @as, EventArgs by)
+		public void OnUndoClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = UndoMenuItem.Enabled;
+			bool enabled = UndoMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -125,16 +125,16 @@ namespace Kakeibo
 		#endregion 元に戻す
 
 		#region 未入力
-		public void OnClearClick(Object @as, EventArgs by)
+		public void OnClearClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = ClearMenuItem.Enabled;
+			bool enabled = ClearMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -195,7 +195,7 @@ namespace Kakeibo
 				{
 					if (cell.ColumnIndex >= 2)
 					{
-						RecordPatternChange(cell.ColumnIndex, cell.RowIndex);
+						RecordDiaryChange(cell.ColumnIndex, cell.RowIndex);
 						CalendarRows[cell.RowIndex].Terms[cell.ColumnIndex - 2] = null;
 					}
 				}
@@ -208,16 +208,16 @@ namespace Kakeibo
 		#endregion 未入力
 
 		#region コピー
-		public void CutClick(Object @as, EventArgs by)
+		public void CutClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = CutMenuItem.Enabled;
+			bool enabled = CutMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -440,7 +440,7 @@ namespace Kakeibo
 								continue;
 							}
 
-							RecordPatternChange(index, row);
+							RecordDiaryChange(index, row);
 							CalendarRows[row].Terms[index - 2] = null;
 						}
 					}
@@ -454,16 +454,16 @@ namespace Kakeibo
 			}
 		}
 
-		public void CopyClick(Object @as, EventArgs by)
+		public void CopyClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = CopyMenuItem.Enabled;
+			bool enabled = CopyMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -743,16 +743,16 @@ namespace Kakeibo
 		#endregion コピー
 
 		#region ペースト
-		public void PasteClick(Object @as, EventArgs by)
+		public void PasteClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = PasteMenuItem.Enabled;
+			bool enabled = PasteMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1094,7 +1094,7 @@ namespace Kakeibo
 							continue;
 						}
 
-						RecordPatternChange(column, i);
+						RecordDiaryChange(column, i);
 						CalendarRows[i].Terms[column - 2] = pasting.Replace("\n", "\r\n");
 						pastecolumn++;
 					}
@@ -1115,16 +1115,16 @@ namespace Kakeibo
 		#endregion ペースト
 
 		#region 行削除
-		public void DeleteRowsClick(Object @as, EventArgs by)
+		public void DeleteRowsClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = DeleteRowsMenuItem.Enabled;
+			bool enabled = DeleteRowsMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1178,7 +1178,7 @@ namespace Kakeibo
 		#endregion 行削除
 
 		#region 行挿入
-		public void InsertRowClick(Object @as, EventArgs by)
+		public void InsertRowClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
@@ -1186,9 +1186,9 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = InsertRowMenuItem.Enabled;
+			bool enabled = InsertRowMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1206,7 +1206,7 @@ namespace Kakeibo
 				MoneyGrid.SelectedCells.CopyTo(currentCells, 0);
 
 				List<int> rows = new List<int>();
-				int lastRow = int.MaxValue;
+				int firstRow = int.MaxValue;
 
 				for (int i = 0; i < currentCells.Length; i++)
 				{
@@ -1214,9 +1214,9 @@ namespace Kakeibo
 					if (rows.IndexOf(row) == -1)
 					{
 						rows.Add(row);
-						if (row < lastRow)
+						if (row < firstRow)
 						{
-							lastRow = row;
+							firstRow = row;
 						}
 					}
 				}
@@ -1225,16 +1225,16 @@ namespace Kakeibo
 				int column = MoneyGrid.CurrentCell.ColumnIndex;
 				int currentRow = MoneyGrid.CurrentCell.RowIndex;
 
-				DateTime newDate = Ledger.MoneyData[lastRow].Date;
+				DateTime newDate = Ledger.MoneyData[firstRow].Date;
 				long tick = DateTime.Now.Ticks;
 
 				for (int i = 0; i < rows.Count; i++)
 				{
 					ClassMoneyData money = CreateMoneyEntry(newDate, tick++);
-					Ledger.MoneyData.Insert(lastRow, money);
+					Ledger.MoneyData.Insert(firstRow, money);
 					RecordMoneyChange(money, 2);
 				}
-				MoneyGrid.Rows.Insert(lastRow, rows.Count);
+				MoneyGrid.Rows.Insert(firstRow, rows.Count);
 				MoneyGrid.CurrentCell = MoneyGrid[column, currentRow];
 
 				ApplyDayStyles();
@@ -1245,7 +1245,7 @@ namespace Kakeibo
 		#endregion 行挿入
 
 		#region 直前へ
-		public void SortEarlierClick(Object @as, EventArgs by)
+		public void SortEarlierClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
@@ -1253,9 +1253,9 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = SortEarlierMenuItem.Enabled;
+			bool enabled = SortEarlierMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1277,16 +1277,16 @@ namespace Kakeibo
 				{
 					MoneyGrid.CurrentCell = MoneyGrid[MoneyGrid.CurrentCell.ColumnIndex, i];
 
-					int s = i - distance;
-					if (s < 0)
+					int firstRow = i - distance;
+					if (firstRow < 0)
 					{
-						s = 0;
+						firstRow = 0;
 					}
-					if (s >= Ledger.MoneyData.Count)
+					if (firstRow >= Ledger.MoneyData.Count)
 					{
-						s = Ledger.MoneyData.Count - 1;
+						firstRow = Ledger.MoneyData.Count - 1;
 					}
-					MoneyGrid.FirstDisplayedScrollingRowIndex = s;
+					MoneyGrid.FirstDisplayedScrollingRowIndex = firstRow;
 					break;
 				}
 			}
@@ -1298,16 +1298,16 @@ namespace Kakeibo
 		#endregion 直前へ
 
 		#region 直後へ
-		public void SortLaterClick(Object @as, EventArgs by)
+		public void SortLaterClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = SortLaterMenuItem.Enabled;
+			bool enabled = SortLaterMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1328,16 +1328,16 @@ namespace Kakeibo
 				if (Ledger.MoneyData[i].Tick == tick)
 				{
 					MoneyGrid.CurrentCell = MoneyGrid[MoneyGrid.CurrentCell.ColumnIndex, i];
-					int s = i - distance;
-					if (s < 0)
+					int firstRow = i - distance;
+					if (firstRow < 0)
 					{
-						s = 0;
+						firstRow = 0;
 					}
-					if (s >= Ledger.MoneyData.Count)
+					if (firstRow >= Ledger.MoneyData.Count)
 					{
-						s = Ledger.MoneyData.Count - 1;
+						firstRow = Ledger.MoneyData.Count - 1;
 					}
-					MoneyGrid.FirstDisplayedScrollingRowIndex = s;
+					MoneyGrid.FirstDisplayedScrollingRowIndex = firstRow;
 					break;
 				}
 			}
@@ -1349,7 +1349,7 @@ namespace Kakeibo
 		#endregion 直後へ
 
 		#region 日を進む
-		public void NextDayClick(Object @as, EventArgs by)
+		public void NextDayClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
@@ -1357,9 +1357,9 @@ namespace Kakeibo
 			}
 
 			UpdateControlStates();
-			bool eh = NextDayMenuItem.Enabled;
+			bool enabled = NextDayMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1372,11 +1372,11 @@ namespace Kakeibo
 				}
 
 				int start = ActiveRow;
-				int year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+				int day = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
 
 				for (; start < Ledger.MoneyData.Count - 1; start++)
 				{
-					if (year != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
+					if (day != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
 					{
 						break;
 					}
@@ -1399,23 +1399,23 @@ namespace Kakeibo
 
 				for (int i = DiaryRow + 1; i < 10958; i++)
 				{
-					bool yoco = false;
+					bool hasText = false;
 					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)
 					{
 						for (int j = 0; j < CalendarRows[i].Terms.Count; j++)
 						{
 							if (CalendarRows[i].Terms[j] != null)
 							{
-								yoco = true;
+								hasText = true;
 							}
 						}
 					}
 					else if (CalendarRows[i].Terms[CalendarWeekRow - 2] != null)
 					{
-						yoco = true;
+						hasText = true;
 					}
 
-					if (yoco)
+					if (hasText)
 					{
 						CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, i];
 						return;
@@ -1426,16 +1426,16 @@ namespace Kakeibo
 		#endregion 日を進む
 
 		#region 日を戻す
-		public void PrevDayClick(Object @as, EventArgs by)
+		public void PrevDayClick(Object sender, EventArgs e)
 		{
 			if (Form.ActiveForm != this)
 			{
 				return;
 			}
 			UpdateControlStates();
-			bool eh = PreviousDayMenuItem.Enabled;
+			bool enabled = PreviousDayMenuItem.Enabled;
 			EnableAllControls();
-			if (!eh)
+			if (!enabled)
 			{
 				return;
 			}
@@ -1448,15 +1448,15 @@ namespace Kakeibo
 				}
 
 				int start = ActiveRow;
-				int year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+				int day = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
 
 				for (; start >= 0; start--)
 				{
-					if (year != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
+					if (day != Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366)
 					{
 						if (start == ActiveRow - 1)
 						{
-							year = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
+							day = Ledger.MoneyData[start].Date.DayOfYear + Ledger.MoneyData[start].Date.Year * 366;
 						}
 						else
 						{
@@ -1483,23 +1483,23 @@ namespace Kakeibo
 
 				for (int i = DiaryRow - 1; i >= 0; i--)
 				{
-					bool yoco = false;
+					bool hasText = false;
 					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)
 					{
 						for (int j = 0; j < CalendarRows[i].Terms.Count; j++)
 						{
 							if (CalendarRows[i].Terms[j] != null)
 							{
-								yoco = true;
+								hasText = true;
 							}
 						}
 					}
 					else if (CalendarRows[i].Terms[CalendarWeekRow - 2] != null)
 					{
-						yoco = true;
+						hasText = true;
 					}
 
-					if (yoco)
+					if (hasText)
 					{
 						CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, i];
 						return;

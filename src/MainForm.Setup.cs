@@ -185,19 +185,19 @@ namespace Kakeibo
                 }
                 if (cell == -1)
                 {
-                    MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), MoneyGrid.Rows.Count - 1];
+                    MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), MoneyGrid.Rows.Count - 1];
                 }
             }
 
             else
             {
-                MoneyGrid.CurrentCell = MoneyGrid[GetSortedColumnIndex(), MoneyGrid.Rows.Count - 1];
+                MoneyGrid.CurrentCell = MoneyGrid[GetFirstColumnIndex(), MoneyGrid.Rows.Count - 1];
             }
             CaptureCurrentCell();
             ApplyDayStyles();
             AutoCompleteItems.AddRange(Ledger.AutoCompleteString.ToArray());
             FitColumnsToView(true);
-            LastClickY = ToBaseDayIndex(System.DateTime.Today);
+            LastClickY = ToCalendarDayIndex(System.DateTime.Today);
             if (LastClickY < 0)
             {
                 LastClickY = 0;

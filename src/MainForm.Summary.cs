@@ -395,7 +395,7 @@ namespace Kakeibo
             UpdateScopeEnabled();
             if (!IsInitializing)
             {
-                RebuildCalendarGrid();
+                RebuildSummaryGrid();
             }
         }
 
@@ -403,7 +403,7 @@ namespace Kakeibo
         {
             if (!IsInitializing)
             {
-                RebuildCalendarGrid();
+                RebuildSummaryGrid();
             }
         }
 
@@ -411,7 +411,7 @@ namespace Kakeibo
         {
             if (!IsInitializing)
             {
-                RebuildCalendarGrid();
+                RebuildSummaryGrid();
             }
         }
 
@@ -544,7 +544,7 @@ namespace Kakeibo
             }
             if (Ledger.MoneyData.Count == 0)
             {
-                SortRecords();
+                RestoreFilteredRecords();
                 TotalSheet.CurrentCell = TotalSheet[column, row];
                 Calculator.MessageDialogs.ShowInformation("指定セルに適合する記入行はありませんでした。フィルタを適用しません。");
                 return;
