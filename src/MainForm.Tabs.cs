@@ -207,19 +207,19 @@ namespace Kakeibo
 						{
 							column = AccountOrder[0][s];
 						}
-						BalancePanel.ChartSeries TreeElement = new BalancePanel.ChartSeries();
-						TreeElement.Name = (string)BarItemCombo.Items[s];
-						TreeElement.Color = ColorPalette[s % ColorPalette.Length];
-						TreeElement.Points = new BalancePanel.ChartPoint[pointCount];
+						BalancePanel.ChartSeries accountSeries = new BalancePanel.ChartSeries();
+						accountSeries.Name = (string)BarItemCombo.Items[s];
+						accountSeries.Color = ColorPalette[s % ColorPalette.Length];
+						accountSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							TreeElement.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][XSeriesLow + p, column]);
+							accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][XSeriesLow + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
-							if (TreeElement.Points[p].Value != 0L)
+							if (accountSeries.Points[p].Value != 0L)
 							{
-								dataSeries.Add(TreeElement);
+								dataSeries.Add(accountSeries);
 								break;
 							}
 						}
@@ -507,7 +507,7 @@ namespace Kakeibo
 
 		public void RefreshGroupItems()
 		{
-			bool nowbuilding = IsInitializing;
+			bool wasInitializing = IsInitializing;
 			IsInitializing = true;
 			if (UseEraYear)
 			{
@@ -565,21 +565,21 @@ namespace Kakeibo
 			{
 				PieKindCombo.SelectedIndex = 0;
 			}
-			List<int> itemindex = new List<int>();
+			List<int> parentNodes = new List<int>();
 			for (int i = 0; i < Ledger.CategoryData.Count; i++)
 			{
 				int nodeIndex = CategoryNodeIds[i];
 				if (Ledger.CategoryNode[nodeIndex].Nodes.Count >= 2)
 				{
-					itemindex.Add(nodeIndex);
+					parentNodes.Add(nodeIndex);
 				}
 			}
 			CategoryIds = null;
 			CategoryNames = null;
-			if (itemindex.Count > 0)
+			if (parentNodes.Count > 0)
 			{
-				CategoryIds = new int[itemindex.Count];
-				itemindex.CopyTo(CategoryIds);
+				CategoryIds = new int[parentNodes.Count];
+				parentNodes.CopyTo(CategoryIds);
 				CategoryNames = new string[CategoryIds.Length];
 				for (int j = 0; j < CategoryIds.Length; j++)
 				{
@@ -610,7 +610,7 @@ namespace Kakeibo
 			}
 			GroupViewMode = 2;
 			RefreshGroupSubItems();
-			IsInitializing = nowbuilding;
+			IsInitializing = wasInitializing;
 		}
 
 		public void RefreshGroupSubItems()               //「表示期間」と「場合」のコンボボックスを作成する
@@ -642,35 +642,35 @@ namespace Kakeibo
 
 		public void PaintPieChart(object token, System.Windows.Forms.PaintEventArgs e)
 		{
-			int vUSelectedIndex = PiePeriodCombo.SelectedIndex + 2;
-			int gXSt;
-			if (vUSelectedIndex == 6)
+			int period = PiePeriodCombo.SelectedIndex + 2;
+			int band;
+			if (period == 6)
 			{
-				gXSt = 0;
+				band = 0;
 			}
 			else
 			{
-				gXSt = PieMonthCombo.SelectedIndex;
+				band = PieMonthCombo.SelectedIndex;
 			}
-			List<AddInfoTabState.PieSlice> slist = new List<AddInfoTabState.PieSlice>();
+			List<AddInfoTabState.PieSlice> slices = new List<AddInfoTabState.PieSlice>();
 			if (PieKindCombo.SelectedIndex == 0)
 			{
-				for (int startIndex = 0; startIndex < AccountTotals[vUSelectedIndex].GetLength(1) - 1; startIndex++)
+				for (int account = 0; account < AccountTotals[period].GetLength(1) - 1; account++)
 				{
-					AddInfoTabState.PieSlice item = new AddInfoTabState.PieSlice();
-					item.Color = ColorPalette[startIndex % ColorPalette.Length];
-					if (startIndex < Ledger.AddInfoList[0].Count)
+					AddInfoTabState.PieSlice accountSlice = new AddInfoTabState.PieSlice();
+					accountSlice.Color = ColorPalette[account % ColorPalette.Length];
+					if (account < Ledger.AddInfoList[0].Count)
 					{
-						item.Name = Ledger.AddInfoList[0][startIndex];
+						accountSlice.Name = Ledger.AddInfoList[0][account];
 					}
 					else
 					{
-						item.Name = "(未入力)";
+						accountSlice.Name = "(未入力)";
 					}
-					item.Amount = AccountTotals[vUSelectedIndex][gXSt, startIndex];
-					if (item.Amount > 0L)
+					accountSlice.Amount = AccountTotals[period][band, account];
+					if (accountSlice.Amount > 0L)
 					{
-						slist.Add(item);
+						slices.Add(accountSlice);
 					}
 				}
 			}
@@ -679,17 +679,17 @@ namespace Kakeibo
 				if (CategoryNames != null)
 				{
 					int parentNode = CategoryIds[PieItemCombo.SelectedIndex];
-					int Count = Ledger.CategoryNode[parentNode].Nodes.Count;
-					for (int i = 0; i < Count; i++)
+					int childCount = Ledger.CategoryNode[parentNode].Nodes.Count;
+					for (int i = 0; i < childCount; i++)
 					{
 						int childNode = Ledger.CategoryNode.IndexOf(Ledger.CategoryNode[parentNode].Nodes[i]);
 						AddInfoTabState.PieSlice categorySlice = new AddInfoTabState.PieSlice();
 						categorySlice.Color = ColorPalette[i % ColorPalette.Length];
 						categorySlice.Name = Ledger.CategoryNode[childNode].Text;
-						categorySlice.Amount = CategoryTotals[vUSelectedIndex][gXSt, childNode];
+						categorySlice.Amount = CategoryTotals[period][band, childNode];
 						if (categorySlice.Amount > 0L)
 						{
-							slist.Add(categorySlice);
+							slices.Add(categorySlice);
 						}
 					}
 				}
@@ -699,7 +699,7 @@ namespace Kakeibo
 				int infoIndex = PieKindCombo.SelectedIndex - 2;
 				if (PieItemCombo.SelectedIndex == 0)
 				{
-					for (int i = 0; i < AddInfoIncomeTotals[vUSelectedIndex][infoIndex].GetLength(1); i++)
+					for (int i = 0; i < AddInfoIncomeTotals[period][infoIndex].GetLength(1); i++)
 					{
 						AddInfoTabState.PieSlice outSlice = new AddInfoTabState.PieSlice();
 						outSlice.Color = ColorPalette[i % ColorPalette.Length];
@@ -711,16 +711,16 @@ namespace Kakeibo
 						{
 							outSlice.Name = "(未入力)";
 						}
-						outSlice.Amount = AddInfoIncomeTotals[vUSelectedIndex][infoIndex][gXSt, i];
+						outSlice.Amount = AddInfoIncomeTotals[period][infoIndex][band, i];
 						if (outSlice.Amount > 0L)
 						{
-							slist.Add(outSlice);
+							slices.Add(outSlice);
 						}
 					}
 				}
 				else
 				{
-					for (int i = 0; i < AddInfoExpenseTotals[vUSelectedIndex][infoIndex].GetLength(1); i++)
+					for (int i = 0; i < AddInfoExpenseTotals[period][infoIndex].GetLength(1); i++)
 					{
 						AddInfoTabState.PieSlice inSlice = new AddInfoTabState.PieSlice();
 						inSlice.Color = ColorPalette[i % ColorPalette.Length];
@@ -732,16 +732,16 @@ namespace Kakeibo
 						{
 							inSlice.Name = "(未入力)";
 						}
-						inSlice.Amount = AddInfoExpenseTotals[vUSelectedIndex][infoIndex][gXSt, i];
+						inSlice.Amount = AddInfoExpenseTotals[period][infoIndex][band, i];
 						if (inSlice.Amount > 0L)
 						{
-							slist.Add(inSlice);
+							slices.Add(inSlice);
 						}
 					}
 				}
 			}
-			slist.Sort(new System.Comparison<AddInfoTabState.PieSlice>(CompareByAmount));
-			AccountListView.Slices = slist.ToArray();
+			slices.Sort(new System.Comparison<AddInfoTabState.PieSlice>(CompareByAmount));
+			AccountListView.Slices = slices.ToArray();
 			AccountListView.DrawChart(token, e);
 		}
 
@@ -780,13 +780,13 @@ namespace Kakeibo
 			}
 		}
 
-		public static int CompareByAmount(AddInfoTabState.PieSlice taskA, AddInfoTabState.PieSlice taskB)
+		public static int CompareByAmount(AddInfoTabState.PieSlice sliceA, AddInfoTabState.PieSlice sliceB)
 		{
-			if (taskA.Amount == taskB.Amount)
+			if (sliceA.Amount == sliceB.Amount)
 			{
 				return 0;
 			}
-			if (taskA.Amount > taskB.Amount)
+			if (sliceA.Amount > sliceB.Amount)
 			{
 				return -1;
 			}
@@ -1005,10 +1005,10 @@ namespace Kakeibo
 				currentRow = CategoryGrid.CurrentCell.RowIndex;
 			}
 			CategoryGrid.Rows.Clear();
-			string[] item = new string[Ledger.AddInfoList[0].Count];
+			string[] accountNames = new string[Ledger.AddInfoList[0].Count];
 			for (int i = 0; i < Ledger.AddInfoList[0].Count; i++)
 			{
-				item[i] = Ledger.AddInfoList[0][AccountOrder[0][i]];
+				accountNames[i] = Ledger.AddInfoList[0][AccountOrder[0][i]];
 			}
 			for (int i = 0; i < Ledger.CategoryNode.Count; i++)
 			{
@@ -1054,7 +1054,7 @@ namespace Kakeibo
 				System.Windows.Forms.DataGridViewComboBoxCell dataGridViewComboBoxCell = (System.Windows.Forms.DataGridViewComboBoxCell)CategoryGrid[4, rowIndex];
 				dataGridViewComboBoxCell.Items.Clear();
 				dataGridViewComboBoxCell.Items.Add(" ");
-				dataGridViewComboBoxCell.Items.AddRange(item);
+				dataGridViewComboBoxCell.Items.AddRange(accountNames);
 				if (Ledger.CategoryData[nodeIndex].Account == 32767)
 				{
 					dataGridViewComboBoxCell.Value = " ";
@@ -1132,20 +1132,20 @@ namespace Kakeibo
 		}
 
 
-		public void AddAccountInfo(short shortNo, string ocNa, string shortcut)
+		public void AddAccountInfo(short listIndex, string name, string shortcut)
 		{
-			Ledger.AddInfoList[(int)shortNo].Add(ocNa);
-			Ledger.AddInfoData[(int)shortNo].Add(new ClassAddInfoData());
-			Ledger.AddInfoData[(int)shortNo][Ledger.AddInfoData[(int)shortNo].Count - 1].ShortCut = shortcut;
-			Ledger.AddInfoData[(int)shortNo][Ledger.AddInfoData[(int)shortNo].Count - 1].Order = (short)(Ledger.AddInfoData[(int)shortNo].Count - 1);
+			Ledger.AddInfoList[listIndex].Add(name);
+			Ledger.AddInfoData[listIndex].Add(new ClassAddInfoData());
+			Ledger.AddInfoData[listIndex][Ledger.AddInfoData[listIndex].Count - 1].ShortCut = shortcut;
+			Ledger.AddInfoData[listIndex][Ledger.AddInfoData[listIndex].Count - 1].Order = (short)(Ledger.AddInfoData[listIndex].Count - 1);
 			ResetModes();
 		}
 
-		public void FillItemList(string[] kamokuLis)
+		public void FillItemList(string[] items)
 		{
 			Entries.ItemListBox.BeginUpdate();
 			Entries.ItemListBox.Items.Clear();
-			Entries.ItemListBox.Items.AddRange(kamokuLis);
+			Entries.ItemListBox.Items.AddRange(items);
 			Entries.ItemListBox.EndUpdate();
 		}
 
