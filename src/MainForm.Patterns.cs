@@ -22,7 +22,7 @@ namespace Kakeibo
             pattern.Ticks = DateTime.Now.Ticks;
             for (int i = 0; i < Ledger.AddInfoList.Count; i++)
             {
-                pattern.AddInfo.Add(32767);
+                pattern.AddInfo.Add(Int16.MaxValue);
             }
 
             DisplayInputPattern();
@@ -160,12 +160,12 @@ namespace Kakeibo
                 PatternSheet.Rows.Add();
                 PatternSheet[0, j].Value = pattern.Name;
                 PatternSheet[1, j].Value = FormatRepeatDay(pattern.RepeatDay);
-                PatternSheet[2, j].Value = pattern.Category == 32767 ? " " : Ledger.CategoryNode[pattern.Category].Text;
+                PatternSheet[2, j].Value = pattern.Category == Int16.MaxValue ? " " : Ledger.CategoryNode[pattern.Category].Text;
                 PatternSheet[3, j].Value = pattern.Money == long.MaxValue ? "" : pattern.Money.ToString("N0");
                 PatternSheet[4, j].Value = pattern.Memo;
                 for (int i = 0; i < pattern.AddInfo.Count && i < Ledger.AddInfoList.Count; i++)
                 {
-                    PatternSheet[i + 5, j].Value = pattern.AddInfo[i] == 32767 ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
+                    PatternSheet[i + 5, j].Value = pattern.AddInfo[i] == Int16.MaxValue ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
                 }
             }
 
@@ -224,7 +224,7 @@ namespace Kakeibo
                 //「変更なし」選択時は、特殊な分類番号をあてがう
                 if (newValue == " ")
                 {
-                    InputPatterns[rowIdx].Category = 32767;
+                    InputPatterns[rowIdx].Category = Int16.MaxValue;
 
                 }
                 else
@@ -268,7 +268,7 @@ namespace Kakeibo
                 //「変更なし」選択時は、特殊な分類番号をあてがう
                 if (newValue == " ")
                 {
-                    InputPatterns[rowIdx].AddInfo[AddInfoNum] = 32767;
+                    InputPatterns[rowIdx].AddInfo[AddInfoNum] = Int16.MaxValue;
                 }
                 else
                 {
@@ -468,9 +468,9 @@ namespace Kakeibo
             Ledger.MoneyData.Clear();
 
             //オプション設定//
-            AppName = "こむぎの家計簿";
-            CreatedVersion = "1.00";
-            SavedVersion = "1.19";
+            AppName = AppTitle;
+            CreatedVersion = VersionOld;
+            SavedVersion = VersionCurrent;
             DateFormat = "yy/MM/dd(ddd)";
             CheckedCategory = Int16.MaxValue;
             AutoFitColumns = false;

@@ -859,7 +859,7 @@ namespace Kakeibo
 				}
 				else
 				{
-					CheckedCategory = 32767;
+					CheckedCategory = Int16.MaxValue;
 				}
 				MarkChangedAndLog("", true, false);
 			}
@@ -944,7 +944,7 @@ namespace Kakeibo
 				short account;
 				if (value == " ")
 				{
-					account = 32767;
+					account = Int16.MaxValue;
 				}
 				else
 				{
@@ -1055,7 +1055,7 @@ namespace Kakeibo
 				dataGridViewComboBoxCell.Items.Clear();
 				dataGridViewComboBoxCell.Items.Add(" ");
 				dataGridViewComboBoxCell.Items.AddRange(accountNames);
-				if (Ledger.CategoryData[nodeIndex].Account == 32767)
+				if (Ledger.CategoryData[nodeIndex].Account == Int16.MaxValue)
 				{
 					dataGridViewComboBoxCell.Value = " ";
 				}
@@ -1353,7 +1353,7 @@ namespace Kakeibo
 				}
 				else
 				{
-					ColumnIndexes[list] = 32767;
+					ColumnIndexes[list] = Int16.MaxValue;
 				}
 				MarkChangedAndLog("", true, false);
 			}
