@@ -820,13 +820,13 @@ namespace Kakeibo
 			/// 編集中カレントセルの色を変える
 			if (CalendarWeekRow == 1)
 			{
-				if (ColumnHidden[DiaryRow+25567])
+				if (IsHoliday[DiaryRow+25567])
 				{
-					CalendarGrid.CurrentCell.Style = CellStyleExpense;
+					CalendarGrid.CurrentCell.Style = CellStyleSundayWrap;
 				}
 				else if (DiaryRow % 7 == 0)
 				{
-					CalendarGrid.CurrentCell.Style = CellStyleSaving;
+					CalendarGrid.CurrentCell.Style = CellStyleSaturdayWrap;
 				}
 				else
 				{
@@ -862,13 +862,13 @@ namespace Kakeibo
 			/// 編集終了後カレントセルの色を戻す
 			if (CalendarWeekRow == 1)
 			{
-				if (ColumnHidden[DiaryRow+25567])
+				if (IsHoliday[DiaryRow+25567])
 				{
-					CalendarGrid.CurrentCell.Style = CellStyleIncome;
+					CalendarGrid.CurrentCell.Style = CellStyleSunday;
 				}
 				else if (DiaryRow % 7 == 0)
 				{
-					CalendarGrid.CurrentCell.Style = CellStyleTransfer;
+					CalendarGrid.CurrentCell.Style = CellStyleSaturday;
 				}
 				else
 				{
@@ -905,9 +905,9 @@ namespace Kakeibo
 			if (e.ColumnIndex == 1)
 			{
 				string label = CalendarStartDate.AddDays(e.RowIndex).ToString(DateFormat, Culture);
-				if (LabelsShort[e.RowIndex+25567] != null)
+				if (HolidayNames[e.RowIndex+25567] != null)
 				{
-					label += " " + LabelsShort[e.RowIndex+25567];
+					label += " " + HolidayNames[e.RowIndex+25567];
 				}
 				e.Value = label;
 				return;

@@ -63,18 +63,18 @@ namespace Kakeibo
             EnglishDayNames = new string[] { "Sun", "Mon", "Tue", "Wed", "Thu", "Fri", "Sat" };
             ChangedRows = new List<MoneySnapshot>();
             DiaryEntries = new List<TextMatch>();
-            ColumnHidden = new bool[DayCountBase];
-            LabelsShort = new string[DayCountBase];
+            IsHoliday = new bool[DayCountBase];
+            HolidayNames = new string[DayCountBase];
             PendingMoneyData = new List<ClassMoneyData>();
             CategoryLabels = new string[MainTabs.TabCount];
             CategoryRowIndices = new List<int>();
             CategoryNodeIds = new List<int>();
             CategoryKinds = new List<int>();
             CellStyleDefault = new DataGridViewCellStyle();
-            CellStyleHeader = new DataGridViewCellStyle();
+            CellStyleRepeatedDate = new DataGridViewCellStyle();
             CellStyleSelected = new DataGridViewCellStyle();
-            CellStyleIncome = new DataGridViewCellStyle();
-            CellStyleTransfer = new DataGridViewCellStyle();
+            CellStyleSunday = new DataGridViewCellStyle();
+            CellStyleSaturday = new DataGridViewCellStyle();
             CellStyleWarning = new DataGridViewCellStyle();
             CellStyleTotal = new DataGridViewCellStyle();
 

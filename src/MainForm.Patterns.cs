@@ -855,8 +855,8 @@ namespace Kakeibo
             MoneyGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
             MoneyGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
 
-            CellStyleHeader.ForeColor = ColorRepeatedDate;
-            CellStyleHeader.SelectionForeColor = ColorRepeatedDate;
+            CellStyleRepeatedDate.ForeColor = ColorRepeatedDate;
+            CellStyleRepeatedDate.SelectionForeColor = ColorRepeatedDate;
 
             CellStyleDefault.ForeColor = ColorText;
             CellStyleDefault.SelectionForeColor = ColorText;
@@ -867,17 +867,17 @@ namespace Kakeibo
             CellStyleAlternate = CellStyleSelected.Clone();
             CellStyleAlternate.WrapMode = DataGridViewTriState.True;
 
-            CellStyleIncome.ForeColor = ColorSunday;
-            CellStyleIncome.SelectionForeColor = ColorSunday;
+            CellStyleSunday.ForeColor = ColorSunday;
+            CellStyleSunday.SelectionForeColor = ColorSunday;
 
-            CellStyleExpense = CellStyleIncome.Clone();
-            CellStyleExpense.WrapMode = DataGridViewTriState.True;
+            CellStyleSundayWrap = CellStyleSunday.Clone();
+            CellStyleSundayWrap.WrapMode = DataGridViewTriState.True;
 
-            CellStyleTransfer.ForeColor = ColorSaturday;
-            CellStyleTransfer.SelectionForeColor = ColorSaturday;
+            CellStyleSaturday.ForeColor = ColorSaturday;
+            CellStyleSaturday.SelectionForeColor = ColorSaturday;
 
-            CellStyleSaving = CellStyleTransfer.Clone();
-            CellStyleSaving.WrapMode = DataGridViewTriState.True;
+            CellStyleSaturdayWrap = CellStyleSaturday.Clone();
+            CellStyleSaturdayWrap.WrapMode = DataGridViewTriState.True;
 
             CellStyleWarning.ForeColor = ColorText;
             CellStyleWarning.BackColor = ColorSelectedBack;

@@ -475,7 +475,7 @@ namespace Kakeibo
             if (shift == 1) // Before
             {
                 dayNumber = (int)((day.Ticks - DayNumberEpoch.Ticks) / TimeSpanDay);
-                while (dayNumber >= 0 && (ColumnHidden[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
+                while (dayNumber >= 0 && (IsHoliday[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
                 {
                     day = day.AddDays(-1d);
                     dayNumber -= 1;
@@ -486,12 +486,12 @@ namespace Kakeibo
             if (shift == 2) // After
             {
                 dayNumber = (int)((day.Ticks - DayNumberEpoch.Ticks) / TimeSpanDay);
-                while (dayNumber < ColumnHidden.Length && (ColumnHidden[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
+                while (dayNumber < IsHoliday.Length && (IsHoliday[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
                 {
                     day = day.AddDays(1d);
                     dayNumber += 1;
                 }
-                if (dayNumber == ColumnHidden.Length)
+                if (dayNumber == IsHoliday.Length)
                     day = System.DateTime.MaxValue;
             }
             if (day == System.DateTime.MaxValue)

@@ -255,21 +255,21 @@ namespace Kakeibo
 			int num = MoneyGrid.DisplayedRowCount(includePartialRow: true) + firstDisplayedRowIndex;
 			for (int i = firstDisplayedRowIndex; i < num; i++) {
 				int num2 = (int)((Ledger.MoneyData[i].Date.Ticks - DayNumberEpoch.Ticks) / 864000000000L);
-				if (num2 >= 0 && num2 < ColumnHidden.Length) {
+				if (num2 >= 0 && num2 < IsHoliday.Length) {
 					if (i == 0 || Ledger.MoneyData[i].Date != Ledger.MoneyData[i - 1].Date) {
-						if (ColumnHidden[num2]) {
-							MoneyGrid[0, i].Style = CellStyleIncome;
+						if (IsHoliday[num2]) {
+							MoneyGrid[0, i].Style = CellStyleSunday;
 						} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
-							MoneyGrid[0, i].Style = CellStyleTransfer;
+							MoneyGrid[0, i].Style = CellStyleSaturday;
 						} else if (FadeRepeatedDates) {
 							MoneyGrid[0, i].Style = CellStyleDefault;
 						}
 					} else if (FadeRepeatedDates) {
-						MoneyGrid[0, i].Style = CellStyleHeader;
-					} else if (ColumnHidden[num2]) {
-						MoneyGrid[0, i].Style = CellStyleIncome;
+						MoneyGrid[0, i].Style = CellStyleRepeatedDate;
+					} else if (IsHoliday[num2]) {
+						MoneyGrid[0, i].Style = CellStyleSunday;
 					} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
-						MoneyGrid[0, i].Style = CellStyleTransfer;
+						MoneyGrid[0, i].Style = CellStyleSaturday;
 					} else {
 						MoneyGrid[0, i].Style = CellStyleSelected;
 					}
@@ -287,7 +287,7 @@ namespace Kakeibo
 		public void InitializeHolidays()
 		{
 			for (int i = 4; i < 36525; i += 7) {
-				ColumnHidden[i] = true;
+				IsHoliday[i] = true;
 			}
 			AddYearlyHoliday(1949, 1, 1, 2029, "元旦");
 			AddYearlyHoliday(1949, 1, 15, 1999, "成人の日");
@@ -399,14 +399,14 @@ namespace Kakeibo
 		private void MarkHolidayIndex(int holidayAsDate, string str)
 		{
 			bool flag = false;
-			LabelsShort[holidayAsDate] = str;
-			while (ColumnHidden[holidayAsDate]) {
+			HolidayNames[holidayAsDate] = str;
+			while (IsHoliday[holidayAsDate]) {
 				holidayAsDate++;
 				flag = true;
 			}
-			ColumnHidden[holidayAsDate] = true;
+			IsHoliday[holidayAsDate] = true;
 			if (flag) {
-				LabelsShort[holidayAsDate] = "振替休日";
+				HolidayNames[holidayAsDate] = "振替休日";
 			}
 		}
 
@@ -428,11 +428,11 @@ namespace Kakeibo
 		public void ApplyCalendarStyles()
 		{
 			for (int num = 0; num < CalendarGrid.Rows.Count; num += 7) {
-				CalendarGrid[1, num].Style = CellStyleTransfer;
+				CalendarGrid[1, num].Style = CellStyleSaturday;
 			}
 			for (int num2 = 0; num2 < CalendarGrid.Rows.Count; num2++) {
-				if (ColumnHidden[num2 + 25567]) {
-					CalendarGrid[1, num2].Style = CellStyleIncome;
+				if (IsHoliday[num2 + 25567]) {
+					CalendarGrid[1, num2].Style = CellStyleSunday;
 				}
 			}
 		}

@@ -471,25 +471,25 @@ namespace Kakeibo
 
         public DataGridViewCell[] CellsSelected;
 
-        public bool[] ColumnHidden;
+        public bool[] IsHoliday;
 
-        public string[] LabelsShort;
+        public string[] HolidayNames;
 
         public DataGridViewCellStyle CellStyleDefault;
 
-        public DataGridViewCellStyle CellStyleHeader;
+        public DataGridViewCellStyle CellStyleRepeatedDate;
 
         public DataGridViewCellStyle CellStyleSelected;
 
         public DataGridViewCellStyle CellStyleAlternate;
 
-        public DataGridViewCellStyle CellStyleIncome;
+        public DataGridViewCellStyle CellStyleSunday;
 
-        public DataGridViewCellStyle CellStyleExpense;
+        public DataGridViewCellStyle CellStyleSundayWrap;
 
-        public DataGridViewCellStyle CellStyleTransfer;
+        public DataGridViewCellStyle CellStyleSaturday;
 
-        public DataGridViewCellStyle CellStyleSaving;
+        public DataGridViewCellStyle CellStyleSaturdayWrap;
 
         public DataGridViewCellStyle CellStyleWarning;
 
