@@ -126,7 +126,7 @@ namespace Kakeibo
         {
             if (Visible == true)
             {
-                Owner.CurrentMonth = this.Width;
+                Owner.CalcBoxWidth = this.Width;
                 Owner.MarkChangedAndLog("", true, false);
             }
         }

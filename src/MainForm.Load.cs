@@ -120,7 +120,7 @@ namespace Kakeibo
                     ColorIncomeCategory = (Color)GetConfigValue(22, ColorIncomeCategory);
                     ColorTransferCategory = (Color)GetConfigValue(23, ColorTransferCategory);
                     CategoryColumnWidths = (int[])GetConfigValue(24, CategoryColumnWidths);
-                    CurrentMonth = (int)GetConfigValue(25, CurrentMonth);
+                    CalcBoxWidth = (int)GetConfigValue(25, CalcBoxWidth);
                     StartDate = (DateTime)GetConfigValue(26, StartDate);
                     IsExporting = (bool)GetConfigValue(27, IsExporting);
                     AccountColumnWidths = (int[])GetConfigValue(28, AccountColumnWidths);
@@ -144,9 +144,9 @@ namespace Kakeibo
                     RemoveEmptyRowsOnSave = (bool)GetConfigValue(46, RemoveEmptyRowsOnSave);
                     CountEmptyAddInfo = (bool)GetConfigValue(47, CountEmptyAddInfo);
                     ShowWeekends = (bool)GetConfigValue(48, ShowWeekends);
-                    WindowSize = (Size)GetConfigValue(49, WindowSize);
-                    YearFrom = (int)GetConfigValue(50, YearFrom);
-                    YearTo = (int)GetConfigValue(51, YearTo);
+                    ItemListSize = (Size)GetConfigValue(49, ItemListSize);
+                    CategorySplitterDistance = (int)GetConfigValue(50, CategorySplitterDistance);
+                    AccountSplitterDistance = (int)GetConfigValue(51, AccountSplitterDistance);
                     DrawDateDividers = (bool)GetConfigValue(52, DrawDateDividers);
                     FadeRepeatedDates = (bool)GetConfigValue(53, FadeRepeatedDates);
                     DiaryNoticeDays = (int)GetConfigValue(54, DiaryNoticeDays);

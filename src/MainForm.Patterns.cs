@@ -622,7 +622,7 @@ namespace Kakeibo
             CategoryColumnWidths[1] = 100;
             CategoryColumnWidths[2] = 120;
             CategoryColumnWidths[3] = 100;
-            CurrentMonth = 200;
+            CalcBoxWidth = 200;
             AccountColumnWidths = new int[4];
             AccountColumnWidths[0] = 150;
             AccountColumnWidths[1] = 100;
@@ -667,9 +667,9 @@ namespace Kakeibo
             UseEraYear = false;
             JapaneseWeekdays = true;
             ColorDiaryMark = Color.GreenYellow;
-            WindowSize = new Size(120, 100);
-            YearFrom = 130;
-            YearTo = 130;
+            ItemListSize = new Size(120, 100);
+            CategorySplitterDistance = 130;
+            AccountSplitterDistance = 130;
             DrawDateDividers = false;
             FadeRepeatedDates = true;
             ColorNegative = Color.Red;
@@ -740,8 +740,8 @@ namespace Kakeibo
         public void ApplyLayout()
         {
             Size = GridSize;
-            CategorySplitter.SplitterDistance = YearFrom;
-            AccountSplitter.SplitterDistance = YearTo;
+            CategorySplitter.SplitterDistance = CategorySplitterDistance;
+            AccountSplitter.SplitterDistance = AccountSplitterDistance;
 
             StatusLabel.Font = new Font(BaseFont.FontFamily, 11F);
 
@@ -1021,7 +1021,7 @@ namespace Kakeibo
                 Ledger.CategoryNode[i].SelectedImageIndex = CategoryKinds[i];
             }
 
-            Entries.Size = WindowSize;
+            Entries.Size = ItemListSize;
             Entries.ItemListBox.Font = BaseFont;
 
             //検索欄
@@ -1030,7 +1030,7 @@ namespace Kakeibo
             AddInfoTextBox.Width = AddInfoList.ClientSize.Width;
             AddInfoTextBox.Height = BaseFont.Height;
 
-            CalcBox.Width = CurrentMonth;
+            CalcBox.Width = CalcBoxWidth;
             CalcBox.MaximumSize = new Size(0, 0);
             CalcBox.MinimumSize = new Size(0, 0);
             CalcBox.ClientSize = new Size(CalcBox.Width, BaseFont.Height + 5);

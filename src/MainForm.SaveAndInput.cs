@@ -68,8 +68,8 @@ public partial class MainForm : System.Windows.Forms.Form
                 PatternColumnWidths[i] = PatternSheet.Columns[i].Width;
             }
         }
-        YearFrom = CategorySplitter.SplitterDistance;
-        YearTo = AccountSplitter.SplitterDistance;
+        CategorySplitterDistance = CategorySplitter.SplitterDistance;
+        AccountSplitterDistance = AccountSplitter.SplitterDistance;
         ExportFormat = GraphTabs.SelectedIndex;
 
         if(LinePeriodCombo.SelectedIndex != -1)
@@ -127,7 +127,7 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(ColorIncomeCategory);
         Ledger.Config.Add(ColorTransferCategory);
         Ledger.Config.Add(CategoryColumnWidths);
-        Ledger.Config.Add(CurrentMonth);
+        Ledger.Config.Add(CalcBoxWidth);
         Ledger.Config.Add(StartDate);
         Ledger.Config.Add(IsExporting);
         Ledger.Config.Add(AccountColumnWidths);
@@ -151,9 +151,9 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(RemoveEmptyRowsOnSave);
         Ledger.Config.Add(CountEmptyAddInfo);
         Ledger.Config.Add(ShowWeekends);
-        Ledger.Config.Add(WindowSize);
-        Ledger.Config.Add(YearFrom);
-        Ledger.Config.Add(YearTo);
+        Ledger.Config.Add(ItemListSize);
+        Ledger.Config.Add(CategorySplitterDistance);
+        Ledger.Config.Add(AccountSplitterDistance);
         Ledger.Config.Add(DrawDateDividers);
         Ledger.Config.Add(FadeRepeatedDates);
         Ledger.Config.Add(DiaryNoticeDays);

@@ -153,7 +153,7 @@ namespace Kakeibo
 
         public int[] CategoryColumnWidths;
 
-        public int CurrentMonth;
+        public int CalcBoxWidth;
 
         public DateTime StartDate;
 
@@ -201,11 +201,11 @@ namespace Kakeibo
 
         public bool ShowWeekends;
 
-        public Size WindowSize;
+        public Size ItemListSize;
 
-        public int YearFrom;
+        public int CategorySplitterDistance;
 
-        public int YearTo;
+        public int AccountSplitterDistance;
 
         public bool DrawDateDividers;
 
