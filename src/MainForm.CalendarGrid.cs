@@ -401,7 +401,7 @@ namespace Kakeibo
 				{
 					// 日付順
 					case 0:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByDate);
 						// 前の状態を記憶
@@ -410,7 +410,7 @@ namespace Kakeibo
 
 					// 分類順
 					case 1:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByCategory);
 						// 前の状態を記憶
@@ -419,7 +419,7 @@ namespace Kakeibo
 
 					// 加額順
 					case 2:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByMoneyWithKindFirst);
 						// 前の状態を記憶
@@ -428,7 +428,7 @@ namespace Kakeibo
 
 					// 減額順
 					case 3:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByMoneyWithKindLast);
 						// 前の状態を記憶
@@ -437,7 +437,7 @@ namespace Kakeibo
 
 					// メモ順
 					case 4:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByMemo);
 						// 前の状態を記憶
@@ -450,7 +450,7 @@ namespace Kakeibo
 
 					// 項目別詳細順
 					default:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						/// 項目ページと列の関係づけをして、それでソート
 						InstanceCount = e.ColumnIndex - 6;

@@ -335,7 +335,7 @@ namespace Kakeibo {
 					int infoIndex;
 					switch (column) {
 						case 1:  // 分類欄
-							if (IsDragging == true && data.Category != Int16.MaxValue) {
+							if (SearchAllFields == true && data.Category != Int16.MaxValue) {
 								if (NormalizeText(Ledger.CategoryNode[data.Category].Text).IndexOf(searchText) != -1) {
 									found = true;
 								}
@@ -353,7 +353,7 @@ namespace Kakeibo {
 							break;
 						default:  // 加算項目欄
 							infoIndex = column - 6;
-							if (IsDragging == true && data.AddInfo[infoIndex] != Int16.MaxValue) {
+							if (SearchAllFields == true && data.AddInfo[infoIndex] != Int16.MaxValue) {
 								if (NormalizeText(Ledger.AddInfoList[infoIndex][data.AddInfo[infoIndex]]).IndexOf(searchText) != -1) {
 									found = true;
 								}
@@ -502,7 +502,7 @@ namespace Kakeibo {
 				RemoveMoneyRecord(Ledger.MoneyData.Count - 1);
 			}
 
-			ClipboardHasCells = true;  // 変更フラグをオン
+			StartsEdit = true;  // 変更フラグをオン
 						 //   貸借
 			ClassMoneyData data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks);
 			data.Category = 2;
@@ -556,7 +556,7 @@ namespace Kakeibo {
 			}
 			RemoveMoneyRecord(Ledger.MoneyData.Count - 1);  // 記入するスペースを作る
 
-			ClipboardHasCells = true;  // 変更フラグをオン
+			StartsEdit = true;  // 変更フラグをオン
 			ClassMoneyData data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks);
 			data.Category = (short)AddEntryDialog.Category;
 			data.Money = AddEntryDialog.Money;
@@ -691,7 +691,7 @@ namespace Kakeibo {
 				for (int j = 0; j < targetRows.Count; j++) {
 					sum += Ledger.MoneyData[targetRows[j]].Money;
 				}
-				ClipboardHasCells = true;  // 変更フラグをオン
+				StartsEdit = true;  // 変更フラグをオン
 				RecordMoneyChange(Ledger.MoneyData[currentRow], 0);
 				current.Money = (long)Math.Floor(sum * 0.05);
 				if (current.Category == Int16.MaxValue) {
@@ -710,7 +710,7 @@ namespace Kakeibo {
 				return;
 			}
 
-			ClipboardHasCells = true;  // 変更フラグをオン
+			StartsEdit = true;  // 変更フラグをオン
 			for (int k = 0; k < targetRows.Count; k++) {
 				RecordMoneyChange(Ledger.MoneyData[targetRows[k]], 0);
 				Ledger.MoneyData[targetRows[k]].Money = (long)Math.Floor(Ledger.MoneyData[targetRows[k]].Money * 1.05);
@@ -1087,7 +1087,7 @@ namespace Kakeibo {
 			ClickedDate = date;
 			LastCloseTime = date;
 
-			ClipboardHasCells = true;  // 変更フラグをオン
+			StartsEdit = true;  // 変更フラグをオン
 
 			long tick = DateTime.Now.Ticks;
 			DateTime entryDate;

@@ -146,7 +146,7 @@ namespace Kakeibo
 					return;
 				}
 
-				ClipboardHasCells = true;
+				StartsEdit = true;
 				foreach (DataGridViewCell cell in MoneyGrid.SelectedCells)
 				{
 					int row = cell.RowIndex;
@@ -277,7 +277,7 @@ namespace Kakeibo
 						rows.Add(new List<string>());
 					}
 
-					ClipboardHasCells = true;
+					StartsEdit = true;
 					for (int row = firstR; row <= lastR; row++)
 					{
 						ClassMoneyData money = (ClassMoneyData)Ledger.MoneyData[row].Clone();
@@ -828,7 +828,7 @@ namespace Kakeibo
 						columnIndex[ColumnDefinitions[i].Order] = i;
 					}
 
-					ClipboardHasCells = true;
+					StartsEdit = true;
 					long tick = DateTime.Now.Ticks;
 					while (lastR - firstR + 1 < rows.Count)
 					{
@@ -1161,7 +1161,7 @@ namespace Kakeibo
 					return;
 				}
 
-				ClipboardHasCells = true;
+				StartsEdit = true;
 				for (int i = 0; i < rows.Count; i++)
 				{
 					ActiveRow = rows[i].Index;  // 元に戻す時は削除した位置へ
@@ -1221,7 +1221,7 @@ namespace Kakeibo
 					}
 				}
 
-				ClipboardHasCells = true;
+				StartsEdit = true;
 				int column = MoneyGrid.CurrentCell.ColumnIndex;
 				int currentRow = MoneyGrid.CurrentCell.RowIndex;
 
@@ -1262,7 +1262,7 @@ namespace Kakeibo
 
 			CommitPendingEdit();
 
-			ClipboardHasCells = true;
+			StartsEdit = true;
 
 			RecordMoneyChange(null, LastSortKey);
 			LastSortKey = -60;
@@ -1314,7 +1314,7 @@ namespace Kakeibo
 
 			CommitPendingEdit();
 
-			ClipboardHasCells = true;
+			StartsEdit = true;
 
 			RecordMoneyChange(null, LastSortKey);
 			LastSortKey = 60;

@@ -112,7 +112,7 @@ namespace Kakeibo
                     AutoFitMemoColumn = (bool)GetConfigValue(14, AutoFitMemoColumn);
                     BackupFolder = (string)GetConfigValue(15, BackupFolder);
                     BackupGenerations = (int)GetConfigValue(16, BackupGenerations);
-                    ShowTotals = (bool)GetConfigValue(17, ShowTotals);
+                    OpenListWhenEmpty = (bool)GetConfigValue(17, OpenListWhenEmpty);
                     AutoCompleteEnabled = (bool)GetConfigValue(18, AutoCompleteEnabled);
                     ImeOn = (bool)GetConfigValue(19, ImeOn);
                     AlignLeft = (bool)GetConfigValue(20, AlignLeft);
@@ -122,7 +122,7 @@ namespace Kakeibo
                     CategoryColumnWidths = (int[])GetConfigValue(24, CategoryColumnWidths);
                     CalcBoxWidth = (int)GetConfigValue(25, CalcBoxWidth);
                     StartDate = (DateTime)GetConfigValue(26, StartDate);
-                    IsExporting = (bool)GetConfigValue(27, IsExporting);
+                    TabSkipsFilledCells = (bool)GetConfigValue(27, TabSkipsFilledCells);
                     AccountColumnWidths = (int[])GetConfigValue(28, AccountColumnWidths);
                     ColumnDefinitions = (List<ClassColumnData>)GetConfigValue(29, ColumnDefinitions);
                     ColumnIndexes = (List<short>)GetConfigValue(30, ColumnIndexes);
@@ -140,7 +140,7 @@ namespace Kakeibo
                     ConvertToUpper = (bool)GetConfigValue(42, ConvertToUpper);
                     ConvertToWide = (bool)GetConfigValue(43, ConvertToWide);
                     ConvertToHiragana = (bool)GetConfigValue(44, ConvertToHiragana);
-                    RecentFiles = (List<string>)GetConfigValue(45, RecentFiles);
+                    SearchHistory = (List<string>)GetConfigValue(45, SearchHistory);
                     RemoveEmptyRowsOnSave = (bool)GetConfigValue(46, RemoveEmptyRowsOnSave);
                     CountEmptyAddInfo = (bool)GetConfigValue(47, CountEmptyAddInfo);
                     ShowWeekends = (bool)GetConfigValue(48, ShowWeekends);
@@ -163,7 +163,7 @@ namespace Kakeibo
                     CursorRow = (int)GetConfigValue(65, CursorRow);
                     CursorColumn = (int)GetConfigValue(66, CursorColumn);
                     MousePosition = (Point)GetConfigValue(67, MousePosition);
-                    IsDragging = (bool)GetConfigValue(68, IsDragging);
+                    SearchAllFields = (bool)GetConfigValue(68, SearchAllFields);
                     ShortcutFromName = (bool)GetConfigValue(69, ShortcutFromName);
                     InputPatterns = (List<ClassInputPattern>)GetConfigValue(70, InputPatterns);
                     PatternColumnWidths = (List<int>)GetConfigValue(71, PatternColumnWidths);

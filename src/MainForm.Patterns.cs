@@ -477,11 +477,11 @@ namespace Kakeibo
             AutoFitMemoColumn = false;
             BackupFolder = "";
             BackupGenerations = 10;
-            ShowTotals = false;
+            OpenListWhenEmpty = false;
             AutoCompleteEnabled = true;
             ImeOn = true;
             StartDate = BaseDate;
-            IsExporting = false;
+            TabSkipsFilledCells = false;
 
             ColumnDefinitions = new List<ClassColumnData>();
             ColumnDefinitions.Add(new ClassColumnData("日付", 100, 1, true));
@@ -504,7 +504,7 @@ namespace Kakeibo
             ConvertToUpper = false;
             ConvertToWide = false;
             ConvertToHiragana = false;
-            RecentFiles = new List<string>();
+            SearchHistory = new List<string>();
             RemoveEmptyRowsOnSave = true;
             DiaryNoticeDays = 0;
             WeekStartDay = 0;
@@ -513,7 +513,7 @@ namespace Kakeibo
             CursorRow = 0;
             CursorColumn = 0;
             MousePosition = Location;
-            IsDragging = true;
+            SearchAllFields = true;
             ShortcutFromName = true;
 
             //入力テンプレート//

@@ -119,7 +119,7 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(AutoFitMemoColumn);
         Ledger.Config.Add(BackupFolder);
         Ledger.Config.Add(BackupGenerations);
-        Ledger.Config.Add(ShowTotals);
+        Ledger.Config.Add(OpenListWhenEmpty);
         Ledger.Config.Add(AutoCompleteEnabled);
         Ledger.Config.Add(ImeOn);
         Ledger.Config.Add(AlignLeft);
@@ -129,7 +129,7 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(CategoryColumnWidths);
         Ledger.Config.Add(CalcBoxWidth);
         Ledger.Config.Add(StartDate);
-        Ledger.Config.Add(IsExporting);
+        Ledger.Config.Add(TabSkipsFilledCells);
         Ledger.Config.Add(AccountColumnWidths);
         Ledger.Config.Add(ColumnDefinitions);
         Ledger.Config.Add(ColumnIndexes);
@@ -147,7 +147,7 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(ConvertToUpper);
         Ledger.Config.Add(ConvertToWide);
         Ledger.Config.Add(ConvertToHiragana);
-        Ledger.Config.Add(RecentFiles);
+        Ledger.Config.Add(SearchHistory);
         Ledger.Config.Add(RemoveEmptyRowsOnSave);
         Ledger.Config.Add(CountEmptyAddInfo);
         Ledger.Config.Add(ShowWeekends);
@@ -170,7 +170,7 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(CursorRow);
         Ledger.Config.Add(CursorColumn);
         Ledger.Config.Add(MousePosition);
-        Ledger.Config.Add(IsDragging);
+        Ledger.Config.Add(SearchAllFields);
         Ledger.Config.Add(ShortcutFromName);
         Ledger.Config.Add(InputPatterns);
         Ledger.Config.Add(PatternColumnWidths);
@@ -422,7 +422,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 0)
         {
             //Tabキーで移動してきた場合で、飛ばす設定なら
-            if(LastKey == Keys.Tab && IsExporting == true)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -443,7 +443,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 1)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、分類が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Category != 32767)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.Category != 32767)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -455,7 +455,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 CurrentCategory = FilterCategory;
 
                 //設定が有効なら
-                if(ShowTotals == true)
+                if(OpenListWhenEmpty == true)
                 {
                     //分類が未入力なら
                     if(CurrentMoney.Category == 32767)
@@ -472,7 +472,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 2)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、金額が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Money != long.MaxValue)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.Money != long.MaxValue)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -506,7 +506,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 3)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、金額が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Money != long.MaxValue)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.Money != long.MaxValue)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -540,7 +540,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 4)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、備考が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Memo != "")
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.Memo != "")
             {
                 SendKeys.Send("{TAB}");
             }
@@ -564,7 +564,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn >= 6)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、本項目を入力しているなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.AddInfo[DayIndex] != 32767)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.AddInfo[DayIndex] != 32767)
             {
                 SendKeys.Send("{TAB}");
                 return;
@@ -583,7 +583,7 @@ public partial class MainForm : System.Windows.Forms.Form
             }
 
             //設定が有効なら
-            if(ShowTotals == true)
+            if(OpenListWhenEmpty == true)
             {
                 //追加情報が未入力なら
                 if(CurrentMoney.AddInfo[DayIndex] == 32767)
@@ -1238,7 +1238,7 @@ public partial class MainForm : System.Windows.Forms.Form
                     LastCloseTime = BaseDate;
                 }
                 ClickedDate = LastCloseTime;
-                ClipboardHasCells = true;
+                StartsEdit = true;
 
                 //選択されている日付セルすべてに設定する
                 for(i = 0; i < CellsSelected.Length; i ++)
@@ -1269,7 +1269,7 @@ public partial class MainForm : System.Windows.Forms.Form
             else
             {
                 FilterCategory = CurrentCategory;
-                ClipboardHasCells = true;
+                StartsEdit = true;
 
                 //選択されている分類セルすべてに設定する
                 for(i = 0; i < CellsSelected.Length; i ++)
@@ -1297,7 +1297,7 @@ public partial class MainForm : System.Windows.Forms.Form
         //入金セルなら
         if(ActiveColumn == 2 && GetMoneyKind(ActiveRow) == 0)
         {
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //選択されている入金セルすべてに設定する
             for(i = 0; i < CellsSelected.Length; i ++)
@@ -1316,7 +1316,7 @@ public partial class MainForm : System.Windows.Forms.Form
         //出金セルなら
         if(ActiveColumn == 3 && GetMoneyKind(ActiveRow) == 1)
         {
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //選択されている出金セルすべてに設定する
             for(i = 0; i < CellsSelected.Length; i ++)
@@ -1345,7 +1345,7 @@ public partial class MainForm : System.Windows.Forms.Form
             else
             {
                 FirstMonthShort = LastMonthShort;
-                ClipboardHasCells = true;
+                StartsEdit = true;
 
                 //選択されている同じ列のセルすべてに設定する
                 for(i = 0; i < CellsSelected.Length; i ++)
@@ -1408,7 +1408,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 CellsSelected = new DataGridViewCell[MoneyGrid.SelectedCells.Count];
                 MoneyGrid.SelectedCells.CopyTo(CellsSelected, 0);
             }
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //選択されている備考セルすべてに設定する
             for(i = 0; i < CellsSelected.Length; i ++)
@@ -1565,7 +1565,7 @@ public partial class MainForm : System.Windows.Forms.Form
             CommitPendingEdit();
 
             //変更フラグをセットする
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //最終行ならば
             if(ActiveRow == Ledger.MoneyData.Count - 1)
@@ -1617,7 +1617,7 @@ public partial class MainForm : System.Windows.Forms.Form
             CommitPendingEdit();
 
             //変更フラグをセットする
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //新規行を追加する
             InsertMoneyData(CreateMoneyEntry(ClickedDate, System.DateTime.Now.Ticks), -1, true, true, true);

@@ -214,12 +214,12 @@ namespace Kakeibo
 		public void RecordMoneyChange(ClassMoneyData before, int undoCommand)
 		{
 			if (undoCommand == 0 || undoCommand == 1 || undoCommand == 2) {
-				ChangedRows.Add(new MoneySnapshot(before, undoCommand, -1, ActiveColumn, ActiveRow, ClipboardHasCells));
+				ChangedRows.Add(new MoneySnapshot(before, undoCommand, -1, ActiveColumn, ActiveRow, StartsEdit));
 			}
 			if (Math.Abs(undoCommand) >= 10) {
-				ChangedRows.Add(new MoneySnapshot(null, undoCommand, Math.Abs(undoCommand) - 1000, ActiveColumn, ActiveRow, ClipboardHasCells));
+				ChangedRows.Add(new MoneySnapshot(null, undoCommand, Math.Abs(undoCommand) - 1000, ActiveColumn, ActiveRow, StartsEdit));
 			}
-			ClipboardHasCells = false;
+			StartsEdit = false;
 			UpdateWindowTitle();
 		}
 

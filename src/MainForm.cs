@@ -137,7 +137,7 @@ namespace Kakeibo
 
         public int BackupGenerations;
 
-        public bool ShowTotals;
+        public bool OpenListWhenEmpty;
 
         public bool AutoCompleteEnabled;
 
@@ -157,7 +157,7 @@ namespace Kakeibo
 
         public DateTime StartDate;
 
-        public bool IsExporting;
+        public bool TabSkipsFilledCells;
 
         public int[] AccountColumnWidths;
 
@@ -193,7 +193,7 @@ namespace Kakeibo
 
         public bool ConvertToHiragana;
 
-        public List<string> RecentFiles;
+        public List<string> SearchHistory;
 
         public bool RemoveEmptyRowsOnSave;
 
@@ -239,7 +239,7 @@ namespace Kakeibo
 
         public new Point MousePosition;
 
-        public bool IsDragging;
+        public bool SearchAllFields;
 
         public bool ShortcutFromName;
 
@@ -465,7 +465,7 @@ namespace Kakeibo
 
         public List<TextMatch> DiaryEntries;
 
-        public bool ClipboardHasCells;
+        public bool StartsEdit;
 
         public bool DiaryDirty;
 

@@ -50,9 +50,9 @@ namespace Kakeibo
 				CaseSensitiveCheckBox.Checked = Owner.ConvertToUpper;
 				WidthSensitiveCheckBox.Checked = Owner.ConvertToWide;
 				KanaSensitiveCheckBox.Checked = Owner.ConvertToHiragana;
-				SearchAllFieldsCheckBox.Checked = Owner.IsDragging;
+				SearchAllFieldsCheckBox.Checked = Owner.SearchAllFields;
 				SearchComboBox.Items.Clear();
-				SearchComboBox.Items.AddRange(Owner.RecentFiles.ToArray());
+				SearchComboBox.Items.AddRange(Owner.SearchHistory.ToArray());
 				if (CenterOnOpen)
 				{
 					base.Location = new Point(Owner.Location.X + (Owner.Width - base.Width) / 2, Owner.Location.Y + (Owner.Height - base.Height) / 2);
@@ -71,10 +71,10 @@ namespace Kakeibo
 			}
 			else
 			{
-				Owner.RecentFiles.Clear();
+				Owner.SearchHistory.Clear();
 				for (i = 0; i < SearchComboBox.Items.Count; i++)
 				{
-					Owner.RecentFiles.Add((string)SearchComboBox.Items[i]);
+					Owner.SearchHistory.Add((string)SearchComboBox.Items[i]);
 				}
 			}
 			SearchComboBox.Focus();
@@ -102,7 +102,7 @@ namespace Kakeibo
 
 		private void SearchAllFieldsCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			Owner.IsDragging = SearchAllFieldsCheckBox.Checked;
+			Owner.SearchAllFields = SearchAllFieldsCheckBox.Checked;
 		}
 
 		private void SearchFromStartButton_Click(object sender, EventArgs e)
