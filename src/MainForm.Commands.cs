@@ -296,15 +296,15 @@ namespace Kakeibo {
 				result = "";
 			}
 
-			if (ConvertToUpper == false) {  // 大小区別
+			if (SearchCaseSensitive == false) {  // 大小区別
 				result = result.ToUpper();  // 2006/4/28 大文字小文字
 			}
 
-			if (ConvertToWide == false) {  // 全角半角
+			if (SearchWidthSensitive == false) {  // 全角半角
 				result = Strings.StrConv(result, VbStrConv.Wide, 0);
 			}
 
-			if (ConvertToHiragana == false) {  // カナ
+			if (SearchKanaSensitive == false) {  // カナ
 				result = Strings.StrConv(result, VbStrConv.Hiragana, 0);
 			}
 

@@ -137,9 +137,9 @@ namespace Kakeibo
                     JapaneseWeekdays = (bool)GetConfigValue(39, JapaneseWeekdays);
                     ColorDiaryMark = (Color)GetConfigValue(40, ColorDiaryMark);
                     TrimDiary = (bool)GetConfigValue(41, TrimDiary);
-                    ConvertToUpper = (bool)GetConfigValue(42, ConvertToUpper);
-                    ConvertToWide = (bool)GetConfigValue(43, ConvertToWide);
-                    ConvertToHiragana = (bool)GetConfigValue(44, ConvertToHiragana);
+                    SearchCaseSensitive = (bool)GetConfigValue(42, SearchCaseSensitive);
+                    SearchWidthSensitive = (bool)GetConfigValue(43, SearchWidthSensitive);
+                    SearchKanaSensitive = (bool)GetConfigValue(44, SearchKanaSensitive);
                     SearchHistory = (List<string>)GetConfigValue(45, SearchHistory);
                     RemoveEmptyRowsOnSave = (bool)GetConfigValue(46, RemoveEmptyRowsOnSave);
                     CountEmptyAddInfo = (bool)GetConfigValue(47, CountEmptyAddInfo);

@@ -501,9 +501,9 @@ namespace Kakeibo
             CategoryColumns.Add(new ClassColumnData("日記", 300, 1, false));
 
             TrimDiary = true;
-            ConvertToUpper = false;
-            ConvertToWide = false;
-            ConvertToHiragana = false;
+            SearchCaseSensitive = false;
+            SearchWidthSensitive = false;
+            SearchKanaSensitive = false;
             SearchHistory = new List<string>();
             RemoveEmptyRowsOnSave = true;
             DiaryNoticeDays = 0;

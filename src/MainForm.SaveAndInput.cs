@@ -144,9 +144,9 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(JapaneseWeekdays);
         Ledger.Config.Add(ColorDiaryMark);
         Ledger.Config.Add(TrimDiary);
-        Ledger.Config.Add(ConvertToUpper);
-        Ledger.Config.Add(ConvertToWide);
-        Ledger.Config.Add(ConvertToHiragana);
+        Ledger.Config.Add(SearchCaseSensitive);
+        Ledger.Config.Add(SearchWidthSensitive);
+        Ledger.Config.Add(SearchKanaSensitive);
         Ledger.Config.Add(SearchHistory);
         Ledger.Config.Add(RemoveEmptyRowsOnSave);
         Ledger.Config.Add(CountEmptyAddInfo);

@@ -187,11 +187,11 @@ namespace Kakeibo
 
         public bool TrimDiary;
 
-        public bool ConvertToUpper;
+        public bool SearchCaseSensitive;
 
-        public bool ConvertToWide;
+        public bool SearchWidthSensitive;
 
-        public bool ConvertToHiragana;
+        public bool SearchKanaSensitive;
 
         public List<string> SearchHistory;
 

@@ -47,9 +47,9 @@ namespace Kakeibo
 			{
 				IsDirty = true;
 				SearchComboBox.ContextMenuStrip = Owner.EmptyMenu;
-				CaseSensitiveCheckBox.Checked = Owner.ConvertToUpper;
-				WidthSensitiveCheckBox.Checked = Owner.ConvertToWide;
-				KanaSensitiveCheckBox.Checked = Owner.ConvertToHiragana;
+				CaseSensitiveCheckBox.Checked = Owner.SearchCaseSensitive;
+				WidthSensitiveCheckBox.Checked = Owner.SearchWidthSensitive;
+				KanaSensitiveCheckBox.Checked = Owner.SearchKanaSensitive;
 				SearchAllFieldsCheckBox.Checked = Owner.SearchAllFields;
 				SearchComboBox.Items.Clear();
 				SearchComboBox.Items.AddRange(Owner.SearchHistory.ToArray());
@@ -87,17 +87,17 @@ namespace Kakeibo
 
 		private void CaseSensitiveCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			Owner.ConvertToUpper = CaseSensitiveCheckBox.Checked;
+			Owner.SearchCaseSensitive = CaseSensitiveCheckBox.Checked;
 		}
 
 		private void WidthSensitiveCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			Owner.ConvertToWide = WidthSensitiveCheckBox.Checked;
+			Owner.SearchWidthSensitive = WidthSensitiveCheckBox.Checked;
 		}
 
 		private void KanaSensitiveCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			Owner.ConvertToHiragana = KanaSensitiveCheckBox.Checked;
+			Owner.SearchKanaSensitive = KanaSensitiveCheckBox.Checked;
 		}
 
 		private void SearchAllFieldsCheckBox_CheckedChanged(object sender, EventArgs e)
