@@ -131,7 +131,7 @@ namespace Kakeibo
 			if (wasEnabled == false) return;
 
 			ClearAllShortcuts();
-			FooterPanelView.ShowDialog();
+			AboutDialog.ShowDialog();
 			RefreshShortcuts();
 		}
 
@@ -255,11 +255,11 @@ namespace Kakeibo
 			// カーソルの値を取得
 			if (LastMonthShort == 32767)
 			{
-				Entries.ItemListBox.SelectedIndex = Entries.ItemListBox.Items.Count > 0 ? 0 : -1;
+				ItemListDialog.ItemListBox.SelectedIndex = ItemListDialog.ItemListBox.Items.Count > 0 ? 0 : -1;
 			}
 			else
 			{
-				Entries.ItemListBox.SelectedIndex = GroupedYears[DayIndex][LastMonthShort];
+				ItemListDialog.ItemListBox.SelectedIndex = GroupedYears[DayIndex][LastMonthShort];
 			}
 
 			// 表示位置を取得して移動
@@ -267,39 +267,39 @@ namespace Kakeibo
 			Point screen = MoneyGrid.PointToScreen(
 					new Point(currentBounds.X, currentBounds.Y + currentBounds.Height));
 			// 横幅に合わせて調整
-			if (screen.X + Entries.Width > Screen.PrimaryScreen.WorkingArea.Width)
+			if (screen.X + ItemListDialog.Width > Screen.PrimaryScreen.WorkingArea.Width)
 			{
-				screen.X = Screen.PrimaryScreen.WorkingArea.Width - Entries.Width;
+				screen.X = Screen.PrimaryScreen.WorkingArea.Width - ItemListDialog.Width;
 			}
 			// 縦の長さに合わせて調整
-			if (screen.Y + Entries.Height > Screen.PrimaryScreen.WorkingArea.Height)
+			if (screen.Y + ItemListDialog.Height > Screen.PrimaryScreen.WorkingArea.Height)
 			{
-				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - Entries.Height;
+				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - ItemListDialog.Height;
 			}
-			Entries.Location = new Point(screen.X, screen.Y);
+			ItemListDialog.Location = new Point(screen.X, screen.Y);
 
 			if (DayIndex == 0)
 			{
-				Entries.ItemMenu.Items[0].Text = "新しい口座を作る";
-				Entries.ItemMenu.Items[1].Text = "選択している口座を削除する";
-				Entries.ItemMenu.Items[2].Text = "口座名を変更する";
+				ItemListDialog.ItemMenu.Items[0].Text = "新しい口座を作る";
+				ItemListDialog.ItemMenu.Items[1].Text = "選択している口座を削除する";
+				ItemListDialog.ItemMenu.Items[2].Text = "口座名を変更する";
 			}
 			else
 			{
-				Entries.ItemMenu.Items[0].Text = "新しい費目を作る";
-				Entries.ItemMenu.Items[1].Text = "選択している費目を削除する";
-				Entries.ItemMenu.Items[2].Text = "費目名を変更する";
+				ItemListDialog.ItemMenu.Items[0].Text = "新しい費目を作る";
+				ItemListDialog.ItemMenu.Items[1].Text = "選択している費目を削除する";
+				ItemListDialog.ItemMenu.Items[2].Text = "費目名を変更する";
 			}
 
 			// 表示
 			ClearAllShortcuts();
-			Entries.ShowDialog();
+			ItemListDialog.ShowDialog();
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (Entries.SelectedItem != 32767)
+			if (ItemListDialog.SelectedItem != 32767)
 			{
-				LastMonthShort = Entries.SelectedItem;
+				LastMonthShort = ItemListDialog.SelectedItem;
 			}
 			if (LastMonthShort == 32767)
 			{

@@ -483,9 +483,9 @@ namespace Kakeibo {
 
 			CommitPendingEdit();
 			ClearAllShortcuts();
-			Categories.ShowDialog();
+			TransferDialog.ShowDialog();
 			RefreshShortcuts();
-			if (Categories.FromAccount == -1) {
+			if (TransferDialog.FromAccount == -1) {
 				return;
 			}
 
@@ -506,14 +506,14 @@ namespace Kakeibo {
 						 //   貸借
 			ClassMoneyData data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks);
 			data.Category = 2;
-			data.Money = Categories.Amount;
-			data.AddInfo[0] = (short)Categories.FromAccount;
+			data.Money = TransferDialog.Amount;
+			data.AddInfo[0] = (short)TransferDialog.FromAccount;
 			InsertMoneyData(data, -1, false, true, false);
 			//   借貸
 			data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks + 1);
 			data.Category = 3;
-			data.Money = Categories.Amount;
-			data.AddInfo[0] = (short)Categories.ToAccount;
+			data.Money = TransferDialog.Amount;
+			data.AddInfo[0] = (short)TransferDialog.ToAccount;
 			InsertMoneyData(data, -1, true, true, true);
 
 			MarkChangedAndLog("", false, true);
@@ -549,18 +549,18 @@ namespace Kakeibo {
 
 			CommitPendingEdit();
 			ClearAllShortcuts();
-			AddEntryDialog.ShowDialog();
+			AdjustBalanceDialog.ShowDialog();
 			RefreshShortcuts();
-			if (AddEntryDialog.IsCanceled == true) {
+			if (AdjustBalanceDialog.IsCanceled == true) {
 				return;
 			}
 			RemoveMoneyRecord(Ledger.MoneyData.Count - 1);  // 記入するスペースを作る
 
 			StartsEdit = true;  // 変更フラグをオン
 			ClassMoneyData data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks);
-			data.Category = (short)AddEntryDialog.Category;
-			data.Money = AddEntryDialog.Money;
-			data.AddInfo[0] = (short)AddEntryDialog.Account;
+			data.Category = (short)AdjustBalanceDialog.Category;
+			data.Money = AdjustBalanceDialog.Money;
+			data.AddInfo[0] = (short)AdjustBalanceDialog.Account;
 			InsertMoneyData(data, -1, true, true, true);
 
 			MoneyGrid.Refresh();
@@ -764,16 +764,16 @@ namespace Kakeibo {
 
 			if (MainTabs.SelectedIndex == 0 || MainTabs.SelectedIndex == 2 || MainTabs.SelectedIndex == 3) {  // 収支データ一覧・集計グラフ・推移グラフ
 				ClearAllShortcuts();
-				CategoryPanelView.ShowDialog();
+				FilterDialog.ShowDialog();
 				RefreshShortcuts();
-				if (CategoryPanelView.IsAccepted == false) {
+				if (FilterDialog.IsAccepted == false) {
 					return;
 				}
 
-				if (CategoryPanelView.IsFilterOn == true) {
+				if (FilterDialog.IsFilterOn == true) {
 					int column = MoneyGrid.CurrentCell.ColumnIndex;
 					long tick = Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Tick;
-					FilterRecords(CategoryPanelView.FromDate, CategoryPanelView.ToDate, CategoryPanelView.MaxMoney, CategoryPanelView.MinMoney, CategoryPanelView.Category, CategoryPanelView.MemoText, CategoryPanelView.AddInfoFilter, -1);
+					FilterRecords(FilterDialog.FromDate, FilterDialog.ToDate, FilterDialog.MaxMoney, FilterDialog.MinMoney, FilterDialog.Category, FilterDialog.MemoText, FilterDialog.AddInfoFilter, -1);
 
 					if (Ledger.MoneyData.Count == 0) {
 						SortRecords();  // 未記入行なしで該当なしの場合

@@ -771,19 +771,19 @@ namespace Kakeibo
                 OpacityPercent = 40; //読めないので
             }
             double opacity = OpacityPercent / 100.0;
-            Entries.Opacity = opacity;
-            AddEntryDialog.Opacity = opacity;
+            ItemListDialog.Opacity = opacity;
+            AdjustBalanceDialog.Opacity = opacity;
             CalcBox.Opacity = opacity;
             CalendarDialog.Opacity = opacity;
             CategoryTreeDialog.Opacity = opacity;
             ConfigDialog.Opacity = opacity;
-            CategoryView.Opacity = opacity;
-            CategoryPanelView.Opacity = opacity;
+            CreditDialog.Opacity = opacity;
+            FilterDialog.Opacity = opacity;
             KeyMap.Opacity = opacity;
-            Categories.Opacity = opacity;
+            TransferDialog.Opacity = opacity;
             RepeatDayDialog.Opacity = opacity;
             SearchPanel.Opacity = opacity;
-            FooterPanelView.Opacity = opacity;
+            AboutDialog.Opacity = opacity;
             Opacity = opacity;
 
             //メニューの設定
@@ -1021,8 +1021,8 @@ namespace Kakeibo
                 Ledger.CategoryNode[i].SelectedImageIndex = CategoryKinds[i];
             }
 
-            Entries.Size = ItemListSize;
-            Entries.ItemListBox.Font = BaseFont;
+            ItemListDialog.Size = ItemListSize;
+            ItemListDialog.ItemListBox.Font = BaseFont;
 
             //検索欄
             AddInfoTextBox.Left = 2;
@@ -1106,7 +1106,7 @@ namespace Kakeibo
             ResizeContextMenu(AddInfoListMenu);
             ResizeContextMenu(DragMenu);
             ResizeContextMenu(PatternMenu);
-            ResizeContextMenu(Entries.ItemMenu);
+            ResizeContextMenu(ItemListDialog.ItemMenu);
             ResizeContextMenu(MoneyMenu);
             ResizeContextMenu(DiaryMenu);
             ResizeContextMenu(TotalMenu);
@@ -1122,7 +1122,7 @@ namespace Kakeibo
             ResizeContextMenu(AddInfoListMenu);
             ResizeContextMenu(DragMenu);
             ResizeContextMenu(PatternMenu);
-            ResizeContextMenu(Entries.ItemMenu);
+            ResizeContextMenu(ItemListDialog.ItemMenu);
             ResizeContextMenu(MoneyMenu);
             ResizeContextMenu(DiaryMenu);
             ResizeContextMenu(TotalMenu);

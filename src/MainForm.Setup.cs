@@ -235,19 +235,19 @@ namespace Kakeibo
         /// </summary>
         public void ApplyColorTheme()
         {
-            ApplyThemeToControl(Entries);
-            ApplyThemeToControl(AddEntryDialog);
+            ApplyThemeToControl(ItemListDialog);
+            ApplyThemeToControl(AdjustBalanceDialog);
             ApplyThemeToControl(CalcBox);
             ApplyThemeToControl(CalendarDialog);
             ApplyThemeToControl(CategoryTreeDialog);
             ApplyThemeToControl(ConfigDialog);
-            ApplyThemeToControl(CategoryView);
-            ApplyThemeToControl(CategoryPanelView);
+            ApplyThemeToControl(CreditDialog);
+            ApplyThemeToControl(FilterDialog);
             ApplyThemeToControl(KeyMap);
-            ApplyThemeToControl(Categories);
+            ApplyThemeToControl(TransferDialog);
             ApplyThemeToControl(RepeatDayDialog);
             ApplyThemeToControl(SearchPanel);
-            ApplyThemeToControl(FooterPanelView);
+            ApplyThemeToControl(AboutDialog);
             ApplyThemeToControl(CategoryTree);
             ApplyThemeToControl(this);
             ApplyThemeToControl(AddInfoListMenu);
@@ -261,8 +261,8 @@ namespace Kakeibo
             ApplyThemeToControl(PatternMenu);
             ApplyThemeToControl(ToolsMenu);
             ApplyThemeToControl(ConfigDialog.BackupPathLabel);
-            ApplyThemeToControl(AddEntryDialog.AccountLabel);
-            ApplyThemeToControl(AddEntryDialog.CategoryLabel);
+            ApplyThemeToControl(AdjustBalanceDialog.AccountLabel);
+            ApplyThemeToControl(AdjustBalanceDialog.CategoryLabel);
         }
 
         /// <summary>

@@ -1143,10 +1143,10 @@ namespace Kakeibo
 
 		public void FillItemList(string[] items)
 		{
-			Entries.ItemListBox.BeginUpdate();
-			Entries.ItemListBox.Items.Clear();
-			Entries.ItemListBox.Items.AddRange(items);
-			Entries.ItemListBox.EndUpdate();
+			ItemListDialog.ItemListBox.BeginUpdate();
+			ItemListDialog.ItemListBox.Items.Clear();
+			ItemListDialog.ItemListBox.Items.AddRange(items);
+			ItemListDialog.ItemListBox.EndUpdate();
 		}
 
 		private void OnSummaryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -1454,11 +1454,11 @@ namespace Kakeibo
 			{
 				return;
 			}
-			CategoryView.Data = Ledger.AddInfoData[0][AccountOrder[0][e.RowIndex]];
+			CreditDialog.Data = Ledger.AddInfoData[0][AccountOrder[0][e.RowIndex]];
 			ClearAllShortcuts();
-			CategoryView.ShowDialog();
+			CreditDialog.ShowDialog();
 			RefreshShortcuts();
-			if (CategoryView.IsAccepted)
+			if (CreditDialog.IsAccepted)
 			{
 				ApplyAddInfoToListDgv();
 				MarkChangedAndLog("", true, true);

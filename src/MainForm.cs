@@ -79,17 +79,17 @@ namespace Kakeibo
 
         public CategoryTreeForm CategoryTreeDialog;
 
-        public EntryStore Entries;
+        public EntryStore ItemListDialog;
 
         public ConfigForm ConfigDialog;
 
         public CalcBoxForm CalcBox;
 
-        public CategoryView Categories;
+        public CategoryView TransferDialog;
 
-        public Journal AddEntryDialog;
+        public Journal AdjustBalanceDialog;
 
-        public ViewState FooterPanelView;
+        public ViewState AboutDialog;
 
         public SearchDialog SearchPanel;
 
@@ -97,9 +97,9 @@ namespace Kakeibo
 
         public RepeatDayForm RepeatDayDialog;
 
-        public MonthView CategoryPanelView;
+        public MonthView FilterDialog;
 
-        public ColumnSet CategoryView;
+        public ColumnSet CreditDialog;
 
         public ExceptionDialog ErrorDialog;
 

@@ -51,7 +51,7 @@ namespace Kakeibo.Tests
                 });
                 Space(form, 6, d =>
                 {
-                    form.Entries.ItemListBox.SelectedIndex = 0;
+                    form.ItemListDialog.ItemListBox.SelectedIndex = 0;
                     Key(d, "ItemListBox_KeyDown", Keys.Return);
                 });
                 Select(form, 4, 2);
