@@ -70,35 +70,35 @@ public partial class MainForm : System.Windows.Forms.Form
         }
         CategorySplitterDistance = CategorySplitter.SplitterDistance;
         AccountSplitterDistance = AccountSplitter.SplitterDistance;
-        ExportFormat = GraphTabs.SelectedIndex;
+        GraphTabIndex = GraphTabs.SelectedIndex;
 
         if(LinePeriodCombo.SelectedIndex != -1)
         {
-            IsFirstRun = LineTotalCheck.Checked;
-            IsSaving = LineBudgetCheck.Checked;
-            IsLoading = LineMarkerCheck.Checked;
-            HasChanges = LineXScaleCheck.Checked;
-            HasErrors = LineYScaleCheck.Checked;
-            FirstVisibleRow = LinePeriodCombo.SelectedIndex;
-            LastVisibleRow = LineStartCombo.SelectedIndex;
-            SavedToMonth = LineEndCombo.SelectedIndex;
-            SavedViewIndex = LineKindCombo.SelectedIndex;
+            LineTotalChecked = LineTotalCheck.Checked;
+            LineBudgetChecked = LineBudgetCheck.Checked;
+            LineMarkerChecked = LineMarkerCheck.Checked;
+            LineXScaleChecked = LineXScaleCheck.Checked;
+            LineYScaleChecked = LineYScaleCheck.Checked;
+            LinePeriodIndex = LinePeriodCombo.SelectedIndex;
+            LineStartIndex = LineStartCombo.SelectedIndex;
+            LineEndIndex = LineEndCombo.SelectedIndex;
+            LineKindIndex = LineKindCombo.SelectedIndex;
         }
 
         if(BarPeriodCombo.SelectedIndex != -1)
         {
-            IsMultiSelect = BarTotalCheck.Checked;
-            IsSingleSelect = BarYScaleCheck.Checked;
-            IdCounter = BarPeriodCombo.SelectedIndex;
-            MinWidth = BarStartCombo.SelectedIndex;
-            EndMonthIndex = BarEndCombo.SelectedIndex;
-            DefaultHeight = BarKindCombo.SelectedIndex;
+            BarTotalChecked = BarTotalCheck.Checked;
+            BarYScaleChecked = BarYScaleCheck.Checked;
+            BarPeriodIndex = BarPeriodCombo.SelectedIndex;
+            BarStartIndex = BarStartCombo.SelectedIndex;
+            BarEndIndex = BarEndCombo.SelectedIndex;
+            BarKindIndex = BarKindCombo.SelectedIndex;
         }
 
         if(PiePeriodCombo.SelectedIndex != -1)
         {
-            GroupTypeIndex = PiePeriodCombo.SelectedIndex;
-            GroupIndex = PieKindCombo.SelectedIndex;
+            PiePeriodIndex = PiePeriodCombo.SelectedIndex;
+            PieKindIndex = PieKindCombo.SelectedIndex;
         }
 
         Ledger.Config.Clear();
@@ -202,26 +202,26 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(ShowCashBalance);
         Ledger.Config.Add(ShowTotalBalance);
         Ledger.Config.Add(ExcludeFuture);
-        Ledger.Config.Add(ExportFormat);
-        Ledger.Config.Add(IsFirstRun);
-        Ledger.Config.Add(IsSaving);
-        Ledger.Config.Add(IsLoading);
-        Ledger.Config.Add(HasChanges);
-        Ledger.Config.Add(HasErrors);
-        Ledger.Config.Add(CellFlags);
-        Ledger.Config.Add(FirstVisibleRow);
-        Ledger.Config.Add(LastVisibleRow);
-        Ledger.Config.Add(SavedToMonth);
-        Ledger.Config.Add(SavedViewIndex);
-        Ledger.Config.Add(IsMultiSelect);
-        Ledger.Config.Add(IsSingleSelect);
-        Ledger.Config.Add(IdCounter);
-        Ledger.Config.Add(MinWidth);
-        Ledger.Config.Add(EndMonthIndex);
-        Ledger.Config.Add(DefaultHeight);
+        Ledger.Config.Add(GraphTabIndex);
+        Ledger.Config.Add(LineTotalChecked);
+        Ledger.Config.Add(LineBudgetChecked);
+        Ledger.Config.Add(LineMarkerChecked);
+        Ledger.Config.Add(LineXScaleChecked);
+        Ledger.Config.Add(LineYScaleChecked);
+        Ledger.Config.Add(LineItemChecks);
+        Ledger.Config.Add(LinePeriodIndex);
+        Ledger.Config.Add(LineStartIndex);
+        Ledger.Config.Add(LineEndIndex);
+        Ledger.Config.Add(LineKindIndex);
+        Ledger.Config.Add(BarTotalChecked);
+        Ledger.Config.Add(BarYScaleChecked);
+        Ledger.Config.Add(BarPeriodIndex);
+        Ledger.Config.Add(BarStartIndex);
+        Ledger.Config.Add(BarEndIndex);
+        Ledger.Config.Add(BarKindIndex);
         Ledger.Config.Add(BarItemSelections);
-        Ledger.Config.Add(GroupTypeIndex);
-        Ledger.Config.Add(GroupIndex);
+        Ledger.Config.Add(PiePeriodIndex);
+        Ledger.Config.Add(PieKindIndex);
         Ledger.Config.Add(PiePeriodSelections);
         Ledger.Config.Add(PieItemSelections);
 

@@ -648,17 +648,17 @@ namespace Kakeibo
                 YearFormat = "yyyy年";
             }
             YearMonthDayFormat = YearFormat + "M月d日";
-            ReadComboIndex(FocusedIndex, ref FirstVisibleRow, LinePeriodCombo);
-            RestoreComboIndex(FocusedIndex, ref FirstVisibleRow, LinePeriodCombo, 2);
-            ReadComboIndex(FocusedIndex, ref LastVisibleRow, LineStartCombo);
-            ReadComboIndex(FocusedIndex, ref SavedToMonth, LineEndCombo);
+            ReadComboIndex(LineOptionsMode, ref LinePeriodIndex, LinePeriodCombo);
+            RestoreComboIndex(LineOptionsMode, ref LinePeriodIndex, LinePeriodCombo, 2);
+            ReadComboIndex(LineOptionsMode, ref LineStartIndex, LineStartCombo);
+            ReadComboIndex(LineOptionsMode, ref LineEndIndex, LineEndCombo);
             LineStartCombo.Items.Clear();
             LineEndCombo.Items.Clear();
             LineStartCombo.Items.AddRange(PeriodLabels[2]);
             LineEndCombo.Items.AddRange(PeriodLabels[2]);
-            RestoreComboIndex(FocusedIndex, ref LastVisibleRow, LineStartCombo, 0);
-            RestoreComboIndex(FocusedIndex, ref SavedToMonth, LineEndCombo, LineEndCombo.Items.Count - 1);
-            ReadComboIndex(FocusedIndex, ref SavedViewIndex, LineKindCombo);
+            RestoreComboIndex(LineOptionsMode, ref LineStartIndex, LineStartCombo, 0);
+            RestoreComboIndex(LineOptionsMode, ref LineEndIndex, LineEndCombo, LineEndCombo.Items.Count - 1);
+            ReadComboIndex(LineOptionsMode, ref LineKindIndex, LineKindCombo);
             LineKindCombo.Items.Clear();
             LineKindCombo.Items.Add("口座残高");
             LineKindCombo.Items.Add("分類");
@@ -666,16 +666,16 @@ namespace Kakeibo
             {
                 LineKindCombo.Items.Add(ColumnDefinitions[i].Name);
             }
-            RestoreComboIndex(FocusedIndex, ref SavedViewIndex, LineKindCombo, 1);
-            if (FocusedIndex == 0)
+            RestoreComboIndex(LineOptionsMode, ref LineKindIndex, LineKindCombo, 1);
+            if (LineOptionsMode == 0)
             {
-                LineTotalCheck.Checked = IsFirstRun;
-                LineBudgetCheck.Checked = IsSaving;
-                LineMarkerCheck.Checked = IsLoading;
-                LineXScaleCheck.Checked = HasChanges;
-                LineYScaleCheck.Checked = HasErrors;
+                LineTotalCheck.Checked = LineTotalChecked;
+                LineBudgetCheck.Checked = LineBudgetChecked;
+                LineMarkerCheck.Checked = LineMarkerChecked;
+                LineXScaleCheck.Checked = LineXScaleChecked;
+                LineYScaleCheck.Checked = LineYScaleChecked;
             }
-            else if (FocusedIndex == 1)
+            else if (LineOptionsMode == 1)
             {
                 LineTotalCheck.Checked = false;
                 LineBudgetCheck.Checked = false;
@@ -683,18 +683,18 @@ namespace Kakeibo
                 LineXScaleCheck.Checked = true;
                 LineYScaleCheck.Checked = true;
             }
-            if (FocusedIndex == 0 || FocusedIndex == 1)
+            if (LineOptionsMode == 0 || LineOptionsMode == 1)
             {
                 GridValues = new string[Ledger.AddInfoData.Count + 2][];
-                if (FocusedIndex == 1)
+                if (LineOptionsMode == 1)
                 {
-                    CellFlags = new bool[Ledger.AddInfoData.Count + 2][];
+                    LineItemChecks = new bool[Ledger.AddInfoData.Count + 2][];
                 }
                 int count = Ledger.AddInfoList[0].Count;
                 GridValues[0] = new string[count + 2];
-                if (FocusedIndex == 1)
+                if (LineOptionsMode == 1)
                 {
-                    CellFlags[0] = new bool[count + 2];
+                    LineItemChecks[0] = new bool[count + 2];
                 }
                 for (int i = 0; i < count; i++)
                 {
@@ -702,16 +702,16 @@ namespace Kakeibo
                 }
                 GridValues[0][count] = "(未入力)";
                 GridValues[0][count + 1] = "残高合計";
-                if (FocusedIndex == 1)
+                if (LineOptionsMode == 1)
                 {
-                    CellFlags[0][count + 1] = true;
+                    LineItemChecks[0][count + 1] = true;
                 }
                 count = Ledger.CategoryNode.Count;
                 GridValues[1] = new string[count];
-                if (FocusedIndex == 1)
+                if (LineOptionsMode == 1)
                 {
-                    CellFlags[1] = new bool[count];
-                    CellFlags[1][0] = true;
+                    LineItemChecks[1] = new bool[count];
+                    LineItemChecks[1][0] = true;
                 }
                 for (int i = 0; i < Ledger.CategoryNode.Count; i++)
                 {
@@ -732,9 +732,9 @@ namespace Kakeibo
                     }
                     count = Ledger.AddInfoData[info].Count;
                     GridValues[info + 2] = new string[count * 2 + 2];
-                    if (FocusedIndex == 1)
+                    if (LineOptionsMode == 1)
                     {
-                        CellFlags[info + 2] = new bool[count * 2 + 2];
+                        LineItemChecks[info + 2] = new bool[count * 2 + 2];
                     }
                     for (int i = 0; i < count; i++)
                     {
@@ -744,13 +744,13 @@ namespace Kakeibo
                     }
                     GridValues[info + 2][count] = outLabel + "(未入力)";
                     GridValues[info + 2][count * 2 + 1] = inLabel + "(未入力)";
-                    if (FocusedIndex == 1)
+                    if (LineOptionsMode == 1)
                     {
-                        CellFlags[info + 2][0] = true;
+                        LineItemChecks[info + 2][0] = true;
                     }
                 }
             }
-            FocusedIndex = 2;
+            LineOptionsMode = 2;
             RefreshItemList();
             IsInitializing = wasInitializing;
         }
@@ -760,9 +760,9 @@ namespace Kakeibo
             LineItemList.Items.Clear();
             int view = LineKindCombo.SelectedIndex;
             LineItemList.Items.AddRange(GridValues[view]);
-            for (int i = 0; i < CellFlags[view].Length; i++)
+            for (int i = 0; i < LineItemChecks[view].Length; i++)
             {
-                LineItemList.SetItemChecked(i, CellFlags[view][i]);
+                LineItemList.SetItemChecked(i, LineItemChecks[view][i]);
             }
             LineTotalCheck.Enabled = !(LineKindCombo.SelectedIndex == 0);
             LineBudgetCheck.Enabled = !(LineKindCombo.SelectedIndex == 0);
@@ -1003,7 +1003,7 @@ namespace Kakeibo
         {
             if (!IsInitializing)
             {
-                if (FocusedIndex == 2)
+                if (LineOptionsMode == 2)
                 {
                     MarkChangedAndLog("", true, false);
                 }
@@ -1016,7 +1016,7 @@ namespace Kakeibo
         {
             if (!IsInitializing)
             {
-                if (FocusedIndex == 2)
+                if (LineOptionsMode == 2)
                 {
                     MarkChangedAndLog("", true, false);
                 }
@@ -1035,11 +1035,11 @@ namespace Kakeibo
                     e.NewValue = CheckState.Unchecked;
                     return;
                 }
-                if (FocusedIndex == 2)
+                if (LineOptionsMode == 2)
                 {
                     MarkChangedAndLog("", true, false);
                 }
-                CellFlags[LineKindCombo.SelectedIndex][e.Index] = e.NewValue == CheckState.Checked;
+                LineItemChecks[LineKindCombo.SelectedIndex][e.Index] = e.NewValue == CheckState.Checked;
                 ChartLoaded = true;
                 LineGraphTab.Invalidate();
             }

@@ -18,17 +18,17 @@ namespace Kakeibo
 				YearFormat = "yyyy年";
 			}
 			YearMonthDayFormat = YearFormat + "M月d日";
-			ReadComboIndex(HoverIndex, ref IdCounter, BarPeriodCombo);
-			RestoreComboIndex(HoverIndex, ref IdCounter, BarPeriodCombo, 2);
-			ReadComboIndex(HoverIndex, ref MinWidth, BarStartCombo);
-			ReadComboIndex(HoverIndex, ref EndMonthIndex, BarEndCombo);
+			ReadComboIndex(BarOptionsMode, ref BarPeriodIndex, BarPeriodCombo);
+			RestoreComboIndex(BarOptionsMode, ref BarPeriodIndex, BarPeriodCombo, 2);
+			ReadComboIndex(BarOptionsMode, ref BarStartIndex, BarStartCombo);
+			ReadComboIndex(BarOptionsMode, ref BarEndIndex, BarEndCombo);
 			BarStartCombo.Items.Clear();
 			BarEndCombo.Items.Clear();
 			BarStartCombo.Items.AddRange(PeriodLabels[2]);
 			BarEndCombo.Items.AddRange(PeriodLabels[2]);
-			RestoreComboIndex(HoverIndex, ref MinWidth, BarStartCombo, 0);
-			RestoreComboIndex(HoverIndex, ref EndMonthIndex, BarEndCombo, BarEndCombo.Items.Count - 1);
-			ReadComboIndex(HoverIndex, ref DefaultHeight, BarKindCombo);
+			RestoreComboIndex(BarOptionsMode, ref BarStartIndex, BarStartCombo, 0);
+			RestoreComboIndex(BarOptionsMode, ref BarEndIndex, BarEndCombo, BarEndCombo.Items.Count - 1);
+			ReadComboIndex(BarOptionsMode, ref BarKindIndex, BarKindCombo);
 			BarKindCombo.Items.Clear();
 			BarKindCombo.Items.Add("口座残高");
 			BarKindCombo.Items.Add("分類");
@@ -36,21 +36,21 @@ namespace Kakeibo
 			{
 				BarKindCombo.Items.Add(ColumnDefinitions[i].Name);
 			}
-			RestoreComboIndex(HoverIndex, ref DefaultHeight, BarKindCombo, 1);
-			if (HoverIndex == 0)
+			RestoreComboIndex(BarOptionsMode, ref BarKindIndex, BarKindCombo, 1);
+			if (BarOptionsMode == 0)
 			{
-				BarTotalCheck.Checked = IsMultiSelect;
-				BarYScaleCheck.Checked = IsSingleSelect;
+				BarTotalCheck.Checked = BarTotalChecked;
+				BarYScaleCheck.Checked = BarYScaleChecked;
 			}
-			else if (HoverIndex == 1)
+			else if (BarOptionsMode == 1)
 			{
 				BarTotalCheck.Checked = false;
 				BarYScaleCheck.Checked = true;
 			}
-			if (HoverIndex == 0 || HoverIndex == 1)
+			if (BarOptionsMode == 0 || BarOptionsMode == 1)
 			{
 				ComboItems = new string[Ledger.AddInfoData.Count + 2][];
-				if (HoverIndex == 1)
+				if (BarOptionsMode == 1)
 				{
 					BarItemSelections = new int[Ledger.AddInfoData.Count + 2];
 				}
@@ -62,13 +62,13 @@ namespace Kakeibo
 				}
 				ComboItems[0][itemCount] = "(未入力)";
 				ComboItems[0][itemCount + 1] = "全口座";
-				if (HoverIndex == 1)
+				if (BarOptionsMode == 1)
 				{
 					BarItemSelections[0] = itemCount + 1;
 				}
 				itemCount = Ledger.CategoryNode.Count;
 				ComboItems[1] = new string[itemCount];
-				if (HoverIndex == 1)
+				if (BarOptionsMode == 1)
 				{
 					BarItemSelections[1] = 0;
 				}
@@ -110,13 +110,13 @@ namespace Kakeibo
 						ComboItems[k + 2][itemCount * 2 + 2] = "支出全費目";
 						ComboItems[k + 2][itemCount * 2 + 3] = "収入全費目";
 					}
-					if (HoverIndex == 1)
+					if (BarOptionsMode == 1)
 					{
 						BarItemSelections[k + 2] = itemCount * 2 + 2;
 					}
 				}
 			}
-			HoverIndex = 2;
+			BarOptionsMode = 2;
 			RefreshSubItems();
 			IsInitializing = wasInitializing;
 		}
@@ -455,7 +455,7 @@ namespace Kakeibo
 		{
 			if (IsInitializing == false)
 			{
-				if (HoverIndex == 2)
+				if (BarOptionsMode == 2)
 				{
 					MarkChangedAndLog("", true, false);
 				}
@@ -473,7 +473,7 @@ namespace Kakeibo
 		{
 			if (IsInitializing == false)
 			{
-				if (HoverIndex == 2)
+				if (BarOptionsMode == 2)
 				{
 					MarkChangedAndLog("", true, false);
 				}
@@ -518,9 +518,9 @@ namespace Kakeibo
 				YearFormat = "yyyy年";
 			}
 			YearMonthDayFormat = YearFormat + "M月d日";
-			ReadComboIndex(GroupViewMode, ref GroupTypeIndex, PiePeriodCombo);
-			RestoreComboIndex(GroupViewMode, ref GroupTypeIndex, PiePeriodCombo, 0);
-			if (GroupViewMode == 1)
+			ReadComboIndex(PieOptionsMode, ref PiePeriodIndex, PiePeriodCombo);
+			RestoreComboIndex(PieOptionsMode, ref PiePeriodIndex, PiePeriodCombo, 0);
+			if (PieOptionsMode == 1)
 			{
 				PiePeriodSelections = new int[4];
 				PiePeriodSelections[0] = PeriodLabels[2].Length - 1;
@@ -547,7 +547,7 @@ namespace Kakeibo
 					PiePeriodSelections[3] = PeriodLabels[5].Length - 1;
 				}
 			}
-			if (GroupViewMode == 0 || GroupViewMode == 1)
+			if (PieOptionsMode == 0 || PieOptionsMode == 1)
 			{
 				PieKindCombo.Items.Clear();
 				PieKindCombo.Items.Add("口座残高");
@@ -557,11 +557,11 @@ namespace Kakeibo
 					PieKindCombo.Items.Add(ColumnDefinitions[j].Name);
 				}
 			}
-			if (GroupViewMode == 0)
+			if (PieOptionsMode == 0)
 			{
-				PieKindCombo.SelectedIndex = GroupIndex;
+				PieKindCombo.SelectedIndex = PieKindIndex;
 			}
-			else if (GroupViewMode == 1)
+			else if (PieOptionsMode == 1)
 			{
 				PieKindCombo.SelectedIndex = 0;
 			}
@@ -586,7 +586,7 @@ namespace Kakeibo
 					CategoryNames[j] = Ledger.CategoryNode[CategoryIds[j]].Text;
 				}
 			}
-			if (GroupViewMode == 1)
+			if (PieOptionsMode == 1)
 			{
 				PieItemSelections = new int[Ledger.AddInfoData.Count + 2];
 				for (int k = 0; k < PieItemSelections.Length; k++)
@@ -608,7 +608,7 @@ namespace Kakeibo
 					}
 				}
 			}
-			GroupViewMode = 2;
+			PieOptionsMode = 2;
 			RefreshGroupSubItems();
 			IsInitializing = wasInitializing;
 		}
@@ -749,7 +749,7 @@ namespace Kakeibo
 		{
 			if (IsInitializing == false)
 			{
-				if (GroupViewMode == 2)
+				if (PieOptionsMode == 2)
 				{
 					MarkChangedAndLog("", true, false);
 				}
@@ -770,7 +770,7 @@ namespace Kakeibo
 		{
 			if (IsInitializing == false)
 			{
-				if (GroupViewMode == 2)
+				if (PieOptionsMode == 2)
 				{
 					MarkChangedAndLog("", true, false);
 				}
@@ -796,9 +796,9 @@ namespace Kakeibo
 
 		private void ResetModes()
 		{
-			FocusedIndex = 1;
-			HoverIndex = 1;
-			GroupViewMode = 1;
+			LineOptionsMode = 1;
+			BarOptionsMode = 1;
+			PieOptionsMode = 1;
 		}
 
 

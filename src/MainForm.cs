@@ -303,45 +303,45 @@ namespace Kakeibo
 
         public bool ExcludeFuture;
 
-        public int ExportFormat;
+        public int GraphTabIndex;
 
-        public bool IsFirstRun;
+        public bool LineTotalChecked;
 
-        public bool IsSaving;
+        public bool LineBudgetChecked;
 
-        public bool IsLoading;
+        public bool LineMarkerChecked;
 
-        public bool HasChanges;
+        public bool LineXScaleChecked;
 
-        public bool HasErrors;
+        public bool LineYScaleChecked;
 
-        public bool[][] CellFlags;
+        public bool[][] LineItemChecks;
 
-        public int FirstVisibleRow;
+        public int LinePeriodIndex;
 
-        public int LastVisibleRow;
+        public int LineStartIndex;
 
-        public int SavedToMonth;
+        public int LineEndIndex;
 
-        public int SavedViewIndex;
+        public int LineKindIndex;
 
-        public bool IsMultiSelect;
+        public bool BarTotalChecked;
 
-        public bool IsSingleSelect;
+        public bool BarYScaleChecked;
 
-        public int IdCounter;
+        public int BarPeriodIndex;
 
-        public int MinWidth;
+        public int BarStartIndex;
 
-        public int EndMonthIndex;
+        public int BarEndIndex;
 
-        public int DefaultHeight;
+        public int BarKindIndex;
 
         public int[] BarItemSelections;
 
-        public int GroupTypeIndex;
+        public int PiePeriodIndex;
 
-        public int GroupIndex;
+        public int PieKindIndex;
 
         public int[] PiePeriodSelections;
 
@@ -511,11 +511,11 @@ namespace Kakeibo
 
         public AccountList AccountListView;
 
-        public int FocusedIndex;
+        public int LineOptionsMode;
 
-        public int HoverIndex;
+        public int BarOptionsMode;
 
-        public int GroupViewMode;
+        public int PieOptionsMode;
 
         public static List<int> CategoryRowIndices;
 
