@@ -749,7 +749,7 @@ namespace Kakeibo
             {
                 int i = GetCategoryIndex(e.Node);
                 EditText = Calculator.KanaConverter.ToShortcut(e.Label, NameIndex);
-                NoteText = Ledger.CategoryData[i].ShortCut;
+                CategoryCellOldText = Ledger.CategoryData[i].ShortCut;
                 CategoryGrid[2, CategoryRowIndices[i]].Value = EditText;
             }
 

@@ -810,7 +810,7 @@ namespace Kakeibo
 
 				if (e.ColumnIndex == 1 || e.ColumnIndex == 2 || e.ColumnIndex == 5)
 				{
-					NoteText = (string)CategoryGrid[e.ColumnIndex, e.RowIndex].Value;
+					CategoryCellOldText = (string)CategoryGrid[e.ColumnIndex, e.RowIndex].Value;
 				}
 
 				if (e.ColumnIndex == 1 || e.ColumnIndex == 5)
@@ -869,7 +869,7 @@ namespace Kakeibo
 				{
 					Calculator.MessageDialogs.ShowError("分類名が不正です。");
 					GridUpdating = false;
-					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = NoteText;
+					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = CategoryCellOldText;
 					GridUpdating = true;
 					return;
 				}
@@ -886,7 +886,7 @@ namespace Kakeibo
 				{
 					Calculator.MessageDialogs.ShowError("ひとつの階層に同じ分類は作成できません。");
 					GridUpdating = false;
-					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = NoteText;
+					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = CategoryCellOldText;
 					GridUpdating = true;
 					return;
 				}
@@ -895,7 +895,7 @@ namespace Kakeibo
 				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
-					NoteText = (string)CategoryGrid[2, e.RowIndex].Value;
+					CategoryCellOldText = (string)CategoryGrid[2, e.RowIndex].Value;
 					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
 					CategoryGrid.CurrentCell = CategoryGrid[2, e.RowIndex];
 					GridUpdating = true;
@@ -918,7 +918,7 @@ namespace Kakeibo
 				{
 					Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
 					GridUpdating = false;
-					CategoryGrid[2, e.RowIndex].Value = NoteText;
+					CategoryGrid[2, e.RowIndex].Value = CategoryCellOldText;
 					GridUpdating = true;
 					return;
 				}
@@ -1155,7 +1155,7 @@ namespace Kakeibo
 			{
 				if (e.ColumnIndex == 1 || e.ColumnIndex == 2 || e.ColumnIndex == 4)
 				{
-					FolderPath = (string)AddInfoSheet[e.ColumnIndex, e.RowIndex].Value;
+					AddInfoCellOldText = (string)AddInfoSheet[e.ColumnIndex, e.RowIndex].Value;
 				}
 
 				if (e.ColumnIndex == 1 || e.ColumnIndex == 4)
@@ -1371,7 +1371,7 @@ namespace Kakeibo
 						Calculator.MessageDialogs.ShowError("同じ名前の口座は作成できません。");
 					}
 					GridUpdating = false;
-					AddInfoSheet[1, e.RowIndex].Value = FolderPath;
+					AddInfoSheet[1, e.RowIndex].Value = AddInfoCellOldText;
 					GridUpdating = true;
 					return;
 				}
@@ -1381,7 +1381,7 @@ namespace Kakeibo
 				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
-					FolderPath = (string)AddInfoSheet[2, e.RowIndex].Value;
+					AddInfoCellOldText = (string)AddInfoSheet[2, e.RowIndex].Value;
 					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
 					AddInfoSheet.CurrentCell = AddInfoSheet[2, e.RowIndex];
 					GridUpdating = true;
@@ -1396,7 +1396,7 @@ namespace Kakeibo
 					{
 						Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
 						GridUpdating = false;
-						AddInfoSheet[2, e.RowIndex].Value = FolderPath;
+						AddInfoSheet[2, e.RowIndex].Value = AddInfoCellOldText;
 						GridUpdating = true;
 						return;
 					}

@@ -421,11 +421,11 @@ namespace Kakeibo
 
         public string EditText;
 
-        public string NoteText;
+        public string CategoryCellOldText;
 
         public string OwnerName;
 
-        public string FolderPath;
+        public string AddInfoCellOldText;
 
         public Bitmap IconNormal;
 
