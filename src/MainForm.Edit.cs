@@ -724,17 +724,17 @@ namespace Kakeibo
 
 			if (MainTabs.SelectedIndex == 3)
 			{
-				if (GraphTabs.SelectedIndex == 0 && AccountPanelView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountPanelView.Canvas))
+				if (GraphTabs.SelectedIndex == 0 && LineChart.Canvas != null && !ClipboardNative.CopyImage(this.Handle, LineChart.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}
 
-				if (GraphTabs.SelectedIndex == 1 && AccountTreeView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountTreeView.Canvas))
+				if (GraphTabs.SelectedIndex == 1 && BarChart.Canvas != null && !ClipboardNative.CopyImage(this.Handle, BarChart.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}
 
-				if (GraphTabs.SelectedIndex == 2 && AccountListView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountListView.Canvas))
+				if (GraphTabs.SelectedIndex == 2 && PieChart.Canvas != null && !ClipboardNative.CopyImage(this.Handle, PieChart.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}

@@ -39,9 +39,9 @@ namespace Kakeibo
             RepeatDayDialog.Owner = this;
             FilterDialog.Owner = this;
             CreditDialog.Owner = this;
-            AccountPanelView = new ChartRenderer(Font);
-            AccountTreeView = new AccountTree(Font);
-            AccountListView = new AccountList(Font);
+            LineChart = new ChartRenderer(Font);
+            BarChart = new AccountTree(Font);
+            PieChart = new AccountList(Font);
 
             //作業用の値（祝日表は1930年から、日記は2000年から2029年まで）
             Ledger = new ClassRecord();

@@ -223,9 +223,9 @@ namespace Kakeibo
             ItemsLoaded = true;
             NotesLoaded = true;
 
-            AccountPanelView.LabelFont = BaseFont;
-            AccountTreeView.LabelFont = BaseFont;
-            AccountListView.LabelFont = BaseFont;
+            LineChart.LabelFont = BaseFont;
+            BarChart.LabelFont = BaseFont;
+            PieChart.LabelFont = BaseFont;
 
             EnableAllControls();
         }

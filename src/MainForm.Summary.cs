@@ -632,7 +632,7 @@ namespace Kakeibo
                 ChartLoaded = false;
                 return;
             }
-            AccountPanelView.DrawCanvas(e);
+            LineChart.DrawCanvas(e);
         }
 
         public void RefreshViewItems()
@@ -823,22 +823,22 @@ namespace Kakeibo
             int pointCount = lastBand - firstBand + 1;
             if (pointCount < 2 || LineItemList.CheckedIndices.Count == 0)
             {
-                AccountPanelView.PaintEmptyMessage(sender, e);
+                LineChart.PaintEmptyMessage(sender, e);
                 return;
             }
-            AccountPanelView.XLabels = new string[pointCount];
+            LineChart.XLabels = new string[pointCount];
             for (int i = 0; i < pointCount; i++)
             {
-                AccountPanelView.XLabels[i] = PeriodLabels[interval][i + firstBand];
+                LineChart.XLabels[i] = PeriodLabels[interval][i + firstBand];
             }
-            AccountPanelView.Series = new ChartRenderer.ChartSeries[LineItemList.CheckedIndices.Count];
-            for (int s = 0; s < AccountPanelView.Series.Length; s++)
+            LineChart.Series = new ChartRenderer.ChartSeries[LineItemList.CheckedIndices.Count];
+            for (int s = 0; s < LineChart.Series.Length; s++)
             {
                 int item = LineItemList.CheckedIndices[s];
-                AccountPanelView.Series[s] = new ChartRenderer.ChartSeries();
-                AccountPanelView.Series[s].Label = (string)LineItemList.Items[LineItemList.CheckedIndices[s]];
-                AccountPanelView.Series[s].Color = ColorPalette[item % ColorPalette.Length];
-                AccountPanelView.Series[s].Points = new ChartRenderer.ChartPoint[pointCount];
+                LineChart.Series[s] = new ChartRenderer.ChartSeries();
+                LineChart.Series[s].Label = (string)LineItemList.Items[LineItemList.CheckedIndices[s]];
+                LineChart.Series[s].Color = ColorPalette[item % ColorPalette.Length];
+                LineChart.Series[s].Points = new ChartRenderer.ChartPoint[pointCount];
                 if (LineKindCombo.SelectedIndex == 0)
                 {
                     int account;
@@ -850,9 +850,9 @@ namespace Kakeibo
                     {
                         account = AccountOrder[0][item];
                     }
-                    for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                    for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                     {
-                        AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AccountTotals[interval][firstBand + i, account]);
+                        LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AccountTotals[interval][firstBand + i, account]);
                     }
                 }
                 else if (LineKindCombo.SelectedIndex == 1)
@@ -860,23 +860,23 @@ namespace Kakeibo
                     int category = CategoryNodeIds[item];
                     if (IncludeSubcategories)
                     {
-                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, CategoryTotals[interval][firstBand + i, category]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, CategoryTotals[interval][firstBand + i, category]);
                         }
                     }
                     else
                     {
-                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, BalanceMatrix[interval][firstBand + i, category]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, BalanceMatrix[interval][firstBand + i, category]);
                         }
                     }
                     if (LineTotalCheck.Checked)
                     {
-                        for (int i = 1; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 1; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i].Value += AccountPanelView.Series[s].Points[i - 1].Value;
+                            LineChart.Series[s].Points[i].Value += LineChart.Series[s].Points[i - 1].Value;
                         }
                     }
                 }
@@ -896,9 +896,9 @@ namespace Kakeibo
                         {
                             entry = AccountOrder[infoIndex][item];
                         }
-                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoExpenseTotals[interval][infoIndex][firstBand + i, entry]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoExpenseTotals[interval][infoIndex][firstBand + i, entry]);
                         }
                     }
                     else
@@ -912,23 +912,23 @@ namespace Kakeibo
                         {
                             entry = AccountOrder[infoIndex][item];
                         }
-                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoIncomeTotals[interval][infoIndex][firstBand + i, entry]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoIncomeTotals[interval][infoIndex][firstBand + i, entry]);
                         }
                     }
                     if (LineTotalCheck.Checked)
                     {
-                        for (int i = 1; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 1; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i].Value += AccountPanelView.Series[s].Points[i - 1].Value;
+                            LineChart.Series[s].Points[i].Value += LineChart.Series[s].Points[i - 1].Value;
                         }
                     }
                 }
             }
             if (LineBudgetCheck.Checked)
             {
-                int seriesCount = AccountPanelView.Series.Length;
+                int seriesCount = LineChart.Series.Length;
                 int days = (PeriodStarts[interval][lastBand] - PeriodStarts[interval][firstBand]).Days + 1;
                 for (int s = 0; s < seriesCount; s++)
                 {
@@ -947,15 +947,15 @@ namespace Kakeibo
                             {
                                 budget = ConvertToMonthlyAmount(interval, Ledger.CategoryData[category].Budget);
                             }
-                            Array.Resize<ChartRenderer.ChartSeries>(ref AccountPanelView.Series, AccountPanelView.Series.Length + 1);
-                            int last = AccountPanelView.Series.Length - 1;
-                            AccountPanelView.Series[last] = new ChartRenderer.ChartSeries();
-                            AccountPanelView.Series[last].Label = "";
-                            AccountPanelView.Series[last].Color = ColorPalette[item % ColorPalette.Length];
-                            AccountPanelView.Series[last].DashStyle = DashStyle.Dot;
-                            AccountPanelView.Series[last].Points = new ChartRenderer.ChartPoint[2];
-                            AccountPanelView.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
-                            AccountPanelView.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
+                            Array.Resize<ChartRenderer.ChartSeries>(ref LineChart.Series, LineChart.Series.Length + 1);
+                            int last = LineChart.Series.Length - 1;
+                            LineChart.Series[last] = new ChartRenderer.ChartSeries();
+                            LineChart.Series[last].Label = "";
+                            LineChart.Series[last].Color = ColorPalette[item % ColorPalette.Length];
+                            LineChart.Series[last].DashStyle = DashStyle.Dot;
+                            LineChart.Series[last].Points = new ChartRenderer.ChartPoint[2];
+                            LineChart.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
+                            LineChart.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
                         }
                     }
                     else if (LineKindCombo.SelectedIndex >= 2)
@@ -979,24 +979,24 @@ namespace Kakeibo
                                 {
                                     budget = ConvertToMonthlyAmount(interval, Ledger.AddInfoData[infoIndex][entry].Budget);
                                 }
-                                Array.Resize<ChartRenderer.ChartSeries>(ref AccountPanelView.Series, AccountPanelView.Series.Length + 1);
-                                int last = AccountPanelView.Series.Length - 1;
-                                AccountPanelView.Series[last] = new ChartRenderer.ChartSeries();
-                                AccountPanelView.Series[last].Label = "";
-                                AccountPanelView.Series[last].Color = ColorPalette[LineItemList.CheckedIndices[s] % ColorPalette.Length];
-                                AccountPanelView.Series[last].DashStyle = DashStyle.Dot;
-                                AccountPanelView.Series[last].Points = new ChartRenderer.ChartPoint[2];
-                                AccountPanelView.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
-                                AccountPanelView.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
+                                Array.Resize<ChartRenderer.ChartSeries>(ref LineChart.Series, LineChart.Series.Length + 1);
+                                int last = LineChart.Series.Length - 1;
+                                LineChart.Series[last] = new ChartRenderer.ChartSeries();
+                                LineChart.Series[last].Label = "";
+                                LineChart.Series[last].Color = ColorPalette[LineItemList.CheckedIndices[s] % ColorPalette.Length];
+                                LineChart.Series[last].DashStyle = DashStyle.Dot;
+                                LineChart.Series[last].Points = new ChartRenderer.ChartPoint[2];
+                                LineChart.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
+                                LineChart.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
                             }
                         }
                     }
                 }
             }
-            AccountPanelView.ShowXGrid = LineXScaleCheck.Checked;
-            AccountPanelView.ShowYGrid = LineYScaleCheck.Checked;
-            AccountPanelView.ShowMarkers = LineMarkerCheck.Checked;
-            AccountPanelView.PaintChart(sender, e);
+            LineChart.ShowXGrid = LineXScaleCheck.Checked;
+            LineChart.ShowYGrid = LineYScaleCheck.Checked;
+            LineChart.ShowMarkers = LineMarkerCheck.Checked;
+            LineChart.PaintChart(sender, e);
         }
 
         private void OnOptionChanged(object sender, EventArgs e)
@@ -1063,7 +1063,7 @@ namespace Kakeibo
                 BalanceLoaded = false;
                 return;
             }
-            AccountTreeView.Redraw(e);
+            BarChart.Redraw(e);
         }
     }
 }

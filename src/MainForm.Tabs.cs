@@ -182,13 +182,13 @@ namespace Kakeibo
 			int pointCount = XSeriesHigh - XSeriesLow + 1;
 			if (pointCount < 2)
 			{
-				AccountTreeView.DrawEmpty(token, e);
+				BarChart.DrawEmpty(token, e);
 				return;
 			}
-			AccountTreeView.XLabels = new string[pointCount];
+			BarChart.XLabels = new string[pointCount];
 			for (int p = 0; p < pointCount; p++)
 			{
-				AccountTreeView.XLabels[p] = PeriodLabels[period][p + XSeriesLow];
+				BarChart.XLabels[p] = PeriodLabels[period][p + XSeriesLow];
 			}
 			int itemIndex = BarItemCombo.SelectedIndex;
 			List<BalancePanel.ChartSeries> dataSeries = new List<BalancePanel.ChartSeries>();
@@ -441,14 +441,14 @@ namespace Kakeibo
 			}
 			if (dataSeries.Count > 0)
 			{
-				AccountTreeView.Series = dataSeries.ToArray();
+				BarChart.Series = dataSeries.ToArray();
 			}
 			else
 			{
-				AccountTreeView.Series = null;
+				BarChart.Series = null;
 			}
-			AccountTreeView.ShowDetail = BarYScaleCheck.Checked;
-			AccountTreeView.DrawChart(token, e);
+			BarChart.ShowDetail = BarYScaleCheck.Checked;
+			BarChart.DrawChart(token, e);
 		}
 
 		private void OnSubItemChanged(object token, System.EventArgs e)
@@ -502,7 +502,7 @@ namespace Kakeibo
 				ItemsLoaded = false;
 				return;
 			}
-			AccountListView.Redraw(e);
+			PieChart.Redraw(e);
 		}
 
 		public void RefreshGroupItems()
@@ -741,8 +741,8 @@ namespace Kakeibo
 				}
 			}
 			slices.Sort(new System.Comparison<AddInfoTabState.PieSlice>(CompareByAmount));
-			AccountListView.Slices = slices.ToArray();
-			AccountListView.DrawChart(token, e);
+			PieChart.Slices = slices.ToArray();
+			PieChart.DrawChart(token, e);
 		}
 
 		private void OnGroupSubChanged(object token, System.EventArgs e)

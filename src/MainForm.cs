@@ -505,11 +505,11 @@ namespace Kakeibo
 
         public Color[] ColorPairs;
 
-        public ChartRenderer AccountPanelView;
+        public ChartRenderer LineChart;
 
-        public AccountTree AccountTreeView;
+        public AccountTree BarChart;
 
-        public AccountList AccountListView;
+        public AccountList PieChart;
 
         public int LineOptionsMode;
 

@@ -146,8 +146,8 @@ namespace Kakeibo.Tests
                 ((TabControl)typeof(MainForm).GetField("GraphTabs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).SelectedIndex = 2;
                 Ui.Pump();
                 // 11月末の残高 現金 7,500 と 銀行 397,500
-                Assert.Equal(new long[] { 397500, 7500 }, form.AccountListView.Slices.Select(x => x.Amount));
-                Assert.Equal(405000L, form.AccountListView.Slices.Sum(x => x.Amount));
+                Assert.Equal(new long[] { 397500, 7500 }, form.PieChart.Slices.Select(x => x.Amount));
+                Assert.Equal(405000L, form.PieChart.Slices.Sum(x => x.Amount));
                 Clipboard.Clear();
                 form.CopyClick(null, EventArgs.Empty);
                 Assert.True(Clipboard.ContainsImage());
@@ -165,7 +165,7 @@ namespace Kakeibo.Tests
             MainForm form = Ui.Open(null);
             try
             {
-                ChartRenderer chart = form.AccountPanelView;
+                ChartRenderer chart = form.LineChart;
                 chart.XLabels = new[] { "10月", "11月" };
                 chart.Series = new[] { new ChartRenderer.ChartSeries { Label = "現金", Points = new[] { new ChartRenderer.ChartPoint(0, 1200), new ChartRenderer.ChartPoint(1, 2500) } } };
                 using (Panel panel = new Panel { Width = 400, Height = 5 })
