@@ -1190,24 +1190,24 @@ namespace Kakeibo
 		private void OnPaintDeferredUpdates(Object sender, PaintEventArgs e)
 		{
 			/// 保留中の更新をここで処理する
-			if (GridLoaded)
+			if (TotalsPending)
 			{
 				RecalculateTotals();
-				GridLoaded = false;
+				TotalsPending = false;
 			}
 
-			if (SummaryLoaded)
+			if (YearMonthChoicesPending)
 			{
 				// 入力コントロールの選択リストを表示
 				InitializeYearMonthChoices();
-				SummaryLoaded = false;
+				YearMonthChoicesPending = false;
 			}
 
-			if (DailyLoaded)
+			if (CalendarGridPending)
 			{
 				// 集計表を表示
 				RebuildCalendarGrid();
-				DailyLoaded = false;
+				CalendarGridPending = false;
 			}
 		}
 

@@ -213,15 +213,15 @@ namespace Kakeibo
             MainTabs.SelectedIndex = 5;
             MainTabs.SelectedIndex = 6;
             MainTabs.SelectedIndex = 0;
-            GridLoaded = true;
-            DailyLoaded = true;
-            SummaryLoaded = true;
-            ChartLoaded = true;
+            TotalsPending = true;
+            CalendarGridPending = true;
+            YearMonthChoicesPending = true;
+            LineChartPending = true;
             ListRebuildPending = true;
-            BalanceLoaded = true;
-            MonthLoaded = true;
-            ItemsLoaded = true;
-            NotesLoaded = true;
+            BarChartPending = true;
+            BarItemsPending = true;
+            PieChartPending = true;
+            PieItemsPending = true;
 
             LineChart.LabelFont = BaseFont;
             BarChart.LabelFont = BaseFont;

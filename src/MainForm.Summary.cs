@@ -616,20 +616,20 @@ namespace Kakeibo
 
         private void OnSummaryPaint(object sender, PaintEventArgs e)
         {
-            if (GridLoaded)
+            if (TotalsPending)
             {
                 RecalculateTotals();
-                GridLoaded = false;
+                TotalsPending = false;
             }
             if (ListRebuildPending)
             {
                 RefreshViewItems();
                 ListRebuildPending = false;
             }
-            if (ChartLoaded)
+            if (LineChartPending)
             {
                 DrawChart(sender, e);
-                ChartLoaded = false;
+                LineChartPending = false;
                 return;
             }
             LineChart.DrawCanvas(e);
@@ -1007,7 +1007,7 @@ namespace Kakeibo
                 {
                     MarkChangedAndLog("", true, false);
                 }
-                ChartLoaded = true;
+                LineChartPending = true;
                 LineGraphTab.Invalidate();
             }
         }
@@ -1020,7 +1020,7 @@ namespace Kakeibo
                 {
                     MarkChangedAndLog("", true, false);
                 }
-                ChartLoaded = true;
+                LineChartPending = true;
                 RefreshItemList();
                 LineGraphTab.Invalidate();
             }
@@ -1040,27 +1040,27 @@ namespace Kakeibo
                     MarkChangedAndLog("", true, false);
                 }
                 LineItemChecks[LineKindCombo.SelectedIndex][e.Index] = e.NewValue == CheckState.Checked;
-                ChartLoaded = true;
+                LineChartPending = true;
                 LineGraphTab.Invalidate();
             }
         }
 
         private void OnListPaint(object sender, PaintEventArgs e)
         {
-            if (GridLoaded)
+            if (TotalsPending)
             {
                 RecalculateTotals();
-                GridLoaded = false;
+                TotalsPending = false;
             }
-            if (MonthLoaded)
+            if (BarItemsPending)
             {
                 RefreshFilterItems();
-                MonthLoaded = false;
+                BarItemsPending = false;
             }
-            if (BalanceLoaded)
+            if (BarChartPending)
             {
                 PaintChart(sender, e);
-                BalanceLoaded = false;
+                BarChartPending = false;
                 return;
             }
             BarChart.Redraw(e);

@@ -463,7 +463,7 @@ namespace Kakeibo
 				{
 					BarItemSelections[BarKindCombo.SelectedIndex] = BarItemCombo.SelectedIndex;
 				}
-				BalanceLoaded = true;
+				BarChartPending = true;
 				BarGraphTab.Invalidate();
 			}
 		}
@@ -477,7 +477,7 @@ namespace Kakeibo
 				{
 					MarkChangedAndLog("", true, false);
 				}
-				BalanceLoaded = true;
+				BarChartPending = true;
 				RefreshSubItems();
 				BarGraphTab.Invalidate();
 			}
@@ -486,20 +486,20 @@ namespace Kakeibo
 
 		private void OnPaintChartArea(object token, System.Windows.Forms.PaintEventArgs e)
 		{
-			if (GridLoaded == true)
+			if (TotalsPending == true)
 			{
 				RecalculateTotals();
-				GridLoaded = false;
+				TotalsPending = false;
 			}
-			if (NotesLoaded == true)
+			if (PieItemsPending == true)
 			{
 				RefreshGroupItems();
-				NotesLoaded = false;
+				PieItemsPending = false;
 			}
-			if (ItemsLoaded == true)
+			if (PieChartPending == true)
 			{
 				PaintPieChart(token, e);
-				ItemsLoaded = false;
+				PieChartPending = false;
 				return;
 			}
 			PieChart.Redraw(e);
@@ -761,7 +761,7 @@ namespace Kakeibo
 				{
 					PieItemSelections[PieKindCombo.SelectedIndex] = PieItemCombo.SelectedIndex;
 				}
-				ItemsLoaded = true;
+				PieChartPending = true;
 				PieGraphTab.Invalidate();
 			}
 		}
@@ -774,7 +774,7 @@ namespace Kakeibo
 				{
 					MarkChangedAndLog("", true, false);
 				}
-				ItemsLoaded = true;
+				PieChartPending = true;
 				RefreshGroupSubItems();
 				PieGraphTab.Invalidate();
 			}

@@ -1039,15 +1039,15 @@ namespace Kakeibo
 				SettingsChanged = true;
 			}
 			if (bosCategoryDataChanged || bIsCheckUnsavedData) {
-				GridLoaded = true;
-				DailyLoaded = true;
-				SummaryLoaded = true;
-				ChartLoaded = true;
+				TotalsPending = true;
+				CalendarGridPending = true;
+				YearMonthChoicesPending = true;
+				LineChartPending = true;
 				ListRebuildPending = true;
-				BalanceLoaded = true;
-				MonthLoaded = true;
-				ItemsLoaded = true;
-				NotesLoaded = true;
+				BarChartPending = true;
+				BarItemsPending = true;
+				PieChartPending = true;
+				PieItemsPending = true;
 			}
 			if (MainTabs.SelectedIndex == 0) {
 				ShowStatusText(BuildSummaryText(), true);

@@ -399,23 +399,23 @@ namespace Kakeibo
 
         public static bool SettingsChanged;
 
-        public static bool GridLoaded;
+        public static bool TotalsPending;
 
-        public static bool DailyLoaded;
+        public static bool CalendarGridPending;
 
-        public static bool SummaryLoaded;
+        public static bool YearMonthChoicesPending;
 
-        public static bool ChartLoaded;
+        public static bool LineChartPending;
 
         public static bool ListRebuildPending;
 
-        public static bool BalanceLoaded;
+        public static bool BarChartPending;
 
-        public static bool MonthLoaded;
+        public static bool BarItemsPending;
 
-        public static bool ItemsLoaded;
+        public static bool PieChartPending;
 
-        public static bool NotesLoaded;
+        public static bool PieItemsPending;
 
         public bool IsInitializing;
 

@@ -114,9 +114,9 @@ namespace Kakeibo.Tests
             try
             {
                 form.MonthStartDay = 24;
-                MainForm.GridLoaded = true;
-                MainForm.SummaryLoaded = true;
-                MainForm.DailyLoaded = true;
+                MainForm.TotalsPending = true;
+                MainForm.YearMonthChoicesPending = true;
+                MainForm.CalendarGridPending = true;
                 form.Activate();
                 form.MainTabs.SelectedIndex = 2;
                 Ui.Pump();
