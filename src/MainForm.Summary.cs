@@ -218,12 +218,12 @@ namespace Kakeibo
                 {
                     item = AccountOrder[infoIndex][i];
                 }
-                bool[] hasValue = new bool[AddInfoIncomeTotals[period][infoIndex].GetLength(1)];
+                bool[] hasValue = new bool[AddInfoOutflowTotals[period][infoIndex].GetLength(1)];
                 for (int j = 0; j < hasValue.Length; j++)
                 {
                     for (int k = PendingIndex; k <= PendingCount; k++)
                     {
-                        if (AddInfoIncomeTotals[period][infoIndex][k, j] != 0L)
+                        if (AddInfoOutflowTotals[period][infoIndex][k, j] != 0L)
                         {
                             hasValue[j] = true;
                         }
@@ -252,8 +252,8 @@ namespace Kakeibo
                     }
                     for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
                     {
-                        TotalSheet[k + 2, row].Value = AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
-                        if (AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item] > budget && budget != 0L)
+                        TotalSheet[k + 2, row].Value = AddInfoOutflowTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
+                        if (AddInfoOutflowTotals[period][infoIndex][PendingIndex + k, item] > budget && budget != 0L)
                         {
                             TotalSheet[k + 2, row].Style.ForeColor = ColorNegative;
                         }
@@ -288,12 +288,12 @@ namespace Kakeibo
                 {
                     item = AccountOrder[infoIndex][i];
                 }
-                bool[] hasValue = new bool[AddInfoExpenseTotals[period][infoIndex].GetLength(1)];
+                bool[] hasValue = new bool[AddInfoInflowTotals[period][infoIndex].GetLength(1)];
                 for (int j = 0; j < hasValue.Length; j++)
                 {
                     for (int k = PendingIndex; k <= PendingCount; k++)
                     {
-                        if (AddInfoExpenseTotals[period][infoIndex][k, j] != 0L)
+                        if (AddInfoInflowTotals[period][infoIndex][k, j] != 0L)
                         {
                             hasValue[j] = true;
                         }
@@ -317,7 +317,7 @@ namespace Kakeibo
                     }
                     for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
                     {
-                        TotalSheet[k + 2, row].Value = AddInfoExpenseTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
+                        TotalSheet[k + 2, row].Value = AddInfoInflowTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
                     }
                     AddRowPosition(5 + infoIndex * 2, item);
                     TotalSheet.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
@@ -898,7 +898,7 @@ namespace Kakeibo
                         }
                         for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoExpenseTotals[interval][infoIndex][firstBand + i, entry]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoInflowTotals[interval][infoIndex][firstBand + i, entry]);
                         }
                     }
                     else
@@ -914,7 +914,7 @@ namespace Kakeibo
                         }
                         for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoIncomeTotals[interval][infoIndex][firstBand + i, entry]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoOutflowTotals[interval][infoIndex][firstBand + i, entry]);
                         }
                     }
                     if (LineTotalCheck.Checked)

@@ -328,7 +328,7 @@ namespace Kakeibo
 						outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[period][infoIndex][XSeriesLow + p, column]);
+							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoOutflowTotals[period][infoIndex][XSeriesLow + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -359,7 +359,7 @@ namespace Kakeibo
 						inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[period][infoIndex][XSeriesLow + p, column]);
+							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoInflowTotals[period][infoIndex][XSeriesLow + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -389,7 +389,7 @@ namespace Kakeibo
 					inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[period][infoIndex][XSeriesLow + p, column]);
+						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoInflowTotals[period][infoIndex][XSeriesLow + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -417,7 +417,7 @@ namespace Kakeibo
 					outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[period][infoIndex][XSeriesLow + p, column]);
+						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoOutflowTotals[period][infoIndex][XSeriesLow + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -699,7 +699,7 @@ namespace Kakeibo
 				int infoIndex = PieKindCombo.SelectedIndex - 2;
 				if (PieItemCombo.SelectedIndex == 0)
 				{
-					for (int i = 0; i < AddInfoIncomeTotals[period][infoIndex].GetLength(1); i++)
+					for (int i = 0; i < AddInfoOutflowTotals[period][infoIndex].GetLength(1); i++)
 					{
 						AddInfoTabState.PieSlice outSlice = new AddInfoTabState.PieSlice();
 						outSlice.Color = ColorPalette[i % ColorPalette.Length];
@@ -711,7 +711,7 @@ namespace Kakeibo
 						{
 							outSlice.Name = "(未入力)";
 						}
-						outSlice.Amount = AddInfoIncomeTotals[period][infoIndex][band, i];
+						outSlice.Amount = AddInfoOutflowTotals[period][infoIndex][band, i];
 						if (outSlice.Amount > 0L)
 						{
 							slices.Add(outSlice);
@@ -720,7 +720,7 @@ namespace Kakeibo
 				}
 				else
 				{
-					for (int i = 0; i < AddInfoExpenseTotals[period][infoIndex].GetLength(1); i++)
+					for (int i = 0; i < AddInfoInflowTotals[period][infoIndex].GetLength(1); i++)
 					{
 						AddInfoTabState.PieSlice inSlice = new AddInfoTabState.PieSlice();
 						inSlice.Color = ColorPalette[i % ColorPalette.Length];
@@ -732,7 +732,7 @@ namespace Kakeibo
 						{
 							inSlice.Name = "(未入力)";
 						}
-						inSlice.Amount = AddInfoExpenseTotals[period][infoIndex][band, i];
+						inSlice.Amount = AddInfoInflowTotals[period][infoIndex][band, i];
 						if (inSlice.Amount > 0L)
 						{
 							slices.Add(inSlice);

@@ -55,8 +55,8 @@ namespace Kakeibo
             AccountTotals = new long[7][,];
             CategoryTotals = new long[7][,];
             BalanceMatrix = new long[7][,];
-            AddInfoIncomeTotals = new long[7][][,];
-            AddInfoExpenseTotals = new long[7][][,];
+            AddInfoOutflowTotals = new long[7][][,];
+            AddInfoInflowTotals = new long[7][][,];
 
             #region 1日単位で集計
             RangeStarts[0] = EarliestDate;
@@ -199,12 +199,12 @@ namespace Kakeibo
                 }
             }
 
-            AddInfoIncomeTotals[0] = new long[Ledger.AddInfoData.Count][,];
-            AddInfoExpenseTotals[0] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoOutflowTotals[0] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoInflowTotals[0] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoIncomeTotals[0][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoExpenseTotals[0][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[0][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[0][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
             }
             for (i1 = 0; i1 < Ledger.MoneyData.Count; i1++)
             {
@@ -219,22 +219,22 @@ namespace Kakeibo
                         {
                             if (money.AddInfo[i2] == 32767)
                             {
-                                AddInfoIncomeTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
+                                AddInfoOutflowTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
                             else
                             {
-                                AddInfoIncomeTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
+                                AddInfoOutflowTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
                             }
                         }
                         if (kind == 1 || i2 == 0 && kind == 3)
                         {
                             if (money.AddInfo[i2] == 32767)
                             {
-                                AddInfoExpenseTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
+                                AddInfoInflowTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
                             else
                             {
-                                AddInfoExpenseTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
+                                AddInfoInflowTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
                             }
                         }
                     }
@@ -253,22 +253,22 @@ namespace Kakeibo
                         {
                             if (money.AddInfo[i2] == 32767)
                             {
-                                AddInfoIncomeTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
+                                AddInfoOutflowTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
                             else
                             {
-                                AddInfoIncomeTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
+                                AddInfoOutflowTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
                             }
                         }
                         if (kind == 1 || i2 == 0 && kind == 3)
                         {
                             if (money.AddInfo[i2] == 32767)
                             {
-                                AddInfoExpenseTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
+                                AddInfoInflowTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
                             else
                             {
-                                AddInfoExpenseTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
+                                AddInfoInflowTotals[0][i2][band, money.AddInfo[i2]] += money.Money;
                             }
                         }
                     }
@@ -304,12 +304,12 @@ namespace Kakeibo
             IncomeTotals[1] = new long[dtcnt];
             ExpenseTotals[1] = new long[dtcnt];
             AccountTotals[1] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
-            AddInfoIncomeTotals[1] = new long[Ledger.AddInfoData.Count][,];
-            AddInfoExpenseTotals[1] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoOutflowTotals[1] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoInflowTotals[1] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoIncomeTotals[1][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoExpenseTotals[1][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[1][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[1][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
             }
             //日単位の集計結果を週へ足し込む
             for (i1 = 0; i1 < PeriodStarts[0].Length - 1; i1++)
@@ -326,8 +326,8 @@ namespace Kakeibo
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[1][i2][band, i3] += AddInfoIncomeTotals[0][i2][i1, i3];
-                        AddInfoExpenseTotals[1][i2][band, i3] += AddInfoExpenseTotals[0][i2][i1, i3];
+                        AddInfoOutflowTotals[1][i2][band, i3] += AddInfoOutflowTotals[0][i2][i1, i3];
+                        AddInfoInflowTotals[1][i2][band, i3] += AddInfoInflowTotals[0][i2][i1, i3];
                     }
                 }
             }
@@ -398,12 +398,12 @@ namespace Kakeibo
             IncomeTotals[2] = new long[dtcnt];
             ExpenseTotals[2] = new long[dtcnt];
             AccountTotals[2] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
-            AddInfoIncomeTotals[2] = new long[Ledger.AddInfoData.Count][,];
-            AddInfoExpenseTotals[2] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoOutflowTotals[2] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoInflowTotals[2] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoIncomeTotals[2][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoExpenseTotals[2][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[2][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[2][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
             }
             //日単位の集計結果を月へ足し込む
             for (i1 = 0; i1 < PeriodStarts[0].Length - 1; i1++)
@@ -420,8 +420,8 @@ namespace Kakeibo
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[2][i2][band, i3] += AddInfoIncomeTotals[0][i2][i1, i3];
-                        AddInfoExpenseTotals[2][i2][band, i3] += AddInfoExpenseTotals[0][i2][i1, i3];
+                        AddInfoOutflowTotals[2][i2][band, i3] += AddInfoOutflowTotals[0][i2][i1, i3];
+                        AddInfoInflowTotals[2][i2][band, i3] += AddInfoInflowTotals[0][i2][i1, i3];
                     }
                 }
             }
@@ -490,12 +490,12 @@ namespace Kakeibo
             IncomeTotals[3] = new long[dtcnt];
             ExpenseTotals[3] = new long[dtcnt];
             AccountTotals[3] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
-            AddInfoIncomeTotals[3] = new long[Ledger.AddInfoData.Count][,];
-            AddInfoExpenseTotals[3] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoOutflowTotals[3] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoInflowTotals[3] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoIncomeTotals[3][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoExpenseTotals[3][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[3][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[3][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
             }
             //月単位の集計結果を四半期へ足し込む
             for (i1 = 0; i1 < PeriodStarts[2].Length - 1; i1++)
@@ -512,8 +512,8 @@ namespace Kakeibo
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[3][i2][band, i3] += AddInfoIncomeTotals[2][i2][i1, i3];
-                        AddInfoExpenseTotals[3][i2][band, i3] += AddInfoExpenseTotals[2][i2][i1, i3];
+                        AddInfoOutflowTotals[3][i2][band, i3] += AddInfoOutflowTotals[2][i2][i1, i3];
+                        AddInfoInflowTotals[3][i2][band, i3] += AddInfoInflowTotals[2][i2][i1, i3];
                     }
                 }
             }
@@ -575,12 +575,12 @@ namespace Kakeibo
             IncomeTotals[4] = new long[dtcnt];
             ExpenseTotals[4] = new long[dtcnt];
             AccountTotals[4] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
-            AddInfoIncomeTotals[4] = new long[Ledger.AddInfoData.Count][,];
-            AddInfoExpenseTotals[4] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoOutflowTotals[4] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoInflowTotals[4] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoIncomeTotals[4][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoExpenseTotals[4][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[4][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[4][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
             }
             //四半期単位の集計結果を半期へ足し込む
             for (i1 = 0; i1 < PeriodStarts[3].Length - 1; i1++)
@@ -597,8 +597,8 @@ namespace Kakeibo
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[4][i2][band, i3] += AddInfoIncomeTotals[3][i2][i1, i3];
-                        AddInfoExpenseTotals[4][i2][band, i3] += AddInfoExpenseTotals[3][i2][i1, i3];
+                        AddInfoOutflowTotals[4][i2][band, i3] += AddInfoOutflowTotals[3][i2][i1, i3];
+                        AddInfoInflowTotals[4][i2][band, i3] += AddInfoInflowTotals[3][i2][i1, i3];
                     }
                 }
             }
@@ -653,12 +653,12 @@ namespace Kakeibo
             IncomeTotals[5] = new long[dtcnt];
             ExpenseTotals[5] = new long[dtcnt];
             AccountTotals[5] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
-            AddInfoIncomeTotals[5] = new long[Ledger.AddInfoData.Count][,];
-            AddInfoExpenseTotals[5] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoOutflowTotals[5] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoInflowTotals[5] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoIncomeTotals[5][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoExpenseTotals[5][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[5][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[5][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
             }
             //半期単位の集計結果を年度へ足し込む
             for (i1 = 0; i1 < PeriodStarts[4].Length - 1; i1++)
@@ -675,8 +675,8 @@ namespace Kakeibo
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[5][i2][band, i3] += AddInfoIncomeTotals[4][i2][i1, i3];
-                        AddInfoExpenseTotals[5][i2][band, i3] += AddInfoExpenseTotals[4][i2][i1, i3];
+                        AddInfoOutflowTotals[5][i2][band, i3] += AddInfoOutflowTotals[4][i2][i1, i3];
+                        AddInfoInflowTotals[5][i2][band, i3] += AddInfoInflowTotals[4][i2][i1, i3];
                     }
                 }
             }
@@ -723,12 +723,12 @@ namespace Kakeibo
             IncomeTotals[6] = new long[dtcnt];
             ExpenseTotals[6] = new long[dtcnt];
             AccountTotals[6] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
-            AddInfoIncomeTotals[6] = new long[Ledger.AddInfoData.Count][,];
-            AddInfoExpenseTotals[6] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoOutflowTotals[6] = new long[Ledger.AddInfoData.Count][,];
+            AddInfoInflowTotals[6] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoIncomeTotals[6][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoExpenseTotals[6][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[6][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[6][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
             }
             //年度単位の集計結果を全期間へ足し込む
             for (i1 = 0; i1 < PeriodStarts[5].Length - 1; i1++)
@@ -744,8 +744,8 @@ namespace Kakeibo
                 {
                     for (i3 = 0; i3 < Ledger.AddInfoData[i2].Count + 1; i3++)
                     {
-                        AddInfoIncomeTotals[6][i2][0, i3] += AddInfoIncomeTotals[5][i2][i1, i3];
-                        AddInfoExpenseTotals[6][i2][0, i3] += AddInfoExpenseTotals[5][i2][i1, i3];
+                        AddInfoOutflowTotals[6][i2][0, i3] += AddInfoOutflowTotals[5][i2][i1, i3];
+                        AddInfoInflowTotals[6][i2][0, i3] += AddInfoInflowTotals[5][i2][i1, i3];
                     }
                 }
             }

@@ -625,9 +625,9 @@ namespace Kakeibo
 
         private long[][,] BalanceMatrix;
 
-        private long[][][,] AddInfoIncomeTotals;
+        private long[][][,] AddInfoOutflowTotals;
 
-        private long[][][,] AddInfoExpenseTotals;
+        private long[][][,] AddInfoInflowTotals;
 
         private DateTime[][] PeriodStarts;
 
