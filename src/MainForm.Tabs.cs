@@ -161,25 +161,25 @@ namespace Kakeibo
 				firstDay = Calculator.PeriodCalculator.GetYearStart(firstYear);
 				lastDay = Calculator.PeriodCalculator.GetYearStart(lastYear).AddYears(1).AddDays(-1);
 			}
-			int XSeriesLow = FindDateBand(period, firstDay);
-			int XSeriesHigh = FindDateBand(period, lastDay);
-			if (XSeriesLow == -1)
+			int firstBand = FindDateBand(period, firstDay);
+			int lastBand = FindDateBand(period, lastDay);
+			if (firstBand == -1)
 			{
-				XSeriesLow = 0;
+				firstBand = 0;
 			}
-			if (XSeriesLow == -2)
+			if (firstBand == -2)
 			{
-				XSeriesLow = PeriodStarts[period].Length - 2;
+				firstBand = PeriodStarts[period].Length - 2;
 			}
-			if (XSeriesHigh == -1)
+			if (lastBand == -1)
 			{
-				XSeriesHigh = 0;
+				lastBand = 0;
 			}
-			if (XSeriesHigh == -2)
+			if (lastBand == -2)
 			{
-				XSeriesHigh = PeriodStarts[period].Length - 2;
+				lastBand = PeriodStarts[period].Length - 2;
 			}
-			int pointCount = XSeriesHigh - XSeriesLow + 1;
+			int pointCount = lastBand - firstBand + 1;
 			if (pointCount < 2)
 			{
 				BarChart.DrawEmpty(token, e);
@@ -188,7 +188,7 @@ namespace Kakeibo
 			BarChart.XLabels = new string[pointCount];
 			for (int p = 0; p < pointCount; p++)
 			{
-				BarChart.XLabels[p] = PeriodLabels[period][p + XSeriesLow];
+				BarChart.XLabels[p] = PeriodLabels[period][p + firstBand];
 			}
 			int itemIndex = BarItemCombo.SelectedIndex;
 			List<BalancePanel.ChartSeries> dataSeries = new List<BalancePanel.ChartSeries>();
@@ -213,7 +213,7 @@ namespace Kakeibo
 						accountSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][XSeriesLow + p, column]);
+							accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][firstBand + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -242,7 +242,7 @@ namespace Kakeibo
 					accountSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][XSeriesLow + p, column]);
+						accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][firstBand + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -267,7 +267,7 @@ namespace Kakeibo
 					childSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						childSeries.Points[p] = new BalancePanel.ChartPoint(p, CategoryTotals[period][XSeriesLow + p, childNode]);
+						childSeries.Points[p] = new BalancePanel.ChartPoint(p, CategoryTotals[period][firstBand + p, childNode]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -284,7 +284,7 @@ namespace Kakeibo
 				parentSeries.Points = new BalancePanel.ChartPoint[pointCount];
 				for (int p = 0; p < pointCount; p++)
 				{
-					parentSeries.Points[p] = new BalancePanel.ChartPoint(p, BalanceMatrix[period][XSeriesLow + p, parentNode]);
+					parentSeries.Points[p] = new BalancePanel.ChartPoint(p, BalanceMatrix[period][firstBand + p, parentNode]);
 				}
 				for (int p = 0; p < pointCount; p++)
 				{
@@ -328,7 +328,7 @@ namespace Kakeibo
 						outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoOutflowTotals[period][infoIndex][XSeriesLow + p, column]);
+							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoOutflowTotals[period][infoIndex][firstBand + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -359,7 +359,7 @@ namespace Kakeibo
 						inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoInflowTotals[period][infoIndex][XSeriesLow + p, column]);
+							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoInflowTotals[period][infoIndex][firstBand + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -389,7 +389,7 @@ namespace Kakeibo
 					inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoInflowTotals[period][infoIndex][XSeriesLow + p, column]);
+						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoInflowTotals[period][infoIndex][firstBand + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -417,7 +417,7 @@ namespace Kakeibo
 					outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoOutflowTotals[period][infoIndex][XSeriesLow + p, column]);
+						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoOutflowTotals[period][infoIndex][firstBand + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
