@@ -1071,9 +1071,9 @@ namespace Kakeibo
 		{
 			if (e.KeyCode == Keys.Return)
 			{
-				int x = CategoryCellEditor.SelectionStart;
-				CategoryCellEditor.Text = CategoryCellEditor.Text.Insert(x, "\r\n");
-				CategoryCellEditor.SelectionStart = x + "\r\n".Length;
+				int x = CalendarGridEditor.SelectionStart;
+				CalendarGridEditor.Text = CalendarGridEditor.Text.Insert(x, "\r\n");
+				CalendarGridEditor.SelectionStart = x + "\r\n".Length;
 
 			}
 		}
@@ -1083,7 +1083,7 @@ namespace Kakeibo
 		{
 			// 行高計算中は編集中の値を使う
 			IsHeaderEditing = false;
-			PendingNames[CalendarWeekRow-2] = CategoryCellEditor.Text;
+			PendingNames[CalendarWeekRow-2] = CalendarGridEditor.Text;
 			AutoSizeRow(DiaryRow);
 			IsHeaderEditing = true;
 		}
@@ -1097,13 +1097,13 @@ namespace Kakeibo
 		/// 編集コントロール取得
 		private void OnEditingControlShowing(Object sender, DataGridViewEditingControlShowingEventArgs e)
 		{
-			CategoryCellEditor = (DataGridViewTextBoxEditingControl)e.Control;
-			CategoryCellEditor.ShortcutsEnabled = true;
-			CategoryCellEditor.ContextMenuStrip = EditMenu;
+			CalendarGridEditor = (DataGridViewTextBoxEditingControl)e.Control;
+			CalendarGridEditor.ShortcutsEnabled = true;
+			CalendarGridEditor.ContextMenuStrip = EditMenu;
 
 			// イベントハンドラ登録
-			CategoryCellEditor.PreviewKeyDown += new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
-			CategoryCellEditor.TextChanged += new EventHandler(OnEditorTextChanged);
+			CalendarGridEditor.PreviewKeyDown += new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
+			CalendarGridEditor.TextChanged += new EventHandler(OnEditorTextChanged);
 		}
 
 		/// セル編集開始直前
@@ -1120,8 +1120,8 @@ namespace Kakeibo
 			CalendarGrid[e.ColumnIndex, e.RowIndex].Style = null;
 
 			/// イベントハンドラ登録削除
-			CategoryCellEditor.PreviewKeyDown -= new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
-			CategoryCellEditor.TextChanged -= new EventHandler(OnEditorTextChanged);
+			CalendarGridEditor.PreviewKeyDown -= new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
+			CalendarGridEditor.TextChanged -= new EventHandler(OnEditorTextChanged);
 		}
 
 		/// 表示列の位置、大きさ保存

@@ -96,7 +96,7 @@ namespace Kakeibo
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
-					CategoryCellEditor.Undo();
+					CalendarGridEditor.Undo();
 					return;
 				}
 
@@ -370,7 +370,7 @@ namespace Kakeibo
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
-					CategoryCellEditor.Cut();
+					CalendarGridEditor.Cut();
 				}
 				else
 				{
@@ -593,7 +593,7 @@ namespace Kakeibo
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
-					CopyToClipboard(CategoryCellEditor.SelectedText);
+					CopyToClipboard(CalendarGridEditor.SelectedText);
 				}
 				else
 				{
@@ -999,16 +999,16 @@ namespace Kakeibo
 					{
 						return;
 					}
-					string str = CategoryCellEditor.Text;
+					string str = CalendarGridEditor.Text;
 					string pasteStr = GetClipboardText();
 					if (pasteStr == null)
 					{
 						return;
 					}
-					str = str.Insert(CategoryCellEditor.SelectionStart, pasteStr);
-					int index = CategoryCellEditor.SelectionStart;
-					CategoryCellEditor.Text = str;
-					CategoryCellEditor.SelectionStart = index;
+					str = str.Insert(CalendarGridEditor.SelectionStart, pasteStr);
+					int index = CalendarGridEditor.SelectionStart;
+					CalendarGridEditor.Text = str;
+					CalendarGridEditor.SelectionStart = index;
 					return;
 				}
 

@@ -1080,9 +1080,9 @@ namespace Kakeibo
 		{
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
-				EditingTextBox = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
-				EditingTextBox.ContextMenuStrip = EmptyMenu;
-				EditingTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
+				CategoryGridEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
+				CategoryGridEditor.ContextMenuStrip = EmptyMenu;
+				CategoryGridEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
 			}
 		}
 
@@ -1091,7 +1091,7 @@ namespace Kakeibo
 		{
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
-				EditingTextBox.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
+				CategoryGridEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
 			}
 		}
 
@@ -1113,8 +1113,8 @@ namespace Kakeibo
 			if (CategoryGrid.CurrentCell.ColumnIndex == 3)
 			{
 				e.Handled = true;
-				EditingTextBox.Text = FormatAmountInput(e.KeyChar, EditingTextBox.Text);
-				EditingTextBox.Select(EditingTextBox.Text.Length, 0);
+				CategoryGridEditor.Text = FormatAmountInput(e.KeyChar, CategoryGridEditor.Text);
+				CategoryGridEditor.Select(CategoryGridEditor.Text.Length, 0);
 			}
 		}
 
@@ -1469,9 +1469,9 @@ namespace Kakeibo
 		{
 			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
-				NameEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
-				NameEditor.ContextMenuStrip = EmptyMenu;
-				NameEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
+				AddInfoSheetEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
+				AddInfoSheetEditor.ContextMenuStrip = EmptyMenu;
+				AddInfoSheetEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
 			}
 		}
 
@@ -1479,7 +1479,7 @@ namespace Kakeibo
 		{
 			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
-				NameEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
+				AddInfoSheetEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
 			}
 		}
 
@@ -1500,8 +1500,8 @@ namespace Kakeibo
 			if (AddInfoSheet.CurrentCell.ColumnIndex == 3)
 			{
 				e.Handled = true;
-				NameEditor.Text = FormatAmountInput(e.KeyChar, NameEditor.Text);
-				NameEditor.Select(NameEditor.Text.Length, 0);
+				AddInfoSheetEditor.Text = FormatAmountInput(e.KeyChar, AddInfoSheetEditor.Text);
+				AddInfoSheetEditor.Select(AddInfoSheetEditor.Text.Length, 0);
 			}
 		}
 

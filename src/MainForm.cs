@@ -569,7 +569,7 @@ namespace Kakeibo
 
         private int DiaryRow;
 
-        public DataGridViewTextBoxEditingControl CategoryCellEditor;
+        public DataGridViewTextBoxEditingControl CalendarGridEditor;
 
         private bool IsHeaderEditing;
 
@@ -601,11 +601,11 @@ namespace Kakeibo
 
         public bool GridUpdating;
 
-        public DataGridViewTextBoxEditingControl EditingTextBox;
+        public DataGridViewTextBoxEditingControl CategoryGridEditor;
 
         public bool IsEditorOpen;
 
-        public DataGridViewTextBoxEditingControl NameEditor;
+        public DataGridViewTextBoxEditingControl AddInfoSheetEditor;
 
         private bool IsNameEditing;
 

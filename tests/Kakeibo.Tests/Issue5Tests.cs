@@ -75,7 +75,7 @@ namespace Kakeibo.Tests
         {
             form.CalendarGrid.CurrentCell = form.CalendarGrid[2, row];
             form.CalendarGrid.BeginEdit(false);
-            form.CategoryCellEditor.Text = text;
+            form.CalendarGridEditor.Text = text;
             form.CalendarGrid.EndEdit();
             Ui.Pump();
         }
