@@ -131,7 +131,7 @@ namespace Kakeibo
 			if (wasEnabled == false) return;
 
 			ClearAllShortcuts();
-			FooterPanelView.ShowDialog();
+			AboutDialog.ShowDialog();
 			RefreshShortcuts();
 		}
 
@@ -255,11 +255,11 @@ namespace Kakeibo
 			// カーソルの値を取得
 			if (LastMonthShort == Int16.MaxValue)
 			{
-				Entries.ItemListBox.SelectedIndex = Entries.ItemListBox.Items.Count > 0 ? 0 : -1;
+				ItemListDialog.ItemListBox.SelectedIndex = ItemListDialog.ItemListBox.Items.Count > 0 ? 0 : -1;
 			}
 			else
 			{
-				Entries.ItemListBox.SelectedIndex = GroupedYears[DayIndex][LastMonthShort];
+				ItemListDialog.ItemListBox.SelectedIndex = GroupedYears[DayIndex][LastMonthShort];
 			}
 
 			// 表示位置を取得して移動
@@ -267,39 +267,39 @@ namespace Kakeibo
 			Point screen = MoneyGrid.PointToScreen(
 					new Point(currentBounds.X, currentBounds.Y + currentBounds.Height));
 			// 横幅に合わせて調整
-			if (screen.X + Entries.Width > Screen.PrimaryScreen.WorkingArea.Width)
+			if (screen.X + ItemListDialog.Width > Screen.PrimaryScreen.WorkingArea.Width)
 			{
-				screen.X = Screen.PrimaryScreen.WorkingArea.Width - Entries.Width;
+				screen.X = Screen.PrimaryScreen.WorkingArea.Width - ItemListDialog.Width;
 			}
 			// 縦の長さに合わせて調整
-			if (screen.Y + Entries.Height > Screen.PrimaryScreen.WorkingArea.Height)
+			if (screen.Y + ItemListDialog.Height > Screen.PrimaryScreen.WorkingArea.Height)
 			{
-				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - Entries.Height;
+				screen.Y = Screen.PrimaryScreen.WorkingArea.Height - ItemListDialog.Height;
 			}
-			Entries.Location = new Point(screen.X, screen.Y);
+			ItemListDialog.Location = new Point(screen.X, screen.Y);
 
 			if (DayIndex == 0)
 			{
-				Entries.ItemMenu.Items[0].Text = "新しい口座を作る";
-				Entries.ItemMenu.Items[1].Text = "選択している口座を削除する";
-				Entries.ItemMenu.Items[2].Text = "口座名を変更する";
+				ItemListDialog.ItemMenu.Items[0].Text = "新しい口座を作る";
+				ItemListDialog.ItemMenu.Items[1].Text = "選択している口座を削除する";
+				ItemListDialog.ItemMenu.Items[2].Text = "口座名を変更する";
 			}
 			else
 			{
-				Entries.ItemMenu.Items[0].Text = "新しい費目を作る";
-				Entries.ItemMenu.Items[1].Text = "選択している費目を削除する";
-				Entries.ItemMenu.Items[2].Text = "費目名を変更する";
+				ItemListDialog.ItemMenu.Items[0].Text = "新しい費目を作る";
+				ItemListDialog.ItemMenu.Items[1].Text = "選択している費目を削除する";
+				ItemListDialog.ItemMenu.Items[2].Text = "費目名を変更する";
 			}
 
 			// 表示
 			ClearAllShortcuts();
-			Entries.ShowDialog();
+			ItemListDialog.ShowDialog();
 			RefreshShortcuts();
 
 			/// 画面上の値を反映
-			if (Entries.SelectedItem != Int16.MaxValue)
+			if (ItemListDialog.SelectedItem != Int16.MaxValue)
 			{
-				LastMonthShort = Entries.SelectedItem;
+				LastMonthShort = ItemListDialog.SelectedItem;
 			}
 			if (LastMonthShort == Int16.MaxValue)
 			{
@@ -401,7 +401,7 @@ namespace Kakeibo
 				{
 					// 日付順
 					case 0:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByDate);
 						// 前の状態を記憶
@@ -410,7 +410,7 @@ namespace Kakeibo
 
 					// 分類順
 					case 1:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByCategory);
 						// 前の状態を記憶
@@ -419,7 +419,7 @@ namespace Kakeibo
 
 					// 加額順
 					case 2:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByMoneyWithKindFirst);
 						// 前の状態を記憶
@@ -428,7 +428,7 @@ namespace Kakeibo
 
 					// 減額順
 					case 3:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByMoneyWithKindLast);
 						// 前の状態を記憶
@@ -437,7 +437,7 @@ namespace Kakeibo
 
 					// メモ順
 					case 4:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						Ledger.MoneyData.Sort(CompareByMemo);
 						// 前の状態を記憶
@@ -450,7 +450,7 @@ namespace Kakeibo
 
 					// 項目別詳細順
 					default:
-						ClipboardHasCells = true;
+						StartsEdit = true;
 						RecordMoneyChange(null, LastSortKey);
 						/// 項目ページと列の関係づけをして、それでソート
 						InstanceCount = e.ColumnIndex - 6;
@@ -820,13 +820,13 @@ namespace Kakeibo
 			/// 編集中カレントセルの色を変える
 			if (CalendarWeekRow == 1)
 			{
-				if (ColumnHidden[DiaryRow+25567])
+				if (IsHoliday[DiaryRow+25567])
 				{
-					CalendarGrid.CurrentCell.Style = CellStyleExpense;
+					CalendarGrid.CurrentCell.Style = CellStyleSundayWrap;
 				}
 				else if (DiaryRow % 7 == 0)
 				{
-					CalendarGrid.CurrentCell.Style = CellStyleSaving;
+					CalendarGrid.CurrentCell.Style = CellStyleSaturdayWrap;
 				}
 				else
 				{
@@ -862,13 +862,13 @@ namespace Kakeibo
 			/// 編集終了後カレントセルの色を戻す
 			if (CalendarWeekRow == 1)
 			{
-				if (ColumnHidden[DiaryRow+25567])
+				if (IsHoliday[DiaryRow+25567])
 				{
-					CalendarGrid.CurrentCell.Style = CellStyleIncome;
+					CalendarGrid.CurrentCell.Style = CellStyleSunday;
 				}
 				else if (DiaryRow % 7 == 0)
 				{
-					CalendarGrid.CurrentCell.Style = CellStyleTransfer;
+					CalendarGrid.CurrentCell.Style = CellStyleSaturday;
 				}
 				else
 				{
@@ -905,9 +905,9 @@ namespace Kakeibo
 			if (e.ColumnIndex == 1)
 			{
 				string label = CalendarStartDate.AddDays(e.RowIndex).ToString(DateFormat, Culture);
-				if (LabelsShort[e.RowIndex+25567] != null)
+				if (HolidayNames[e.RowIndex+25567] != null)
 				{
-					label += " " + LabelsShort[e.RowIndex+25567];
+					label += " " + HolidayNames[e.RowIndex+25567];
 				}
 				e.Value = label;
 				return;
@@ -1071,9 +1071,9 @@ namespace Kakeibo
 		{
 			if (e.KeyCode == Keys.Return)
 			{
-				int caret = CategoryCellEditor.SelectionStart;
-				CategoryCellEditor.Text = CategoryCellEditor.Text.Insert(caret, "\r\n");
-				CategoryCellEditor.SelectionStart = caret + "\r\n".Length;
+				int caret = CalendarGridEditor.SelectionStart;
+				CalendarGridEditor.Text = CalendarGridEditor.Text.Insert(caret, "\r\n");
+				CalendarGridEditor.SelectionStart = caret + "\r\n".Length;
 
 			}
 		}
@@ -1083,7 +1083,7 @@ namespace Kakeibo
 		{
 			// 行高計算中は編集中の値を使う
 			IsHeaderEditing = false;
-			PendingNames[CalendarWeekRow-2] = CategoryCellEditor.Text;
+			PendingNames[CalendarWeekRow-2] = CalendarGridEditor.Text;
 			AutoSizeRow(DiaryRow);
 			IsHeaderEditing = true;
 		}
@@ -1097,13 +1097,13 @@ namespace Kakeibo
 		/// 編集コントロール取得
 		private void OnEditingControlShowing(Object sender, DataGridViewEditingControlShowingEventArgs e)
 		{
-			CategoryCellEditor = (DataGridViewTextBoxEditingControl)e.Control;
-			CategoryCellEditor.ShortcutsEnabled = true;
-			CategoryCellEditor.ContextMenuStrip = EditMenu;
+			CalendarGridEditor = (DataGridViewTextBoxEditingControl)e.Control;
+			CalendarGridEditor.ShortcutsEnabled = true;
+			CalendarGridEditor.ContextMenuStrip = EditMenu;
 
 			// イベントハンドラ登録
-			CategoryCellEditor.PreviewKeyDown += new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
-			CategoryCellEditor.TextChanged += new EventHandler(OnEditorTextChanged);
+			CalendarGridEditor.PreviewKeyDown += new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
+			CalendarGridEditor.TextChanged += new EventHandler(OnEditorTextChanged);
 		}
 
 		/// セル編集開始直前
@@ -1120,8 +1120,8 @@ namespace Kakeibo
 			CalendarGrid[e.ColumnIndex, e.RowIndex].Style = null;
 
 			/// イベントハンドラ登録削除
-			CategoryCellEditor.PreviewKeyDown -= new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
-			CategoryCellEditor.TextChanged -= new EventHandler(OnEditorTextChanged);
+			CalendarGridEditor.PreviewKeyDown -= new PreviewKeyDownEventHandler(OnEditorPreviewKeyDown);
+			CalendarGridEditor.TextChanged -= new EventHandler(OnEditorTextChanged);
 		}
 
 		/// 表示列の位置、大きさ保存
@@ -1190,24 +1190,24 @@ namespace Kakeibo
 		private void OnPaintDeferredUpdates(Object sender, PaintEventArgs e)
 		{
 			/// 保留中の更新をここで処理する
-			if (GridLoaded)
+			if (TotalsPending)
 			{
 				RecalculateTotals();
-				GridLoaded = false;
+				TotalsPending = false;
 			}
 
-			if (SummaryLoaded)
+			if (YearMonthChoicesPending)
 			{
 				// 入力コントロールの選択リストを表示
 				InitializeYearMonthChoices();
-				SummaryLoaded = false;
+				YearMonthChoicesPending = false;
 			}
 
-			if (DailyLoaded)
+			if (CalendarGridPending)
 			{
 				// 集計表を表示
 				RebuildSummaryGrid();
-				DailyLoaded = false;
+				CalendarGridPending = false;
 			}
 		}
 

@@ -296,15 +296,15 @@ namespace Kakeibo {
 				result = "";
 			}
 
-			if (ConvertToUpper == false) {  // 大小区別
+			if (SearchCaseSensitive == false) {  // 大小区別
 				result = result.ToUpper();  // 2006/4/28 大文字小文字
 			}
 
-			if (ConvertToWide == false) {  // 全角半角
+			if (SearchWidthSensitive == false) {  // 全角半角
 				result = Strings.StrConv(result, VbStrConv.Wide, 0);
 			}
 
-			if (ConvertToHiragana == false) {  // カナ
+			if (SearchKanaSensitive == false) {  // カナ
 				result = Strings.StrConv(result, VbStrConv.Hiragana, 0);
 			}
 
@@ -335,7 +335,7 @@ namespace Kakeibo {
 					int infoIndex;
 					switch (column) {
 						case 1:  // 分類欄
-							if (IsDragging == true && data.Category != Int16.MaxValue) {
+							if (SearchAllFields == true && data.Category != Int16.MaxValue) {
 								if (NormalizeText(Ledger.CategoryNode[data.Category].Text).IndexOf(searchText) != -1) {
 									found = true;
 								}
@@ -353,7 +353,7 @@ namespace Kakeibo {
 							break;
 						default:  // 加算項目欄
 							infoIndex = column - 6;
-							if (IsDragging == true && data.AddInfo[infoIndex] != Int16.MaxValue) {
+							if (SearchAllFields == true && data.AddInfo[infoIndex] != Int16.MaxValue) {
 								if (NormalizeText(Ledger.AddInfoList[infoIndex][data.AddInfo[infoIndex]]).IndexOf(searchText) != -1) {
 									found = true;
 								}
@@ -483,9 +483,9 @@ namespace Kakeibo {
 
 			CommitPendingEdit();
 			ClearAllShortcuts();
-			Categories.ShowDialog();
+			TransferDialog.ShowDialog();
 			RefreshShortcuts();
-			if (Categories.FromAccount == -1) {
+			if (TransferDialog.FromAccount == -1) {
 				return;
 			}
 
@@ -502,18 +502,18 @@ namespace Kakeibo {
 				RemoveMoneyRecord(Ledger.MoneyData.Count - 1);
 			}
 
-			ClipboardHasCells = true;  // 変更フラグをオン
+			StartsEdit = true;  // 変更フラグをオン
 						 //   貸借
 			ClassMoneyData data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks);
 			data.Category = 2;
-			data.Money = Categories.Amount;
-			data.AddInfo[0] = (short)Categories.FromAccount;
+			data.Money = TransferDialog.Amount;
+			data.AddInfo[0] = (short)TransferDialog.FromAccount;
 			InsertMoneyData(data, -1, false, true, false);
 			//   借貸
 			data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks + 1);
 			data.Category = 3;
-			data.Money = Categories.Amount;
-			data.AddInfo[0] = (short)Categories.ToAccount;
+			data.Money = TransferDialog.Amount;
+			data.AddInfo[0] = (short)TransferDialog.ToAccount;
 			InsertMoneyData(data, -1, true, true, true);
 
 			MarkChangedAndLog("", false, true);
@@ -549,18 +549,18 @@ namespace Kakeibo {
 
 			CommitPendingEdit();
 			ClearAllShortcuts();
-			AddEntryDialog.ShowDialog();
+			AdjustBalanceDialog.ShowDialog();
 			RefreshShortcuts();
-			if (AddEntryDialog.IsCanceled == true) {
+			if (AdjustBalanceDialog.IsCanceled == true) {
 				return;
 			}
 			RemoveMoneyRecord(Ledger.MoneyData.Count - 1);  // 記入するスペースを作る
 
-			ClipboardHasCells = true;  // 変更フラグをオン
+			StartsEdit = true;  // 変更フラグをオン
 			ClassMoneyData data = CreateMoneyEntry(entryDate, DateTime.Now.Ticks);
-			data.Category = (short)AddEntryDialog.Category;
-			data.Money = AddEntryDialog.Money;
-			data.AddInfo[0] = (short)AddEntryDialog.Account;
+			data.Category = (short)AdjustBalanceDialog.Category;
+			data.Money = AdjustBalanceDialog.Money;
+			data.AddInfo[0] = (short)AdjustBalanceDialog.Account;
 			InsertMoneyData(data, -1, true, true, true);
 
 			MoneyGrid.Refresh();
@@ -691,7 +691,7 @@ namespace Kakeibo {
 				for (int j = 0; j < targetRows.Count; j++) {
 					sum += Ledger.MoneyData[targetRows[j]].Money;
 				}
-				ClipboardHasCells = true;  // 変更フラグをオン
+				StartsEdit = true;  // 変更フラグをオン
 				RecordMoneyChange(Ledger.MoneyData[currentRow], 0);
 				current.Money = (long)Math.Floor(sum * 0.05);
 				if (current.Category == Int16.MaxValue) {
@@ -710,7 +710,7 @@ namespace Kakeibo {
 				return;
 			}
 
-			ClipboardHasCells = true;  // 変更フラグをオン
+			StartsEdit = true;  // 変更フラグをオン
 			for (int k = 0; k < targetRows.Count; k++) {
 				RecordMoneyChange(Ledger.MoneyData[targetRows[k]], 0);
 				Ledger.MoneyData[targetRows[k]].Money = (long)Math.Floor(Ledger.MoneyData[targetRows[k]].Money * 1.05);
@@ -764,16 +764,16 @@ namespace Kakeibo {
 
 			if (MainTabs.SelectedIndex == 0 || MainTabs.SelectedIndex == 2 || MainTabs.SelectedIndex == 3) {  // 収支データ一覧・集計グラフ・推移グラフ
 				ClearAllShortcuts();
-				CategoryPanelView.ShowDialog();
+				FilterDialog.ShowDialog();
 				RefreshShortcuts();
-				if (CategoryPanelView.IsAccepted == false) {
+				if (FilterDialog.IsAccepted == false) {
 					return;
 				}
 
-				if (CategoryPanelView.IsFilterOn == true) {
+				if (FilterDialog.IsFilterOn == true) {
 					int column = MoneyGrid.CurrentCell.ColumnIndex;
 					long tick = Ledger.MoneyData[MoneyGrid.CurrentCell.RowIndex].Tick;
-					FilterRecords(CategoryPanelView.FromDate, CategoryPanelView.ToDate, CategoryPanelView.MaxMoney, CategoryPanelView.MinMoney, CategoryPanelView.Category, CategoryPanelView.MemoText, CategoryPanelView.AddInfoFilter, -1);
+					FilterRecords(FilterDialog.FromDate, FilterDialog.ToDate, FilterDialog.MaxMoney, FilterDialog.MinMoney, FilterDialog.Category, FilterDialog.MemoText, FilterDialog.AddInfoFilter, -1);
 
 					if (Ledger.MoneyData.Count == 0) {
 						RestoreFilteredRecords();  // 未記入行なしで該当なしの場合
@@ -1087,7 +1087,7 @@ namespace Kakeibo {
 			ClickedDate = date;
 			LastCloseTime = date;
 
-			ClipboardHasCells = true;  // 変更フラグをオン
+			StartsEdit = true;  // 変更フラグをオン
 
 			long tick = DateTime.Now.Ticks;
 			DateTime entryDate;

@@ -96,7 +96,7 @@ namespace Kakeibo
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
-					CategoryCellEditor.Undo();
+					CalendarGridEditor.Undo();
 					return;
 				}
 
@@ -146,7 +146,7 @@ namespace Kakeibo
 					return;
 				}
 
-				ClipboardHasCells = true;
+				StartsEdit = true;
 				foreach (DataGridViewCell cell in MoneyGrid.SelectedCells)
 				{
 					int row = cell.RowIndex;
@@ -277,7 +277,7 @@ namespace Kakeibo
 						rows.Add(new List<string>());
 					}
 
-					ClipboardHasCells = true;
+					StartsEdit = true;
 					for (int row = firstR; row <= lastR; row++)
 					{
 						ClassMoneyData money = (ClassMoneyData)Ledger.MoneyData[row].Clone();
@@ -370,7 +370,7 @@ namespace Kakeibo
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
-					CategoryCellEditor.Cut();
+					CalendarGridEditor.Cut();
 				}
 				else
 				{
@@ -593,7 +593,7 @@ namespace Kakeibo
 			{
 				if (CalendarGrid.IsCurrentCellInEditMode)
 				{
-					CopyToClipboard(CategoryCellEditor.SelectedText);
+					CopyToClipboard(CalendarGridEditor.SelectedText);
 				}
 				else
 				{
@@ -724,17 +724,17 @@ namespace Kakeibo
 
 			if (MainTabs.SelectedIndex == 3)
 			{
-				if (GraphTabs.SelectedIndex == 0 && AccountPanelView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountPanelView.Canvas))
+				if (GraphTabs.SelectedIndex == 0 && LineChart.Canvas != null && !ClipboardNative.CopyImage(this.Handle, LineChart.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}
 
-				if (GraphTabs.SelectedIndex == 1 && AccountTreeView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountTreeView.Canvas))
+				if (GraphTabs.SelectedIndex == 1 && BarChart.Canvas != null && !ClipboardNative.CopyImage(this.Handle, BarChart.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}
 
-				if (GraphTabs.SelectedIndex == 2 && AccountListView.Canvas != null && !ClipboardNative.CopyImage(this.Handle, AccountListView.Canvas))
+				if (GraphTabs.SelectedIndex == 2 && PieChart.Canvas != null && !ClipboardNative.CopyImage(this.Handle, PieChart.Canvas))
 				{
 					MessageDialogs.ShowError("クリップボードへのアクセスに失敗しました。");
 				}
@@ -828,7 +828,7 @@ namespace Kakeibo
 						columnIndex[ColumnDefinitions[i].Order] = i;
 					}
 
-					ClipboardHasCells = true;
+					StartsEdit = true;
 					long tick = DateTime.Now.Ticks;
 					while (lastR - firstR + 1 < rows.Count)
 					{
@@ -999,16 +999,16 @@ namespace Kakeibo
 					{
 						return;
 					}
-					string str = CategoryCellEditor.Text;
+					string str = CalendarGridEditor.Text;
 					string pasteStr = GetClipboardText();
 					if (pasteStr == null)
 					{
 						return;
 					}
-					str = str.Insert(CategoryCellEditor.SelectionStart, pasteStr);
-					int index = CategoryCellEditor.SelectionStart;
-					CategoryCellEditor.Text = str;
-					CategoryCellEditor.SelectionStart = index;
+					str = str.Insert(CalendarGridEditor.SelectionStart, pasteStr);
+					int index = CalendarGridEditor.SelectionStart;
+					CalendarGridEditor.Text = str;
+					CalendarGridEditor.SelectionStart = index;
 					return;
 				}
 
@@ -1161,7 +1161,7 @@ namespace Kakeibo
 					return;
 				}
 
-				ClipboardHasCells = true;
+				StartsEdit = true;
 				for (int i = 0; i < rows.Count; i++)
 				{
 					ActiveRow = rows[i].Index;  // 元に戻す時は削除した位置へ
@@ -1221,7 +1221,7 @@ namespace Kakeibo
 					}
 				}
 
-				ClipboardHasCells = true;
+				StartsEdit = true;
 				int column = MoneyGrid.CurrentCell.ColumnIndex;
 				int currentRow = MoneyGrid.CurrentCell.RowIndex;
 
@@ -1262,7 +1262,7 @@ namespace Kakeibo
 
 			CommitPendingEdit();
 
-			ClipboardHasCells = true;
+			StartsEdit = true;
 
 			RecordMoneyChange(null, LastSortKey);
 			LastSortKey = -60;
@@ -1314,7 +1314,7 @@ namespace Kakeibo
 
 			CommitPendingEdit();
 
-			ClipboardHasCells = true;
+			StartsEdit = true;
 
 			RecordMoneyChange(null, LastSortKey);
 			LastSortKey = 60;

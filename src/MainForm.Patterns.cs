@@ -22,7 +22,7 @@ namespace Kakeibo
             pattern.Ticks = DateTime.Now.Ticks;
             for (int i = 0; i < Ledger.AddInfoList.Count; i++)
             {
-                pattern.AddInfo.Add(32767);
+                pattern.AddInfo.Add(Int16.MaxValue);
             }
 
             DisplayInputPattern();
@@ -160,12 +160,12 @@ namespace Kakeibo
                 PatternSheet.Rows.Add();
                 PatternSheet[0, j].Value = pattern.Name;
                 PatternSheet[1, j].Value = FormatRepeatDay(pattern.RepeatDay);
-                PatternSheet[2, j].Value = pattern.Category == 32767 ? " " : Ledger.CategoryNode[pattern.Category].Text;
+                PatternSheet[2, j].Value = pattern.Category == Int16.MaxValue ? " " : Ledger.CategoryNode[pattern.Category].Text;
                 PatternSheet[3, j].Value = pattern.Money == long.MaxValue ? "" : pattern.Money.ToString("N0");
                 PatternSheet[4, j].Value = pattern.Memo;
                 for (int i = 0; i < pattern.AddInfo.Count && i < Ledger.AddInfoList.Count; i++)
                 {
-                    PatternSheet[i + 5, j].Value = pattern.AddInfo[i] == 32767 ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
+                    PatternSheet[i + 5, j].Value = pattern.AddInfo[i] == Int16.MaxValue ? " " : Ledger.AddInfoList[i][pattern.AddInfo[i]];
                 }
             }
 
@@ -224,7 +224,7 @@ namespace Kakeibo
                 //「変更なし」選択時は、特殊な分類番号をあてがう
                 if (newValue == " ")
                 {
-                    InputPatterns[rowIdx].Category = 32767;
+                    InputPatterns[rowIdx].Category = Int16.MaxValue;
 
                 }
                 else
@@ -268,7 +268,7 @@ namespace Kakeibo
                 //「変更なし」選択時は、特殊な分類番号をあてがう
                 if (newValue == " ")
                 {
-                    InputPatterns[rowIdx].AddInfo[AddInfoNum] = 32767;
+                    InputPatterns[rowIdx].AddInfo[AddInfoNum] = Int16.MaxValue;
                 }
                 else
                 {
@@ -468,20 +468,20 @@ namespace Kakeibo
             Ledger.MoneyData.Clear();
 
             //オプション設定//
-            AppName = "こむぎの家計簿";
-            CreatedVersion = "1.00";
-            SavedVersion = "1.19";
+            AppName = AppTitle;
+            CreatedVersion = VersionOld;
+            SavedVersion = VersionCurrent;
             DateFormat = "yy/MM/dd(ddd)";
             CheckedCategory = Int16.MaxValue;
             AutoFitColumns = false;
             AutoFitMemoColumn = false;
             BackupFolder = "";
             BackupGenerations = 10;
-            ShowTotals = false;
+            OpenListWhenEmpty = false;
             AutoCompleteEnabled = true;
             ImeOn = true;
             StartDate = BaseDate;
-            IsExporting = false;
+            TabSkipsFilledCells = false;
 
             ColumnDefinitions = new List<ClassColumnData>();
             ColumnDefinitions.Add(new ClassColumnData("日付", 100, 1, true));
@@ -501,10 +501,10 @@ namespace Kakeibo
             CategoryColumns.Add(new ClassColumnData("日記", 300, 1, false));
 
             TrimDiary = true;
-            ConvertToUpper = false;
-            ConvertToWide = false;
-            ConvertToHiragana = false;
-            RecentFiles = new List<string>();
+            SearchCaseSensitive = false;
+            SearchWidthSensitive = false;
+            SearchKanaSensitive = false;
+            SearchHistory = new List<string>();
             RemoveEmptyRowsOnSave = true;
             DiaryNoticeDays = 0;
             WeekStartDay = 0;
@@ -513,7 +513,7 @@ namespace Kakeibo
             CursorRow = 0;
             CursorColumn = 0;
             MousePosition = Location;
-            IsDragging = true;
+            SearchAllFields = true;
             ShortcutFromName = true;
 
             //入力テンプレート//
@@ -551,26 +551,26 @@ namespace Kakeibo
             ShowCashBalance = false;
             ShowTotalBalance = true;
             ExcludeFuture = true;
-            ExportFormat = 0;
-            IsFirstRun = false;
-            IsSaving = false;
-            IsLoading = true;
-            HasChanges = true;
-            HasErrors = true;
-            CellFlags = null;
-            FirstVisibleRow = -1;
-            LastVisibleRow = -1;
-            SavedToMonth = -1;
-            SavedViewIndex = -1;
-            IsMultiSelect = false;
-            IsSingleSelect = true;
-            IdCounter = -1;
-            MinWidth = -1;
-            EndMonthIndex = -1;
-            DefaultHeight = -1;
+            GraphTabIndex = 0;
+            LineTotalChecked = false;
+            LineBudgetChecked = false;
+            LineMarkerChecked = true;
+            LineXScaleChecked = true;
+            LineYScaleChecked = true;
+            LineItemChecks = null;
+            LinePeriodIndex = -1;
+            LineStartIndex = -1;
+            LineEndIndex = -1;
+            LineKindIndex = -1;
+            BarTotalChecked = false;
+            BarYScaleChecked = true;
+            BarPeriodIndex = -1;
+            BarStartIndex = -1;
+            BarEndIndex = -1;
+            BarKindIndex = -1;
             BarItemSelections = null;
-            GroupTypeIndex = -1;
-            GroupIndex = -1;
+            PiePeriodIndex = -1;
+            PieKindIndex = -1;
             PiePeriodSelections = null;
             PieItemSelections = null;
 
@@ -622,7 +622,7 @@ namespace Kakeibo
             CategoryColumnWidths[1] = 100;
             CategoryColumnWidths[2] = 120;
             CategoryColumnWidths[3] = 100;
-            CurrentMonth = 200;
+            CalcBoxWidth = 200;
             AccountColumnWidths = new int[4];
             AccountColumnWidths[0] = 150;
             AccountColumnWidths[1] = 100;
@@ -667,9 +667,9 @@ namespace Kakeibo
             UseEraYear = false;
             JapaneseWeekdays = true;
             ColorDiaryMark = Color.GreenYellow;
-            WindowSize = new Size(120, 100);
-            YearFrom = 130;
-            YearTo = 130;
+            ItemListSize = new Size(120, 100);
+            CategorySplitterDistance = 130;
+            AccountSplitterDistance = 130;
             DrawDateDividers = false;
             FadeRepeatedDates = true;
             ColorNegative = Color.Red;
@@ -740,8 +740,8 @@ namespace Kakeibo
         public void ApplyLayout()
         {
             Size = GridSize;
-            CategorySplitter.SplitterDistance = YearFrom;
-            AccountSplitter.SplitterDistance = YearTo;
+            CategorySplitter.SplitterDistance = CategorySplitterDistance;
+            AccountSplitter.SplitterDistance = AccountSplitterDistance;
 
             StatusLabel.Font = new Font(BaseFont.FontFamily, 11F);
 
@@ -771,19 +771,19 @@ namespace Kakeibo
                 OpacityPercent = 40; //読めないので
             }
             double opacity = OpacityPercent / 100.0;
-            Entries.Opacity = opacity;
-            AddEntryDialog.Opacity = opacity;
+            ItemListDialog.Opacity = opacity;
+            AdjustBalanceDialog.Opacity = opacity;
             CalcBox.Opacity = opacity;
             CalendarDialog.Opacity = opacity;
             CategoryTreeDialog.Opacity = opacity;
             ConfigDialog.Opacity = opacity;
-            CategoryView.Opacity = opacity;
-            CategoryPanelView.Opacity = opacity;
+            CreditDialog.Opacity = opacity;
+            FilterDialog.Opacity = opacity;
             KeyMap.Opacity = opacity;
-            Categories.Opacity = opacity;
+            TransferDialog.Opacity = opacity;
             RepeatDayDialog.Opacity = opacity;
             SearchPanel.Opacity = opacity;
-            FooterPanelView.Opacity = opacity;
+            AboutDialog.Opacity = opacity;
             Opacity = opacity;
 
             //メニューの設定
@@ -855,8 +855,8 @@ namespace Kakeibo
             MoneyGrid.RowTemplate.DefaultCellStyle.SelectionForeColor = ColorText;
             MoneyGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = ColorSelectedBack;
 
-            CellStyleHeader.ForeColor = ColorRepeatedDate;
-            CellStyleHeader.SelectionForeColor = ColorRepeatedDate;
+            CellStyleRepeatedDate.ForeColor = ColorRepeatedDate;
+            CellStyleRepeatedDate.SelectionForeColor = ColorRepeatedDate;
 
             CellStyleDefault.ForeColor = ColorText;
             CellStyleDefault.SelectionForeColor = ColorText;
@@ -867,17 +867,17 @@ namespace Kakeibo
             CellStyleAlternate = CellStyleSelected.Clone();
             CellStyleAlternate.WrapMode = DataGridViewTriState.True;
 
-            CellStyleIncome.ForeColor = ColorSunday;
-            CellStyleIncome.SelectionForeColor = ColorSunday;
+            CellStyleSunday.ForeColor = ColorSunday;
+            CellStyleSunday.SelectionForeColor = ColorSunday;
 
-            CellStyleExpense = CellStyleIncome.Clone();
-            CellStyleExpense.WrapMode = DataGridViewTriState.True;
+            CellStyleSundayWrap = CellStyleSunday.Clone();
+            CellStyleSundayWrap.WrapMode = DataGridViewTriState.True;
 
-            CellStyleTransfer.ForeColor = ColorSaturday;
-            CellStyleTransfer.SelectionForeColor = ColorSaturday;
+            CellStyleSaturday.ForeColor = ColorSaturday;
+            CellStyleSaturday.SelectionForeColor = ColorSaturday;
 
-            CellStyleSaving = CellStyleTransfer.Clone();
-            CellStyleSaving.WrapMode = DataGridViewTriState.True;
+            CellStyleSaturdayWrap = CellStyleSaturday.Clone();
+            CellStyleSaturdayWrap.WrapMode = DataGridViewTriState.True;
 
             CellStyleWarning.ForeColor = ColorText;
             CellStyleWarning.BackColor = ColorSelectedBack;
@@ -1021,8 +1021,8 @@ namespace Kakeibo
                 Ledger.CategoryNode[i].SelectedImageIndex = CategoryKinds[i];
             }
 
-            Entries.Size = WindowSize;
-            Entries.ItemListBox.Font = BaseFont;
+            ItemListDialog.Size = ItemListSize;
+            ItemListDialog.ItemListBox.Font = BaseFont;
 
             //検索欄
             AddInfoTextBox.Left = 2;
@@ -1030,7 +1030,7 @@ namespace Kakeibo
             AddInfoTextBox.Width = AddInfoList.ClientSize.Width;
             AddInfoTextBox.Height = BaseFont.Height;
 
-            CalcBox.Width = CurrentMonth;
+            CalcBox.Width = CalcBoxWidth;
             CalcBox.MaximumSize = new Size(0, 0);
             CalcBox.MinimumSize = new Size(0, 0);
             CalcBox.ClientSize = new Size(CalcBox.Width, BaseFont.Height + 5);
@@ -1106,7 +1106,7 @@ namespace Kakeibo
             ResizeContextMenu(AddInfoListMenu);
             ResizeContextMenu(DragMenu);
             ResizeContextMenu(PatternMenu);
-            ResizeContextMenu(Entries.ItemMenu);
+            ResizeContextMenu(ItemListDialog.ItemMenu);
             ResizeContextMenu(MoneyMenu);
             ResizeContextMenu(DiaryMenu);
             ResizeContextMenu(TotalMenu);
@@ -1122,7 +1122,7 @@ namespace Kakeibo
             ResizeContextMenu(AddInfoListMenu);
             ResizeContextMenu(DragMenu);
             ResizeContextMenu(PatternMenu);
-            ResizeContextMenu(Entries.ItemMenu);
+            ResizeContextMenu(ItemListDialog.ItemMenu);
             ResizeContextMenu(MoneyMenu);
             ResizeContextMenu(DiaryMenu);
             ResizeContextMenu(TotalMenu);

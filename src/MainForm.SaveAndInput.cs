@@ -68,37 +68,37 @@ public partial class MainForm : System.Windows.Forms.Form
                 PatternColumnWidths[i] = PatternSheet.Columns[i].Width;
             }
         }
-        YearFrom = CategorySplitter.SplitterDistance;
-        YearTo = AccountSplitter.SplitterDistance;
-        ExportFormat = GraphTabs.SelectedIndex;
+        CategorySplitterDistance = CategorySplitter.SplitterDistance;
+        AccountSplitterDistance = AccountSplitter.SplitterDistance;
+        GraphTabIndex = GraphTabs.SelectedIndex;
 
         if(LinePeriodCombo.SelectedIndex != -1)
         {
-            IsFirstRun = LineTotalCheck.Checked;
-            IsSaving = LineBudgetCheck.Checked;
-            IsLoading = LineMarkerCheck.Checked;
-            HasChanges = LineXScaleCheck.Checked;
-            HasErrors = LineYScaleCheck.Checked;
-            FirstVisibleRow = LinePeriodCombo.SelectedIndex;
-            LastVisibleRow = LineStartCombo.SelectedIndex;
-            SavedToMonth = LineEndCombo.SelectedIndex;
-            SavedViewIndex = LineKindCombo.SelectedIndex;
+            LineTotalChecked = LineTotalCheck.Checked;
+            LineBudgetChecked = LineBudgetCheck.Checked;
+            LineMarkerChecked = LineMarkerCheck.Checked;
+            LineXScaleChecked = LineXScaleCheck.Checked;
+            LineYScaleChecked = LineYScaleCheck.Checked;
+            LinePeriodIndex = LinePeriodCombo.SelectedIndex;
+            LineStartIndex = LineStartCombo.SelectedIndex;
+            LineEndIndex = LineEndCombo.SelectedIndex;
+            LineKindIndex = LineKindCombo.SelectedIndex;
         }
 
         if(BarPeriodCombo.SelectedIndex != -1)
         {
-            IsMultiSelect = BarTotalCheck.Checked;
-            IsSingleSelect = BarYScaleCheck.Checked;
-            IdCounter = BarPeriodCombo.SelectedIndex;
-            MinWidth = BarStartCombo.SelectedIndex;
-            EndMonthIndex = BarEndCombo.SelectedIndex;
-            DefaultHeight = BarKindCombo.SelectedIndex;
+            BarTotalChecked = BarTotalCheck.Checked;
+            BarYScaleChecked = BarYScaleCheck.Checked;
+            BarPeriodIndex = BarPeriodCombo.SelectedIndex;
+            BarStartIndex = BarStartCombo.SelectedIndex;
+            BarEndIndex = BarEndCombo.SelectedIndex;
+            BarKindIndex = BarKindCombo.SelectedIndex;
         }
 
         if(PiePeriodCombo.SelectedIndex != -1)
         {
-            GroupTypeIndex = PiePeriodCombo.SelectedIndex;
-            GroupIndex = PieKindCombo.SelectedIndex;
+            PiePeriodIndex = PiePeriodCombo.SelectedIndex;
+            PieKindIndex = PieKindCombo.SelectedIndex;
         }
 
         Ledger.Config.Clear();
@@ -119,7 +119,7 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(AutoFitMemoColumn);
         Ledger.Config.Add(BackupFolder);
         Ledger.Config.Add(BackupGenerations);
-        Ledger.Config.Add(ShowTotals);
+        Ledger.Config.Add(OpenListWhenEmpty);
         Ledger.Config.Add(AutoCompleteEnabled);
         Ledger.Config.Add(ImeOn);
         Ledger.Config.Add(AlignLeft);
@@ -127,9 +127,9 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(ColorIncomeCategory);
         Ledger.Config.Add(ColorTransferCategory);
         Ledger.Config.Add(CategoryColumnWidths);
-        Ledger.Config.Add(CurrentMonth);
+        Ledger.Config.Add(CalcBoxWidth);
         Ledger.Config.Add(StartDate);
-        Ledger.Config.Add(IsExporting);
+        Ledger.Config.Add(TabSkipsFilledCells);
         Ledger.Config.Add(AccountColumnWidths);
         Ledger.Config.Add(ColumnDefinitions);
         Ledger.Config.Add(ColumnIndexes);
@@ -144,16 +144,16 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(JapaneseWeekdays);
         Ledger.Config.Add(ColorDiaryMark);
         Ledger.Config.Add(TrimDiary);
-        Ledger.Config.Add(ConvertToUpper);
-        Ledger.Config.Add(ConvertToWide);
-        Ledger.Config.Add(ConvertToHiragana);
-        Ledger.Config.Add(RecentFiles);
+        Ledger.Config.Add(SearchCaseSensitive);
+        Ledger.Config.Add(SearchWidthSensitive);
+        Ledger.Config.Add(SearchKanaSensitive);
+        Ledger.Config.Add(SearchHistory);
         Ledger.Config.Add(RemoveEmptyRowsOnSave);
         Ledger.Config.Add(CountEmptyAddInfo);
         Ledger.Config.Add(ShowWeekends);
-        Ledger.Config.Add(WindowSize);
-        Ledger.Config.Add(YearFrom);
-        Ledger.Config.Add(YearTo);
+        Ledger.Config.Add(ItemListSize);
+        Ledger.Config.Add(CategorySplitterDistance);
+        Ledger.Config.Add(AccountSplitterDistance);
         Ledger.Config.Add(DrawDateDividers);
         Ledger.Config.Add(FadeRepeatedDates);
         Ledger.Config.Add(DiaryNoticeDays);
@@ -170,7 +170,7 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(CursorRow);
         Ledger.Config.Add(CursorColumn);
         Ledger.Config.Add(MousePosition);
-        Ledger.Config.Add(IsDragging);
+        Ledger.Config.Add(SearchAllFields);
         Ledger.Config.Add(ShortcutFromName);
         Ledger.Config.Add(InputPatterns);
         Ledger.Config.Add(PatternColumnWidths);
@@ -202,26 +202,26 @@ public partial class MainForm : System.Windows.Forms.Form
         Ledger.Config.Add(ShowCashBalance);
         Ledger.Config.Add(ShowTotalBalance);
         Ledger.Config.Add(ExcludeFuture);
-        Ledger.Config.Add(ExportFormat);
-        Ledger.Config.Add(IsFirstRun);
-        Ledger.Config.Add(IsSaving);
-        Ledger.Config.Add(IsLoading);
-        Ledger.Config.Add(HasChanges);
-        Ledger.Config.Add(HasErrors);
-        Ledger.Config.Add(CellFlags);
-        Ledger.Config.Add(FirstVisibleRow);
-        Ledger.Config.Add(LastVisibleRow);
-        Ledger.Config.Add(SavedToMonth);
-        Ledger.Config.Add(SavedViewIndex);
-        Ledger.Config.Add(IsMultiSelect);
-        Ledger.Config.Add(IsSingleSelect);
-        Ledger.Config.Add(IdCounter);
-        Ledger.Config.Add(MinWidth);
-        Ledger.Config.Add(EndMonthIndex);
-        Ledger.Config.Add(DefaultHeight);
+        Ledger.Config.Add(GraphTabIndex);
+        Ledger.Config.Add(LineTotalChecked);
+        Ledger.Config.Add(LineBudgetChecked);
+        Ledger.Config.Add(LineMarkerChecked);
+        Ledger.Config.Add(LineXScaleChecked);
+        Ledger.Config.Add(LineYScaleChecked);
+        Ledger.Config.Add(LineItemChecks);
+        Ledger.Config.Add(LinePeriodIndex);
+        Ledger.Config.Add(LineStartIndex);
+        Ledger.Config.Add(LineEndIndex);
+        Ledger.Config.Add(LineKindIndex);
+        Ledger.Config.Add(BarTotalChecked);
+        Ledger.Config.Add(BarYScaleChecked);
+        Ledger.Config.Add(BarPeriodIndex);
+        Ledger.Config.Add(BarStartIndex);
+        Ledger.Config.Add(BarEndIndex);
+        Ledger.Config.Add(BarKindIndex);
         Ledger.Config.Add(BarItemSelections);
-        Ledger.Config.Add(GroupTypeIndex);
-        Ledger.Config.Add(GroupIndex);
+        Ledger.Config.Add(PiePeriodIndex);
+        Ledger.Config.Add(PieKindIndex);
         Ledger.Config.Add(PiePeriodSelections);
         Ledger.Config.Add(PieItemSelections);
 
@@ -421,7 +421,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 0)
         {
             //Tabキーで移動してきた場合で、飛ばす設定なら
-            if(LastKey == Keys.Tab && IsExporting == true)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -442,7 +442,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 1)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、分類が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Category != short.MaxValue)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.Category != short.MaxValue)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -454,7 +454,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 CurrentCategory = FilterCategory;
 
                 //設定が有効なら
-                if(ShowTotals == true)
+                if(OpenListWhenEmpty == true)
                 {
                     //分類が未入力なら
                     if(CurrentMoney.Category == short.MaxValue)
@@ -471,7 +471,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 2)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、金額が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Money != long.MaxValue)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.Money != long.MaxValue)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -505,7 +505,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 3)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、金額が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Money != long.MaxValue)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.Money != long.MaxValue)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -539,7 +539,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn == 4)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、備考が入力済みなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.Memo != "")
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.Memo != "")
             {
                 SendKeys.Send("{TAB}");
             }
@@ -563,7 +563,7 @@ public partial class MainForm : System.Windows.Forms.Form
         if(ActiveColumn >= 6)
         {
             //Tabキーで移動してきた場合で、飛ばす設定で、本項目を入力しているなら
-            if(LastKey == Keys.Tab && IsExporting == true && CurrentMoney.AddInfo[DayIndex] != short.MaxValue)
+            if(LastKey == Keys.Tab && TabSkipsFilledCells == true && CurrentMoney.AddInfo[DayIndex] != short.MaxValue)
             {
                 SendKeys.Send("{TAB}");
                 return;
@@ -582,7 +582,7 @@ public partial class MainForm : System.Windows.Forms.Form
             }
 
             //設定が有効なら
-            if(ShowTotals == true)
+            if(OpenListWhenEmpty == true)
             {
                 //追加情報が未入力なら
                 if(CurrentMoney.AddInfo[DayIndex] == short.MaxValue)
@@ -1236,7 +1236,7 @@ public partial class MainForm : System.Windows.Forms.Form
                     LastCloseTime = BaseDate;
                 }
                 ClickedDate = LastCloseTime;
-                ClipboardHasCells = true;
+                StartsEdit = true;
 
                 //選択されている日付セルすべてに設定する
                 for(i = 0; i < CellsSelected.Length; i ++)
@@ -1267,7 +1267,7 @@ public partial class MainForm : System.Windows.Forms.Form
             else
             {
                 FilterCategory = CurrentCategory;
-                ClipboardHasCells = true;
+                StartsEdit = true;
 
                 //選択されている分類セルすべてに設定する
                 for(i = 0; i < CellsSelected.Length; i ++)
@@ -1295,7 +1295,7 @@ public partial class MainForm : System.Windows.Forms.Form
         //入金セルなら
         if(ActiveColumn == 2 && GetMoneyKind(ActiveRow) == 0)
         {
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //選択されている入金セルすべてに設定する
             for(i = 0; i < CellsSelected.Length; i ++)
@@ -1314,7 +1314,7 @@ public partial class MainForm : System.Windows.Forms.Form
         //出金セルなら
         if(ActiveColumn == 3 && GetMoneyKind(ActiveRow) == 1)
         {
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //選択されている出金セルすべてに設定する
             for(i = 0; i < CellsSelected.Length; i ++)
@@ -1343,7 +1343,7 @@ public partial class MainForm : System.Windows.Forms.Form
             else
             {
                 FirstMonthShort = LastMonthShort;
-                ClipboardHasCells = true;
+                StartsEdit = true;
 
                 //選択されている同じ列のセルすべてに設定する
                 for(i = 0; i < CellsSelected.Length; i ++)
@@ -1406,7 +1406,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 CellsSelected = new DataGridViewCell[MoneyGrid.SelectedCells.Count];
                 MoneyGrid.SelectedCells.CopyTo(CellsSelected, 0);
             }
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //選択されている備考セルすべてに設定する
             for(i = 0; i < CellsSelected.Length; i ++)
@@ -1562,7 +1562,7 @@ public partial class MainForm : System.Windows.Forms.Form
             CommitPendingEdit();
 
             //変更フラグをセットする
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //最終行ならば
             if(ActiveRow == Ledger.MoneyData.Count - 1)
@@ -1614,7 +1614,7 @@ public partial class MainForm : System.Windows.Forms.Form
             CommitPendingEdit();
 
             //変更フラグをセットする
-            ClipboardHasCells = true;
+            StartsEdit = true;
 
             //新規行を追加する
             InsertMoneyData(CreateMoneyEntry(ClickedDate, System.DateTime.Now.Ticks), -1, true, true, true);

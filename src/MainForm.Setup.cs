@@ -213,19 +213,19 @@ namespace Kakeibo
             MainTabs.SelectedIndex = 5;
             MainTabs.SelectedIndex = 6;
             MainTabs.SelectedIndex = 0;
-            GridLoaded = true;
-            DailyLoaded = true;
-            SummaryLoaded = true;
-            ChartLoaded = true;
+            TotalsPending = true;
+            CalendarGridPending = true;
+            YearMonthChoicesPending = true;
+            LineChartPending = true;
             ListRebuildPending = true;
-            BalanceLoaded = true;
-            MonthLoaded = true;
-            ItemsLoaded = true;
-            NotesLoaded = true;
+            BarChartPending = true;
+            BarItemsPending = true;
+            PieChartPending = true;
+            PieItemsPending = true;
 
-            AccountPanelView.LabelFont = BaseFont;
-            AccountTreeView.LabelFont = BaseFont;
-            AccountListView.LabelFont = BaseFont;
+            LineChart.LabelFont = BaseFont;
+            BarChart.LabelFont = BaseFont;
+            PieChart.LabelFont = BaseFont;
 
             EnableAllControls();
         }
@@ -235,19 +235,19 @@ namespace Kakeibo
         /// </summary>
         public void ApplyColorTheme()
         {
-            ApplyThemeToControl(Entries);
-            ApplyThemeToControl(AddEntryDialog);
+            ApplyThemeToControl(ItemListDialog);
+            ApplyThemeToControl(AdjustBalanceDialog);
             ApplyThemeToControl(CalcBox);
             ApplyThemeToControl(CalendarDialog);
             ApplyThemeToControl(CategoryTreeDialog);
             ApplyThemeToControl(ConfigDialog);
-            ApplyThemeToControl(CategoryView);
-            ApplyThemeToControl(CategoryPanelView);
+            ApplyThemeToControl(CreditDialog);
+            ApplyThemeToControl(FilterDialog);
             ApplyThemeToControl(KeyMap);
-            ApplyThemeToControl(Categories);
+            ApplyThemeToControl(TransferDialog);
             ApplyThemeToControl(RepeatDayDialog);
             ApplyThemeToControl(SearchPanel);
-            ApplyThemeToControl(FooterPanelView);
+            ApplyThemeToControl(AboutDialog);
             ApplyThemeToControl(CategoryTree);
             ApplyThemeToControl(this);
             ApplyThemeToControl(AddInfoListMenu);
@@ -261,8 +261,8 @@ namespace Kakeibo
             ApplyThemeToControl(PatternMenu);
             ApplyThemeToControl(ToolsMenu);
             ApplyThemeToControl(ConfigDialog.BackupPathLabel);
-            ApplyThemeToControl(AddEntryDialog.AccountLabel);
-            ApplyThemeToControl(AddEntryDialog.CategoryLabel);
+            ApplyThemeToControl(AdjustBalanceDialog.AccountLabel);
+            ApplyThemeToControl(AdjustBalanceDialog.CategoryLabel);
         }
 
         /// <summary>
@@ -475,7 +475,7 @@ namespace Kakeibo
             if (shift == 1) // Before
             {
                 dayNumber = (int)((day.Ticks - DayNumberEpoch.Ticks) / TimeSpanDay);
-                while (dayNumber >= 0 && (ColumnHidden[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
+                while (dayNumber >= 0 && (IsHoliday[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
                 {
                     day = day.AddDays(-1d);
                     dayNumber -= 1;
@@ -486,12 +486,12 @@ namespace Kakeibo
             if (shift == 2) // After
             {
                 dayNumber = (int)((day.Ticks - DayNumberEpoch.Ticks) / TimeSpanDay);
-                while (dayNumber < ColumnHidden.Length && (ColumnHidden[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
+                while (dayNumber < IsHoliday.Length && (IsHoliday[dayNumber] || day.DayOfWeek == System.DayOfWeek.Saturday))
                 {
                     day = day.AddDays(1d);
                     dayNumber += 1;
                 }
-                if (dayNumber == ColumnHidden.Length)
+                if (dayNumber == IsHoliday.Length)
                     day = System.DateTime.MaxValue;
             }
             if (day == System.DateTime.MaxValue)

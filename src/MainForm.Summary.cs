@@ -218,12 +218,12 @@ namespace Kakeibo
                 {
                     item = AccountOrder[infoIndex][i];
                 }
-                bool[] hasValue = new bool[AddInfoIncomeTotals[period][infoIndex].GetLength(1)];
+                bool[] hasValue = new bool[AddInfoOutflowTotals[period][infoIndex].GetLength(1)];
                 for (int j = 0; j < hasValue.Length; j++)
                 {
                     for (int k = PendingIndex; k <= PendingCount; k++)
                     {
-                        if (AddInfoIncomeTotals[period][infoIndex][k, j] != 0L)
+                        if (AddInfoOutflowTotals[period][infoIndex][k, j] != 0L)
                         {
                             hasValue[j] = true;
                         }
@@ -252,8 +252,8 @@ namespace Kakeibo
                     }
                     for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
                     {
-                        TotalSheet[k + 2, row].Value = AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
-                        if (AddInfoIncomeTotals[period][infoIndex][PendingIndex + k, item] > budget && budget != 0L)
+                        TotalSheet[k + 2, row].Value = AddInfoOutflowTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
+                        if (AddInfoOutflowTotals[period][infoIndex][PendingIndex + k, item] > budget && budget != 0L)
                         {
                             TotalSheet[k + 2, row].Style.ForeColor = ColorNegative;
                         }
@@ -288,12 +288,12 @@ namespace Kakeibo
                 {
                     item = AccountOrder[infoIndex][i];
                 }
-                bool[] hasValue = new bool[AddInfoExpenseTotals[period][infoIndex].GetLength(1)];
+                bool[] hasValue = new bool[AddInfoInflowTotals[period][infoIndex].GetLength(1)];
                 for (int j = 0; j < hasValue.Length; j++)
                 {
                     for (int k = PendingIndex; k <= PendingCount; k++)
                     {
-                        if (AddInfoExpenseTotals[period][infoIndex][k, j] != 0L)
+                        if (AddInfoInflowTotals[period][infoIndex][k, j] != 0L)
                         {
                             hasValue[j] = true;
                         }
@@ -317,7 +317,7 @@ namespace Kakeibo
                     }
                     for (int k = 0; k < PendingCount - PendingIndex + 1; k++)
                     {
-                        TotalSheet[k + 2, row].Value = AddInfoExpenseTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
+                        TotalSheet[k + 2, row].Value = AddInfoInflowTotals[period][infoIndex][PendingIndex + k, item].ToString("N0");
                     }
                     AddRowPosition(5 + infoIndex * 2, item);
                     TotalSheet.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
@@ -616,23 +616,23 @@ namespace Kakeibo
 
         private void OnSummaryPaint(object sender, PaintEventArgs e)
         {
-            if (GridLoaded)
+            if (TotalsPending)
             {
                 RecalculateTotals();
-                GridLoaded = false;
+                TotalsPending = false;
             }
             if (ListRebuildPending)
             {
                 RefreshViewItems();
                 ListRebuildPending = false;
             }
-            if (ChartLoaded)
+            if (LineChartPending)
             {
                 DrawChart(sender, e);
-                ChartLoaded = false;
+                LineChartPending = false;
                 return;
             }
-            AccountPanelView.DrawCanvas(e);
+            LineChart.DrawCanvas(e);
         }
 
         public void RefreshViewItems()
@@ -648,17 +648,17 @@ namespace Kakeibo
                 YearFormat = "yyyy年";
             }
             YearMonthDayFormat = YearFormat + "M月d日";
-            ReadComboIndex(FocusedIndex, ref FirstVisibleRow, LinePeriodCombo);
-            RestoreComboIndex(FocusedIndex, ref FirstVisibleRow, LinePeriodCombo, 2);
-            ReadComboIndex(FocusedIndex, ref LastVisibleRow, LineStartCombo);
-            ReadComboIndex(FocusedIndex, ref SavedToMonth, LineEndCombo);
+            ReadComboIndex(LineOptionsMode, ref LinePeriodIndex, LinePeriodCombo);
+            RestoreComboIndex(LineOptionsMode, ref LinePeriodIndex, LinePeriodCombo, 2);
+            ReadComboIndex(LineOptionsMode, ref LineStartIndex, LineStartCombo);
+            ReadComboIndex(LineOptionsMode, ref LineEndIndex, LineEndCombo);
             LineStartCombo.Items.Clear();
             LineEndCombo.Items.Clear();
             LineStartCombo.Items.AddRange(PeriodLabels[2]);
             LineEndCombo.Items.AddRange(PeriodLabels[2]);
-            RestoreComboIndex(FocusedIndex, ref LastVisibleRow, LineStartCombo, 0);
-            RestoreComboIndex(FocusedIndex, ref SavedToMonth, LineEndCombo, LineEndCombo.Items.Count - 1);
-            ReadComboIndex(FocusedIndex, ref SavedViewIndex, LineKindCombo);
+            RestoreComboIndex(LineOptionsMode, ref LineStartIndex, LineStartCombo, 0);
+            RestoreComboIndex(LineOptionsMode, ref LineEndIndex, LineEndCombo, LineEndCombo.Items.Count - 1);
+            ReadComboIndex(LineOptionsMode, ref LineKindIndex, LineKindCombo);
             LineKindCombo.Items.Clear();
             LineKindCombo.Items.Add("口座残高");
             LineKindCombo.Items.Add("分類");
@@ -666,16 +666,16 @@ namespace Kakeibo
             {
                 LineKindCombo.Items.Add(ColumnDefinitions[i].Name);
             }
-            RestoreComboIndex(FocusedIndex, ref SavedViewIndex, LineKindCombo, 1);
-            if (FocusedIndex == 0)
+            RestoreComboIndex(LineOptionsMode, ref LineKindIndex, LineKindCombo, 1);
+            if (LineOptionsMode == 0)
             {
-                LineTotalCheck.Checked = IsFirstRun;
-                LineBudgetCheck.Checked = IsSaving;
-                LineMarkerCheck.Checked = IsLoading;
-                LineXScaleCheck.Checked = HasChanges;
-                LineYScaleCheck.Checked = HasErrors;
+                LineTotalCheck.Checked = LineTotalChecked;
+                LineBudgetCheck.Checked = LineBudgetChecked;
+                LineMarkerCheck.Checked = LineMarkerChecked;
+                LineXScaleCheck.Checked = LineXScaleChecked;
+                LineYScaleCheck.Checked = LineYScaleChecked;
             }
-            else if (FocusedIndex == 1)
+            else if (LineOptionsMode == 1)
             {
                 LineTotalCheck.Checked = false;
                 LineBudgetCheck.Checked = false;
@@ -683,18 +683,18 @@ namespace Kakeibo
                 LineXScaleCheck.Checked = true;
                 LineYScaleCheck.Checked = true;
             }
-            if (FocusedIndex == 0 || FocusedIndex == 1)
+            if (LineOptionsMode == 0 || LineOptionsMode == 1)
             {
                 GridValues = new string[Ledger.AddInfoData.Count + 2][];
-                if (FocusedIndex == 1)
+                if (LineOptionsMode == 1)
                 {
-                    CellFlags = new bool[Ledger.AddInfoData.Count + 2][];
+                    LineItemChecks = new bool[Ledger.AddInfoData.Count + 2][];
                 }
                 int count = Ledger.AddInfoList[0].Count;
                 GridValues[0] = new string[count + 2];
-                if (FocusedIndex == 1)
+                if (LineOptionsMode == 1)
                 {
-                    CellFlags[0] = new bool[count + 2];
+                    LineItemChecks[0] = new bool[count + 2];
                 }
                 for (int i = 0; i < count; i++)
                 {
@@ -702,16 +702,16 @@ namespace Kakeibo
                 }
                 GridValues[0][count] = "(未入力)";
                 GridValues[0][count + 1] = "残高合計";
-                if (FocusedIndex == 1)
+                if (LineOptionsMode == 1)
                 {
-                    CellFlags[0][count + 1] = true;
+                    LineItemChecks[0][count + 1] = true;
                 }
                 count = Ledger.CategoryNode.Count;
                 GridValues[1] = new string[count];
-                if (FocusedIndex == 1)
+                if (LineOptionsMode == 1)
                 {
-                    CellFlags[1] = new bool[count];
-                    CellFlags[1][0] = true;
+                    LineItemChecks[1] = new bool[count];
+                    LineItemChecks[1][0] = true;
                 }
                 for (int i = 0; i < Ledger.CategoryNode.Count; i++)
                 {
@@ -732,9 +732,9 @@ namespace Kakeibo
                     }
                     count = Ledger.AddInfoData[info].Count;
                     GridValues[info + 2] = new string[count * 2 + 2];
-                    if (FocusedIndex == 1)
+                    if (LineOptionsMode == 1)
                     {
-                        CellFlags[info + 2] = new bool[count * 2 + 2];
+                        LineItemChecks[info + 2] = new bool[count * 2 + 2];
                     }
                     for (int i = 0; i < count; i++)
                     {
@@ -744,13 +744,13 @@ namespace Kakeibo
                     }
                     GridValues[info + 2][count] = outLabel + "(未入力)";
                     GridValues[info + 2][count * 2 + 1] = inLabel + "(未入力)";
-                    if (FocusedIndex == 1)
+                    if (LineOptionsMode == 1)
                     {
-                        CellFlags[info + 2][0] = true;
+                        LineItemChecks[info + 2][0] = true;
                     }
                 }
             }
-            FocusedIndex = 2;
+            LineOptionsMode = 2;
             RefreshItemList();
             IsInitializing = wasInitializing;
         }
@@ -760,9 +760,9 @@ namespace Kakeibo
             LineItemList.Items.Clear();
             int view = LineKindCombo.SelectedIndex;
             LineItemList.Items.AddRange(GridValues[view]);
-            for (int i = 0; i < CellFlags[view].Length; i++)
+            for (int i = 0; i < LineItemChecks[view].Length; i++)
             {
-                LineItemList.SetItemChecked(i, CellFlags[view][i]);
+                LineItemList.SetItemChecked(i, LineItemChecks[view][i]);
             }
             LineTotalCheck.Enabled = !(LineKindCombo.SelectedIndex == 0);
             LineBudgetCheck.Enabled = !(LineKindCombo.SelectedIndex == 0);
@@ -823,22 +823,22 @@ namespace Kakeibo
             int pointCount = lastBand - firstBand + 1;
             if (pointCount < 2 || LineItemList.CheckedIndices.Count == 0)
             {
-                AccountPanelView.PaintEmptyMessage(sender, e);
+                LineChart.PaintEmptyMessage(sender, e);
                 return;
             }
-            AccountPanelView.XLabels = new string[pointCount];
+            LineChart.XLabels = new string[pointCount];
             for (int i = 0; i < pointCount; i++)
             {
-                AccountPanelView.XLabels[i] = PeriodLabels[interval][i + firstBand];
+                LineChart.XLabels[i] = PeriodLabels[interval][i + firstBand];
             }
-            AccountPanelView.Series = new ChartRenderer.ChartSeries[LineItemList.CheckedIndices.Count];
-            for (int s = 0; s < AccountPanelView.Series.Length; s++)
+            LineChart.Series = new ChartRenderer.ChartSeries[LineItemList.CheckedIndices.Count];
+            for (int s = 0; s < LineChart.Series.Length; s++)
             {
                 int item = LineItemList.CheckedIndices[s];
-                AccountPanelView.Series[s] = new ChartRenderer.ChartSeries();
-                AccountPanelView.Series[s].Label = (string)LineItemList.Items[LineItemList.CheckedIndices[s]];
-                AccountPanelView.Series[s].Color = ColorPalette[item % ColorPalette.Length];
-                AccountPanelView.Series[s].Points = new ChartRenderer.ChartPoint[pointCount];
+                LineChart.Series[s] = new ChartRenderer.ChartSeries();
+                LineChart.Series[s].Label = (string)LineItemList.Items[LineItemList.CheckedIndices[s]];
+                LineChart.Series[s].Color = ColorPalette[item % ColorPalette.Length];
+                LineChart.Series[s].Points = new ChartRenderer.ChartPoint[pointCount];
                 if (LineKindCombo.SelectedIndex == 0)
                 {
                     int account;
@@ -850,9 +850,9 @@ namespace Kakeibo
                     {
                         account = AccountOrder[0][item];
                     }
-                    for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                    for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                     {
-                        AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AccountTotals[interval][firstBand + i, account]);
+                        LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AccountTotals[interval][firstBand + i, account]);
                     }
                 }
                 else if (LineKindCombo.SelectedIndex == 1)
@@ -860,23 +860,23 @@ namespace Kakeibo
                     int category = CategoryNodeIds[item];
                     if (IncludeSubcategories)
                     {
-                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, CategoryTotals[interval][firstBand + i, category]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, CategoryTotals[interval][firstBand + i, category]);
                         }
                     }
                     else
                     {
-                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, BalanceMatrix[interval][firstBand + i, category]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, BalanceMatrix[interval][firstBand + i, category]);
                         }
                     }
                     if (LineTotalCheck.Checked)
                     {
-                        for (int i = 1; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 1; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i].Value += AccountPanelView.Series[s].Points[i - 1].Value;
+                            LineChart.Series[s].Points[i].Value += LineChart.Series[s].Points[i - 1].Value;
                         }
                     }
                 }
@@ -896,9 +896,9 @@ namespace Kakeibo
                         {
                             entry = AccountOrder[infoIndex][item];
                         }
-                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoExpenseTotals[interval][infoIndex][firstBand + i, entry]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoInflowTotals[interval][infoIndex][firstBand + i, entry]);
                         }
                     }
                     else
@@ -912,23 +912,23 @@ namespace Kakeibo
                         {
                             entry = AccountOrder[infoIndex][item];
                         }
-                        for (int i = 0; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 0; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoIncomeTotals[interval][infoIndex][firstBand + i, entry]);
+                            LineChart.Series[s].Points[i] = new ChartRenderer.ChartPoint(i, AddInfoOutflowTotals[interval][infoIndex][firstBand + i, entry]);
                         }
                     }
                     if (LineTotalCheck.Checked)
                     {
-                        for (int i = 1; i < AccountPanelView.Series[s].Points.Length; i++)
+                        for (int i = 1; i < LineChart.Series[s].Points.Length; i++)
                         {
-                            AccountPanelView.Series[s].Points[i].Value += AccountPanelView.Series[s].Points[i - 1].Value;
+                            LineChart.Series[s].Points[i].Value += LineChart.Series[s].Points[i - 1].Value;
                         }
                     }
                 }
             }
             if (LineBudgetCheck.Checked)
             {
-                int seriesCount = AccountPanelView.Series.Length;
+                int seriesCount = LineChart.Series.Length;
                 int days = (PeriodStarts[interval][lastBand] - PeriodStarts[interval][firstBand]).Days + 1;
                 for (int s = 0; s < seriesCount; s++)
                 {
@@ -947,15 +947,15 @@ namespace Kakeibo
                             {
                                 budget = ConvertToMonthlyAmount(interval, Ledger.CategoryData[category].Budget);
                             }
-                            Array.Resize<ChartRenderer.ChartSeries>(ref AccountPanelView.Series, AccountPanelView.Series.Length + 1);
-                            int last = AccountPanelView.Series.Length - 1;
-                            AccountPanelView.Series[last] = new ChartRenderer.ChartSeries();
-                            AccountPanelView.Series[last].Label = "";
-                            AccountPanelView.Series[last].Color = ColorPalette[item % ColorPalette.Length];
-                            AccountPanelView.Series[last].DashStyle = DashStyle.Dot;
-                            AccountPanelView.Series[last].Points = new ChartRenderer.ChartPoint[2];
-                            AccountPanelView.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
-                            AccountPanelView.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
+                            Array.Resize<ChartRenderer.ChartSeries>(ref LineChart.Series, LineChart.Series.Length + 1);
+                            int last = LineChart.Series.Length - 1;
+                            LineChart.Series[last] = new ChartRenderer.ChartSeries();
+                            LineChart.Series[last].Label = "";
+                            LineChart.Series[last].Color = ColorPalette[item % ColorPalette.Length];
+                            LineChart.Series[last].DashStyle = DashStyle.Dot;
+                            LineChart.Series[last].Points = new ChartRenderer.ChartPoint[2];
+                            LineChart.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
+                            LineChart.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
                         }
                     }
                     else if (LineKindCombo.SelectedIndex >= 2)
@@ -979,35 +979,35 @@ namespace Kakeibo
                                 {
                                     budget = ConvertToMonthlyAmount(interval, Ledger.AddInfoData[infoIndex][entry].Budget);
                                 }
-                                Array.Resize<ChartRenderer.ChartSeries>(ref AccountPanelView.Series, AccountPanelView.Series.Length + 1);
-                                int last = AccountPanelView.Series.Length - 1;
-                                AccountPanelView.Series[last] = new ChartRenderer.ChartSeries();
-                                AccountPanelView.Series[last].Label = "";
-                                AccountPanelView.Series[last].Color = ColorPalette[LineItemList.CheckedIndices[s] % ColorPalette.Length];
-                                AccountPanelView.Series[last].DashStyle = DashStyle.Dot;
-                                AccountPanelView.Series[last].Points = new ChartRenderer.ChartPoint[2];
-                                AccountPanelView.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
-                                AccountPanelView.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
+                                Array.Resize<ChartRenderer.ChartSeries>(ref LineChart.Series, LineChart.Series.Length + 1);
+                                int last = LineChart.Series.Length - 1;
+                                LineChart.Series[last] = new ChartRenderer.ChartSeries();
+                                LineChart.Series[last].Label = "";
+                                LineChart.Series[last].Color = ColorPalette[LineItemList.CheckedIndices[s] % ColorPalette.Length];
+                                LineChart.Series[last].DashStyle = DashStyle.Dot;
+                                LineChart.Series[last].Points = new ChartRenderer.ChartPoint[2];
+                                LineChart.Series[last].Points[0] = new ChartRenderer.ChartPoint(0, budget);
+                                LineChart.Series[last].Points[1] = new ChartRenderer.ChartPoint(pointCount - 1, budget);
                             }
                         }
                     }
                 }
             }
-            AccountPanelView.ShowXGrid = LineXScaleCheck.Checked;
-            AccountPanelView.ShowYGrid = LineYScaleCheck.Checked;
-            AccountPanelView.ShowMarkers = LineMarkerCheck.Checked;
-            AccountPanelView.PaintChart(sender, e);
+            LineChart.ShowXGrid = LineXScaleCheck.Checked;
+            LineChart.ShowYGrid = LineYScaleCheck.Checked;
+            LineChart.ShowMarkers = LineMarkerCheck.Checked;
+            LineChart.PaintChart(sender, e);
         }
 
         private void OnOptionChanged(object sender, EventArgs e)
         {
             if (!IsInitializing)
             {
-                if (FocusedIndex == 2)
+                if (LineOptionsMode == 2)
                 {
                     MarkChangedAndLog("", true, false);
                 }
-                ChartLoaded = true;
+                LineChartPending = true;
                 LineGraphTab.Invalidate();
             }
         }
@@ -1016,11 +1016,11 @@ namespace Kakeibo
         {
             if (!IsInitializing)
             {
-                if (FocusedIndex == 2)
+                if (LineOptionsMode == 2)
                 {
                     MarkChangedAndLog("", true, false);
                 }
-                ChartLoaded = true;
+                LineChartPending = true;
                 RefreshItemList();
                 LineGraphTab.Invalidate();
             }
@@ -1035,35 +1035,35 @@ namespace Kakeibo
                     e.NewValue = CheckState.Unchecked;
                     return;
                 }
-                if (FocusedIndex == 2)
+                if (LineOptionsMode == 2)
                 {
                     MarkChangedAndLog("", true, false);
                 }
-                CellFlags[LineKindCombo.SelectedIndex][e.Index] = e.NewValue == CheckState.Checked;
-                ChartLoaded = true;
+                LineItemChecks[LineKindCombo.SelectedIndex][e.Index] = e.NewValue == CheckState.Checked;
+                LineChartPending = true;
                 LineGraphTab.Invalidate();
             }
         }
 
         private void OnListPaint(object sender, PaintEventArgs e)
         {
-            if (GridLoaded)
+            if (TotalsPending)
             {
                 RecalculateTotals();
-                GridLoaded = false;
+                TotalsPending = false;
             }
-            if (MonthLoaded)
+            if (BarItemsPending)
             {
                 RefreshFilterItems();
-                MonthLoaded = false;
+                BarItemsPending = false;
             }
-            if (BalanceLoaded)
+            if (BarChartPending)
             {
                 PaintChart(sender, e);
-                BalanceLoaded = false;
+                BarChartPending = false;
                 return;
             }
-            AccountTreeView.Redraw(e);
+            BarChart.Redraw(e);
         }
     }
 }

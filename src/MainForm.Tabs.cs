@@ -18,17 +18,17 @@ namespace Kakeibo
 				YearFormat = "yyyy年";
 			}
 			YearMonthDayFormat = YearFormat + "M月d日";
-			ReadComboIndex(HoverIndex, ref IdCounter, BarPeriodCombo);
-			RestoreComboIndex(HoverIndex, ref IdCounter, BarPeriodCombo, 2);
-			ReadComboIndex(HoverIndex, ref MinWidth, BarStartCombo);
-			ReadComboIndex(HoverIndex, ref EndMonthIndex, BarEndCombo);
+			ReadComboIndex(BarOptionsMode, ref BarPeriodIndex, BarPeriodCombo);
+			RestoreComboIndex(BarOptionsMode, ref BarPeriodIndex, BarPeriodCombo, 2);
+			ReadComboIndex(BarOptionsMode, ref BarStartIndex, BarStartCombo);
+			ReadComboIndex(BarOptionsMode, ref BarEndIndex, BarEndCombo);
 			BarStartCombo.Items.Clear();
 			BarEndCombo.Items.Clear();
 			BarStartCombo.Items.AddRange(PeriodLabels[2]);
 			BarEndCombo.Items.AddRange(PeriodLabels[2]);
-			RestoreComboIndex(HoverIndex, ref MinWidth, BarStartCombo, 0);
-			RestoreComboIndex(HoverIndex, ref EndMonthIndex, BarEndCombo, BarEndCombo.Items.Count - 1);
-			ReadComboIndex(HoverIndex, ref DefaultHeight, BarKindCombo);
+			RestoreComboIndex(BarOptionsMode, ref BarStartIndex, BarStartCombo, 0);
+			RestoreComboIndex(BarOptionsMode, ref BarEndIndex, BarEndCombo, BarEndCombo.Items.Count - 1);
+			ReadComboIndex(BarOptionsMode, ref BarKindIndex, BarKindCombo);
 			BarKindCombo.Items.Clear();
 			BarKindCombo.Items.Add("口座残高");
 			BarKindCombo.Items.Add("分類");
@@ -36,21 +36,21 @@ namespace Kakeibo
 			{
 				BarKindCombo.Items.Add(ColumnDefinitions[i].Name);
 			}
-			RestoreComboIndex(HoverIndex, ref DefaultHeight, BarKindCombo, 1);
-			if (HoverIndex == 0)
+			RestoreComboIndex(BarOptionsMode, ref BarKindIndex, BarKindCombo, 1);
+			if (BarOptionsMode == 0)
 			{
-				BarTotalCheck.Checked = IsMultiSelect;
-				BarYScaleCheck.Checked = IsSingleSelect;
+				BarTotalCheck.Checked = BarTotalChecked;
+				BarYScaleCheck.Checked = BarYScaleChecked;
 			}
-			else if (HoverIndex == 1)
+			else if (BarOptionsMode == 1)
 			{
 				BarTotalCheck.Checked = false;
 				BarYScaleCheck.Checked = true;
 			}
-			if (HoverIndex == 0 || HoverIndex == 1)
+			if (BarOptionsMode == 0 || BarOptionsMode == 1)
 			{
 				ComboItems = new string[Ledger.AddInfoData.Count + 2][];
-				if (HoverIndex == 1)
+				if (BarOptionsMode == 1)
 				{
 					BarItemSelections = new int[Ledger.AddInfoData.Count + 2];
 				}
@@ -62,13 +62,13 @@ namespace Kakeibo
 				}
 				ComboItems[0][itemCount] = "(未入力)";
 				ComboItems[0][itemCount + 1] = "全口座";
-				if (HoverIndex == 1)
+				if (BarOptionsMode == 1)
 				{
 					BarItemSelections[0] = itemCount + 1;
 				}
 				itemCount = Ledger.CategoryNode.Count;
 				ComboItems[1] = new string[itemCount];
-				if (HoverIndex == 1)
+				if (BarOptionsMode == 1)
 				{
 					BarItemSelections[1] = 0;
 				}
@@ -110,13 +110,13 @@ namespace Kakeibo
 						ComboItems[k + 2][itemCount * 2 + 2] = "支出全費目";
 						ComboItems[k + 2][itemCount * 2 + 3] = "収入全費目";
 					}
-					if (HoverIndex == 1)
+					if (BarOptionsMode == 1)
 					{
 						BarItemSelections[k + 2] = itemCount * 2 + 2;
 					}
 				}
 			}
-			HoverIndex = 2;
+			BarOptionsMode = 2;
 			RefreshSubItems();
 			IsInitializing = wasInitializing;
 		}
@@ -161,34 +161,34 @@ namespace Kakeibo
 				firstDay = Calculator.PeriodCalculator.GetYearStart(firstYear);
 				lastDay = Calculator.PeriodCalculator.GetYearStart(lastYear).AddYears(1).AddDays(-1);
 			}
-			int XSeriesLow = FindDateBand(period, firstDay);
-			int XSeriesHigh = FindDateBand(period, lastDay);
-			if (XSeriesLow == -1)
+			int firstBand = FindDateBand(period, firstDay);
+			int lastBand = FindDateBand(period, lastDay);
+			if (firstBand == -1)
 			{
-				XSeriesLow = 0;
+				firstBand = 0;
 			}
-			if (XSeriesLow == -2)
+			if (firstBand == -2)
 			{
-				XSeriesLow = PeriodStarts[period].Length - 2;
+				firstBand = PeriodStarts[period].Length - 2;
 			}
-			if (XSeriesHigh == -1)
+			if (lastBand == -1)
 			{
-				XSeriesHigh = 0;
+				lastBand = 0;
 			}
-			if (XSeriesHigh == -2)
+			if (lastBand == -2)
 			{
-				XSeriesHigh = PeriodStarts[period].Length - 2;
+				lastBand = PeriodStarts[period].Length - 2;
 			}
-			int pointCount = XSeriesHigh - XSeriesLow + 1;
+			int pointCount = lastBand - firstBand + 1;
 			if (pointCount < 2)
 			{
-				AccountTreeView.DrawEmpty(token, e);
+				BarChart.DrawEmpty(token, e);
 				return;
 			}
-			AccountTreeView.XLabels = new string[pointCount];
+			BarChart.XLabels = new string[pointCount];
 			for (int p = 0; p < pointCount; p++)
 			{
-				AccountTreeView.XLabels[p] = PeriodLabels[period][p + XSeriesLow];
+				BarChart.XLabels[p] = PeriodLabels[period][p + firstBand];
 			}
 			int itemIndex = BarItemCombo.SelectedIndex;
 			List<BalancePanel.ChartSeries> dataSeries = new List<BalancePanel.ChartSeries>();
@@ -207,19 +207,19 @@ namespace Kakeibo
 						{
 							column = AccountOrder[0][s];
 						}
-						BalancePanel.ChartSeries TreeElement = new BalancePanel.ChartSeries();
-						TreeElement.Name = (string)BarItemCombo.Items[s];
-						TreeElement.Color = ColorPalette[s % ColorPalette.Length];
-						TreeElement.Points = new BalancePanel.ChartPoint[pointCount];
+						BalancePanel.ChartSeries accountSeries = new BalancePanel.ChartSeries();
+						accountSeries.Name = (string)BarItemCombo.Items[s];
+						accountSeries.Color = ColorPalette[s % ColorPalette.Length];
+						accountSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							TreeElement.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][XSeriesLow + p, column]);
+							accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][firstBand + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
-							if (TreeElement.Points[p].Value != 0L)
+							if (accountSeries.Points[p].Value != 0L)
 							{
-								dataSeries.Add(TreeElement);
+								dataSeries.Add(accountSeries);
 								break;
 							}
 						}
@@ -242,7 +242,7 @@ namespace Kakeibo
 					accountSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][XSeriesLow + p, column]);
+						accountSeries.Points[p] = new BalancePanel.ChartPoint(p, AccountTotals[period][firstBand + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -267,7 +267,7 @@ namespace Kakeibo
 					childSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						childSeries.Points[p] = new BalancePanel.ChartPoint(p, CategoryTotals[period][XSeriesLow + p, childNode]);
+						childSeries.Points[p] = new BalancePanel.ChartPoint(p, CategoryTotals[period][firstBand + p, childNode]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -284,7 +284,7 @@ namespace Kakeibo
 				parentSeries.Points = new BalancePanel.ChartPoint[pointCount];
 				for (int p = 0; p < pointCount; p++)
 				{
-					parentSeries.Points[p] = new BalancePanel.ChartPoint(p, BalanceMatrix[period][XSeriesLow + p, parentNode]);
+					parentSeries.Points[p] = new BalancePanel.ChartPoint(p, BalanceMatrix[period][firstBand + p, parentNode]);
 				}
 				for (int p = 0; p < pointCount; p++)
 				{
@@ -328,7 +328,7 @@ namespace Kakeibo
 						outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[period][infoIndex][XSeriesLow + p, column]);
+							outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoOutflowTotals[period][infoIndex][firstBand + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -359,7 +359,7 @@ namespace Kakeibo
 						inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 						for (int p = 0; p < pointCount; p++)
 						{
-							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[period][infoIndex][XSeriesLow + p, column]);
+							inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoInflowTotals[period][infoIndex][firstBand + p, column]);
 						}
 						for (int p = 0; p < pointCount; p++)
 						{
@@ -389,7 +389,7 @@ namespace Kakeibo
 					inSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoExpenseTotals[period][infoIndex][XSeriesLow + p, column]);
+						inSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoInflowTotals[period][infoIndex][firstBand + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -417,7 +417,7 @@ namespace Kakeibo
 					outSeries.Points = new BalancePanel.ChartPoint[pointCount];
 					for (int p = 0; p < pointCount; p++)
 					{
-						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoIncomeTotals[period][infoIndex][XSeriesLow + p, column]);
+						outSeries.Points[p] = new BalancePanel.ChartPoint(p, AddInfoOutflowTotals[period][infoIndex][firstBand + p, column]);
 					}
 					for (int p = 0; p < pointCount; p++)
 					{
@@ -441,21 +441,21 @@ namespace Kakeibo
 			}
 			if (dataSeries.Count > 0)
 			{
-				AccountTreeView.Series = dataSeries.ToArray();
+				BarChart.Series = dataSeries.ToArray();
 			}
 			else
 			{
-				AccountTreeView.Series = null;
+				BarChart.Series = null;
 			}
-			AccountTreeView.ShowDetail = BarYScaleCheck.Checked;
-			AccountTreeView.DrawChart(token, e);
+			BarChart.ShowDetail = BarYScaleCheck.Checked;
+			BarChart.DrawChart(token, e);
 		}
 
 		private void OnSubItemChanged(object token, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
-				if (HoverIndex == 2)
+				if (BarOptionsMode == 2)
 				{
 					MarkChangedAndLog("", true, false);
 				}
@@ -463,7 +463,7 @@ namespace Kakeibo
 				{
 					BarItemSelections[BarKindCombo.SelectedIndex] = BarItemCombo.SelectedIndex;
 				}
-				BalanceLoaded = true;
+				BarChartPending = true;
 				BarGraphTab.Invalidate();
 			}
 		}
@@ -473,11 +473,11 @@ namespace Kakeibo
 		{
 			if (IsInitializing == false)
 			{
-				if (HoverIndex == 2)
+				if (BarOptionsMode == 2)
 				{
 					MarkChangedAndLog("", true, false);
 				}
-				BalanceLoaded = true;
+				BarChartPending = true;
 				RefreshSubItems();
 				BarGraphTab.Invalidate();
 			}
@@ -486,28 +486,28 @@ namespace Kakeibo
 
 		private void OnPaintChartArea(object token, System.Windows.Forms.PaintEventArgs e)
 		{
-			if (GridLoaded == true)
+			if (TotalsPending == true)
 			{
 				RecalculateTotals();
-				GridLoaded = false;
+				TotalsPending = false;
 			}
-			if (NotesLoaded == true)
+			if (PieItemsPending == true)
 			{
 				RefreshGroupItems();
-				NotesLoaded = false;
+				PieItemsPending = false;
 			}
-			if (ItemsLoaded == true)
+			if (PieChartPending == true)
 			{
 				PaintPieChart(token, e);
-				ItemsLoaded = false;
+				PieChartPending = false;
 				return;
 			}
-			AccountListView.Redraw(e);
+			PieChart.Redraw(e);
 		}
 
 		public void RefreshGroupItems()
 		{
-			bool nowbuilding = IsInitializing;
+			bool wasInitializing = IsInitializing;
 			IsInitializing = true;
 			if (UseEraYear)
 			{
@@ -518,9 +518,9 @@ namespace Kakeibo
 				YearFormat = "yyyy年";
 			}
 			YearMonthDayFormat = YearFormat + "M月d日";
-			ReadComboIndex(GroupViewMode, ref GroupTypeIndex, PiePeriodCombo);
-			RestoreComboIndex(GroupViewMode, ref GroupTypeIndex, PiePeriodCombo, 0);
-			if (GroupViewMode == 1)
+			ReadComboIndex(PieOptionsMode, ref PiePeriodIndex, PiePeriodCombo);
+			RestoreComboIndex(PieOptionsMode, ref PiePeriodIndex, PiePeriodCombo, 0);
+			if (PieOptionsMode == 1)
 			{
 				PiePeriodSelections = new int[4];
 				PiePeriodSelections[0] = PeriodLabels[2].Length - 1;
@@ -547,7 +547,7 @@ namespace Kakeibo
 					PiePeriodSelections[3] = PeriodLabels[5].Length - 1;
 				}
 			}
-			if (GroupViewMode == 0 || GroupViewMode == 1)
+			if (PieOptionsMode == 0 || PieOptionsMode == 1)
 			{
 				PieKindCombo.Items.Clear();
 				PieKindCombo.Items.Add("口座残高");
@@ -557,36 +557,36 @@ namespace Kakeibo
 					PieKindCombo.Items.Add(ColumnDefinitions[j].Name);
 				}
 			}
-			if (GroupViewMode == 0)
+			if (PieOptionsMode == 0)
 			{
-				PieKindCombo.SelectedIndex = GroupIndex;
+				PieKindCombo.SelectedIndex = PieKindIndex;
 			}
-			else if (GroupViewMode == 1)
+			else if (PieOptionsMode == 1)
 			{
 				PieKindCombo.SelectedIndex = 0;
 			}
-			List<int> itemindex = new List<int>();
+			List<int> parentNodes = new List<int>();
 			for (int i = 0; i < Ledger.CategoryData.Count; i++)
 			{
 				int nodeIndex = CategoryNodeIds[i];
 				if (Ledger.CategoryNode[nodeIndex].Nodes.Count >= 2)
 				{
-					itemindex.Add(nodeIndex);
+					parentNodes.Add(nodeIndex);
 				}
 			}
 			CategoryIds = null;
 			CategoryNames = null;
-			if (itemindex.Count > 0)
+			if (parentNodes.Count > 0)
 			{
-				CategoryIds = new int[itemindex.Count];
-				itemindex.CopyTo(CategoryIds);
+				CategoryIds = new int[parentNodes.Count];
+				parentNodes.CopyTo(CategoryIds);
 				CategoryNames = new string[CategoryIds.Length];
 				for (int j = 0; j < CategoryIds.Length; j++)
 				{
 					CategoryNames[j] = Ledger.CategoryNode[CategoryIds[j]].Text;
 				}
 			}
-			if (GroupViewMode == 1)
+			if (PieOptionsMode == 1)
 			{
 				PieItemSelections = new int[Ledger.AddInfoData.Count + 2];
 				for (int k = 0; k < PieItemSelections.Length; k++)
@@ -608,9 +608,9 @@ namespace Kakeibo
 					}
 				}
 			}
-			GroupViewMode = 2;
+			PieOptionsMode = 2;
 			RefreshGroupSubItems();
-			IsInitializing = nowbuilding;
+			IsInitializing = wasInitializing;
 		}
 
 		public void RefreshGroupSubItems()               //「表示期間」と「場合」のコンボボックスを作成する
@@ -642,35 +642,35 @@ namespace Kakeibo
 
 		public void PaintPieChart(object token, System.Windows.Forms.PaintEventArgs e)
 		{
-			int vUSelectedIndex = PiePeriodCombo.SelectedIndex + 2;
-			int gXSt;
-			if (vUSelectedIndex == 6)
+			int period = PiePeriodCombo.SelectedIndex + 2;
+			int band;
+			if (period == 6)
 			{
-				gXSt = 0;
+				band = 0;
 			}
 			else
 			{
-				gXSt = PieMonthCombo.SelectedIndex;
+				band = PieMonthCombo.SelectedIndex;
 			}
-			List<AddInfoTabState.PieSlice> slist = new List<AddInfoTabState.PieSlice>();
+			List<AddInfoTabState.PieSlice> slices = new List<AddInfoTabState.PieSlice>();
 			if (PieKindCombo.SelectedIndex == 0)
 			{
-				for (int startIndex = 0; startIndex < AccountTotals[vUSelectedIndex].GetLength(1) - 1; startIndex++)
+				for (int account = 0; account < AccountTotals[period].GetLength(1) - 1; account++)
 				{
-					AddInfoTabState.PieSlice item = new AddInfoTabState.PieSlice();
-					item.Color = ColorPalette[startIndex % ColorPalette.Length];
-					if (startIndex < Ledger.AddInfoList[0].Count)
+					AddInfoTabState.PieSlice accountSlice = new AddInfoTabState.PieSlice();
+					accountSlice.Color = ColorPalette[account % ColorPalette.Length];
+					if (account < Ledger.AddInfoList[0].Count)
 					{
-						item.Name = Ledger.AddInfoList[0][startIndex];
+						accountSlice.Name = Ledger.AddInfoList[0][account];
 					}
 					else
 					{
-						item.Name = "(未入力)";
+						accountSlice.Name = "(未入力)";
 					}
-					item.Amount = AccountTotals[vUSelectedIndex][gXSt, startIndex];
-					if (item.Amount > 0L)
+					accountSlice.Amount = AccountTotals[period][band, account];
+					if (accountSlice.Amount > 0L)
 					{
-						slist.Add(item);
+						slices.Add(accountSlice);
 					}
 				}
 			}
@@ -679,17 +679,17 @@ namespace Kakeibo
 				if (CategoryNames != null)
 				{
 					int parentNode = CategoryIds[PieItemCombo.SelectedIndex];
-					int Count = Ledger.CategoryNode[parentNode].Nodes.Count;
-					for (int i = 0; i < Count; i++)
+					int childCount = Ledger.CategoryNode[parentNode].Nodes.Count;
+					for (int i = 0; i < childCount; i++)
 					{
 						int childNode = Ledger.CategoryNode.IndexOf(Ledger.CategoryNode[parentNode].Nodes[i]);
 						AddInfoTabState.PieSlice categorySlice = new AddInfoTabState.PieSlice();
 						categorySlice.Color = ColorPalette[i % ColorPalette.Length];
 						categorySlice.Name = Ledger.CategoryNode[childNode].Text;
-						categorySlice.Amount = CategoryTotals[vUSelectedIndex][gXSt, childNode];
+						categorySlice.Amount = CategoryTotals[period][band, childNode];
 						if (categorySlice.Amount > 0L)
 						{
-							slist.Add(categorySlice);
+							slices.Add(categorySlice);
 						}
 					}
 				}
@@ -699,7 +699,7 @@ namespace Kakeibo
 				int infoIndex = PieKindCombo.SelectedIndex - 2;
 				if (PieItemCombo.SelectedIndex == 0)
 				{
-					for (int i = 0; i < AddInfoIncomeTotals[vUSelectedIndex][infoIndex].GetLength(1); i++)
+					for (int i = 0; i < AddInfoOutflowTotals[period][infoIndex].GetLength(1); i++)
 					{
 						AddInfoTabState.PieSlice outSlice = new AddInfoTabState.PieSlice();
 						outSlice.Color = ColorPalette[i % ColorPalette.Length];
@@ -711,16 +711,16 @@ namespace Kakeibo
 						{
 							outSlice.Name = "(未入力)";
 						}
-						outSlice.Amount = AddInfoIncomeTotals[vUSelectedIndex][infoIndex][gXSt, i];
+						outSlice.Amount = AddInfoOutflowTotals[period][infoIndex][band, i];
 						if (outSlice.Amount > 0L)
 						{
-							slist.Add(outSlice);
+							slices.Add(outSlice);
 						}
 					}
 				}
 				else
 				{
-					for (int i = 0; i < AddInfoExpenseTotals[vUSelectedIndex][infoIndex].GetLength(1); i++)
+					for (int i = 0; i < AddInfoInflowTotals[period][infoIndex].GetLength(1); i++)
 					{
 						AddInfoTabState.PieSlice inSlice = new AddInfoTabState.PieSlice();
 						inSlice.Color = ColorPalette[i % ColorPalette.Length];
@@ -732,24 +732,24 @@ namespace Kakeibo
 						{
 							inSlice.Name = "(未入力)";
 						}
-						inSlice.Amount = AddInfoExpenseTotals[vUSelectedIndex][infoIndex][gXSt, i];
+						inSlice.Amount = AddInfoInflowTotals[period][infoIndex][band, i];
 						if (inSlice.Amount > 0L)
 						{
-							slist.Add(inSlice);
+							slices.Add(inSlice);
 						}
 					}
 				}
 			}
-			slist.Sort(new System.Comparison<AddInfoTabState.PieSlice>(CompareByAmount));
-			AccountListView.Slices = slist.ToArray();
-			AccountListView.DrawChart(token, e);
+			slices.Sort(new System.Comparison<AddInfoTabState.PieSlice>(CompareByAmount));
+			PieChart.Slices = slices.ToArray();
+			PieChart.DrawChart(token, e);
 		}
 
 		private void OnGroupSubChanged(object token, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
-				if (GroupViewMode == 2)
+				if (PieOptionsMode == 2)
 				{
 					MarkChangedAndLog("", true, false);
 				}
@@ -761,7 +761,7 @@ namespace Kakeibo
 				{
 					PieItemSelections[PieKindCombo.SelectedIndex] = PieItemCombo.SelectedIndex;
 				}
-				ItemsLoaded = true;
+				PieChartPending = true;
 				PieGraphTab.Invalidate();
 			}
 		}
@@ -770,23 +770,23 @@ namespace Kakeibo
 		{
 			if (IsInitializing == false)
 			{
-				if (GroupViewMode == 2)
+				if (PieOptionsMode == 2)
 				{
 					MarkChangedAndLog("", true, false);
 				}
-				ItemsLoaded = true;
+				PieChartPending = true;
 				RefreshGroupSubItems();
 				PieGraphTab.Invalidate();
 			}
 		}
 
-		public static int CompareByAmount(AddInfoTabState.PieSlice taskA, AddInfoTabState.PieSlice taskB)
+		public static int CompareByAmount(AddInfoTabState.PieSlice sliceA, AddInfoTabState.PieSlice sliceB)
 		{
-			if (taskA.Amount == taskB.Amount)
+			if (sliceA.Amount == sliceB.Amount)
 			{
 				return 0;
 			}
-			if (taskA.Amount > taskB.Amount)
+			if (sliceA.Amount > sliceB.Amount)
 			{
 				return -1;
 			}
@@ -796,9 +796,9 @@ namespace Kakeibo
 
 		private void ResetModes()
 		{
-			FocusedIndex = 1;
-			HoverIndex = 1;
-			GroupViewMode = 1;
+			LineOptionsMode = 1;
+			BarOptionsMode = 1;
+			PieOptionsMode = 1;
 		}
 
 
@@ -810,7 +810,7 @@ namespace Kakeibo
 
 				if (e.ColumnIndex == 1 || e.ColumnIndex == 2 || e.ColumnIndex == 5)
 				{
-					NoteText = (string)CategoryGrid[e.ColumnIndex, e.RowIndex].Value;
+					CategoryCellOldText = (string)CategoryGrid[e.ColumnIndex, e.RowIndex].Value;
 				}
 
 				if (e.ColumnIndex == 1 || e.ColumnIndex == 5)
@@ -859,7 +859,7 @@ namespace Kakeibo
 				}
 				else
 				{
-					CheckedCategory = 32767;
+					CheckedCategory = Int16.MaxValue;
 				}
 				MarkChangedAndLog("", true, false);
 			}
@@ -869,7 +869,7 @@ namespace Kakeibo
 				{
 					Calculator.MessageDialogs.ShowError("分類名が不正です。");
 					GridUpdating = false;
-					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = NoteText;
+					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = CategoryCellOldText;
 					GridUpdating = true;
 					return;
 				}
@@ -886,7 +886,7 @@ namespace Kakeibo
 				{
 					Calculator.MessageDialogs.ShowError("ひとつの階層に同じ分類は作成できません。");
 					GridUpdating = false;
-					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = NoteText;
+					CategoryGrid[e.ColumnIndex, e.RowIndex].Value = CategoryCellOldText;
 					GridUpdating = true;
 					return;
 				}
@@ -895,7 +895,7 @@ namespace Kakeibo
 				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
-					NoteText = (string)CategoryGrid[2, e.RowIndex].Value;
+					CategoryCellOldText = (string)CategoryGrid[2, e.RowIndex].Value;
 					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
 					CategoryGrid.CurrentCell = CategoryGrid[2, e.RowIndex];
 					GridUpdating = true;
@@ -918,7 +918,7 @@ namespace Kakeibo
 				{
 					Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
 					GridUpdating = false;
-					CategoryGrid[2, e.RowIndex].Value = NoteText;
+					CategoryGrid[2, e.RowIndex].Value = CategoryCellOldText;
 					GridUpdating = true;
 					return;
 				}
@@ -944,7 +944,7 @@ namespace Kakeibo
 				short account;
 				if (value == " ")
 				{
-					account = 32767;
+					account = Int16.MaxValue;
 				}
 				else
 				{
@@ -1005,10 +1005,10 @@ namespace Kakeibo
 				currentRow = CategoryGrid.CurrentCell.RowIndex;
 			}
 			CategoryGrid.Rows.Clear();
-			string[] item = new string[Ledger.AddInfoList[0].Count];
+			string[] accountNames = new string[Ledger.AddInfoList[0].Count];
 			for (int i = 0; i < Ledger.AddInfoList[0].Count; i++)
 			{
-				item[i] = Ledger.AddInfoList[0][AccountOrder[0][i]];
+				accountNames[i] = Ledger.AddInfoList[0][AccountOrder[0][i]];
 			}
 			for (int i = 0; i < Ledger.CategoryNode.Count; i++)
 			{
@@ -1054,8 +1054,8 @@ namespace Kakeibo
 				System.Windows.Forms.DataGridViewComboBoxCell dataGridViewComboBoxCell = (System.Windows.Forms.DataGridViewComboBoxCell)CategoryGrid[4, rowIndex];
 				dataGridViewComboBoxCell.Items.Clear();
 				dataGridViewComboBoxCell.Items.Add(" ");
-				dataGridViewComboBoxCell.Items.AddRange(item);
-				if (Ledger.CategoryData[nodeIndex].Account == 32767)
+				dataGridViewComboBoxCell.Items.AddRange(accountNames);
+				if (Ledger.CategoryData[nodeIndex].Account == Int16.MaxValue)
 				{
 					dataGridViewComboBoxCell.Value = " ";
 				}
@@ -1080,9 +1080,9 @@ namespace Kakeibo
 		{
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
-				EditingTextBox = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
-				EditingTextBox.ContextMenuStrip = EmptyMenu;
-				EditingTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
+				CategoryGridEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
+				CategoryGridEditor.ContextMenuStrip = EmptyMenu;
+				CategoryGridEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
 			}
 		}
 
@@ -1091,7 +1091,7 @@ namespace Kakeibo
 		{
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
-				EditingTextBox.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
+				CategoryGridEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
 			}
 		}
 
@@ -1113,8 +1113,8 @@ namespace Kakeibo
 			if (CategoryGrid.CurrentCell.ColumnIndex == 3)
 			{
 				e.Handled = true;
-				EditingTextBox.Text = FormatAmountInput(e.KeyChar, EditingTextBox.Text);
-				EditingTextBox.Select(EditingTextBox.Text.Length, 0);
+				CategoryGridEditor.Text = FormatAmountInput(e.KeyChar, CategoryGridEditor.Text);
+				CategoryGridEditor.Select(CategoryGridEditor.Text.Length, 0);
 			}
 		}
 
@@ -1132,21 +1132,21 @@ namespace Kakeibo
 		}
 
 
-		public void AddAccountInfo(short shortNo, string ocNa, string shortcut)
+		public void AddAccountInfo(short listIndex, string name, string shortcut)
 		{
-			Ledger.AddInfoList[(int)shortNo].Add(ocNa);
-			Ledger.AddInfoData[(int)shortNo].Add(new ClassAddInfoData());
-			Ledger.AddInfoData[(int)shortNo][Ledger.AddInfoData[(int)shortNo].Count - 1].ShortCut = shortcut;
-			Ledger.AddInfoData[(int)shortNo][Ledger.AddInfoData[(int)shortNo].Count - 1].Order = (short)(Ledger.AddInfoData[(int)shortNo].Count - 1);
+			Ledger.AddInfoList[listIndex].Add(name);
+			Ledger.AddInfoData[listIndex].Add(new ClassAddInfoData());
+			Ledger.AddInfoData[listIndex][Ledger.AddInfoData[listIndex].Count - 1].ShortCut = shortcut;
+			Ledger.AddInfoData[listIndex][Ledger.AddInfoData[listIndex].Count - 1].Order = (short)(Ledger.AddInfoData[listIndex].Count - 1);
 			ResetModes();
 		}
 
-		public void FillItemList(string[] kamokuLis)
+		public void FillItemList(string[] items)
 		{
-			Entries.ItemListBox.BeginUpdate();
-			Entries.ItemListBox.Items.Clear();
-			Entries.ItemListBox.Items.AddRange(kamokuLis);
-			Entries.ItemListBox.EndUpdate();
+			ItemListDialog.ItemListBox.BeginUpdate();
+			ItemListDialog.ItemListBox.Items.Clear();
+			ItemListDialog.ItemListBox.Items.AddRange(items);
+			ItemListDialog.ItemListBox.EndUpdate();
 		}
 
 		private void OnSummaryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -1155,7 +1155,7 @@ namespace Kakeibo
 			{
 				if (e.ColumnIndex == 1 || e.ColumnIndex == 2 || e.ColumnIndex == 4)
 				{
-					FolderPath = (string)AddInfoSheet[e.ColumnIndex, e.RowIndex].Value;
+					AddInfoCellOldText = (string)AddInfoSheet[e.ColumnIndex, e.RowIndex].Value;
 				}
 
 				if (e.ColumnIndex == 1 || e.ColumnIndex == 4)
@@ -1353,7 +1353,7 @@ namespace Kakeibo
 				}
 				else
 				{
-					ColumnIndexes[list] = 32767;
+					ColumnIndexes[list] = Int16.MaxValue;
 				}
 				MarkChangedAndLog("", true, false);
 			}
@@ -1371,7 +1371,7 @@ namespace Kakeibo
 						Calculator.MessageDialogs.ShowError("同じ名前の口座は作成できません。");
 					}
 					GridUpdating = false;
-					AddInfoSheet[1, e.RowIndex].Value = FolderPath;
+					AddInfoSheet[1, e.RowIndex].Value = AddInfoCellOldText;
 					GridUpdating = true;
 					return;
 				}
@@ -1381,7 +1381,7 @@ namespace Kakeibo
 				if (ShortcutFromName == true)
 				{
 					EditText = Calculator.KanaConverter.ToShortcut(EditText, NameIndex);
-					FolderPath = (string)AddInfoSheet[2, e.RowIndex].Value;
+					AddInfoCellOldText = (string)AddInfoSheet[2, e.RowIndex].Value;
 					GridUpdating = false; //Monoでは移動時の確定でこの処理が繰り返し呼ばれる
 					AddInfoSheet.CurrentCell = AddInfoSheet[2, e.RowIndex];
 					GridUpdating = true;
@@ -1396,7 +1396,7 @@ namespace Kakeibo
 					{
 						Calculator.MessageDialogs.ShowError("既に登録されているショートカットです。");
 						GridUpdating = false;
-						AddInfoSheet[2, e.RowIndex].Value = FolderPath;
+						AddInfoSheet[2, e.RowIndex].Value = AddInfoCellOldText;
 						GridUpdating = true;
 						return;
 					}
@@ -1454,11 +1454,11 @@ namespace Kakeibo
 			{
 				return;
 			}
-			CategoryView.Data = Ledger.AddInfoData[0][AccountOrder[0][e.RowIndex]];
+			CreditDialog.Data = Ledger.AddInfoData[0][AccountOrder[0][e.RowIndex]];
 			ClearAllShortcuts();
-			CategoryView.ShowDialog();
+			CreditDialog.ShowDialog();
 			RefreshShortcuts();
-			if (CategoryView.IsAccepted)
+			if (CreditDialog.IsAccepted)
 			{
 				ApplyAddInfoToListDgv();
 				MarkChangedAndLog("", true, true);
@@ -1469,9 +1469,9 @@ namespace Kakeibo
 		{
 			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
-				NameEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
-				NameEditor.ContextMenuStrip = EmptyMenu;
-				NameEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
+				AddInfoSheetEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
+				AddInfoSheetEditor.ContextMenuStrip = EmptyMenu;
+				AddInfoSheetEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
 			}
 		}
 
@@ -1479,7 +1479,7 @@ namespace Kakeibo
 		{
 			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
-				NameEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
+				AddInfoSheetEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnAccountEditKeyPress);
 			}
 		}
 
@@ -1500,8 +1500,8 @@ namespace Kakeibo
 			if (AddInfoSheet.CurrentCell.ColumnIndex == 3)
 			{
 				e.Handled = true;
-				NameEditor.Text = FormatAmountInput(e.KeyChar, NameEditor.Text);
-				NameEditor.Select(NameEditor.Text.Length, 0);
+				AddInfoSheetEditor.Text = FormatAmountInput(e.KeyChar, AddInfoSheetEditor.Text);
+				AddInfoSheetEditor.Select(AddInfoSheetEditor.Text.Length, 0);
 			}
 		}
 

@@ -214,12 +214,12 @@ namespace Kakeibo
 		public void RecordMoneyChange(ClassMoneyData before, int undoCommand)
 		{
 			if (undoCommand == 0 || undoCommand == 1 || undoCommand == 2) {
-				ChangedRows.Add(new MoneySnapshot(before, undoCommand, -1, ActiveColumn, ActiveRow, ClipboardHasCells));
+				ChangedRows.Add(new MoneySnapshot(before, undoCommand, -1, ActiveColumn, ActiveRow, StartsEdit));
 			}
 			if (Math.Abs(undoCommand) >= 10) {
-				ChangedRows.Add(new MoneySnapshot(null, undoCommand, Math.Abs(undoCommand) - 1000, ActiveColumn, ActiveRow, ClipboardHasCells));
+				ChangedRows.Add(new MoneySnapshot(null, undoCommand, Math.Abs(undoCommand) - 1000, ActiveColumn, ActiveRow, StartsEdit));
 			}
-			ClipboardHasCells = false;
+			StartsEdit = false;
 			UpdateWindowTitle();
 		}
 
@@ -255,21 +255,21 @@ namespace Kakeibo
 			int endRow = MoneyGrid.DisplayedRowCount(includePartialRow: true) + firstDisplayedRowIndex;
 			for (int i = firstDisplayedRowIndex; i < endRow; i++) {
 				int dayIndex = (int)((Ledger.MoneyData[i].Date.Ticks - DayNumberEpoch.Ticks) / TimeSpanDay);
-				if (dayIndex >= 0 && dayIndex < ColumnHidden.Length) {
+				if (dayIndex >= 0 && dayIndex < IsHoliday.Length) {
 					if (i == 0 || Ledger.MoneyData[i].Date != Ledger.MoneyData[i - 1].Date) {
-						if (ColumnHidden[dayIndex]) {
-							MoneyGrid[0, i].Style = CellStyleIncome;
+						if (IsHoliday[dayIndex]) {
+							MoneyGrid[0, i].Style = CellStyleSunday;
 						} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
-							MoneyGrid[0, i].Style = CellStyleTransfer;
+							MoneyGrid[0, i].Style = CellStyleSaturday;
 						} else if (FadeRepeatedDates) {
 							MoneyGrid[0, i].Style = CellStyleDefault;
 						}
 					} else if (FadeRepeatedDates) {
-						MoneyGrid[0, i].Style = CellStyleHeader;
-					} else if (ColumnHidden[dayIndex]) {
-						MoneyGrid[0, i].Style = CellStyleIncome;
+						MoneyGrid[0, i].Style = CellStyleRepeatedDate;
+					} else if (IsHoliday[dayIndex]) {
+						MoneyGrid[0, i].Style = CellStyleSunday;
 					} else if (Ledger.MoneyData[i].Date.DayOfWeek == DayOfWeek.Saturday) {
-						MoneyGrid[0, i].Style = CellStyleTransfer;
+						MoneyGrid[0, i].Style = CellStyleSaturday;
 					} else {
 						MoneyGrid[0, i].Style = CellStyleSelected;
 					}
@@ -287,7 +287,7 @@ namespace Kakeibo
 		public void InitializeHolidays()
 		{
 			for (int i = 4; i < DayCountBase; i += 7) {
-				ColumnHidden[i] = true;
+				IsHoliday[i] = true;
 			}
 			AddYearlyHoliday(1949, 1, 1, 2029, "元旦");
 			AddYearlyHoliday(1949, 1, 15, 1999, "成人の日");
@@ -399,14 +399,14 @@ namespace Kakeibo
 		private void MarkHolidayIndex(int dayIndex, string name)
 		{
 			bool substituted = false;
-			LabelsShort[dayIndex] = name;
-			while (ColumnHidden[dayIndex]) {
+			HolidayNames[dayIndex] = name;
+			while (IsHoliday[dayIndex]) {
 				dayIndex++;
 				substituted = true;
 			}
-			ColumnHidden[dayIndex] = true;
+			IsHoliday[dayIndex] = true;
 			if (substituted) {
-				LabelsShort[dayIndex] = "振替休日";
+				HolidayNames[dayIndex] = "振替休日";
 			}
 		}
 
@@ -428,11 +428,11 @@ namespace Kakeibo
 		public void ApplyCalendarStyles()
 		{
 			for (int row = 0; row < CalendarGrid.Rows.Count; row += 7) {
-				CalendarGrid[1, row].Style = CellStyleTransfer;
+				CalendarGrid[1, row].Style = CellStyleSaturday;
 			}
 			for (int row = 0; row < CalendarGrid.Rows.Count; row++) {
-				if (ColumnHidden[row + 25567]) {
-					CalendarGrid[1, row].Style = CellStyleIncome;
+				if (IsHoliday[row + 25567]) {
+					CalendarGrid[1, row].Style = CellStyleSunday;
 				}
 			}
 		}
@@ -1036,15 +1036,15 @@ namespace Kakeibo
 				SettingsChanged = true;
 			}
 			if (dataChanged || settingsChanged) {
-				GridLoaded = true;
-				DailyLoaded = true;
-				SummaryLoaded = true;
-				ChartLoaded = true;
+				TotalsPending = true;
+				CalendarGridPending = true;
+				YearMonthChoicesPending = true;
+				LineChartPending = true;
 				ListRebuildPending = true;
-				BalanceLoaded = true;
-				MonthLoaded = true;
-				ItemsLoaded = true;
-				NotesLoaded = true;
+				BarChartPending = true;
+				BarItemsPending = true;
+				PieChartPending = true;
+				PieItemsPending = true;
 			}
 			if (MainTabs.SelectedIndex == 0) {
 				ShowStatusText(BuildSummaryText(), true);

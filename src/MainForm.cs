@@ -79,17 +79,17 @@ namespace Kakeibo
 
         public CategoryTreeForm CategoryTreeDialog;
 
-        public EntryStore Entries;
+        public EntryStore ItemListDialog;
 
         public ConfigForm ConfigDialog;
 
         public CalcBoxForm CalcBox;
 
-        public CategoryView Categories;
+        public CategoryView TransferDialog;
 
-        public Journal AddEntryDialog;
+        public Journal AdjustBalanceDialog;
 
-        public ViewState FooterPanelView;
+        public ViewState AboutDialog;
 
         public SearchDialog SearchPanel;
 
@@ -97,9 +97,9 @@ namespace Kakeibo
 
         public RepeatDayForm RepeatDayDialog;
 
-        public MonthView CategoryPanelView;
+        public MonthView FilterDialog;
 
-        public ColumnSet CategoryView;
+        public ColumnSet CreditDialog;
 
         public ExceptionDialog ErrorDialog;
 
@@ -137,7 +137,7 @@ namespace Kakeibo
 
         public int BackupGenerations;
 
-        public bool ShowTotals;
+        public bool OpenListWhenEmpty;
 
         public bool AutoCompleteEnabled;
 
@@ -153,11 +153,11 @@ namespace Kakeibo
 
         public int[] CategoryColumnWidths;
 
-        public int CurrentMonth;
+        public int CalcBoxWidth;
 
         public DateTime StartDate;
 
-        public bool IsExporting;
+        public bool TabSkipsFilledCells;
 
         public int[] AccountColumnWidths;
 
@@ -187,13 +187,13 @@ namespace Kakeibo
 
         public bool TrimDiary;
 
-        public bool ConvertToUpper;
+        public bool SearchCaseSensitive;
 
-        public bool ConvertToWide;
+        public bool SearchWidthSensitive;
 
-        public bool ConvertToHiragana;
+        public bool SearchKanaSensitive;
 
-        public List<string> RecentFiles;
+        public List<string> SearchHistory;
 
         public bool RemoveEmptyRowsOnSave;
 
@@ -201,11 +201,11 @@ namespace Kakeibo
 
         public bool ShowWeekends;
 
-        public Size WindowSize;
+        public Size ItemListSize;
 
-        public int YearFrom;
+        public int CategorySplitterDistance;
 
-        public int YearTo;
+        public int AccountSplitterDistance;
 
         public bool DrawDateDividers;
 
@@ -239,7 +239,7 @@ namespace Kakeibo
 
         public new Point MousePosition;
 
-        public bool IsDragging;
+        public bool SearchAllFields;
 
         public bool ShortcutFromName;
 
@@ -303,45 +303,45 @@ namespace Kakeibo
 
         public bool ExcludeFuture;
 
-        public int ExportFormat;
+        public int GraphTabIndex;
 
-        public bool IsFirstRun;
+        public bool LineTotalChecked;
 
-        public bool IsSaving;
+        public bool LineBudgetChecked;
 
-        public bool IsLoading;
+        public bool LineMarkerChecked;
 
-        public bool HasChanges;
+        public bool LineXScaleChecked;
 
-        public bool HasErrors;
+        public bool LineYScaleChecked;
 
-        public bool[][] CellFlags;
+        public bool[][] LineItemChecks;
 
-        public int FirstVisibleRow;
+        public int LinePeriodIndex;
 
-        public int LastVisibleRow;
+        public int LineStartIndex;
 
-        public int SavedToMonth;
+        public int LineEndIndex;
 
-        public int SavedViewIndex;
+        public int LineKindIndex;
 
-        public bool IsMultiSelect;
+        public bool BarTotalChecked;
 
-        public bool IsSingleSelect;
+        public bool BarYScaleChecked;
 
-        public int IdCounter;
+        public int BarPeriodIndex;
 
-        public int MinWidth;
+        public int BarStartIndex;
 
-        public int EndMonthIndex;
+        public int BarEndIndex;
 
-        public int DefaultHeight;
+        public int BarKindIndex;
 
         public int[] BarItemSelections;
 
-        public int GroupTypeIndex;
+        public int PiePeriodIndex;
 
-        public int GroupIndex;
+        public int PieKindIndex;
 
         public int[] PiePeriodSelections;
 
@@ -399,33 +399,33 @@ namespace Kakeibo
 
         public static bool SettingsChanged;
 
-        public static bool GridLoaded;
+        public static bool TotalsPending;
 
-        public static bool DailyLoaded;
+        public static bool CalendarGridPending;
 
-        public static bool SummaryLoaded;
+        public static bool YearMonthChoicesPending;
 
-        public static bool ChartLoaded;
+        public static bool LineChartPending;
 
         public static bool ListRebuildPending;
 
-        public static bool BalanceLoaded;
+        public static bool BarChartPending;
 
-        public static bool MonthLoaded;
+        public static bool BarItemsPending;
 
-        public static bool ItemsLoaded;
+        public static bool PieChartPending;
 
-        public static bool NotesLoaded;
+        public static bool PieItemsPending;
 
         public bool IsInitializing;
 
         public string EditText;
 
-        public string NoteText;
+        public string CategoryCellOldText;
 
         public string OwnerName;
 
-        public string FolderPath;
+        public string AddInfoCellOldText;
 
         public Bitmap IconNormal;
 
@@ -465,31 +465,31 @@ namespace Kakeibo
 
         public List<TextMatch> DiaryEntries;
 
-        public bool ClipboardHasCells;
+        public bool StartsEdit;
 
         public bool DiaryDirty;
 
         public DataGridViewCell[] CellsSelected;
 
-        public bool[] ColumnHidden;
+        public bool[] IsHoliday;
 
-        public string[] LabelsShort;
+        public string[] HolidayNames;
 
         public DataGridViewCellStyle CellStyleDefault;
 
-        public DataGridViewCellStyle CellStyleHeader;
+        public DataGridViewCellStyle CellStyleRepeatedDate;
 
         public DataGridViewCellStyle CellStyleSelected;
 
         public DataGridViewCellStyle CellStyleAlternate;
 
-        public DataGridViewCellStyle CellStyleIncome;
+        public DataGridViewCellStyle CellStyleSunday;
 
-        public DataGridViewCellStyle CellStyleExpense;
+        public DataGridViewCellStyle CellStyleSundayWrap;
 
-        public DataGridViewCellStyle CellStyleTransfer;
+        public DataGridViewCellStyle CellStyleSaturday;
 
-        public DataGridViewCellStyle CellStyleSaving;
+        public DataGridViewCellStyle CellStyleSaturdayWrap;
 
         public DataGridViewCellStyle CellStyleWarning;
 
@@ -505,17 +505,17 @@ namespace Kakeibo
 
         public Color[] ColorPairs;
 
-        public ChartRenderer AccountPanelView;
+        public ChartRenderer LineChart;
 
-        public AccountTree AccountTreeView;
+        public AccountTree BarChart;
 
-        public AccountList AccountListView;
+        public AccountList PieChart;
 
-        public int FocusedIndex;
+        public int LineOptionsMode;
 
-        public int HoverIndex;
+        public int BarOptionsMode;
 
-        public int GroupViewMode;
+        public int PieOptionsMode;
 
         public static List<int> CategoryRowIndices;
 
@@ -569,7 +569,7 @@ namespace Kakeibo
 
         private int DiaryRow;
 
-        public DataGridViewTextBoxEditingControl CategoryCellEditor;
+        public DataGridViewTextBoxEditingControl CalendarGridEditor;
 
         private bool IsHeaderEditing;
 
@@ -601,11 +601,11 @@ namespace Kakeibo
 
         public bool GridUpdating;
 
-        public DataGridViewTextBoxEditingControl EditingTextBox;
+        public DataGridViewTextBoxEditingControl CategoryGridEditor;
 
         public bool IsEditorOpen;
 
-        public DataGridViewTextBoxEditingControl NameEditor;
+        public DataGridViewTextBoxEditingControl AddInfoSheetEditor;
 
         private bool IsNameEditing;
 
@@ -625,9 +625,9 @@ namespace Kakeibo
 
         private long[][,] BalanceMatrix;
 
-        private long[][][,] AddInfoIncomeTotals;
+        private long[][][,] AddInfoOutflowTotals;
 
-        private long[][][,] AddInfoExpenseTotals;
+        private long[][][,] AddInfoInflowTotals;
 
         private DateTime[][] PeriodStarts;
 

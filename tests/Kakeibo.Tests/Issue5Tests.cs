@@ -51,7 +51,7 @@ namespace Kakeibo.Tests
                 });
                 Space(form, 6, d =>
                 {
-                    form.Entries.ItemListBox.SelectedIndex = 0;
+                    form.ItemListDialog.ItemListBox.SelectedIndex = 0;
                     Key(d, "ItemListBox_KeyDown", Keys.Return);
                 });
                 Select(form, 4, 2);
@@ -75,7 +75,7 @@ namespace Kakeibo.Tests
         {
             form.CalendarGrid.CurrentCell = form.CalendarGrid[2, row];
             form.CalendarGrid.BeginEdit(false);
-            form.CategoryCellEditor.Text = text;
+            form.CalendarGridEditor.Text = text;
             form.CalendarGrid.EndEdit();
             Ui.Pump();
         }
