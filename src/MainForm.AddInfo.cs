@@ -25,7 +25,7 @@ namespace Kakeibo
             Ledger.AddInfoData.Add(new List<ClassAddInfoData>());
             foreach (List<short> addInfo in AllAddInfo())
             {
-                addInfo.Add(32767);
+                addInfo.Add(Int16.MaxValue);
             }
 
             DataGridViewTextBoxColumn column = new DataGridViewTextBoxColumn();
@@ -165,12 +165,12 @@ namespace Kakeibo
             //後ろの項目の番号を詰める
             foreach (List<short> addInfo in AllAddInfo())
             {
-                if (addInfo.Count > list && addInfo[list] != 32767 && addInfo[list] >= h)
+                if (addInfo.Count > list && addInfo[list] != Int16.MaxValue && addInfo[list] >= h)
                 {
-                    addInfo[list] = addInfo[list] == h ? (short)32767 : (short)(addInfo[list] - 1);
+                    addInfo[list] = addInfo[list] == h ? Int16.MaxValue : (short)(addInfo[list] - 1);
                 }
             }
-            if (ColumnIndexes[list] != 32767 && ColumnIndexes[list] >= h)
+            if (ColumnIndexes[list] != Int16.MaxValue && ColumnIndexes[list] >= h)
             {
                 ColumnIndexes[list] = ColumnIndexes[list] == h ? Int16.MaxValue : (short)(ColumnIndexes[list] - 1);
             }
@@ -178,7 +178,7 @@ namespace Kakeibo
             {
                 foreach (ClassCategoryData c in Ledger.CategoryData)
                 {
-                    if (c.Account != 32767 && c.Account >= h)
+                    if (c.Account != Int16.MaxValue && c.Account >= h)
                     {
                         c.Account = c.Account == h ? Int16.MaxValue : (short)(c.Account - 1);
                     }

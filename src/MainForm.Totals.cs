@@ -86,7 +86,7 @@ namespace Kakeibo
             {
                 money = Ledger.MoneyData[i1];
                 band = FindDateBand(0, money.Date);
-                if (money.Category != 32767 && money.Money != long.MaxValue)
+                if (money.Category != Int16.MaxValue && money.Money != long.MaxValue)
                 {
                     CategoryTotals[0][band, money.Category] += money.Money;
                     kind = CategoryKinds[money.Category];
@@ -99,7 +99,7 @@ namespace Kakeibo
                         ExpenseTotals[0][band] += money.Money;
                     }
                     account = money.AddInfo[0];
-                    if (account == 32767)
+                    if (account == Int16.MaxValue)
                     {
                         account = Ledger.AddInfoData[0].Count;
                     }
@@ -117,7 +117,7 @@ namespace Kakeibo
             {
                 money = PendingMoneyData[i1];
                 band = FindDateBand(0, money.Date);
-                if (money.Category != 32767 && money.Money != long.MaxValue)
+                if (money.Category != Int16.MaxValue && money.Money != long.MaxValue)
                 {
                     CategoryTotals[0][band, money.Category] += money.Money;
                     kind = CategoryKinds[money.Category];
@@ -130,7 +130,7 @@ namespace Kakeibo
                         ExpenseTotals[0][band] += money.Money;
                     }
                     account = money.AddInfo[0];
-                    if (account == 32767)
+                    if (account == Int16.MaxValue)
                     {
                         account = Ledger.AddInfoData[0].Count;
                     }
@@ -210,14 +210,14 @@ namespace Kakeibo
             {
                 money = Ledger.MoneyData[i1];
                 band = FindDateBand(0, money.Date);
-                if (money.Category != 32767 && money.Money != long.MaxValue)
+                if (money.Category != Int16.MaxValue && money.Money != long.MaxValue)
                 {
                     kind = CategoryKinds[money.Category];
                     for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                     {
                         if (kind == 0 || i2 == 0 && kind == 2)
                         {
-                            if (money.AddInfo[i2] == 32767)
+                            if (money.AddInfo[i2] == Int16.MaxValue)
                             {
                                 AddInfoOutflowTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
@@ -228,7 +228,7 @@ namespace Kakeibo
                         }
                         if (kind == 1 || i2 == 0 && kind == 3)
                         {
-                            if (money.AddInfo[i2] == 32767)
+                            if (money.AddInfo[i2] == Int16.MaxValue)
                             {
                                 AddInfoInflowTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
@@ -244,14 +244,14 @@ namespace Kakeibo
             {
                 money = PendingMoneyData[i1];
                 band = FindDateBand(0, money.Date);
-                if (money.Category != 32767 && money.Money != long.MaxValue)
+                if (money.Category != Int16.MaxValue && money.Money != long.MaxValue)
                 {
                     kind = CategoryKinds[money.Category];
                     for (i2 = 0; i2 < Ledger.AddInfoData.Count; i2++)
                     {
                         if (kind == 0 || i2 == 0 && kind == 2)
                         {
-                            if (money.AddInfo[i2] == 32767)
+                            if (money.AddInfo[i2] == Int16.MaxValue)
                             {
                                 AddInfoOutflowTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
@@ -262,7 +262,7 @@ namespace Kakeibo
                         }
                         if (kind == 1 || i2 == 0 && kind == 3)
                         {
-                            if (money.AddInfo[i2] == 32767)
+                            if (money.AddInfo[i2] == Int16.MaxValue)
                             {
                                 AddInfoInflowTotals[0][i2][band, Ledger.AddInfoData[i2].Count] += money.Money;
                             }
