@@ -820,7 +820,7 @@ namespace Kakeibo
 			/// 編集中カレントセルの色を変える
 			if (CalendarWeekRow == 1)
 			{
-				if (IsHoliday[DiaryRow+25567])
+				if (IsHoliday[DiaryRow+CalendarStartDayNumber])
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleSundayWrap;
 				}
@@ -862,7 +862,7 @@ namespace Kakeibo
 			/// 編集終了後カレントセルの色を戻す
 			if (CalendarWeekRow == 1)
 			{
-				if (IsHoliday[DiaryRow+25567])
+				if (IsHoliday[DiaryRow+CalendarStartDayNumber])
 				{
 					CalendarGrid.CurrentCell.Style = CellStyleSunday;
 				}
@@ -905,9 +905,9 @@ namespace Kakeibo
 			if (e.ColumnIndex == 1)
 			{
 				string label = CalendarStartDate.AddDays(e.RowIndex).ToString(DateFormat, Culture);
-				if (HolidayNames[e.RowIndex+25567] != null)
+				if (HolidayNames[e.RowIndex+CalendarStartDayNumber] != null)
 				{
-					label += " " + HolidayNames[e.RowIndex+25567];
+					label += " " + HolidayNames[e.RowIndex+CalendarStartDayNumber];
 				}
 				e.Value = label;
 				return;
@@ -982,7 +982,7 @@ namespace Kakeibo
 		/// カレンダー設定
 		private void MarkRowsWithData()
 		{
-			for (int i=0;i<10958;i++)
+			for (int i=0;i<CalendarDayCount;i++)
 			{
 				CalendarRows[i].IsEnabled = false;
 			}

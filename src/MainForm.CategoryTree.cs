@@ -43,7 +43,7 @@ namespace Kakeibo
             if (ActiveColumn == 5)
             {
                 int dayIndex = ToCalendarDayIndex(Ledger.MoneyData[e.RowIndex].Date);
-                if (dayIndex < 0 || dayIndex > 10957)
+                if (dayIndex < 0 || dayIndex > CalendarDayCount - 1)
                 {
                     return;
                 }

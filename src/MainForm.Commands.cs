@@ -52,8 +52,8 @@ namespace Kakeibo {
 					dayIndex = 0;
 				}
 
-				if (dayIndex > 10957) {
-					dayIndex = 10957;
+				if (dayIndex > CalendarDayCount - 1) {
+					dayIndex = CalendarDayCount - 1;
 				}
 
 				CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, dayIndex];
@@ -109,8 +109,8 @@ namespace Kakeibo {
 					dayIndex = 0;
 				}
 
-				if (dayIndex > 10957) {
-					dayIndex = 10957;
+				if (dayIndex > CalendarDayCount - 1) {
+					dayIndex = CalendarDayCount - 1;
 				}
 
 				CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, dayIndex];
@@ -163,8 +163,8 @@ namespace Kakeibo {
 					dayIndex = 0;
 				}
 
-				if (dayIndex > 10957) {
-					dayIndex = 10957;
+				if (dayIndex > CalendarDayCount - 1) {
+					dayIndex = CalendarDayCount - 1;
 				}
 
 				CalendarGrid.CurrentCell = CalendarGrid[CalendarWeekRow, dayIndex];

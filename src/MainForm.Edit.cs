@@ -1392,12 +1392,12 @@ namespace Kakeibo
 					return;
 				}
 
-				if (DiaryRow == 10957)
+				if (DiaryRow == CalendarDayCount - 1)
 				{
 					return;
 				}
 
-				for (int i = DiaryRow + 1; i < 10958; i++)
+				for (int i = DiaryRow + 1; i < CalendarDayCount; i++)
 				{
 					bool hasText = false;
 					if (CalendarWeekRow == 0 || CalendarWeekRow == 1)

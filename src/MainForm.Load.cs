@@ -63,8 +63,8 @@ namespace Kakeibo
             EnglishDayNames = new string[] { "Sun", "Mon", "Tue", "Wed", "Thu", "Fri", "Sat" };
             ChangedRows = new List<MoneySnapshot>();
             DiaryEntries = new List<TextMatch>();
-            IsHoliday = new bool[DayCountBase];
-            HolidayNames = new string[DayCountBase];
+            IsHoliday = new bool[DayNumberCount];
+            HolidayNames = new string[DayNumberCount];
             PendingMoneyData = new List<ClassMoneyData>();
             CategoryLabels = new string[MainTabs.TabCount];
             CategoryRowIndices = new List<int>();
@@ -223,7 +223,7 @@ namespace Kakeibo
             RegisterFileAssociation();
 
             //日記
-            CalendarRows = new SearchCriteria[10958];
+            CalendarRows = new SearchCriteria[CalendarDayCount];
             for (int i = 0; i < CalendarRows.Length; i++)
             {
                 CalendarRows[i] = new SearchCriteria();

@@ -1527,7 +1527,7 @@ public partial class MainForm : System.Windows.Forms.Form
         {
             //日付が範囲外なら終了する
             dayIndex = ToCalendarDayIndex(Ledger.MoneyData[ActiveRow].Date);
-            if(dayIndex < 0 || dayIndex > 10957) return;
+            if(dayIndex < 0 || dayIndex > CalendarDayCount - 1) return;
 
             //カレンダーを移動する
             CalendarGrid.CurrentCell = CalendarGrid[1, dayIndex];

@@ -135,7 +135,7 @@ namespace Kakeibo
             {
                 InsertMoneyData(CreateMoneyEntry(ClickedDate, System.DateTime.Now.Ticks), -1, true, true, true);
             }
-            CalendarGrid.Rows.Add(10958);
+            CalendarGrid.Rows.Add(CalendarDayCount);
             ApplyCalendarStyles();
             if (FocusFirstEmptyCell)
             {
@@ -144,7 +144,7 @@ namespace Kakeibo
                 {
                     var money = Ledger.MoneyData[row];
 
-                    if (money.Category == 32767)
+                    if (money.Category == short.MaxValue)
                     {
                         cell = 1;
                     }
@@ -160,7 +160,7 @@ namespace Kakeibo
                             cell = 3;
                         }
                     }
-                    else if (money.AddInfo[0] == 32767)
+                    else if (money.AddInfo[0] == short.MaxValue)
                     {
                         cell = 6;
                     }
@@ -170,7 +170,7 @@ namespace Kakeibo
                         var loopTo6 = money.AddInfo.Count - 1;
                         for (int n = 1; n <= loopTo6; n++)
                         {
-                            if (money.AddInfo[n] == 32767 && money.Category != 2 && money.Category != 3 && money.Category != 4)
+                            if (money.AddInfo[n] == short.MaxValue && money.Category != 2 && money.Category != 3 && money.Category != 4)
                             {
                                 cell = n + 6;
                                 break;
@@ -202,9 +202,9 @@ namespace Kakeibo
             {
                 LastClickY = 0;
             }
-            if (LastClickY > 10957)
+            if (LastClickY > CalendarDayCount - 1)
             {
-                LastClickY = 10957;
+                LastClickY = CalendarDayCount - 1;
             }
             CalendarGrid.CurrentCell = CalendarGrid[1, LastClickY];
 
@@ -534,7 +534,7 @@ namespace Kakeibo
             {
                 var money = default(ClassMoneyData);
                 money = Ledger.MoneyData[n];
-                if (money.AddInfo[0] != 32767 && Ledger.AddInfoData[0][money.AddInfo[0]].Credit && AutoEntryIds.IndexOf(money.Tick) == -1 && CategoryKinds[money.Category] == 0 && money.Money != long.MaxValue)
+                if (money.AddInfo[0] != short.MaxValue && Ledger.AddInfoData[0][money.AddInfo[0]].Credit && AutoEntryIds.IndexOf(money.Tick) == -1 && CategoryKinds[money.Category] == 0 && money.Money != long.MaxValue)
                 {
                     var account = Ledger.AddInfoData[0][money.AddInfo[0]];
                     System.DateTime payDate;
@@ -599,7 +599,7 @@ namespace Kakeibo
                             payment.AddInfo = new System.Collections.Generic.List<short>();
                             payment.AddInfo.Add(money.AddInfo[0]);
                             for (int m2 = 1, loopTo4 = Ledger.AddInfoData.Count - 1; m2 <= loopTo4; m2++)
-                                payment.AddInfo.Add((short)32767);
+                                payment.AddInfo.Add(short.MaxValue);
                             payment.Category = 3;
                             payment.Date = withdrawal.Date;
                             if (payment.Date.Year < 1930 | payment.Date.Year > 2029)
@@ -645,7 +645,7 @@ namespace Kakeibo
             for (int x = 0, loopTo = Ledger.MoneyData.Count - (HasNonDefaultValues(Ledger.MoneyData[Ledger.MoneyData.Count - 1]) ? 1 : 2); x <= loopTo; x++)
             {
                 var money = Ledger.MoneyData[x];
-                if (money.Category == 32767)
+                if (money.Category == short.MaxValue)
                 {
                     cnt += 1;
                 }
@@ -653,7 +653,7 @@ namespace Kakeibo
                 {
                     cnt += 1;
                 }
-                if (money.AddInfo[0] == 32767)
+                if (money.AddInfo[0] == short.MaxValue)
                 {
                     cnt += 1;
                 }
@@ -662,7 +662,7 @@ namespace Kakeibo
                     var loopTo1 = money.AddInfo.Count - 1;
                     for (int c = 1; c <= loopTo1; c++)
                     {
-                        if (money.AddInfo[c] == 32767 & money.Category != 2 & money.Category != 3 & money.Category != 4)
+                        if (money.AddInfo[c] == short.MaxValue & money.Category != 2 & money.Category != 3 & money.Category != 4)
                         {
                             cnt += 1;
                         }

@@ -286,7 +286,7 @@ namespace Kakeibo
 
 		public void InitializeHolidays()
 		{
-			for (int i = 4; i < DayCountBase; i += 7) {
+			for (int i = 4; i < DayNumberCount; i += 7) {
 				IsHoliday[i] = true;
 			}
 			AddYearlyHoliday(1949, 1, 1, 2029, "元旦");
@@ -431,7 +431,7 @@ namespace Kakeibo
 				CalendarGrid[1, row].Style = CellStyleSaturday;
 			}
 			for (int row = 0; row < CalendarGrid.Rows.Count; row++) {
-				if (IsHoliday[row + 25567]) {
+				if (IsHoliday[row + CalendarStartDayNumber]) {
 					CalendarGrid[1, row].Style = CellStyleSunday;
 				}
 			}

@@ -41,13 +41,13 @@ namespace Kakeibo
 
         public const string CategoryFileKey = "kcg";
 
-        public const int EpochDayOffset = 10958;
+        public const int CalendarDayCount = 10958;
 
-        public const int DayCountBase = 36525;
+        public const int DayNumberCount = 36525;
 
         public const int MonthsInHalfYear = 6;
 
-        public const int DayCountLimit = 25567;
+        public const int CalendarStartDayNumber = 25567;
 
         public const string NewAccountLabel = "新しい口座を作る";
 
