@@ -1253,8 +1253,8 @@ namespace Kakeibo
             LineGraphTab.TabIndex = 0;
             LineGraphTab.Text = "折線グラフ";
             LineGraphTab.UseVisualStyleBackColor = true;
-            LineGraphTab.Paint += new PaintEventHandler(OnSummaryPaint);
-            LineGraphTab.Resize += new EventHandler(OnOptionChanged);
+            LineGraphTab.Paint += new PaintEventHandler(OnLineGraphPaint);
+            LineGraphTab.Resize += new EventHandler(OnLineOptionChanged);
             // 
             // GraphMenu
             // 
@@ -1304,7 +1304,7 @@ namespace Kakeibo
             LineEndCombo.Name = "G_ComboBoxYearMonthLineEd";
             LineEndCombo.Size = new Size(115, 23);
             LineEndCombo.TabIndex = 12;
-            LineEndCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
+            LineEndCombo.SelectedIndexChanged += new EventHandler(OnLineOptionChanged);
             // 
             // LineStartCombo
             // 
@@ -1316,7 +1316,7 @@ namespace Kakeibo
             LineStartCombo.Name = "G_ComboBoxYearMonthLineSt";
             LineStartCombo.Size = new Size(115, 23);
             LineStartCombo.TabIndex = 1;
-            LineStartCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
+            LineStartCombo.SelectedIndexChanged += new EventHandler(OnLineOptionChanged);
             // 
             // LineYScaleCheck
             // 
@@ -1331,7 +1331,7 @@ namespace Kakeibo
             LineYScaleCheck.TabIndex = 9;
             LineYScaleCheck.Text = "Y目盛";
             LineYScaleCheck.UseVisualStyleBackColor = true;
-            LineYScaleCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            LineYScaleCheck.CheckedChanged += new EventHandler(OnLineOptionChanged);
             // 
             // LineXScaleCheck
             // 
@@ -1346,7 +1346,7 @@ namespace Kakeibo
             LineXScaleCheck.TabIndex = 8;
             LineXScaleCheck.Text = "X目盛";
             LineXScaleCheck.UseVisualStyleBackColor = true;
-            LineXScaleCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            LineXScaleCheck.CheckedChanged += new EventHandler(OnLineOptionChanged);
             // 
             // LineMarkerCheck
             // 
@@ -1361,7 +1361,7 @@ namespace Kakeibo
             LineMarkerCheck.TabIndex = 7;
             LineMarkerCheck.Text = "マーカー";
             LineMarkerCheck.UseVisualStyleBackColor = true;
-            LineMarkerCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            LineMarkerCheck.CheckedChanged += new EventHandler(OnLineOptionChanged);
             // 
             // LineUnitLabel
             // 
@@ -1385,7 +1385,7 @@ namespace Kakeibo
             LineItemList.Name = "G_CheckedListBoxLine";
             LineItemList.Size = new Size(152, 121);
             LineItemList.TabIndex = 11;
-            LineItemList.ItemCheck += new ItemCheckEventHandler(OnItemChecked);
+            LineItemList.ItemCheck += new ItemCheckEventHandler(OnLineItemChecked);
             // 
             // LineBudgetCheck
             // 
@@ -1398,7 +1398,7 @@ namespace Kakeibo
             LineBudgetCheck.TabIndex = 6;
             LineBudgetCheck.Text = "予算";
             LineBudgetCheck.UseVisualStyleBackColor = true;
-            LineBudgetCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            LineBudgetCheck.CheckedChanged += new EventHandler(OnLineOptionChanged);
             // 
             // LineTotalCheck
             // 
@@ -1411,7 +1411,7 @@ namespace Kakeibo
             LineTotalCheck.TabIndex = 5;
             LineTotalCheck.Text = "累計";
             LineTotalCheck.UseVisualStyleBackColor = true;
-            LineTotalCheck.CheckedChanged += new EventHandler(OnOptionChanged);
+            LineTotalCheck.CheckedChanged += new EventHandler(OnLineOptionChanged);
             // 
             // LineKindCombo
             // 
@@ -1423,7 +1423,7 @@ namespace Kakeibo
             LineKindCombo.Name = "G_ComboBoxKindLine";
             LineKindCombo.Size = new Size(152, 23);
             LineKindCombo.TabIndex = 10;
-            LineKindCombo.SelectedIndexChanged += new EventHandler(OnViewSelectionChanged);
+            LineKindCombo.SelectedIndexChanged += new EventHandler(OnLineKindChanged);
             // 
             // LinePeriodCombo
             // 
@@ -1436,7 +1436,7 @@ namespace Kakeibo
             LinePeriodCombo.Name = "G_ComboBoxPeriodLine";
             LinePeriodCombo.Size = new Size(115, 23);
             LinePeriodCombo.TabIndex = 0;
-            LinePeriodCombo.SelectedIndexChanged += new EventHandler(OnOptionChanged);
+            LinePeriodCombo.SelectedIndexChanged += new EventHandler(OnLineOptionChanged);
             // 
             // BarGraphTab
             // 
@@ -1458,8 +1458,8 @@ namespace Kakeibo
             BarGraphTab.TabIndex = 1;
             BarGraphTab.Text = "棒グラフ";
             BarGraphTab.UseVisualStyleBackColor = true;
-            BarGraphTab.Paint += new PaintEventHandler(OnListPaint);
-            BarGraphTab.Resize += new EventHandler(OnSubItemChanged);
+            BarGraphTab.Paint += new PaintEventHandler(OnBarGraphPaint);
+            BarGraphTab.Resize += new EventHandler(OnBarOptionChanged);
             // 
             // BarEndCombo
             // 
@@ -1471,7 +1471,7 @@ namespace Kakeibo
             BarEndCombo.Name = "G_ComboBoxYearMonthBarEd";
             BarEndCombo.Size = new Size(100, 23);
             BarEndCombo.TabIndex = 24;
-            BarEndCombo.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
+            BarEndCombo.SelectedIndexChanged += new EventHandler(OnBarOptionChanged);
             // 
             // BarStartCombo
             // 
@@ -1483,7 +1483,7 @@ namespace Kakeibo
             BarStartCombo.Name = "G_ComboBoxYearMonthBarSt";
             BarStartCombo.Size = new Size(100, 23);
             BarStartCombo.TabIndex = 1;
-            BarStartCombo.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
+            BarStartCombo.SelectedIndexChanged += new EventHandler(OnBarOptionChanged);
             // 
             // BarEndLabel
             // 
@@ -1517,7 +1517,7 @@ namespace Kakeibo
             BarItemCombo.Name = "G_ComboBoxItemBar";
             BarItemCombo.Size = new Size(152, 23);
             BarItemCombo.TabIndex = 8;
-            BarItemCombo.SelectedIndexChanged += new EventHandler(OnSubItemChanged);
+            BarItemCombo.SelectedIndexChanged += new EventHandler(OnBarOptionChanged);
             // 
             // BarYScaleCheck
             // 
@@ -1532,7 +1532,7 @@ namespace Kakeibo
             BarYScaleCheck.TabIndex = 6;
             BarYScaleCheck.Text = "Y目盛";
             BarYScaleCheck.UseVisualStyleBackColor = true;
-            BarYScaleCheck.CheckedChanged += new EventHandler(OnSubItemChanged);
+            BarYScaleCheck.CheckedChanged += new EventHandler(OnBarOptionChanged);
             // 
             // BarUnitLabel
             // 
@@ -1556,7 +1556,7 @@ namespace Kakeibo
             BarTotalCheck.TabIndex = 5;
             BarTotalCheck.Text = "累計";
             BarTotalCheck.UseVisualStyleBackColor = true;
-            BarTotalCheck.CheckedChanged += new EventHandler(OnSubItemChanged);
+            BarTotalCheck.CheckedChanged += new EventHandler(OnBarOptionChanged);
             // 
             // BarKindCombo
             // 
@@ -1568,7 +1568,7 @@ namespace Kakeibo
             BarKindCombo.Name = "G_ComboBoxKindBar";
             BarKindCombo.Size = new Size(152, 23);
             BarKindCombo.TabIndex = 7;
-            BarKindCombo.SelectedIndexChanged += new EventHandler(OnMainCategoryChanged);
+            BarKindCombo.SelectedIndexChanged += new EventHandler(OnBarKindChanged);
             // 
             // BarPeriodCombo
             // 
@@ -1581,7 +1581,7 @@ namespace Kakeibo
             BarPeriodCombo.Name = "G_ComboBoxPeriodBar";
             BarPeriodCombo.Size = new Size(100, 23);
             BarPeriodCombo.TabIndex = 0;
-            BarPeriodCombo.SelectedValueChanged += new EventHandler(OnSubItemChanged);
+            BarPeriodCombo.SelectedValueChanged += new EventHandler(OnBarOptionChanged);
             // 
             // PieGraphTab
             // 
@@ -1597,8 +1597,8 @@ namespace Kakeibo
             PieGraphTab.TabIndex = 2;
             PieGraphTab.Text = "円グラフ";
             PieGraphTab.UseVisualStyleBackColor = true;
-            PieGraphTab.Paint += new PaintEventHandler(OnPaintChartArea);
-            PieGraphTab.Resize += new EventHandler(OnGroupSubChanged);
+            PieGraphTab.Paint += new PaintEventHandler(OnPieGraphPaint);
+            PieGraphTab.Resize += new EventHandler(OnPieOptionChanged);
             // 
             // PieUnitLabel
             // 
@@ -1621,7 +1621,7 @@ namespace Kakeibo
             PieItemCombo.Name = "G_ComboBoxItemCircle";
             PieItemCombo.Size = new Size(152, 23);
             PieItemCombo.TabIndex = 3;
-            PieItemCombo.SelectedIndexChanged += new EventHandler(OnGroupSubChanged);
+            PieItemCombo.SelectedIndexChanged += new EventHandler(OnPieOptionChanged);
             // 
             // PieKindCombo
             // 
@@ -1633,7 +1633,7 @@ namespace Kakeibo
             PieKindCombo.Name = "G_ComboBoxKindCircle";
             PieKindCombo.Size = new Size(152, 23);
             PieKindCombo.TabIndex = 2;
-            PieKindCombo.SelectedIndexChanged += new EventHandler(OnGroupChanged);
+            PieKindCombo.SelectedIndexChanged += new EventHandler(OnPieKindChanged);
             // 
             // PieMonthCombo
             // 
@@ -1645,7 +1645,7 @@ namespace Kakeibo
             PieMonthCombo.Name = "G_ComboBoxYearMonthCircle";
             PieMonthCombo.Size = new Size(152, 23);
             PieMonthCombo.TabIndex = 1;
-            PieMonthCombo.SelectedIndexChanged += new EventHandler(OnGroupSubChanged);
+            PieMonthCombo.SelectedIndexChanged += new EventHandler(OnPieOptionChanged);
             // 
             // PiePeriodCombo
             // 
@@ -1658,7 +1658,7 @@ namespace Kakeibo
             PiePeriodCombo.Name = "G_ComboBoxPeriodCircle";
             PiePeriodCombo.Size = new Size(100, 23);
             PiePeriodCombo.TabIndex = 0;
-            PiePeriodCombo.SelectedIndexChanged += new EventHandler(OnGroupChanged);
+            PiePeriodCombo.SelectedIndexChanged += new EventHandler(OnPieKindChanged);
             // 
             // CategoryTab
             // 
@@ -1776,11 +1776,11 @@ namespace Kakeibo
             CategoryGrid.TabIndex = 8;
             CategoryGrid.TabStop = false;
             CategoryGrid.CellValueChanged += new DataGridViewCellEventHandler(OnCategoryCellValueChanged);
-            CategoryGrid.MouseDown += new MouseEventHandler(OnGridMouseDown);
-            CategoryGrid.CellEndEdit += new DataGridViewCellEventHandler(OnCellEndEdit2);
-            CategoryGrid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnEditingControlShowing2);
-            CategoryGrid.CellEnter += new DataGridViewCellEventHandler(OnCategoryCellClick);
-            CategoryGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnCategoryColumnClick);
+            CategoryGrid.MouseDown += new MouseEventHandler(OnCategoryGridMouseDown);
+            CategoryGrid.CellEndEdit += new DataGridViewCellEventHandler(OnCategoryCellEndEdit);
+            CategoryGrid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnCategoryEditingControlShowing);
+            CategoryGrid.CellEnter += new DataGridViewCellEventHandler(OnCategoryCellEnter);
+            CategoryGrid.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnCategoryColumnWidthChanged);
             CategoryGrid.CellContentClick += new DataGridViewCellEventHandler(OnCategoryCellContentClick);
             // 
             // CategoryCheckColumn
@@ -1930,8 +1930,8 @@ namespace Kakeibo
             AddInfoSheet.DragOver += new DragEventHandler(OnAccountGridDragOver);
             AddInfoSheet.CellEndEdit += new DataGridViewCellEventHandler(OnAccountCellEndEdit);
             AddInfoSheet.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnAccountEditingControlShowing);
-            AddInfoSheet.CellEnter += new DataGridViewCellEventHandler(OnSummaryCellClick);
-            AddInfoSheet.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnSummaryColumnClick);
+            AddInfoSheet.CellEnter += new DataGridViewCellEventHandler(OnAddInfoCellEnter);
+            AddInfoSheet.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnAddInfoColumnWidthChanged);
             AddInfoSheet.DragDrop += new DragEventHandler(OnAccountGridDragDrop);
             AddInfoSheet.CellContentClick += new DataGridViewCellEventHandler(OnAccountCellContentClick);
             // 

@@ -614,7 +614,7 @@ namespace Kakeibo
             ShowStatusText(text, true);
         }
 
-        private void OnSummaryPaint(object sender, PaintEventArgs e)
+        private void OnLineGraphPaint(object sender, PaintEventArgs e)
         {
             if (TotalsPending)
             {
@@ -623,19 +623,19 @@ namespace Kakeibo
             }
             if (ListRebuildPending)
             {
-                RefreshViewItems();
+                RefreshLineOptions();
                 ListRebuildPending = false;
             }
             if (LineChartPending)
             {
-                DrawChart(sender, e);
+                DrawLineChart(sender, e);
                 LineChartPending = false;
                 return;
             }
             LineChart.DrawCanvas(e);
         }
 
-        public void RefreshViewItems()
+        public void RefreshLineOptions()
         {
             bool wasInitializing = IsInitializing;
             IsInitializing = true;
@@ -751,11 +751,11 @@ namespace Kakeibo
                 }
             }
             LineOptionsMode = 2;
-            RefreshItemList();
+            RefreshLineItems();
             IsInitializing = wasInitializing;
         }
 
-        public void RefreshItemList()
+        public void RefreshLineItems()
         {
             LineItemList.Items.Clear();
             int view = LineKindCombo.SelectedIndex;
@@ -768,7 +768,7 @@ namespace Kakeibo
             LineBudgetCheck.Enabled = !(LineKindCombo.SelectedIndex == 0);
         }
 
-        public void DrawChart(object sender, PaintEventArgs e)
+        public void DrawLineChart(object sender, PaintEventArgs e)
         {
             DateTime fromDate, toDate;
             int interval = LinePeriodCombo.SelectedIndex;
@@ -999,7 +999,7 @@ namespace Kakeibo
             LineChart.PaintChart(sender, e);
         }
 
-        private void OnOptionChanged(object sender, EventArgs e)
+        private void OnLineOptionChanged(object sender, EventArgs e)
         {
             if (!IsInitializing)
             {
@@ -1012,7 +1012,7 @@ namespace Kakeibo
             }
         }
 
-        private void OnViewSelectionChanged(object sender, EventArgs e)
+        private void OnLineKindChanged(object sender, EventArgs e)
         {
             if (!IsInitializing)
             {
@@ -1021,12 +1021,12 @@ namespace Kakeibo
                     MarkChangedAndLog("", true, false);
                 }
                 LineChartPending = true;
-                RefreshItemList();
+                RefreshLineItems();
                 LineGraphTab.Invalidate();
             }
         }
 
-        private void OnItemChecked(object sender, ItemCheckEventArgs e)
+        private void OnLineItemChecked(object sender, ItemCheckEventArgs e)
         {
             if (!IsInitializing)
             {
@@ -1045,7 +1045,7 @@ namespace Kakeibo
             }
         }
 
-        private void OnListPaint(object sender, PaintEventArgs e)
+        private void OnBarGraphPaint(object sender, PaintEventArgs e)
         {
             if (TotalsPending)
             {
@@ -1054,12 +1054,12 @@ namespace Kakeibo
             }
             if (BarItemsPending)
             {
-                RefreshFilterItems();
+                RefreshBarOptions();
                 BarItemsPending = false;
             }
             if (BarChartPending)
             {
-                PaintChart(sender, e);
+                DrawBarChart(sender, e);
                 BarChartPending = false;
                 return;
             }

@@ -5,7 +5,7 @@ namespace Kakeibo
 {
 	public partial class MainForm
 	{
-		public void RefreshFilterItems()
+		public void RefreshBarOptions()
 		{
 			bool wasInitializing = IsInitializing;
 			IsInitializing = true;
@@ -117,11 +117,11 @@ namespace Kakeibo
 				}
 			}
 			BarOptionsMode = 2;
-			RefreshSubItems();
+			RefreshBarItems();
 			IsInitializing = wasInitializing;
 		}
 
-		public void RefreshSubItems()
+		public void RefreshBarItems()
 		{
 			BarItemCombo.Items.Clear();
 			int selected = BarKindCombo.SelectedIndex;
@@ -131,7 +131,7 @@ namespace Kakeibo
 		}
 
 
-		public void PaintChart(object token, System.Windows.Forms.PaintEventArgs e)
+		public void DrawBarChart(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			int period = BarPeriodCombo.SelectedIndex;
 			DateTime startMonthDate = EarliestDate.AddMonths(BarStartCombo.SelectedIndex);
@@ -182,7 +182,7 @@ namespace Kakeibo
 			int pointCount = lastBand - firstBand + 1;
 			if (pointCount < 2)
 			{
-				BarChart.DrawEmpty(token, e);
+				BarChart.DrawEmpty(sender, e);
 				return;
 			}
 			BarChart.XLabels = new string[pointCount];
@@ -448,10 +448,10 @@ namespace Kakeibo
 				BarChart.Series = null;
 			}
 			BarChart.ShowDetail = BarYScaleCheck.Checked;
-			BarChart.DrawChart(token, e);
+			BarChart.DrawChart(sender, e);
 		}
 
-		private void OnSubItemChanged(object token, System.EventArgs e)
+		private void OnBarOptionChanged(object sender, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
@@ -459,7 +459,7 @@ namespace Kakeibo
 				{
 					MarkChangedAndLog("", true, false);
 				}
-				if (token == BarItemCombo)
+				if (sender == BarItemCombo)
 				{
 					BarItemSelections[BarKindCombo.SelectedIndex] = BarItemCombo.SelectedIndex;
 				}
@@ -469,7 +469,7 @@ namespace Kakeibo
 		}
 
 
-		private void OnMainCategoryChanged(object token, System.EventArgs e)
+		private void OnBarKindChanged(object sender, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
@@ -478,13 +478,13 @@ namespace Kakeibo
 					MarkChangedAndLog("", true, false);
 				}
 				BarChartPending = true;
-				RefreshSubItems();
+				RefreshBarItems();
 				BarGraphTab.Invalidate();
 			}
 		}
 
 
-		private void OnPaintChartArea(object token, System.Windows.Forms.PaintEventArgs e)
+		private void OnPieGraphPaint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			if (TotalsPending == true)
 			{
@@ -493,19 +493,19 @@ namespace Kakeibo
 			}
 			if (PieItemsPending == true)
 			{
-				RefreshGroupItems();
+				RefreshPieOptions();
 				PieItemsPending = false;
 			}
 			if (PieChartPending == true)
 			{
-				PaintPieChart(token, e);
+				DrawPieChart(sender, e);
 				PieChartPending = false;
 				return;
 			}
 			PieChart.Redraw(e);
 		}
 
-		public void RefreshGroupItems()
+		public void RefreshPieOptions()
 		{
 			bool wasInitializing = IsInitializing;
 			IsInitializing = true;
@@ -609,11 +609,11 @@ namespace Kakeibo
 				}
 			}
 			PieOptionsMode = 2;
-			RefreshGroupSubItems();
+			RefreshPieItems();
 			IsInitializing = wasInitializing;
 		}
 
-		public void RefreshGroupSubItems()               //「表示期間」と「場合」のコンボボックスを作成する
+		public void RefreshPieItems()               //「表示期間」と「場合」のコンボボックスを作成する
 		{
 			PieMonthCombo.Enabled = !(PiePeriodCombo.SelectedIndex == 4);
 			PieItemCombo.Enabled = !(PieKindCombo.SelectedIndex == 0);
@@ -640,7 +640,7 @@ namespace Kakeibo
 			}
 		}
 
-		public void PaintPieChart(object token, System.Windows.Forms.PaintEventArgs e)
+		public void DrawPieChart(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			int period = PiePeriodCombo.SelectedIndex + 2;
 			int band;
@@ -742,10 +742,10 @@ namespace Kakeibo
 			}
 			slices.Sort(new System.Comparison<AddInfoTabState.PieSlice>(CompareByAmount));
 			PieChart.Slices = slices.ToArray();
-			PieChart.DrawChart(token, e);
+			PieChart.DrawChart(sender, e);
 		}
 
-		private void OnGroupSubChanged(object token, System.EventArgs e)
+		private void OnPieOptionChanged(object sender, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
@@ -753,11 +753,11 @@ namespace Kakeibo
 				{
 					MarkChangedAndLog("", true, false);
 				}
-				if (token == PieMonthCombo)
+				if (sender == PieMonthCombo)
 				{
 					PiePeriodSelections[PiePeriodCombo.SelectedIndex] = PieMonthCombo.SelectedIndex;
 				}
-				if (token == PieItemCombo)
+				if (sender == PieItemCombo)
 				{
 					PieItemSelections[PieKindCombo.SelectedIndex] = PieItemCombo.SelectedIndex;
 				}
@@ -766,7 +766,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnGroupChanged(object token, System.EventArgs e)
+		private void OnPieKindChanged(object sender, System.EventArgs e)
 		{
 			if (IsInitializing == false)
 			{
@@ -775,7 +775,7 @@ namespace Kakeibo
 					MarkChangedAndLog("", true, false);
 				}
 				PieChartPending = true;
-				RefreshGroupSubItems();
+				RefreshPieItems();
 				PieGraphTab.Invalidate();
 			}
 		}
@@ -802,7 +802,7 @@ namespace Kakeibo
 		}
 
 
-		private void OnCategoryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnCategoryCellEnter(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (IsInitializing == false && e.RowIndex >= 0)
 			{
@@ -824,7 +824,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnCategoryColumnClick(object token, System.Windows.Forms.DataGridViewColumnEventArgs e)
+		private void OnCategoryColumnWidthChanged(object sender, System.Windows.Forms.DataGridViewColumnEventArgs e)
 		{
 			if (IsInitializing == false && (int)WindowState == 0)
 			{
@@ -835,7 +835,7 @@ namespace Kakeibo
 
 
 
-		private void OnCategoryCellValueChanged(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnCategoryCellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (GridUpdating == false)
 			{
@@ -968,7 +968,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnCategoryCellContentClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnCategoryCellContentClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (IsInitializing || e.RowIndex == -1)
 			{
@@ -1076,27 +1076,27 @@ namespace Kakeibo
 			GridUpdating = true;
 		}
 
-		private void OnEditingControlShowing2(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
+		private void OnCategoryEditingControlShowing(object sender, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
 		{
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
 				CategoryGridEditor = (System.Windows.Forms.DataGridViewTextBoxEditingControl)e.Control;
 				CategoryGridEditor.ContextMenuStrip = EmptyMenu;
-				CategoryGridEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
+				CategoryGridEditor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnCategoryEditKeyPress);
 			}
 		}
 
 
-		private void OnCellEndEdit2(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnCategoryCellEndEdit(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (CategoryGrid.CurrentCell.ColumnIndex >= 1 && CategoryGrid.CurrentCell.ColumnIndex <= 3)
 			{
-				CategoryGridEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnEditKeyPress);
+				CategoryGridEditor.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(OnCategoryEditKeyPress);
 			}
 		}
 
 
-		private void OnEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs e)
+		private void OnCategoryEditKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			char value = char.ToUpper(e.KeyChar);
 			if (CategoryGrid.CurrentCell.ColumnIndex == 2)
@@ -1119,7 +1119,7 @@ namespace Kakeibo
 		}
 
 
-		private void OnGridMouseDown(object token, System.Windows.Forms.MouseEventArgs e)
+		private void OnCategoryGridMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
@@ -1149,7 +1149,7 @@ namespace Kakeibo
 			ItemListDialog.ItemListBox.EndUpdate();
 		}
 
-		private void OnSummaryCellClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnAddInfoCellEnter(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (IsInitializing == false && e.RowIndex >= 0)
 			{
@@ -1169,7 +1169,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnSummaryColumnClick(object token, System.Windows.Forms.DataGridViewColumnEventArgs e)
+		private void OnAddInfoColumnWidthChanged(object sender, System.Windows.Forms.DataGridViewColumnEventArgs e)
 		{
 			if (IsInitializing == false && (int)WindowState == 0)
 			{
@@ -1252,7 +1252,7 @@ namespace Kakeibo
 			return (day + 1) + "日";
 		}
 
-		private void OnAddInfoListSelectedIndexChanged(object token, System.EventArgs e)
+		private void OnAddInfoListSelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if (IsInitializing == false && GridUpdating == true)
 			{
@@ -1260,7 +1260,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAddInfoListMouseDown(object token, System.Windows.Forms.MouseEventArgs e)
+		private void OnAddInfoListMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
@@ -1272,7 +1272,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAddInfoTextKeyDown(object token, System.Windows.Forms.KeyEventArgs e)
+		private void OnAddInfoTextKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if (e.KeyCode == System.Windows.Forms.Keys.Escape)
 			{
@@ -1284,7 +1284,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAddInfoTextKeyPress(object token, System.Windows.Forms.KeyPressEventArgs e)
+		private void OnAddInfoTextKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			//Enter・Escでビープ音を鳴らさない
 			if (e.KeyChar == '\r' || e.KeyChar == (char)27)
@@ -1293,7 +1293,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAddInfoTextLeave(object token, System.EventArgs e)
+		private void OnAddInfoTextLeave(object sender, System.EventArgs e)
 		{
 			if (AddInfoTextBox.Visible == false)
 			{
@@ -1327,7 +1327,7 @@ namespace Kakeibo
 			MarkChangedAndLog("", true, true);
 		}
 
-		private void OnAccountCellValueChanged(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnAccountCellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (GridUpdating == false)
 			{
@@ -1423,7 +1423,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountCellContentClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnAccountCellContentClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (IsInitializing || e.RowIndex == -1)
 			{
@@ -1448,7 +1448,7 @@ namespace Kakeibo
 		}
 
 		//クレジットの設定
-		private void OnAccountCellDoubleClick(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnAccountCellDoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (e.RowIndex == -1 || e.ColumnIndex != 5 || AddInfoList.SelectedIndex != 0)
 			{
@@ -1465,7 +1465,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountEditingControlShowing(object token, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
+		private void OnAccountEditingControlShowing(object sender, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
 		{
 			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
@@ -1475,7 +1475,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountCellEndEdit(object token, System.Windows.Forms.DataGridViewCellEventArgs e)
+		private void OnAccountCellEndEdit(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			if (AddInfoSheet.CurrentCell.ColumnIndex >= 1 && AddInfoSheet.CurrentCell.ColumnIndex <= 3)
 			{
@@ -1483,7 +1483,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountEditKeyPress(object token, System.Windows.Forms.KeyPressEventArgs e)
+		private void OnAccountEditKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			char value = char.ToUpper(e.KeyChar);
 			if (AddInfoSheet.CurrentCell.ColumnIndex == 2)
@@ -1505,7 +1505,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountGridMouseDown(object token, System.Windows.Forms.MouseEventArgs e)
+		private void OnAccountGridMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			System.Windows.Forms.DataGridView.HitTestInfo hitTestInfo = AddInfoSheet.HitTest(e.X, e.Y);
 			DragBox = System.Drawing.Rectangle.Empty;
@@ -1525,7 +1525,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountGridMouseMove(object token, System.Windows.Forms.MouseEventArgs e)
+		private void OnAccountGridMouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (e.Button == System.Windows.Forms.MouseButtons.Left && DragBox != System.Drawing.Rectangle.Empty && DragBox.Contains(e.X, e.Y) == false && AddInfoSheet.IsCurrentCellInEditMode == false)
 			{
@@ -1534,7 +1534,7 @@ namespace Kakeibo
 			}
 		}
 
-		private void OnAccountGridDragOver(object token, System.Windows.Forms.DragEventArgs e)
+		private void OnAccountGridDragOver(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			if (e.Data.GetDataPresent(typeof(int)))
 			{
@@ -1547,7 +1547,7 @@ namespace Kakeibo
 		}
 
 		//ドロップした位置に並べ替える
-		private void OnAccountGridDragDrop(object token, System.Windows.Forms.DragEventArgs e)
+		private void OnAccountGridDragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			if (e.Data.GetDataPresent(typeof(int)) == false)
 			{

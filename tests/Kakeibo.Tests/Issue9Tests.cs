@@ -229,8 +229,8 @@ namespace Kakeibo.Tests
             MainForm form = OpenLedger(4, out string path);
             try
             {
-                Call(form, "OnCategoryCellClick", form.CategoryGrid, new DataGridViewCellEventArgs(1, -1));
-                Call(form, "OnSummaryCellClick", form.AddInfoSheet, new DataGridViewCellEventArgs(1, -1));
+                Call(form, "OnCategoryCellEnter", form.CategoryGrid, new DataGridViewCellEventArgs(1, -1));
+                Call(form, "OnAddInfoCellEnter", form.AddInfoSheet, new DataGridViewCellEventArgs(1, -1));
             }
             finally
             {
