@@ -2027,13 +2027,13 @@ namespace Kakeibo
             PatternSheet.ShowRowErrors = false;
             PatternSheet.Size = new Size(624, 318);
             PatternSheet.TabIndex = 0;
-            PatternSheet.CellValueChanged += new DataGridViewCellEventHandler(GridCellEndEdit);
+            PatternSheet.CellValueChanged += new DataGridViewCellEventHandler(OnPatternCellValueChanged);
             PatternSheet.DoubleClick += new EventHandler(EditRepeatDayClick);
-            PatternSheet.CellEndEdit += new DataGridViewCellEventHandler(GridCellLeave);
-            PatternSheet.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(GridEditingControlShowing);
-            PatternSheet.KeyDown += new KeyEventHandler(GridKeyDown);
-            PatternSheet.CellEnter += new DataGridViewCellEventHandler(GridCellClick);
-            PatternSheet.ColumnWidthChanged += new DataGridViewColumnEventHandler(GridColumnResized);
+            PatternSheet.CellEndEdit += new DataGridViewCellEventHandler(OnPatternCellEndEdit);
+            PatternSheet.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnPatternEditingControlShowing);
+            PatternSheet.KeyDown += new KeyEventHandler(OnPatternSheetKeyDown);
+            PatternSheet.CellEnter += new DataGridViewCellEventHandler(OnPatternCellEnter);
+            PatternSheet.ColumnWidthChanged += new DataGridViewColumnEventHandler(OnPatternColumnWidthChanged);
             // 
             // PatternNameColumn
             // 
@@ -2090,7 +2090,7 @@ namespace Kakeibo
             PatternMenu.RenderMode = ToolStripRenderMode.System;
             PatternMenu.ShowImageMargin = false;
             PatternMenu.Size = new Size(116, 48);
-            PatternMenu.Opening += new System.ComponentModel.CancelEventHandler(ContextMenuOpening);
+            PatternMenu.Opening += new System.ComponentModel.CancelEventHandler(OnPatternMenuOpening);
             // 
             // AddPatternMenuItem
             // 

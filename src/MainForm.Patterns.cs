@@ -184,7 +184,7 @@ namespace Kakeibo
         }
 
         //入力フォームのセルを変えたとき
-        private void GridCellEndEdit(object sender, DataGridViewCellEventArgs e)
+        private void OnPatternCellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             if (IsCellEditing == false)
             {
@@ -285,7 +285,7 @@ namespace Kakeibo
         }
 
         //入力フォームのセルを変えるとき
-        private void GridCellClick(object sender, DataGridViewCellEventArgs e)
+        private void OnPatternCellEnter(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex == 0 || e.ColumnIndex == 4)
             {
@@ -379,7 +379,7 @@ namespace Kakeibo
         }
 
         //入力テンプレートのコンテキストメニューを開くと発生するイベント
-        private void ContextMenuOpening(object sender, CancelEventArgs e)
+        private void OnPatternMenuOpening(object sender, CancelEventArgs e)
         {
             if (InputPatterns.Count == 0)
             {
@@ -390,7 +390,7 @@ namespace Kakeibo
         }
 
         //各入力フォームのカラムの幅変更完了時
-        private void GridColumnResized(object sender, DataGridViewColumnEventArgs e)
+        private void OnPatternColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
             if (IsInitializing == false && WindowState == FormWindowState.Normal)
             {
@@ -400,7 +400,7 @@ namespace Kakeibo
         }
 
         //いずれかのフォームでキーが押された時発生するイベント
-        private void GridKeyDown(object sender, KeyEventArgs e)
+        private void OnPatternSheetKeyDown(object sender, KeyEventArgs e)
         {
             //ctrl+Aで選択したとき
             if (e.Control == true && e.KeyCode == Keys.A)
@@ -410,7 +410,7 @@ namespace Kakeibo
         }
 
         //入力画面の金額で数字のみチェックするための処理
-        private void GridEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        private void OnPatternEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             if (PatternSheet.CurrentCell.ColumnIndex != 3)
             {
@@ -425,7 +425,7 @@ namespace Kakeibo
             AmountEditor.KeyPress -= EditingKeyPress;
             AmountEditor.KeyPress += EditingKeyPress;
         }
-        private void GridCellLeave(object sender, DataGridViewCellEventArgs e)
+        private void OnPatternCellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             if (PatternSheet.CurrentCell.ColumnIndex != 3)
             {
