@@ -268,58 +268,55 @@ namespace Kakeibo
         /// <summary>
         /// Adjusts backcolor and forecolor of the Controls and fonts according to configuration.
         /// </summary>
-        /// <param name="ctr">Head of controls to adjust.</param>
-        public void ApplyThemeToControl(System.Windows.Forms.Control ctr)
+        /// <param name="control">Head of controls to adjust.</param>
+        public void ApplyThemeToControl(System.Windows.Forms.Control control)
         {
-            if (ctr.GetType() == typeof(System.Windows.Forms.Label) && ColorAllForms)
+            if (control.GetType() == typeof(System.Windows.Forms.Label) && ColorAllForms)
             {
-                ctr.BackColor = ColorBack;
+                control.BackColor = ColorBack;
                 return;
             }
 
-            var cl = CollectChildControls(ctr);
-            cl.Add(ctr);
-            var loopTo = cl.Count - 1;
-            for (var cn = 0; cn <= loopTo; cn++)
+            var controls = CollectChildControls(control);
+            controls.Add(control);
+            for (var i = 0; i < controls.Count; i++)
             {
-                var ct = cl[cn].GetType();
-                if (ct == typeof(System.Windows.Forms.DataGridView) 
-                    || ct == typeof(BufferedGridView)
-                    || ct == typeof(CalendarGrid)
-                    || ct == typeof(CategoryGridView))
+                var type = controls[i].GetType();
+                if (type == typeof(System.Windows.Forms.DataGridView) 
+                    || type == typeof(BufferedGridView)
+                    || type == typeof(CalendarGrid)
+                    || type == typeof(CategoryGridView))
                 {
                     if (ColorAllForms)
                     {
-                        ((System.Windows.Forms.DataGridView)cl[cn]).RowsDefaultCellStyle.ForeColor = ColorText;
-                        ((System.Windows.Forms.DataGridView)cl[cn]).RowsDefaultCellStyle.BackColor = ColorBack;
-                        ((System.Windows.Forms.DataGridView)cl[cn]).GridColor = ColorGridLine;
-                        ((System.Windows.Forms.DataGridView)cl[cn]).BackgroundColor = ColorGridLine;
+                        ((System.Windows.Forms.DataGridView)controls[i]).RowsDefaultCellStyle.ForeColor = ColorText;
+                        ((System.Windows.Forms.DataGridView)controls[i]).RowsDefaultCellStyle.BackColor = ColorBack;
+                        ((System.Windows.Forms.DataGridView)controls[i]).GridColor = ColorGridLine;
+                        ((System.Windows.Forms.DataGridView)controls[i]).BackgroundColor = ColorGridLine;
                     }
                     if (FontAllForms)
                     {
-                        var dt = new System.Drawing.Font(BaseFont.FontFamily, cl[cn].Font.Size, BaseFont.Style);
-                        ((System.Windows.Forms.DataGridView)cl[cn]).RowsDefaultCellStyle.Font = dt;
+                        ((System.Windows.Forms.DataGridView)controls[i]).RowsDefaultCellStyle.Font = new System.Drawing.Font(BaseFont.FontFamily, controls[i].Font.Size, BaseFont.Style);
                     }
                 }
                 if (FontAllForms)
                 {
-                    var fn = new System.Drawing.Font(BaseFont.FontFamily, cl[cn].Font.Size, BaseFont.Style);
-                    cl[cn].Font = fn;
+                    controls[i].Font = new System.Drawing.Font(BaseFont.FontFamily, controls[i].Font.Size, BaseFont.Style);
                 }
                 if (ColorAllForms)
                 {
-                    if (ct != typeof(System.Windows.Forms.ContextMenuStrip))
+                    if (type != typeof(System.Windows.Forms.ContextMenuStrip))
                     {
-                        cl[cn].ForeColor = ColorText;
+                        controls[i].ForeColor = ColorText;
                     }
-                    if (ct == typeof(System.Windows.Forms.ComboBox)
-                        || ct == typeof(System.Windows.Forms.TextBox)
-                        || ct == typeof(System.Windows.Forms.NumericUpDown)
-                        || ct == typeof(System.Windows.Forms.CheckedListBox)
-                        || ct == typeof(System.Windows.Forms.ListBox)
-                        || ct == typeof(System.Windows.Forms.TreeView))
+                    if (type == typeof(System.Windows.Forms.ComboBox)
+                        || type == typeof(System.Windows.Forms.TextBox)
+                        || type == typeof(System.Windows.Forms.NumericUpDown)
+                        || type == typeof(System.Windows.Forms.CheckedListBox)
+                        || type == typeof(System.Windows.Forms.ListBox)
+                        || type == typeof(System.Windows.Forms.TreeView))
                     {
-                        cl[cn].BackColor = ColorBack;
+                        controls[i].BackColor = ColorBack;
                     }
                 }
             }
@@ -328,15 +325,15 @@ namespace Kakeibo
         /// <summary>
         /// Gets a child controls of Component as array.
         /// </summary>
-        public System.Collections.Generic.List<System.Windows.Forms.Control> CollectChildControls(System.Windows.Forms.Control p)
+        public System.Collections.Generic.List<System.Windows.Forms.Control> CollectChildControls(System.Windows.Forms.Control parent)
         {
-            var ctr = new System.Collections.Generic.List<System.Windows.Forms.Control>();
-            foreach (System.Windows.Forms.Control c in p.Controls)
+            var controls = new System.Collections.Generic.List<System.Windows.Forms.Control>();
+            foreach (System.Windows.Forms.Control child in parent.Controls)
             {
-                ctr.Add(c);
-                ctr.AddRange(CollectChildControls(c));
+                controls.Add(child);
+                controls.AddRange(CollectChildControls(child));
             }
-            return ctr;
+            return controls;
         }
         /// <summary>
         /// Gets a configuration value, or the given default when it is not stored.

@@ -14,34 +14,34 @@ namespace Kakeibo
             EarliestDate = DateTime.MaxValue;
             LatestDate = DateTime.MinValue;
             int i;
-            DateTime tl;
+            DateTime date;
             //登録済みデータと保留中データの全部のDate中の最小値と最大値。
             for (i = 0; i < Ledger.MoneyData.Count; i++)
             {
-                tl = Ledger.MoneyData[i].Date;
-                if (tl < EarliestDate)
+                date = Ledger.MoneyData[i].Date;
+                if (date < EarliestDate)
                 {
                     //最小値を見つけたら
-                    EarliestDate = tl;
+                    EarliestDate = date;
                 }
-                if (tl > LatestDate)
+                if (date > LatestDate)
                 {
                     //最大値を見つけたら
-                    LatestDate = tl;
+                    LatestDate = date;
                 }
             }
             for (i = 0; i < PendingMoneyData.Count; i++)
             {
-                tl = PendingMoneyData[i].Date;
-                if (tl < EarliestDate)
+                date = PendingMoneyData[i].Date;
+                if (date < EarliestDate)
                 {
                     //最小値を見つけたら
-                    EarliestDate = tl;
+                    EarliestDate = date;
                 }
-                if (tl > LatestDate)
+                if (date > LatestDate)
                 {
                     //最大値を見つけたら
-                    LatestDate = tl;
+                    LatestDate = date;
                 }
             }
 
@@ -61,22 +61,22 @@ namespace Kakeibo
             #region 1日単位で集計
             RangeStarts[0] = EarliestDate;
             EndDates[0] = LatestDate;
-            int dtcnt, i1, i2, i3, i4;
-            dtcnt = (EndDates[0] - RangeStarts[0]).Days + 1;
+            int bandCount, i1, i2, i3, i4;
+            bandCount = (EndDates[0] - RangeStarts[0]).Days + 1;
 
-            PeriodStarts[0] = new DateTime[dtcnt + 1];
-            PeriodLabels[0] = new string[dtcnt];
-            for (i1 = 0; i1 < dtcnt; i1++)
+            PeriodStarts[0] = new DateTime[bandCount + 1];
+            PeriodLabels[0] = new string[bandCount];
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 PeriodStarts[0][i1] = RangeStarts[0].AddDays(i1);
                 PeriodLabels[0][i1] = PeriodStarts[0][i1].ToString("yy/M/d", Culture);
             }
-            PeriodStarts[0][dtcnt] = PeriodStarts[0][dtcnt - 1].AddDays(1);
-            CategoryTotals[0] = new long[dtcnt, Ledger.CategoryData.Count];
-            BalanceMatrix[0] = new long[dtcnt, Ledger.CategoryData.Count];
-            IncomeTotals[0] = new long[dtcnt];
-            ExpenseTotals[0] = new long[dtcnt];
-            AccountTotals[0] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            PeriodStarts[0][bandCount] = PeriodStarts[0][bandCount - 1].AddDays(1);
+            CategoryTotals[0] = new long[bandCount, Ledger.CategoryData.Count];
+            BalanceMatrix[0] = new long[bandCount, Ledger.CategoryData.Count];
+            IncomeTotals[0] = new long[bandCount];
+            ExpenseTotals[0] = new long[bandCount];
+            AccountTotals[0] = new long[bandCount, Ledger.AddInfoData[0].Count + 2];
 
             ClassMoneyData money;
             int band;//日付区分の番号
@@ -147,7 +147,7 @@ namespace Kakeibo
 
             //勘定科目の合計列
             int addcount = Ledger.AddInfoData[0].Count + 1;
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 for (i2 = 0; i2 < addcount; i2++)
                 {
@@ -155,7 +155,7 @@ namespace Kakeibo
                 }
             }
             //前日までの残高を足し込む
-            for (i1 = 1; i1 < dtcnt; i1++)
+            for (i1 = 1; i1 < bandCount; i1++)
             {
                 for (i2 = 0; i2 < addcount + 1; i2++)
                 {
@@ -181,7 +181,7 @@ namespace Kakeibo
             }
             if (IncludeSubcategories)
             {
-                for (i1 = 0; i1 < dtcnt; i1++)
+                for (i1 = 0; i1 < bandCount; i1++)
                 {
                     for (i2 = maxlevel - 1; i2 >= 0; i2--)
                     {
@@ -203,8 +203,8 @@ namespace Kakeibo
             AddInfoInflowTotals[0] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoOutflowTotals[0][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoInflowTotals[0][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[0][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[0][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
             }
             for (i1 = 0; i1 < Ledger.MoneyData.Count; i1++)
             {
@@ -288,28 +288,28 @@ namespace Kakeibo
                 EndDates[1] = EndDates[1].AddDays(1);
             }
             EndDates[1] = EndDates[1].AddDays(-1);
-            dtcnt = ((EndDates[1] - RangeStarts[1]).Days + 1) / 7 + 1;
-            PeriodStarts[1] = new DateTime[dtcnt + 1];
-            PeriodLabels[1] = new string[dtcnt];
-            for (i1 = 0; i1 < dtcnt; i1++)
+            bandCount = ((EndDates[1] - RangeStarts[1]).Days + 1) / 7 + 1;
+            PeriodStarts[1] = new DateTime[bandCount + 1];
+            PeriodLabels[1] = new string[bandCount];
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 PeriodStarts[1][i1] = RangeStarts[1].AddDays(i1 * 7);//7日後に代入
                 string startText = PeriodStarts[1][i1].ToString("yy/M/d", Culture);
                 string endText = PeriodStarts[1][i1].AddDays(6).ToString("M/d", Culture);
                 PeriodLabels[1][i1] = startText + "-" + endText;//集計表示
             }
-            PeriodStarts[1][dtcnt] = PeriodStarts[1][dtcnt - 1].AddDays(7);
-            CategoryTotals[1] = new long[dtcnt, Ledger.CategoryData.Count];
-            BalanceMatrix[1] = new long[dtcnt, Ledger.CategoryData.Count];
-            IncomeTotals[1] = new long[dtcnt];
-            ExpenseTotals[1] = new long[dtcnt];
-            AccountTotals[1] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            PeriodStarts[1][bandCount] = PeriodStarts[1][bandCount - 1].AddDays(7);
+            CategoryTotals[1] = new long[bandCount, Ledger.CategoryData.Count];
+            BalanceMatrix[1] = new long[bandCount, Ledger.CategoryData.Count];
+            IncomeTotals[1] = new long[bandCount];
+            ExpenseTotals[1] = new long[bandCount];
+            AccountTotals[1] = new long[bandCount, Ledger.AddInfoData[0].Count + 2];
             AddInfoOutflowTotals[1] = new long[Ledger.AddInfoData.Count][,];
             AddInfoInflowTotals[1] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoOutflowTotals[1][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoInflowTotals[1][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[1][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[1][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
             }
             //日単位の集計結果を週へ足し込む
             for (i1 = 0; i1 < PeriodStarts[0].Length - 1; i1++)
@@ -332,7 +332,7 @@ namespace Kakeibo
                 }
             }
             //残高は各区間の最終日の値
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 band = FindDateBand(0, PeriodStarts[1][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
@@ -352,7 +352,7 @@ namespace Kakeibo
                 }
             }
             addcount = Ledger.AddInfoData[0].Count + 1;
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 for (i2 = 0; i2 < addcount; i2++)
                 {
@@ -382,28 +382,28 @@ namespace Kakeibo
             RangeStarts[2] = PeriodCalculator.GetMonthStart(firstposition.Year, firstposition.Month);
             EndDates[2] = PeriodCalculator.GetMonthStart(lastposition.Year, lastposition.Month).AddMonths(1).AddDays(-1);
             nextday = EndDates[2].AddDays(1);
-            dtcnt = nextday.Year * 12 + nextday.Month - RangeStarts[2].Year * 12 - RangeStarts[2].Month;
-            PeriodStarts[2] = new DateTime[dtcnt + 1];
-            PeriodLabels[2] = new string[dtcnt];
-            for (i1 = 0; i1 < dtcnt; i1++)
+            bandCount = nextday.Year * 12 + nextday.Month - RangeStarts[2].Year * 12 - RangeStarts[2].Month;
+            PeriodStarts[2] = new DateTime[bandCount + 1];
+            PeriodLabels[2] = new string[bandCount];
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 PeriodStarts[2][i1] = RangeStarts[2].AddMonths(i1);
                 position = PeriodCalculator.GetFiscalPosition(PeriodStarts[2][i1]);
                 labeldate = new DateTime(position.Year, position.Month + 1, 1);
                 PeriodLabels[2][i1] = labeldate.ToString(yearformat + "M月", Culture);
             }
-            PeriodStarts[2][dtcnt] = PeriodStarts[2][dtcnt - 1].AddMonths(1);
-            CategoryTotals[2] = new long[dtcnt, Ledger.CategoryData.Count];
-            BalanceMatrix[2] = new long[dtcnt, Ledger.CategoryData.Count];
-            IncomeTotals[2] = new long[dtcnt];
-            ExpenseTotals[2] = new long[dtcnt];
-            AccountTotals[2] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            PeriodStarts[2][bandCount] = PeriodStarts[2][bandCount - 1].AddMonths(1);
+            CategoryTotals[2] = new long[bandCount, Ledger.CategoryData.Count];
+            BalanceMatrix[2] = new long[bandCount, Ledger.CategoryData.Count];
+            IncomeTotals[2] = new long[bandCount];
+            ExpenseTotals[2] = new long[bandCount];
+            AccountTotals[2] = new long[bandCount, Ledger.AddInfoData[0].Count + 2];
             AddInfoOutflowTotals[2] = new long[Ledger.AddInfoData.Count][,];
             AddInfoInflowTotals[2] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoOutflowTotals[2][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoInflowTotals[2][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[2][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[2][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
             }
             //日単位の集計結果を月へ足し込む
             for (i1 = 0; i1 < PeriodStarts[0].Length - 1; i1++)
@@ -425,7 +425,7 @@ namespace Kakeibo
                     }
                 }
             }
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 band = FindDateBand(0, PeriodStarts[2][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
@@ -445,7 +445,7 @@ namespace Kakeibo
                 }
             }
             addcount = Ledger.AddInfoData[0].Count + 1;
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 for (i2 = 0; i2 < addcount; i2++)
                 {
@@ -458,14 +458,14 @@ namespace Kakeibo
             RangeStarts[3] = PeriodCalculator.GetQuarterStart(firstposition.Year, firstposition.Quarter);
             EndDates[3] = PeriodCalculator.GetQuarterStart(lastposition.Year, lastposition.Quarter).AddMonths(3).AddDays(-1);
             nextday = EndDates[3].AddDays(1);
-            dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[3].Year * 12 - RangeStarts[3].Month) / 3;
-            PeriodStarts[3] = new DateTime[dtcnt + 1];
-            for (i1 = 0; i1 < dtcnt + 1; i1++)
+            bandCount = (nextday.Year * 12 + nextday.Month - RangeStarts[3].Year * 12 - RangeStarts[3].Month) / 3;
+            PeriodStarts[3] = new DateTime[bandCount + 1];
+            for (i1 = 0; i1 < bandCount + 1; i1++)
             {
                 PeriodStarts[3][i1] = RangeStarts[3].AddMonths(i1 * 3);
             }
-            PeriodLabels[3] = new string[dtcnt];
-            for (i1 = 0; i1 < dtcnt; i1++)
+            PeriodLabels[3] = new string[bandCount];
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 position = PeriodCalculator.GetFiscalPosition(PeriodStarts[3][i1]);
                 labeldate = new DateTime(position.Year, position.Month + 1, 1);
@@ -485,17 +485,17 @@ namespace Kakeibo
                         break;
                 }
             }
-            CategoryTotals[3] = new long[dtcnt, Ledger.CategoryData.Count];
-            BalanceMatrix[3] = new long[dtcnt, Ledger.CategoryData.Count];
-            IncomeTotals[3] = new long[dtcnt];
-            ExpenseTotals[3] = new long[dtcnt];
-            AccountTotals[3] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            CategoryTotals[3] = new long[bandCount, Ledger.CategoryData.Count];
+            BalanceMatrix[3] = new long[bandCount, Ledger.CategoryData.Count];
+            IncomeTotals[3] = new long[bandCount];
+            ExpenseTotals[3] = new long[bandCount];
+            AccountTotals[3] = new long[bandCount, Ledger.AddInfoData[0].Count + 2];
             AddInfoOutflowTotals[3] = new long[Ledger.AddInfoData.Count][,];
             AddInfoInflowTotals[3] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoOutflowTotals[3][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoInflowTotals[3][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[3][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[3][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
             }
             //月単位の集計結果を四半期へ足し込む
             for (i1 = 0; i1 < PeriodStarts[2].Length - 1; i1++)
@@ -517,7 +517,7 @@ namespace Kakeibo
                     }
                 }
             }
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 band = FindDateBand(2, PeriodStarts[3][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
@@ -537,7 +537,7 @@ namespace Kakeibo
                 }
             }
             addcount = Ledger.AddInfoData[0].Count + 1;
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 for (i2 = 0; i2 < addcount; i2++)
                 {
@@ -550,14 +550,14 @@ namespace Kakeibo
             RangeStarts[4] = PeriodCalculator.GetHalfStart(firstposition.Year, firstposition.Half);
             EndDates[4] = PeriodCalculator.GetHalfStart(lastposition.Year, lastposition.Half).AddMonths(6).AddDays(-1);
             nextday = EndDates[4].AddDays(1);
-            dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[4].Year * 12 - RangeStarts[4].Month) / 6;
-            PeriodStarts[4] = new DateTime[dtcnt + 1];
-            for (i1 = 0; i1 < dtcnt + 1; i1++)
+            bandCount = (nextday.Year * 12 + nextday.Month - RangeStarts[4].Year * 12 - RangeStarts[4].Month) / 6;
+            PeriodStarts[4] = new DateTime[bandCount + 1];
+            for (i1 = 0; i1 < bandCount + 1; i1++)
             {
                 PeriodStarts[4][i1] = RangeStarts[4].AddMonths(i1 * 6);
             }
-            PeriodLabels[4] = new string[dtcnt];
-            for (i1 = 0; i1 < dtcnt; i1++)
+            PeriodLabels[4] = new string[bandCount];
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 position = PeriodCalculator.GetFiscalPosition(PeriodStarts[4][i1]);
                 labeldate = new DateTime(position.Year, position.Month + 1, 1);
@@ -570,17 +570,17 @@ namespace Kakeibo
                     PeriodLabels[4][i1] = labeldate.ToString(yearformat, Culture) + "下半期";
                 }
             }
-            CategoryTotals[4] = new long[dtcnt, Ledger.CategoryData.Count];
-            BalanceMatrix[4] = new long[dtcnt, Ledger.CategoryData.Count];
-            IncomeTotals[4] = new long[dtcnt];
-            ExpenseTotals[4] = new long[dtcnt];
-            AccountTotals[4] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            CategoryTotals[4] = new long[bandCount, Ledger.CategoryData.Count];
+            BalanceMatrix[4] = new long[bandCount, Ledger.CategoryData.Count];
+            IncomeTotals[4] = new long[bandCount];
+            ExpenseTotals[4] = new long[bandCount];
+            AccountTotals[4] = new long[bandCount, Ledger.AddInfoData[0].Count + 2];
             AddInfoOutflowTotals[4] = new long[Ledger.AddInfoData.Count][,];
             AddInfoInflowTotals[4] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoOutflowTotals[4][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoInflowTotals[4][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[4][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[4][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
             }
             //四半期単位の集計結果を半期へ足し込む
             for (i1 = 0; i1 < PeriodStarts[3].Length - 1; i1++)
@@ -602,7 +602,7 @@ namespace Kakeibo
                     }
                 }
             }
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 band = FindDateBand(3, PeriodStarts[4][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
@@ -622,7 +622,7 @@ namespace Kakeibo
                 }
             }
             addcount = Ledger.AddInfoData[0].Count + 1;
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 for (i2 = 0; i2 < addcount; i2++)
                 {
@@ -635,30 +635,30 @@ namespace Kakeibo
             RangeStarts[5] = PeriodCalculator.GetYearStart(firstposition.Year);
             EndDates[5] = PeriodCalculator.GetYearStart(lastposition.Year).AddYears(1).AddDays(-1);
             nextday = EndDates[5].AddDays(1);
-            dtcnt = (nextday.Year * 12 + nextday.Month - RangeStarts[5].Year * 12 - RangeStarts[5].Month) / 12;
-            PeriodStarts[5] = new DateTime[dtcnt + 1];
-            for (i1 = 0; i1 < dtcnt + 1; i1++)
+            bandCount = (nextday.Year * 12 + nextday.Month - RangeStarts[5].Year * 12 - RangeStarts[5].Month) / 12;
+            PeriodStarts[5] = new DateTime[bandCount + 1];
+            for (i1 = 0; i1 < bandCount + 1; i1++)
             {
                 PeriodStarts[5][i1] = RangeStarts[5].AddYears(i1);
             }
-            PeriodLabels[5] = new string[dtcnt];
-            for (i1 = 0; i1 < dtcnt; i1++)
+            PeriodLabels[5] = new string[bandCount];
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 position = PeriodCalculator.GetFiscalPosition(PeriodStarts[5][i1]);
                 labeldate = new DateTime(position.Year, position.Month + 1, 1);
                 PeriodLabels[5][i1] = labeldate.ToString(yearformat, Culture);
             }
-            CategoryTotals[5] = new long[dtcnt, Ledger.CategoryData.Count];
-            BalanceMatrix[5] = new long[dtcnt, Ledger.CategoryData.Count];
-            IncomeTotals[5] = new long[dtcnt];
-            ExpenseTotals[5] = new long[dtcnt];
-            AccountTotals[5] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            CategoryTotals[5] = new long[bandCount, Ledger.CategoryData.Count];
+            BalanceMatrix[5] = new long[bandCount, Ledger.CategoryData.Count];
+            IncomeTotals[5] = new long[bandCount];
+            ExpenseTotals[5] = new long[bandCount];
+            AccountTotals[5] = new long[bandCount, Ledger.AddInfoData[0].Count + 2];
             AddInfoOutflowTotals[5] = new long[Ledger.AddInfoData.Count][,];
             AddInfoInflowTotals[5] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoOutflowTotals[5][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoInflowTotals[5][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[5][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[5][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
             }
             //半期単位の集計結果を年度へ足し込む
             for (i1 = 0; i1 < PeriodStarts[4].Length - 1; i1++)
@@ -680,7 +680,7 @@ namespace Kakeibo
                     }
                 }
             }
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 band = FindDateBand(4, PeriodStarts[5][i1 + 1].AddDays(-1));
                 for (i2 = 0; i2 < Ledger.AddInfoData[0].Count + 1; i2++)
@@ -700,7 +700,7 @@ namespace Kakeibo
                 }
             }
             addcount = Ledger.AddInfoData[0].Count + 1;
-            for (i1 = 0; i1 < dtcnt; i1++)
+            for (i1 = 0; i1 < bandCount; i1++)
             {
                 for (i2 = 0; i2 < addcount; i2++)
                 {
@@ -712,23 +712,23 @@ namespace Kakeibo
             #region 全期間で集計
             RangeStarts[6] = EarliestDate;
             EndDates[6] = LatestDate;
-            dtcnt = 1;
-            PeriodStarts[6] = new DateTime[dtcnt + 1];
+            bandCount = 1;
+            PeriodStarts[6] = new DateTime[bandCount + 1];
             PeriodStarts[6][0] = RangeStarts[6];
             PeriodStarts[6][1] = EndDates[6].AddDays(1);
-            PeriodLabels[6] = new string[dtcnt];
+            PeriodLabels[6] = new string[bandCount];
             PeriodLabels[6][0] = "全期間";
-            CategoryTotals[6] = new long[dtcnt, Ledger.CategoryData.Count];
-            BalanceMatrix[6] = new long[dtcnt, Ledger.CategoryData.Count];
-            IncomeTotals[6] = new long[dtcnt];
-            ExpenseTotals[6] = new long[dtcnt];
-            AccountTotals[6] = new long[dtcnt, Ledger.AddInfoData[0].Count + 2];
+            CategoryTotals[6] = new long[bandCount, Ledger.CategoryData.Count];
+            BalanceMatrix[6] = new long[bandCount, Ledger.CategoryData.Count];
+            IncomeTotals[6] = new long[bandCount];
+            ExpenseTotals[6] = new long[bandCount];
+            AccountTotals[6] = new long[bandCount, Ledger.AddInfoData[0].Count + 2];
             AddInfoOutflowTotals[6] = new long[Ledger.AddInfoData.Count][,];
             AddInfoInflowTotals[6] = new long[Ledger.AddInfoData.Count][,];
             for (i1 = 0; i1 < Ledger.AddInfoData.Count; i1++)
             {
-                AddInfoOutflowTotals[6][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
-                AddInfoInflowTotals[6][i1] = new long[dtcnt, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoOutflowTotals[6][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
+                AddInfoInflowTotals[6][i1] = new long[bandCount, Ledger.AddInfoData[i1].Count + 1];
             }
             //年度単位の集計結果を全期間へ足し込む
             for (i1 = 0; i1 < PeriodStarts[5].Length - 1; i1++)
