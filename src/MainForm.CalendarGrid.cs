@@ -105,6 +105,7 @@ namespace Kakeibo
 			}
 			RefreshShortcuts();
 			ApplyDayStyles();
+			MoneyGrid.Invalidate(); // Monoは行の区切り線の高さを変えても描き直さない
 		}
 
 		/// ヘルプ表示

@@ -250,8 +250,8 @@ namespace Kakeibo
 
 		public void ApplyDayStyles()
 		{
-			if (MoneyGrid.FirstDisplayedCell == null) return; // Monoは表示前にもスクロールを通知する
-			int firstDisplayedRowIndex = MoneyGrid.FirstDisplayedCell.RowIndex;
+			int firstDisplayedRowIndex = MoneyGrid.HitTest(1, MoneyGrid.ColumnHeadersHeight + 1).RowIndex; // 表示中の先頭行（MonoはFirstDisplayedCellもFirstDisplayedScrollingRowIndexもスクロールで更新しない）
+			if (firstDisplayedRowIndex < 0) return; // Monoは表示前にもスクロールを通知する
 			int endRow = MoneyGrid.DisplayedRowCount(includePartialRow: true) + firstDisplayedRowIndex;
 			for (int i = firstDisplayedRowIndex; i < endRow; i++) {
 				int dayIndex = (int)((Ledger.MoneyData[i].Date.Ticks - DayNumberEpoch.Ticks) / TimeSpanDay);

@@ -98,5 +98,18 @@ namespace Kakeibo.Tests
                 Assert.Equal(before, Memos(form));
             });
         }
+
+        [Fact]
+        public void DatesShownOnOpeningTakeSaturdayAndSundayColours()
+        {
+            // 開くと最終行までスクロールする長さ: 26/10/10 から 26/12/05(土), 12/06(日) まで
+            DateTime[] dates = Enumerable.Range(0, 58).Select(day => new DateTime(2026, 10, 10).AddDays(day)).ToArray();
+            Ui.Run(form =>
+            {
+                Assert.Equal(form.ColorSaturday, form.MoneyGrid[0, 56].InheritedStyle.ForeColor);
+                Assert.Equal(form.ColorSunday, form.MoneyGrid[0, 57].InheritedStyle.ForeColor);
+                Assert.Equal(form.ColorText, form.MoneyGrid[0, 55].InheritedStyle.ForeColor);
+            }, dates);
+        }
     }
 }
